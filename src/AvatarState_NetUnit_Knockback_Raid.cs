@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds only its state name to the shared skill behaviour.
+/// </summary>
+public class AvatarState_NetUnit_Knockback_Raid : AvatarState_NetUnit_Skill_Raid
+{
+    #region Methods
+
+    public override string ToString() { return "knockback"; }
+
+    #endregion
+}
