@@ -1,0 +1,1 @@
+namespace Plugins { internal static class StubMarker { } }
