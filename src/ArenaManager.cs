@@ -457,7 +457,7 @@ public class ArenaManager
 
         foreach (var item in Player_Info.instance.GetPartyList(Player_Info.ePartyGroup.eGroup_Arena))
         {
-            if (item.Key > Player_Info.ePartySlot.ePartySlot_Three)
+            if (item.Key > Player_Info.ePartySlot.eParty_2)
                 break;
 
             StrPub.Append("|" + item.Value.index);
@@ -688,6 +688,11 @@ public class ArenaManager
 
         yield break;
     }
+
+    /// <summary>
+    /// What a monster arena search is paid with.
+    /// </summary>
+    public enum CURRENCY_TYPE : byte { FREE = 0, GEM = 1 }
 
     public IEnumerator Coroutine_P_MINOR_ARENA_BATTLE_USER_R(Byte i_currency_type)
     {

@@ -19,7 +19,7 @@ public class AvatarState_NetUnit_NoCancel : AvatarState_NetUnit_Skill
 		InitEnterState();
 		
 		ParamReader paramReader = new ParamReader(i_listParams);
-		int currentSkillIndex = paramReader.GetValue<int>(0);
+		int currentSkillIndex = paramReader.GetValue<int>(0, 0);
 		
 		m_recordSkillInfo = GameKernel.GameDatabase.FindRecord("Table_Skill_Info", currentSkillIndex) as Record_Skill_Info;
 		if(null == m_recordSkillInfo)

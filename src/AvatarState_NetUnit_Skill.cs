@@ -37,7 +37,7 @@ public class AvatarState_NetUnit_Skill : AvatarState_NetUnit
 		base.OnEnterState( i_listParams );
 
 		ParamReader paramReader = new ParamReader(i_listParams);
-		currentSkillIndex = paramReader.GetValue<int>(0);
+		currentSkillIndex = paramReader.GetValue<int>(0, 0);
 
 		m_recordSkillInfo = GameKernel.GameDatabase.FindRecord("Table_Skill_Info", currentSkillIndex) as Record_Skill_Info;
 		if(null == m_recordSkillInfo)

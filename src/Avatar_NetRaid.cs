@@ -23,6 +23,7 @@ public class Avatar_NetRaid : Avatar_Unit
     protected NetLocalUnitMoveComponent localUnitMoveComponent;
 
     protected bool IsDead;
+    protected bool m_bKillingTimerOn = false;
 
     protected NetInfo AvatarNetInfo;
 

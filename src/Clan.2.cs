@@ -7,10 +7,6 @@ using System.Web.Services.Protocols;
 using System.Xml.Serialization;
 
 
-[System.Diagnostics.DebuggerStepThroughAttribute()]
-[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.18020")]
-[System.ComponentModel.DesignerCategoryAttribute("code")]
-[System.Web.Services.WebServiceBindingAttribute(Name="ClanSoap", Namespace="http://dev.gameserver.example:7069")]
 public partial class Clan : System.Web.Services.Protocols.SoapHttpClientProtocol {
     
     public void P_CLANNER_CHANGE_MASTERAsync(i_clanner_change_master input, object userState) {

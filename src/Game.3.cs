@@ -103,12 +103,12 @@ public partial class Game : SoapHttpClientProtocol
 
     private void OnP_CHARACTER_LEVELEXP_UOperationCompleted(object arg)
     {
-        if(this.P_CHARACTER_LEVELEXP_UCompleted != null)
+        if(this.P_CHARACTER_LEVELEXP_UCompletedHandler != null)
         {
             InvokeCompletedEventArgs args = (InvokeCompletedEventArgs)arg;
             // Wrapping the results in the typed event args lets handlers read the typed result
             // instead of casting the array themselves.
-            this.P_CHARACTER_LEVELEXP_UCompleted(this, new P_CHARACTER_LEVELEXP_UCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
+            this.P_CHARACTER_LEVELEXP_UCompletedHandler(this, new P_CHARACTER_LEVELEXP_UCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
         }
     }
 
@@ -152,10 +152,10 @@ public partial class Game : SoapHttpClientProtocol
 
     private void OnP_CHARACTER_TRANSCENDENCE_UDOperationCompleted(object arg)
     {
-        if(this.P_CHARACTER_TRANSCENDENCE_UDCompleted != null)
+        if(this.P_CHARACTER_TRANSCENDENCE_UDCompletedHandler != null)
         {
             InvokeCompletedEventArgs args = (InvokeCompletedEventArgs)arg;
-            this.P_CHARACTER_TRANSCENDENCE_UDCompleted(this, new P_CHARACTER_TRANSCENDENCE_UDCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
+            this.P_CHARACTER_TRANSCENDENCE_UDCompletedHandler(this, new P_CHARACTER_TRANSCENDENCE_UDCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
         }
     }
 
@@ -197,10 +197,10 @@ public partial class Game : SoapHttpClientProtocol
 
     private void OnP_CHARACTER_ENCHANT_UDOperationCompleted(object arg)
     {
-        if(this.P_CHARACTER_ENCHANT_UDCompleted != null)
+        if(this.P_CHARACTER_ENCHANT_UDCompletedHandler != null)
         {
             InvokeCompletedEventArgs args = (InvokeCompletedEventArgs)arg;
-            this.P_CHARACTER_ENCHANT_UDCompleted(this, new P_CHARACTER_ENCHANT_UDCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
+            this.P_CHARACTER_ENCHANT_UDCompletedHandler(this, new P_CHARACTER_ENCHANT_UDCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
         }
     }
 
@@ -242,10 +242,10 @@ public partial class Game : SoapHttpClientProtocol
 
     private void OnP_CHARACTER_EVOLUTION_CDOperationCompleted(object arg)
     {
-        if(this.P_CHARACTER_EVOLUTION_CDCompleted != null)
+        if(this.P_CHARACTER_EVOLUTION_CDCompletedHandler != null)
         {
             InvokeCompletedEventArgs args = (InvokeCompletedEventArgs)arg;
-            this.P_CHARACTER_EVOLUTION_CDCompleted(this, new P_CHARACTER_EVOLUTION_CDCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
+            this.P_CHARACTER_EVOLUTION_CDCompletedHandler(this, new P_CHARACTER_EVOLUTION_CDCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
         }
     }
 
@@ -287,10 +287,10 @@ public partial class Game : SoapHttpClientProtocol
 
     private void OnP_CHARACTER_EVOLUTION_RETRY_UOperationCompleted(object arg)
     {
-        if(this.P_CHARACTER_EVOLUTION_RETRY_UCompleted != null)
+        if(this.P_CHARACTER_EVOLUTION_RETRY_UCompletedHandler != null)
         {
             InvokeCompletedEventArgs args = (InvokeCompletedEventArgs)arg;
-            this.P_CHARACTER_EVOLUTION_RETRY_UCompleted(this, new P_CHARACTER_EVOLUTION_RETRY_UCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
+            this.P_CHARACTER_EVOLUTION_RETRY_UCompletedHandler(this, new P_CHARACTER_EVOLUTION_RETRY_UCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
         }
     }
 
@@ -332,10 +332,10 @@ public partial class Game : SoapHttpClientProtocol
 
     private void OnP_CHARACTER_EVOLUTION_CHOICE_UOperationCompleted(object arg)
     {
-        if(this.P_CHARACTER_EVOLUTION_CHOICE_UCompleted != null)
+        if(this.P_CHARACTER_EVOLUTION_CHOICE_UCompletedHandler != null)
         {
             InvokeCompletedEventArgs args = (InvokeCompletedEventArgs)arg;
-            this.P_CHARACTER_EVOLUTION_CHOICE_UCompleted(this, new P_CHARACTER_EVOLUTION_CHOICE_UCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
+            this.P_CHARACTER_EVOLUTION_CHOICE_UCompletedHandler(this, new P_CHARACTER_EVOLUTION_CHOICE_UCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
         }
     }
 
@@ -379,10 +379,10 @@ public partial class Game : SoapHttpClientProtocol
 
     private void OnP_GAME_MISSION_CLEAR_INFO_READOperationCompleted(object arg)
     {
-        if(this.P_GAME_MISSION_CLEAR_INFO_READCompleted != null)
+        if(this.P_GAME_MISSION_CLEAR_INFO_READCompletedHandler != null)
         {
             InvokeCompletedEventArgs args = (InvokeCompletedEventArgs)arg;
-            this.P_GAME_MISSION_CLEAR_INFO_READCompleted(this, new P_GAME_MISSION_CLEAR_INFO_READCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
+            this.P_GAME_MISSION_CLEAR_INFO_READCompletedHandler(this, new P_GAME_MISSION_CLEAR_INFO_READCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
         }
     }
 
@@ -424,10 +424,10 @@ public partial class Game : SoapHttpClientProtocol
 
     private void OnP_CHARACTER_ILLUST_CHECK_UOperationCompleted(object arg)
     {
-        if(this.P_CHARACTER_ILLUST_CHECK_UCompleted != null)
+        if(this.P_CHARACTER_ILLUST_CHECK_UCompletedHandler != null)
         {
             InvokeCompletedEventArgs args = (InvokeCompletedEventArgs)arg;
-            this.P_CHARACTER_ILLUST_CHECK_UCompleted(this, new P_CHARACTER_ILLUST_CHECK_UCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
+            this.P_CHARACTER_ILLUST_CHECK_UCompletedHandler(this, new P_CHARACTER_ILLUST_CHECK_UCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
         }
     }
 
@@ -469,10 +469,10 @@ public partial class Game : SoapHttpClientProtocol
 
     private void OnP_GAME_WAVE_ROUND_STARTOperationCompleted(object arg)
     {
-        if(this.P_GAME_WAVE_ROUND_STARTCompleted != null)
+        if(this.P_GAME_WAVE_ROUND_STARTCompletedHandler != null)
         {
             InvokeCompletedEventArgs args = (InvokeCompletedEventArgs)arg;
-            this.P_GAME_WAVE_ROUND_STARTCompleted(this, new P_GAME_WAVE_ROUND_STARTCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
+            this.P_GAME_WAVE_ROUND_STARTCompletedHandler(this, new P_GAME_WAVE_ROUND_STARTCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
         }
     }
 
@@ -517,10 +517,10 @@ public partial class Game : SoapHttpClientProtocol
 
     private void OnP_GAME_WAVE_ROUND_REWARDOperationCompleted(object arg)
     {
-        if(this.P_GAME_WAVE_ROUND_REWARDCompleted != null)
+        if(this.P_GAME_WAVE_ROUND_REWARDCompletedHandler != null)
         {
             InvokeCompletedEventArgs args = (InvokeCompletedEventArgs)arg;
-            this.P_GAME_WAVE_ROUND_REWARDCompleted(this, new P_GAME_WAVE_ROUND_REWARDCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
+            this.P_GAME_WAVE_ROUND_REWARDCompletedHandler(this, new P_GAME_WAVE_ROUND_REWARDCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
         }
     }
 

@@ -74,11 +74,11 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     private void OnP_TUTORIAL_ROUND_END_LOGOperationCompleted(object arg) {
         // If no handler is attached when the call finishes, the response and any error are dropped
         // silently.
-        if ((this.P_TUTORIAL_ROUND_END_LOGCompleted != null)) {
+        if ((this.P_TUTORIAL_ROUND_END_LOGCompletedHandler != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
             // The event is read twice, once in the check and once in the raise. If a handler is
             // removed on another thread in between, this raise can throw a NullReferenceException.
-            this.P_TUTORIAL_ROUND_END_LOGCompleted(this, new P_TUTORIAL_ROUND_END_LOGCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_TUTORIAL_ROUND_END_LOGCompletedHandler(this, new P_TUTORIAL_ROUND_END_LOGCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -120,9 +120,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     }
     
     private void OnP_GAME_RECORD_RANK_RESET_UOperationCompleted(object arg) {
-        if ((this.P_GAME_RECORD_RANK_RESET_UCompleted != null)) {
+        if ((this.P_GAME_RECORD_RANK_RESET_UCompletedHandler != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.P_GAME_RECORD_RANK_RESET_UCompleted(this, new P_GAME_RECORD_RANK_RESET_UCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_GAME_RECORD_RANK_RESET_UCompletedHandler(this, new P_GAME_RECORD_RANK_RESET_UCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -161,9 +161,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     }
     
     private void OnP_GAME_RECORD_RANKING_REWARD_COperationCompleted(object arg) {
-        if ((this.P_GAME_RECORD_RANKING_REWARD_CCompleted != null)) {
+        if ((this.P_GAME_RECORD_RANKING_REWARD_CCompletedHandler != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.P_GAME_RECORD_RANKING_REWARD_CCompleted(this, new P_GAME_RECORD_RANKING_REWARD_CCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_GAME_RECORD_RANKING_REWARD_CCompletedHandler(this, new P_GAME_RECORD_RANKING_REWARD_CCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -198,9 +198,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     }
     
     private void OnP_POPUP_EVENT_LOG_COperationCompleted(object arg) {
-        if ((this.P_POPUP_EVENT_LOG_CCompleted != null)) {
+        if ((this.P_POPUP_EVENT_LOG_CCompletedHandler != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.P_POPUP_EVENT_LOG_CCompleted(this, new P_POPUP_EVENT_LOG_CCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_POPUP_EVENT_LOG_CCompletedHandler(this, new P_POPUP_EVENT_LOG_CCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -239,9 +239,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     }
     
     private void OnP_DEBUG_RESET_POINTOperationCompleted(object arg) {
-        if ((this.P_DEBUG_RESET_POINTCompleted != null)) {
+        if ((this.P_DEBUG_RESET_POINTCompletedHandler != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.P_DEBUG_RESET_POINTCompleted(this, new P_DEBUG_RESET_POINTCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_DEBUG_RESET_POINTCompletedHandler(this, new P_DEBUG_RESET_POINTCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -276,9 +276,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     }
     
     private void OnP_GET_GAME_ATTRIBUTE_DATAOperationCompleted(object arg) {
-        if ((this.P_GET_GAME_ATTRIBUTE_DATACompleted != null)) {
+        if ((this.P_GET_GAME_ATTRIBUTE_DATACompletedHandler != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.P_GET_GAME_ATTRIBUTE_DATACompleted(this, new P_GET_GAME_ATTRIBUTE_DATACompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_GET_GAME_ATTRIBUTE_DATACompletedHandler(this, new P_GET_GAME_ATTRIBUTE_DATACompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -318,9 +318,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     }
     
     private void OnP_GAME_ATTRIBUTE_ROUND_STARTOperationCompleted(object arg) {
-        if ((this.P_GAME_ATTRIBUTE_ROUND_STARTCompleted != null)) {
+        if ((this.P_GAME_ATTRIBUTE_ROUND_STARTCompletedHandler != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.P_GAME_ATTRIBUTE_ROUND_STARTCompleted(this, new P_GAME_ATTRIBUTE_ROUND_STARTCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_GAME_ATTRIBUTE_ROUND_STARTCompletedHandler(this, new P_GAME_ATTRIBUTE_ROUND_STARTCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -355,9 +355,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     }
     
     private void OnP_GAME_ATTRIBUTE_ROUND_ENDOperationCompleted(object arg) {
-        if ((this.P_GAME_ATTRIBUTE_ROUND_ENDCompleted != null)) {
+        if ((this.P_GAME_ATTRIBUTE_ROUND_ENDCompletedHandler != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.P_GAME_ATTRIBUTE_ROUND_ENDCompleted(this, new P_GAME_ATTRIBUTE_ROUND_ENDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_GAME_ATTRIBUTE_ROUND_ENDCompletedHandler(this, new P_GAME_ATTRIBUTE_ROUND_ENDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -397,9 +397,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     }
     
     private void OnP_GAME_ATTRIBUTE_ROUND_REWARDOperationCompleted(object arg) {
-        if ((this.P_GAME_ATTRIBUTE_ROUND_REWARDCompleted != null)) {
+        if ((this.P_GAME_ATTRIBUTE_ROUND_REWARDCompletedHandler != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.P_GAME_ATTRIBUTE_ROUND_REWARDCompleted(this, new P_GAME_ATTRIBUTE_ROUND_REWARDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_GAME_ATTRIBUTE_ROUND_REWARDCompletedHandler(this, new P_GAME_ATTRIBUTE_ROUND_REWARDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -440,9 +440,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     }
     
     private void OnReadEventDungeonInfoOperationCompleted(object arg) {
-        if ((this.ReadEventDungeonInfoCompleted != null)) {
+        if ((this.ReadEventDungeonInfoCompletedHandler != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.ReadEventDungeonInfoCompleted(this, new ReadEventDungeonInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.ReadEventDungeonInfoCompletedHandler(this, new ReadEventDungeonInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -487,9 +487,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// new request.
     /// </summary>
     private void OnReadEventPeriodShopOperationCompleted(object arg) {
-        if ((this.ReadEventPeriodShopCompleted != null)) {
+        if ((this.ReadEventPeriodShopCompletedHandler != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.ReadEventPeriodShopCompleted(this, new ReadEventPeriodShopCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.ReadEventPeriodShopCompletedHandler(this, new ReadEventPeriodShopCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     

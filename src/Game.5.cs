@@ -53,14 +53,14 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// any error are dropped without notice.
     /// </summary>
     private void OnP_PREMIUM_LUCKYBOX_STARTOperationCompleted(object arg) {
-        if ((this.P_PREMIUM_LUCKYBOX_STARTCompleted != null)) {
+        if ((this.P_PREMIUM_LUCKYBOX_STARTCompletedHandler != null)) {
             // The protocol always passes InvokeCompletedEventArgs here, so the cast holds for
             // every callback this class registers.
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
             // Error and Cancelled go through unchanged. Handlers must check them before reading
             // the result, because the typed Result property of the completed event args rethrows a
             // stored error.
-            this.P_PREMIUM_LUCKYBOX_STARTCompleted(this, new P_PREMIUM_LUCKYBOX_STARTCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_PREMIUM_LUCKYBOX_STARTCompletedHandler(this, new P_PREMIUM_LUCKYBOX_STARTCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -104,9 +104,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     }
 
     private void OnP_PREMIUM_LUCKYBOX_ENDOperationCompleted(object arg) {
-        if ((this.P_PREMIUM_LUCKYBOX_ENDCompleted != null)) {
+        if ((this.P_PREMIUM_LUCKYBOX_ENDCompletedHandler != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.P_PREMIUM_LUCKYBOX_ENDCompleted(this, new P_PREMIUM_LUCKYBOX_ENDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_PREMIUM_LUCKYBOX_ENDCompletedHandler(this, new P_PREMIUM_LUCKYBOX_ENDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -148,9 +148,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     }
 
     private void OnP_PREMIUM_LUCKYBOX_IMMEDIATE_ENDOperationCompleted(object arg) {
-        if ((this.P_PREMIUM_LUCKYBOX_IMMEDIATE_ENDCompleted != null)) {
+        if ((this.P_PREMIUM_LUCKYBOX_IMMEDIATE_ENDCompletedHandler != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.P_PREMIUM_LUCKYBOX_IMMEDIATE_ENDCompleted(this, new P_PREMIUM_LUCKYBOX_IMMEDIATE_ENDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_PREMIUM_LUCKYBOX_IMMEDIATE_ENDCompletedHandler(this, new P_PREMIUM_LUCKYBOX_IMMEDIATE_ENDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -189,9 +189,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     }
 
     private void OnReadNoticeMessageInfoOperationCompleted(object arg) {
-        if ((this.ReadNoticeMessageInfoCompleted != null)) {
+        if ((this.ReadNoticeMessageInfoCompletedHandler != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.ReadNoticeMessageInfoCompleted(this, new ReadNoticeMessageInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.ReadNoticeMessageInfoCompletedHandler(this, new ReadNoticeMessageInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -228,9 +228,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     }
 
     private void OnP_CASTLE_DUNGEON_STARTOperationCompleted(object arg) {
-        if ((this.P_CASTLE_DUNGEON_STARTCompleted != null)) {
+        if ((this.P_CASTLE_DUNGEON_STARTCompletedHandler != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.P_CASTLE_DUNGEON_STARTCompleted(this, new P_CASTLE_DUNGEON_STARTCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_CASTLE_DUNGEON_STARTCompletedHandler(this, new P_CASTLE_DUNGEON_STARTCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -265,9 +265,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     }
 
     private void OnP_CASTLE_DUNGEON_ENDOperationCompleted(object arg) {
-        if ((this.P_CASTLE_DUNGEON_ENDCompleted != null)) {
+        if ((this.P_CASTLE_DUNGEON_ENDCompletedHandler != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.P_CASTLE_DUNGEON_ENDCompleted(this, new P_CASTLE_DUNGEON_ENDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_CASTLE_DUNGEON_ENDCompletedHandler(this, new P_CASTLE_DUNGEON_ENDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -304,9 +304,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     }
 
     private void OnP_CASTLE_DUNGEON_REWARDOperationCompleted(object arg) {
-        if ((this.P_CASTLE_DUNGEON_REWARDCompleted != null)) {
+        if ((this.P_CASTLE_DUNGEON_REWARDCompletedHandler != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.P_CASTLE_DUNGEON_REWARDCompleted(this, new P_CASTLE_DUNGEON_REWARDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_CASTLE_DUNGEON_REWARDCompletedHandler(this, new P_CASTLE_DUNGEON_REWARDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -343,9 +343,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     }
 
     private void OnP_MAIN_PARTY_CHAR_INFOS_ROperationCompleted(object arg) {
-        if ((this.P_MAIN_PARTY_CHAR_INFOS_RCompleted != null)) {
+        if ((this.P_MAIN_PARTY_CHAR_INFOS_RCompletedHandler != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.P_MAIN_PARTY_CHAR_INFOS_RCompleted(this, new P_MAIN_PARTY_CHAR_INFOS_RCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_MAIN_PARTY_CHAR_INFOS_RCompletedHandler(this, new P_MAIN_PARTY_CHAR_INFOS_RCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -385,9 +385,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     }
 
     private void OnReadTableSoulStoneHeroListOperationCompleted(object arg) {
-        if ((this.ReadTableSoulStoneHeroListCompleted != null)) {
+        if ((this.ReadTableSoulStoneHeroListCompletedHandler != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.ReadTableSoulStoneHeroListCompleted(this, new ReadTableSoulStoneHeroListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.ReadTableSoulStoneHeroListCompletedHandler(this, new ReadTableSoulStoneHeroListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 

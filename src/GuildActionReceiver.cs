@@ -1,5 +1,5 @@
 using System;
-using ChattingManager.chat_msg;
+using static ChattingManager.chat_msg;
 
 public class GuildActionReceiver
 {

@@ -215,7 +215,7 @@ public partial class GuildManager
             List<SecureInt> teamDeckBuffList = Player_Info.instance.CurrentModeTeamDeckEffectList_SkillIndex;
             foreach (KeyValuePair<Player_Info.ePartySlot, HeroInfo> modeParty in Player_Info.instance.ModePartyList)
             {
-                if (modeParty.Key < Player_Info.ePartySlot.supporter_1)
+                if (modeParty.Key < Player_Info.ePartySlot.eSupporters_1)
                 {
                     Play_Hero_Info playHeroInfo = Builder_Play_Hero_Info.Build((int)modeParty.Value.index, modeParty.Value.lv, modeParty.Value.enchant_lv, modeParty.Value.transcend_Step, (int)modeParty.Value.exp, modeParty.Value.char_no, modeParty.Value.Runes(), 0, teamDeckBuffList, Player_Info.instance.UserLvExtensionInfo.CurrentStatus, modeParty.Value.EssenceStempList, null, modeParty.Value.EquipItemInfoList);
                     playHeroInfo.recordHeroInfo = modeParty.Value.recordHeroInfo;

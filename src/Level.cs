@@ -8,7 +8,7 @@ using GameKernel;
 /// <summary>
 /// 스테이지 시뮬레이터
 /// </summary>
-public class Level : MonoBehaviour
+public partial class Level : MonoBehaviour
 {
    
     static Level _instance = null;
@@ -245,7 +245,7 @@ public class Level : MonoBehaviour
 
         // The bundle name is the clip name up to the first dot, so "a.b" gives "a".
         string bundleName = audioInfo.AudioClipName.Split('.')[0];
-        yield return StartCoroutine(ResourceManager.instance.PreloadAssetBudnle(bundleName));
+        yield return StartCoroutine(ResourceManager.instance.PreloadAssetBudnle(bundleName, false));
     }
 
     protected virtual IEnumerator Coroutine_StartLevel()

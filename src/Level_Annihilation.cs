@@ -564,7 +564,7 @@ public class Level_Annihilation : Level
 			yield return RootScript.HandleLogicErrorWebService(output);
 			yield break;
 		}
-		using List<levelup_character_info>.Enumerator enumerator3 = listLevelUp.GetEnumerator();
+		List<levelup_character_info>.Enumerator enumerator3 = listLevelUp.GetEnumerator();
 		while (enumerator3.MoveNext())
 		{
 			levelup_character_info clientInfo = enumerator3.Current;
@@ -1053,7 +1053,7 @@ public class Level_Annihilation : Level
 		}
 		if (0 < EndLevel_Info.objectDestroyList.Count)
 		{
-			using Dictionary<int, int>.Enumerator enumerator2 = EndLevel_Info.objectDestroyList.GetEnumerator();
+			Dictionary<int, int>.Enumerator enumerator2 = EndLevel_Info.objectDestroyList.GetEnumerator();
 			while (enumerator2.MoveNext())
 			{
 				KeyValuePair<int, int> kvp4 = enumerator2.Current;
@@ -1068,7 +1068,7 @@ public class Level_Annihilation : Level
 		{
 			yield break;
 		}
-		using Dictionary<int, int>.Enumerator enumerator3 = EndLevel_Info.monsterKillList.GetEnumerator();
+		Dictionary<int, int>.Enumerator enumerator3 = EndLevel_Info.monsterKillList.GetEnumerator();
 		while (enumerator3.MoveNext())
 		{
 			KeyValuePair<int, int> kvp4 = enumerator3.Current;
@@ -1093,7 +1093,7 @@ public class Level_Annihilation : Level
 		QuestManager.instance.UpdateDailyQuestProgress(Quest_Task.eType.mission_fail, args);
 		if (0 < EndLevel_Info.objectDestroyList.Count)
 		{
-			using Dictionary<int, int>.Enumerator enumerator = EndLevel_Info.objectDestroyList.GetEnumerator();
+			Dictionary<int, int>.Enumerator enumerator = EndLevel_Info.objectDestroyList.GetEnumerator();
 			while (enumerator.MoveNext())
 			{
 				KeyValuePair<int, int> kvp2 = enumerator.Current;
@@ -1104,7 +1104,7 @@ public class Level_Annihilation : Level
 		}
 		if (0 < EndLevel_Info.monsterKillList.Count)
 		{
-			using Dictionary<int, int>.Enumerator enumerator2 = EndLevel_Info.monsterKillList.GetEnumerator();
+			Dictionary<int, int>.Enumerator enumerator2 = EndLevel_Info.monsterKillList.GetEnumerator();
 			while (enumerator2.MoveNext())
 			{
 				KeyValuePair<int, int> kvp2 = enumerator2.Current;
@@ -1157,7 +1157,7 @@ public class Level_Annihilation : Level
 		// Pending quest updates are flushed to the server before the announced quests are
 		// completed one by one.
 		yield return StartCoroutine(QuestManager.instance.Coroutine_FlushQuestCreateAndUpdate());
-		using List<int>.Enumerator enumerator5 = completeQuestIndex.GetEnumerator();
+		List<int>.Enumerator enumerator5 = completeQuestIndex.GetEnumerator();
 		while (enumerator5.MoveNext())
 		{
 			int questIndex = enumerator5.Current;

@@ -53,7 +53,7 @@ public class Level_Arena : Level
         // player mark and the audio listener target all follow it.
         slot = SceneState_Level.instance.playerPartyInfo.GetSlot(GameData_Party_Info.eSlot.Leader);
         var avatar = AvatarManager.instance.CreateArenaPlayer(
-            slot.playHeroInfo, new AvatarController_Player(), Level.instance.levelObjectRoot.transform, isMain: true);
+            slot.playHeroInfo, new AvatarController_Player(), Level.instance.levelObjectRoot.transform, true);
         if (null != avatar) {
             avatar.transform.position = partySpawnPoint_Leader.position;
             avatar.transform.rotation = partySpawnPoint_Leader.rotation;
@@ -73,7 +73,7 @@ public class Level_Arena : Level
 
         slot = SceneState_Level.instance.playerPartyInfo.GetSlot(GameData_Party_Info.eSlot.Party_1);
         avatar = AvatarManager.instance.CreateArenaPlayer(
-            slot.playHeroInfo, new AvatarController_ArenaUnit(), Level.instance.levelObjectRoot.transform, isMain: false);
+            slot.playHeroInfo, new AvatarController_ArenaUnit(), Level.instance.levelObjectRoot.transform, false);
         if (null != avatar) {
             avatar.transform.position = partySpawnPoint_Party_1.position;
             avatar.transform.rotation = partySpawnPoint_Party_1.rotation;
@@ -83,7 +83,7 @@ public class Level_Arena : Level
 
         slot = SceneState_Level.instance.playerPartyInfo.GetSlot(GameData_Party_Info.eSlot.Party_2);
         avatar = AvatarManager.instance.CreateArenaPlayer(
-            slot.playHeroInfo, new AvatarController_ArenaUnit(), Level.instance.levelObjectRoot.transform, isMain: false);
+            slot.playHeroInfo, new AvatarController_ArenaUnit(), Level.instance.levelObjectRoot.transform, false);
         if (null != avatar) {
             avatar.transform.position = partySpawnPoint_Party_2.position;
             avatar.transform.rotation = partySpawnPoint_Party_2.rotation;
@@ -99,7 +99,7 @@ public class Level_Arena : Level
         // Create Enemy.
         slot = SceneState_Level.instance.enemyPartyInfo.GetSlot(GameData_Party_Info.eSlot.Leader);
         avatar = AvatarManager.instance.CreateArenaUnit(
-            slot.playHeroInfo, Avatar.eGroup.Enemy, new AvatarController_ArenaUnit(), Level.instance.levelObjectRoot.transform, isMain: false);
+            slot.playHeroInfo, Avatar.eGroup.Enemy, new AvatarController_ArenaUnit(), Level.instance.levelObjectRoot.transform, false);
         if (null != avatar)
         {
             avatar.transform.position = enemySpawnPoint_Leader.position;
@@ -118,7 +118,7 @@ public class Level_Arena : Level
 
         slot = SceneState_Level.instance.enemyPartyInfo.GetSlot(GameData_Party_Info.eSlot.Party_1);
         avatar = AvatarManager.instance.CreateArenaUnit(
-            slot.playHeroInfo, Avatar.eGroup.Enemy, new AvatarController_ArenaUnit(), Level.instance.levelObjectRoot.transform, isMain: false);
+            slot.playHeroInfo, Avatar.eGroup.Enemy, new AvatarController_ArenaUnit(), Level.instance.levelObjectRoot.transform, false);
         if (null != avatar)
         {
             avatar.transform.position = enemySpawnPoint_Party_1.position;
@@ -129,7 +129,7 @@ public class Level_Arena : Level
 
         slot = SceneState_Level.instance.enemyPartyInfo.GetSlot(GameData_Party_Info.eSlot.Party_2);
         avatar = AvatarManager.instance.CreateArenaUnit(
-            slot.playHeroInfo, Avatar.eGroup.Enemy, new AvatarController_ArenaUnit(), Level.instance.levelObjectRoot.transform, isMain: false);
+            slot.playHeroInfo, Avatar.eGroup.Enemy, new AvatarController_ArenaUnit(), Level.instance.levelObjectRoot.transform, false);
         if (null != avatar)
         {
             avatar.transform.position = enemySpawnPoint_Party_2.position;

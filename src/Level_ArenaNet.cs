@@ -675,8 +675,8 @@ public class Level_ArenaNet : Level
 
         Record_Skill_Info recordSkillInfo = skillInfoRecord as Record_Skill_Info;
 
-        foreach (LibDarkFantasy.Action_Info actionInfo in recordSkillInfo.ActionList) {
-            foreach (LibDarkFantasy.Effect_Info effectInfo in actionInfo.EffectList) {
+        foreach (Action_Info actionInfo in recordSkillInfo.ActionList) {
+            foreach (Effect_Info effectInfo in actionInfo.EffectList) {
                 foreach (Avatar avatar in this.partyHeroList)
                     avatar.formula.CreateFormula_Effect(effectInfo, 0, avatar);
                 foreach (Avatar avatar in this.enemyHeroList)

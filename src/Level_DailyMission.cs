@@ -3,7 +3,6 @@ using System.Collections;
 using UnityEngine;
 using GameKernel;
 
-using Loops = VarianceUI.Utilities.Loops;
 
 public class Level_DailyMission : Level
 {

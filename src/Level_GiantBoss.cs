@@ -157,13 +157,13 @@ public class Level_GiantBoss : Level
                 // runs from giantBossMinLevel to giantBossMaxLevel - 1; with both at the default 1
                 // the level is always 1.
                 Play_Hero_Info giantBossHeroInfo = Builder_Play_Hero_Info.Build( giantBossSpawnInfo[iSpawnInfoIndex].giantBossIndex,
-                    UnityEngine.Random.Range( giantBossSpawnInfo[iSpawnInfoIndex].giantBossMinLevel, giantBossSpawnInfo[iSpawnInfoIndex].giantBossMaxLevel ) );
+                    UnityEngine.Random.Range( giantBossSpawnInfo[iSpawnInfoIndex].giantBossMinLevel, giantBossSpawnInfo[iSpawnInfoIndex].giantBossMaxLevel ), 0, 0 );
 
                 giantBossAvatar = AvatarManager.instance.CreateUnit( giantBossHeroInfo, Avatar.eGroup.Monster,
                     !giantBossSpawnInfo[iSpawnInfoIndex].useGiantBossController ? new AvatarController_Unit() : new AvatarController_GiantBoss(),
                     Level.instance.levelObjectRoot.transform, false );
 
-                giantBossAvatar.formula.CreateSpawnSkillEffect();
+                giantBossAvatar.formula.CreateSpawnSkillEffect(null);
 
                 if ( giantBossSpawnInfo[iSpawnInfoIndex].useGiantBossController )
                 {
@@ -527,7 +527,7 @@ public class Level_GiantBoss : Level
 
             yield return StartCoroutine(PanelRoot.Get<UIPanel_Fade>().Coroutine_FadeOut(0.2f));
 
-            StartRootCoroutine(MailManager.instance.Coroutine_MailCheck(true, false, false));
+            RootScript.StartRootCoroutine(MailManager.instance.Coroutine_MailCheck(true, false, false));
 
             LevelFacade.LoadLevel("Character_select");
         }

@@ -355,8 +355,8 @@ public class Level_InfiniteWave : Level
 				// also reported, with the cleared flag set to 0.
 				if( currentWave >= start_count_round_log )
 				{
-					int stage_honor = AvatarManager.instance.avatarPlayer.formula.honor - stage_start_honor;
-					stage_start_honor = AvatarManager.instance.avatarPlayer.formula.honor;
+					int stage_honor = (int)AvatarManager.instance.avatarPlayer.formula.honor - stage_start_honor;
+					stage_start_honor = (int)AvatarManager.instance.avatarPlayer.formula.honor;
 					int stage_hp_potion = StartLevel_Info.hpPotionCount - stage_start_hp_potion;
 					stage_start_hp_potion = StartLevel_Info.hpPotionCount;
 					int stage_revive_cnt = StartLevel_Info.resurrectionCount - stage_start_revive_cnt;
@@ -479,8 +479,8 @@ public class Level_InfiniteWave : Level
 			// Honor, potions and revives are sent as amounts since the last report, and the
 			// baselines then move to the current totals. For example, honor 1200 now with a
 			// baseline of 900 sends 300, and the baseline becomes 1200.
-			int stage_honor = AvatarManager.instance.avatarPlayer.formula.honor - stage_start_honor;
-			stage_start_honor = AvatarManager.instance.avatarPlayer.formula.honor;
+			int stage_honor = (int)AvatarManager.instance.avatarPlayer.formula.honor - stage_start_honor;
+			stage_start_honor = (int)AvatarManager.instance.avatarPlayer.formula.honor;
 			int stage_hp_potion = StartLevel_Info.hpPotionCount - stage_start_hp_potion;
 			stage_start_hp_potion = StartLevel_Info.hpPotionCount;
 			int stage_revive_cnt = StartLevel_Info.resurrectionCount - stage_start_revive_cnt;

@@ -15,7 +15,7 @@ public class Level_NetworkPlay_Raid : Level_NetworkPlay
     //인게임 보스 승리 컷신
     public AvatarSpawnCutScene EndCutScene;
     //Level.cs에서 Level.instance.pause = false; 를 2번 돌림. 그래서 따로 state state_not_pause_false 를 만들어서 state=state_not_pause_false .. 이런식
-    public Level.eState state_not_pause_false { get { return m_eState; } protected set { m_eState = value; if (m_eState == eState.Ready || m_eState == eState.EndLevel || m_eState == eState.PauseLevel) { AvatarManager.instance.pause = true; } } }
+    public Level.eState state_not_pause_false { get { return m_eState; } protected set { m_eState = value; if (m_eState == eState.StartLevel || m_eState == eState.EndLevel || m_eState == eState.PauseLevel) { AvatarManager.instance.pause = true; } } }
 
     protected override void DestroyLevel()
     {

@@ -85,6 +85,7 @@ public class NetBossRaidGameMode : NetGameMode
         SUCCESS = 0,                  // 성공했을경우.
         WAITING = 1,                  // 응답이 안옴..
         DISCONNECTED = 2,             // 서버와 커넥션이 끊어진 경우..
+        ALREDAY_MATCH_ACCEPT = 3,     // the match was already accepted: the room has gone on to battle.
 
         RADEMATCH_FAIL = 0x70001,                      // 실패.
         RADEMATCH_INVALID_ARGUMENT = 0x70002,                  // 잘못된 Packet 시퀀스 또는 파라미터.
@@ -116,6 +117,12 @@ public class NetBossRaidGameMode : NetGameMode
         RADEBATTLE_ROOM_ENTER_FAIL = 0x80080,                     // 이미 게임 진행중이어서 입장 불가능.
         RADEBATTLE_ALL_USER_NOT_CONNECT = 0x80081,                     // 모든 유저가 접속 하지 않음..
         RADEBATTLE_ALL_USER_NOT_LOADING = 0x80082,                     // 모든 유저가 로딩 완료 하지 않음...
+    };
+
+    // Round-end flag sent to the web service: 1 win and 2 loss (Level.eResult), 3 an abnormal end.
+    public enum GameResult
+    {
+        Result_Late = 3,
     };
 
     public enum EnterRoomType
@@ -263,7 +270,7 @@ public class NetBossRaidGameMode : NetGameMode
             }
 
             HeroInfo.Add(new BossRaidPacket.UserInfo.HeroBase(
-                (byte)pair.Key, pair.Value.char_no, pair.Value.HpMax, pair.Value.index, pair.Value.lv, 
+                (byte)pair.Key, pair.Value.char_no, (uint)pair.Value.HpMax, pair.Value.index, pair.Value.lv, 
                 pair.Value.enchant_lv, pair.Value.transcend_Step, runeInfo, pair.Value.ultimate_dataField, pair.Value.EquipItemInfoList));            
         }     
         // With no hero in slots 0 to 2 there is nothing to send, so null is returned and both

@@ -51,6 +51,11 @@ public class NoticeManager
         ePopupMax,
     }
 
+    /// <summary>
+    /// The notice kinds the lobby menu tests, by their ePopup numbers.
+    /// </summary>
+    public enum NOTICE_TYPE { FRIDAYSHOP = (int)ePopup.FridayShop, EVENTSTORE = (int)ePopup.EventStore, MILEAGE = (int)ePopup.Mileage, MAX = (int)ePopup.ePopupMax }
+
     public enum ePopupSticker
     {
         None,

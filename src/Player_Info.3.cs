@@ -341,7 +341,6 @@ public partial class Player_Info    // d_Player_Info
 	}
 
 	public SByte Arena_last_keep_win { get; set; }
-	private int arena_win_cnt_acc = 0;
 	public int Arena_win_cnt_acc {
 		get{
 			return arena_win_cnt_acc;
@@ -350,7 +349,6 @@ public partial class Player_Info    // d_Player_Info
 			arena_win_cnt_acc = value;
 		}
 	}
-	private int arena_win_cnt_accmax = 0;
 	public int Arena_win_cnt_accmax {
 		get{
 			return arena_win_cnt_accmax;

@@ -18,8 +18,7 @@ public partial class Player_Info
         for(ePartyGroup i = ePartyGroup.eGroup_1;(int)i < (int)ePartyGroup.eGroup_Max;i++)
         {
             // These groups never get a team-deck effect computed here.
-            if(i == ePartyGroup.eGroup_Monster || i == ePartyGroup.eGroup_SingleRaid || i == ePartyGroup.eGroup_GiftDungeon
-                || i == ePartyGroup.eGroup_PetTeamDeck || i == ePartyGroup.eGroup_Registance)
+            if(i == ePartyGroup.eGroup_Monster)
             {
                 continue;
             }
@@ -240,7 +239,7 @@ public partial class Player_Info
         Dictionary<byte, long>   deleteList = new Dictionary<byte, long>();
         // Supporter slots holding one of the chosen deck heroes, or a variant of one, are queued
         // for removal. This keeps a hero out of two places in the same party.
-        for(ePartySlot slot = ePartySlot.eSupporters_1; slot < ePartySlot.eSupporters_MAX; slot++)
+        for(ePartySlot slot = ePartySlot.eSupporters_1; slot < ePartySlot.eMax; slot++)
         {
             heroInfo   = FindParty(i_GropIndex, slot);
             if(heroInfo == null)
@@ -278,7 +277,7 @@ public partial class Player_Info
         Dictionary<byte, long>   setList     = new Dictionary<byte, long>();
         // An occupant already in the deck list stays where it is and leaves the list. Any other
         // occupant, or an empty slot, takes the front of the list.
-        for(ePartySlot slot = ePartySlot.eLeader; slot < ePartySlot.eLeader_Max; slot++)
+        for(ePartySlot slot = ePartySlot.eLeader; slot < ePartySlot.eSupporters_1; slot++)
         {
             heroInfo   = FindParty(i_GropIndex, slot);
             if(heroInfo != null)
@@ -846,7 +845,7 @@ public partial class Player_Info
         {
             // Slots at or after eLeader_Max are supporters. For example, a party with a leader,
             // two party members and two supporters returns 2.
-            if((int)pair.Key >= (int)ePartySlot.eLeader_Max)
+            if((int)pair.Key >= (int)ePartySlot.eSupporters_1)
             {
                 count++;
             }
@@ -866,7 +865,7 @@ public partial class Player_Info
         foreach(KeyValuePair<ePartySlot, HeroInfo> pair in currentList)
         {
             // Same supporter rule, applied to the mode party.
-            if((int)pair.Key >= (int)ePartySlot.eLeader_Max)
+            if((int)pair.Key >= (int)ePartySlot.eSupporters_1)
             {
                 count++;
             }

@@ -16,7 +16,7 @@ public partial class Player_Info
             // Only the slots up to Slot3 are sent, so any enum value ordered after Slot3 is left
             // out of this list and of the logs below. This keeps the comparison valid as long as
             // the party slots are declared in order.
-            if ((int)pair.Key > (int)Player_Info.ePartySlot.Slot3)
+            if ((int)pair.Key > (int)Player_Info.ePartySlot.eParty_2)
             {
                 continue;
             }
@@ -190,7 +190,7 @@ public partial class Player_Info
         List<hero_option_value> hero_option_values = new List<hero_option_value>();
         foreach (var character in PartyList)
         {
-            if ((int)character.Key > (int)Player_Info.ePartySlot.Slot3)
+            if ((int)character.Key > (int)Player_Info.ePartySlot.eParty_2)
             {
                 continue;
             }
@@ -279,7 +279,7 @@ public partial class Player_Info
         List<skill_max_damage> skill_max_damages = new List<skill_max_damage>();
         foreach (var character in Player_Info.instance.CurrentPartyList)
         {
-            if ((int)character.Key > (int)Player_Info.ePartySlot.Slot3)
+            if ((int)character.Key > (int)Player_Info.ePartySlot.eParty_2)
             {
                 continue;
             }

@@ -28,9 +28,11 @@ public partial class Player_Info {
         eGroup_1 = 0, eGroup_2, eGroup_3, eGroup_4, eGroup_5, eGroup_6, 
         eGroup_Monster = 10, eGroup_Guild, eGroup_Arena, 
         eGroup_InfiniteWave = 13, eGroup_Tower, eGroup_Guild1, eGroup_Guild2, eGroup_ArenaNet, eMax,
+        eGroup_Max = eMax,
         eGroup_None 
     }
     public enum ePartySlot { eLeader = 0, eParty_1, eParty_2, eSupporters_1, eSupporters_2, eSupporters_3, eSupporters_4, eSupporters_5, eMax = 8, eNone }
+    public static class PartySlotInfo { public const int PARTY_SLOT_COUNT = (int)ePartySlot.eSupporters_1; }
 
     public enum eMaterial
     {
@@ -284,7 +286,7 @@ public partial class Player_Info {
         return newPractiseInfo;
     }
 
-    public struct stCurrentLevelInfo
+    public partial struct stCurrentLevelInfo
     {
         public int Index;
         public string Name;
@@ -298,7 +300,7 @@ public partial class Player_Info {
         }
     }
 
-    public struct stCurrentArenaInfo
+    public partial struct stCurrentArenaInfo
     {
         public bool isPlaying;
         public int currentRound;
@@ -366,7 +368,7 @@ public partial class Player_Info {
 		}
     }
 
-    public struct stUserLvExtensionInfo
+    public partial struct stUserLvExtensionInfo
     {
         public SecureInt own_RedPoint;
         public SecureInt own_BluePoint;

@@ -168,7 +168,7 @@ public partial class Player_Info
 
 	#region current level info
 
-	public struct stCurrentLevelInfo
+	public partial struct stCurrentLevelInfo
 	{
 		public uint stageIndex;
 		public uint recommendPower;
@@ -191,7 +191,7 @@ public partial class Player_Info
 
 	#region
 
-	public struct stCurrentArenaInfo
+	public partial struct stCurrentArenaInfo
 	{
 		public int target_user_no;		// 아레나 모드에서 최근 정보를 가져온 유저의 번호
 
@@ -237,7 +237,6 @@ public partial class Player_Info
 	private Int16 equipItemSlotCount   = 60;
 	private Int16 equipItemSlotCount_Max = 100;
 	private SByte practiseOpenStage    = 1;
-	string spriteName				   = "char1";
 	string arena_win_message			= string.Empty;
 
 	/// <summary>
@@ -259,7 +258,7 @@ public partial class Player_Info
 	#endregion VIP Info
 
 	#region user lv extension info
-	public struct stUserLvExtensionInfo
+	public partial struct stUserLvExtensionInfo
 	{
 		#region active
 

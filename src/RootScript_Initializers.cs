@@ -3,13 +3,13 @@ using System;
 /// <summary>
 /// Priority stays 0 when the parameterless constructor is used.
 /// </summary>
-public class AppInitializer : Attribute {
+public class AppInitializerAttribute : Attribute {
     public readonly int Priority;
 
-    public AppInitializer() {
+    public AppInitializerAttribute() {
     }
 
-    public AppInitializer(int priority) {
+    public AppInitializerAttribute(int priority) {
         Priority = priority;
     }
 }

@@ -166,7 +166,7 @@ public class UIItem_ArenaReady : MonoBehaviour
 		{
 			// Only the first three party slots fight; partyList has room for exactly three,
 			// indexed by the slot value.
-			if (item.Key >= Player_Info.ePartySlot.Party_4)
+			if (item.Key >= Player_Info.ePartySlot.eSupporters_1)
 				continue;
 
 			Play_Hero_Info playHeroInfo = Builder_Play_Hero_Info.Build((int)item.Value.index, item.Value.lv,

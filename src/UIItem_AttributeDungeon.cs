@@ -137,7 +137,7 @@ public class UIItem_AttributeDungeon : cUIScrollListBase
 
 		// Every hero in party slots 1 to 3 must match the recommended element; the first mismatch
 		// shows a message and blocks entry. Empty slots are skipped.
-		for (int i = (int)Player_Info.ePartySlot.Party_1; i <= (int)Player_Info.ePartySlot.Party_3; ++i)
+		for (int i = (int)Player_Info.ePartySlot.eLeader; i <= (int)Player_Info.ePartySlot.eParty_2; ++i)
 		{
 			HeroInfo getHero = Player_Info.instance.FindParty(Player_Info.instance.CurrentPartyGroup, (Player_Info.ePartySlot)i);
 			if (getHero == null)

@@ -111,7 +111,7 @@ public class UIItem_BossRaidPartySlot : MonoBehaviour
 						// Index 0 marks an empty rune slot and is skipped.
 						if( runes[j].Index == 0 )
 							continue;
-						RuneInfo runeInfo = Player_Info.instance.CreateRune( runes[j].Index);
+						RuneInfo runeInfo = Player_Info.instance.CreateRune( runes[j].Index, 1);
 						if( runeInfo != null )
 							heroinfo.InsertRuneInfo( runes[j].Slot, runeInfo );
 					}

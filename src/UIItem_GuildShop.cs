@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Game.MiddleWare;
 using UnityEngine;
 
 public class UIItem_GuildShop : cUIScrollListBase

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using Quest;
+using static Quest;
 
 /// <summary>
 /// Holds references for one stage entry; its shown methods do nothing beyond releasing those

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using Quest;
+using static Quest;
 
 public class UIOwnParty : MonoBehaviour
 {

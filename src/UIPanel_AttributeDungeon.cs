@@ -115,9 +115,9 @@ public class UIPanel_AttributeDungeon : MonoBehaviour
 		{
 			// Supporter slots are numbered on from Support_1. Any extra list entries that would
 			// reach Max end the loop.
-			Player_Info.ePartySlot emDPS = (Player_Info.ePartySlot)(Player_Info.ePartySlot.Support_1 + i);
+			Player_Info.ePartySlot emDPS = (Player_Info.ePartySlot)(Player_Info.ePartySlot.eSupporters_1 + i);
 
-			if(emDPS >= Player_Info.ePartySlot.Max)
+			if(emDPS >= Player_Info.ePartySlot.eMax)
 				return;
 
 			if(Player_Info.instance.FindParty(Player_Info.instance.CurrentPartyGroup,  emDPS ) !=  null)

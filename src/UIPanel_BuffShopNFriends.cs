@@ -1863,7 +1863,7 @@ public class UIPanel_BuffShopNFriends : MonoBehaviour
             // Party slots below deck_0 are the front party and index partyList directly. Slot 3
             // may be overwritten later by the friend hero, so the enum values before deck_0 must
             // stay within 0..3.
-            if (value.Key < Player_Info.ePartySlot.deck_0)
+            if (value.Key < Player_Info.ePartySlot.eSupporters_1)
             {
                 partyList[(int)value.Key] = playHeroInfo;
             }
@@ -1873,7 +1873,7 @@ public class UIPanel_BuffShopNFriends : MonoBehaviour
             // Deck heroes are capped at five. SortedDictionary keeps them in slot order regardless
             // of the iteration order of CurrentPartyList. Add throws on a duplicate key, so each
             // deck slot must appear once.
-            if (value.Key >= Player_Info.ePartySlot.deck_0 && sortedDeckHeroList.Count < 5)
+            if (value.Key >= Player_Info.ePartySlot.eSupporters_1 && sortedDeckHeroList.Count < 5)
             {
                 int heroSkill = Player_Info.instance.Buff_InGame_Mgr.GetEventHeroBuffSKill((int)value.Value.index);
                 int StatusBuffSkill = (int)Player_Info.instance.Buff_InGame_Mgr.FindShopBuffInfoValue(BuffInfo.FunctionType.CharacterStatusUp);
@@ -2044,14 +2044,14 @@ public class UIPanel_BuffShopNFriends : MonoBehaviour
 			Play_Hero_Info playHeroInfo = Builder_Play_Hero_Info.Build((int)value.Value.index, value.Value.lv, value.Value.enchant_lv, value.Value.transcend_Step, (int)value.Value.exp,
             value.Value.char_no, value.Value.Runes(), heroSkill, teamDeckBuffList, Player_Info.instance.UserLvExtensionInfo.CurrentStatus, value.Value.EssenceStempList, StatusBuffSkill, value.Value.EquipItemInfoList);
 			playHeroInfo.recordHeroInfo = value.Value.recordHeroInfo;
-            if (value.Key < Player_Info.ePartySlot.deck_0)
+            if (value.Key < Player_Info.ePartySlot.eSupporters_1)
             {
                 partyList[(int)value.Key] = playHeroInfo;
             }
         }
         foreach (KeyValuePair<Player_Info.ePartySlot, HeroInfo> value in Player_Info.instance.CurrentPartyList)
         {
-            if (value.Key >= Player_Info.ePartySlot.deck_0 && sortedDeckHeroList.Count < 5)
+            if (value.Key >= Player_Info.ePartySlot.eSupporters_1 && sortedDeckHeroList.Count < 5)
             {
                 int heroSkill = Player_Info.instance.Buff_InGame_Mgr.GetEventHeroBuffSKill((int)value.Value.index);
                 int StatusBuffSkill = (int)Player_Info.instance.Buff_InGame_Mgr.FindShopBuffInfoValue(BuffInfo.FunctionType.CharacterStatusUp);
@@ -2204,14 +2204,14 @@ public class UIPanel_BuffShopNFriends : MonoBehaviour
             Play_Hero_Info playHeroInfo = Builder_Play_Hero_Info.Build((int)value.Value.index, value.Value.lv, value.Value.enchant_lv, value.Value.transcend_Step, (int)value.Value.exp,
             value.Value.char_no, value.Value.Runes(), heroSkill, teamDeckBuffList, Player_Info.instance.UserLvExtensionInfo.CurrentStatus, value.Value.EssenceStempList, StatusBuffSkill, value.Value.EquipItemInfoList);
             playHeroInfo.recordHeroInfo = value.Value.recordHeroInfo;
-            if (value.Key < Player_Info.ePartySlot.deck_0)
+            if (value.Key < Player_Info.ePartySlot.eSupporters_1)
             {
                 partyList[(int)value.Key] = playHeroInfo;
             }
         }
         foreach (KeyValuePair<Player_Info.ePartySlot, HeroInfo> value in Player_Info.instance.CurrentPartyList)
         {
-            if (value.Key >= Player_Info.ePartySlot.deck_0 && sortedDeckHeroList.Count < 5)
+            if (value.Key >= Player_Info.ePartySlot.eSupporters_1 && sortedDeckHeroList.Count < 5)
             {
                 int heroSkill = Player_Info.instance.Buff_InGame_Mgr.GetEventHeroBuffSKill((int)value.Value.index);
                 int StatusBuffSkill = (int)Player_Info.instance.Buff_InGame_Mgr.FindShopBuffInfoValue(BuffInfo.FunctionType.CharacterStatusUp);

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-[UIPanelPrefab("Prefabs/UI/EventDungeon/Panel_EventDungeon", UIPanelPrefabAttribute.eAnchorType.Anchor_Center)]
+[UIPanelPrefab("Prefabs/UI/EventDungeon/Panel_EventDungeon", "Anchor_Center")]
 public class UIPanel_EventDungeon : MonoBehaviour
 {
 	public List<UIHero_Icon> m_PartySlotInfoList = new List<UIHero_Icon>();
@@ -276,9 +276,9 @@ public class UIPanel_EventDungeon : MonoBehaviour
 		for (int i = 0; i < this.m_SupportersInfoList.Count; ++i)
 		{
 			// Supporter icons map in order onto slots starting at eSupporter_1.
-			Player_Info.ePartySlot partySlot = (Player_Info.ePartySlot)(((int)Player_Info.ePartySlot.eSupporter_1) + i);
+			Player_Info.ePartySlot partySlot = (Player_Info.ePartySlot)(((int)Player_Info.ePartySlot.eSupporters_1) + i);
 			// At most five supporter slots are filled, whatever the list length.
-			if ((int)Player_Info.ePartySlot.eSupporter_1 + 5 <= (int)partySlot)
+			if ((int)Player_Info.ePartySlot.eSupporters_1 + 5 <= (int)partySlot)
 			{
 				return;
 			}

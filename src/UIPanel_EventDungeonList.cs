@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-[UIPanelPrefab("Prefabs/UI/EventDungeon/Panel_EventDungeonList", UIPanelPrefabAttribute.eAnchorType.Anchor_Center)]
+[UIPanelPrefab("Prefabs/UI/EventDungeon/Panel_EventDungeonList", "Anchor_Center")]
 public class UIPanel_EventDungeonList : MonoBehaviour
 {
 #region Variables

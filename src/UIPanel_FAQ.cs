@@ -1,6 +1,6 @@
 using UnityEngine;
 
-[UIPanelPrefab( "Prefabs/UI/Panel_FAQ", UIPanel.AnchorPoint.Center)]
+[UIPanelPrefab( "Prefabs/UI/Panel_FAQ", "Anchor_Center")]
 public class UIPanel_FAQ : MonoBehaviour {
 
     public delegate void on_Callback();

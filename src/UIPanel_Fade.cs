@@ -4,7 +4,7 @@ using System.Collections;
 
 #region UIPanel_Fade
 
-[UIPanelPrefab("Prefabs/UI/Common/FadePanel", UIPanel.AnchorPoint.Center)]
+[UIPanelPrefab("Prefabs/UI/Common/FadePanel", "Anchor_Center")]
 public class UIPanel_Fade : MonoBehaviour
 {
     #region Members

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-[UIPanelPrefab("Prefabs/UI/FridayShop/Panel_FridayShop", UIPanel.AnchorPoint.Center)]
+[UIPanelPrefab("Prefabs/UI/FridayShop/Panel_FridayShop", "Anchor_Center")]
 public class UIPanel_FridayShop : MonoBehaviour
 {
 	#region members

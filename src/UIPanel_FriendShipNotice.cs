@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-[UIPanelPrefab("Prefabs/UI/FriendShipNotice/Panel_FriendShipNotice", UIPanel.AnchorPoint.Center)]
+[UIPanelPrefab("Prefabs/UI/FriendShipNotice/Panel_FriendShipNotice", "Anchor_Center")]
 public class UIPanel_FriendShipNotice : MonoBehaviour
 {
     #region MonoBehaviour

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using LitJson;
 
-[UIPanelPrefab("Prefabs/UI/Panel_GameExit", UIPanel.AnchorPoint.Center)]
+[UIPanelPrefab("Prefabs/UI/Panel_GameExit", "Anchor_Center")]
 public class UIPanel_GameExit : MonoBehaviour
 {
 	#region members

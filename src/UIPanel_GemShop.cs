@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-[UIPanelPrefab("Prefabs/UI/Store/Panel_GemShop", UIPanel.AnchorPoint.Center)]
+[UIPanelPrefab("Prefabs/UI/Store/Panel_GemShop", "Anchor_Center")]
 public class UIPanel_GemShop : MonoBehaviour
 {
 	#region members

@@ -167,11 +167,11 @@ class UIPanel_GuildDungeonMenu : MonoBehaviour
 		for (int i = 0; i < m_SupportersInfoList.Count; i++)
 		{
 			//	index 첫번째가 3이다.
-			Player_Info.ePartySlot loopEnum = Player_Info.ePartySlot.first_supporter + i;
+			Player_Info.ePartySlot loopEnum = Player_Info.ePartySlot.eSupporters_1 + i;
 
 			// Stops at the slot enum's end, so icons past the last supporter slot are left
 			// unchanged.
-			if (Player_Info.ePartySlot.max <= loopEnum)
+			if (Player_Info.ePartySlot.eMax <= loopEnum)
 				return;
 
 			if (Player_Info.instance.FindParty(Player_Info.instance.CurrentModePartyGroup, loopEnum) != null)

@@ -345,8 +345,8 @@ public class UIPanel_GuildGiantBoss : MonoBehaviour
     {
         for (int supporterIndex = 0; supporterIndex < m_SupportersInfoList.Count; supporterIndex++)
         {
-            Player_Info.ePartySlot targetPartySlot = Player_Info.ePartySlot.eSlot_Supporter1 +  supporterIndex;
-            if (Player_Info.ePartySlot.MaxSlots <= targetPartySlot)
+            Player_Info.ePartySlot targetPartySlot = Player_Info.ePartySlot.eSupporters_1 +  supporterIndex;
+            if (Player_Info.ePartySlot.eMax <= targetPartySlot)
                 return;
 
 			if (Player_Info.instance.FindParty (Player_Info.instance.CurrentModePartyGroup, targetPartySlot) != null) 

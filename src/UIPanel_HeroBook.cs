@@ -90,36 +90,36 @@ public class UIPanel_HeroBook : MonoBehaviour
 		{
 			case UIPanel_InvenSort.eSortType.eAttack:
 			
-			  if( panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLower ) m_HeroInfoList.Sort( new HeroInfoComparer_Attack() );
+			  if( panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow ) m_HeroInfoList.Sort( new HeroInfoComparer_Attack() );
 			  else m_HeroInfoList.Sort( new HeroInfoComparer_Attack_Upper() );
 		
 			  break;
 			case UIPanel_InvenSort.eSortType.eDefense:
 			
-			  if( panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLower ) m_HeroInfoList.Sort( new HeroInfoComparer_Defense() );
+			  if( panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow ) m_HeroInfoList.Sort( new HeroInfoComparer_Defense() );
 			  else m_HeroInfoList.Sort( new HeroInfoComparer_Defense_Upper() );
 		
 			  break;
 			case UIPanel_InvenSort.eSortType.eHp:
 			  
-			  if( panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLower ) m_HeroInfoList.Sort( new HeroInfoComparer_HpMax() );
+			  if( panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow ) m_HeroInfoList.Sort( new HeroInfoComparer_HpMax() );
 			  else m_HeroInfoList.Sort( new HeroInfoComparer_HpMax_Upper() );
 		
 			  break;
 			case UIPanel_InvenSort.eSortType.eMagicAttack:
 			  
-			  if( panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLower ) m_HeroInfoList.Sort( new HeroInfoComparer_MagicAttack() );
+			  if( panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow ) m_HeroInfoList.Sort( new HeroInfoComparer_MagicAttack() );
 			  else m_HeroInfoList.Sort( new HeroInfoComparer_MagicAttack_Upper() );
 		
 			  break;
 			case UIPanel_InvenSort.eSortType.eMagicDefense:
 			  
-			  if( panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLower ) m_HeroInfoList.Sort( new HeroInfoComparer_MagicDefense() );
+			  if( panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow ) m_HeroInfoList.Sort( new HeroInfoComparer_MagicDefense() );
 			  else m_HeroInfoList.Sort( new HeroInfoComparer_MagicDefense_Upper() );
 		
 			  break;
 			case UIPanel_InvenSort.eSortType.eClass:
-			  if( panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLower ) m_HeroInfoList.Sort( new HeroInfoComparer_Class() );
+			  if( panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow ) m_HeroInfoList.Sort( new HeroInfoComparer_Class() );
 			  else m_HeroInfoList.Sort( new HeroInfoComparer_Class_Upper() );
 			  break;
 		}

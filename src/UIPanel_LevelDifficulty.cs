@@ -208,7 +208,7 @@ public class UIPanel_LevelDifficulty : MonoBehaviour
         // again before it fades back in.
         foreach (var item in Player_Info.instance.CurrentPartyList)
         {
-            if (item.Key <= Player_Info.ePartySlot.THIRD)
+            if (item.Key <= Player_Info.ePartySlot.eParty_2)
                 item.Value.heroAvatar.gameObject.SetActive(false);
         }
 
@@ -226,7 +226,7 @@ public class UIPanel_LevelDifficulty : MonoBehaviour
 
         foreach (var item in Player_Info.instance.CurrentPartyList)
         {
-            if (item.Key <= Player_Info.ePartySlot.THIRD)
+            if (item.Key <= Player_Info.ePartySlot.eParty_2)
                 item.Value.heroAvatar.gameObject.SetActive(true);
         }
 

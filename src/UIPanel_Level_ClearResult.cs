@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-using Candidate_RewardItem = Reward_Info.Candidate_RewardItem;
 
 #region NGUI_windows_info
 [UIPanelPrefab("Prefabs/UI/Level/LevelClearResultPanel", "Anchor_TopRight")]

@@ -195,7 +195,7 @@ public class UIPanel_MaterialInventory : MonoBehaviour
         {
             case UIPanel_InvenSort.eSortType.eDefault:
                 {
-                    if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortBtnCalssSort.eLow)
+                    if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
                         m_HeroInfoList.Sort(new HeroInfoComparer_Class());            // 정렬
                     else
                         m_HeroInfoList.Sort(new HeroInfoComparer_Class_Upper());            // 정렬
@@ -203,7 +203,7 @@ public class UIPanel_MaterialInventory : MonoBehaviour
                 break;
             case UIPanel_InvenSort.eSortType.eAttack:
                 {
-                    if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortBtnCalssSort.eLow)
+                    if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
                         m_HeroInfoList.Sort(new HeroInfoComparer_Attack());
                     else
                         m_HeroInfoList.Sort(new HeroInfoComparer_Attack_Upper());
@@ -211,7 +211,7 @@ public class UIPanel_MaterialInventory : MonoBehaviour
                 break;
             case UIPanel_InvenSort.eSortType.eDefense:
                 {
-                    if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortBtnCalssSort.eLow)
+                    if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
                         m_HeroInfoList.Sort(new HeroInfoComparer_Defense());
                     else
                         m_HeroInfoList.Sort(new HeroInfoComparer_Defense_Upper());
@@ -219,7 +219,7 @@ public class UIPanel_MaterialInventory : MonoBehaviour
                 break;
             case UIPanel_InvenSort.eSortType.eHp:
                 {
-                    if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortBtnCalssSort.eLow)
+                    if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
                         m_HeroInfoList.Sort(new HeroInfoComparer_HpMax());
                     else
                         m_HeroInfoList.Sort(new HeroInfoComparer_HpMax_Upper());
@@ -227,7 +227,7 @@ public class UIPanel_MaterialInventory : MonoBehaviour
                 break;
             case UIPanel_InvenSort.eSortType.eMagicAttack:
                 {
-                    if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortBtnCalssSort.eLow)
+                    if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
                         m_HeroInfoList.Sort(new HeroInfoComparer_MagicAttack());
                     else
                         m_HeroInfoList.Sort(new HeroInfoComparer_MagicAttack_Upper());
@@ -235,7 +235,7 @@ public class UIPanel_MaterialInventory : MonoBehaviour
                 break;
             case UIPanel_InvenSort.eSortType.eMagicDefense:
                 {
-                    if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortBtnCalssSort.eLow)
+                    if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
                         m_HeroInfoList.Sort(new HeroInfoComparer_MagicDefense());
                     else
                         m_HeroInfoList.Sort(new HeroInfoComparer_MagicDefense_Upper());
@@ -243,7 +243,7 @@ public class UIPanel_MaterialInventory : MonoBehaviour
                 break;
             case UIPanel_InvenSort.eSortType.eClass:
                 {
-                    if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortBtnCalssSort.eLow)
+                    if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
                         m_HeroInfoList.Sort(new HeroInfoComparer_Class());
                     else
                         m_HeroInfoList.Sort(new HeroInfoComparer_Class_Upper());
@@ -251,7 +251,7 @@ public class UIPanel_MaterialInventory : MonoBehaviour
                 break;
             case UIPanel_InvenSort.eSortType.eLv:
                 {
-                    if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortBtnCalssSort.eLow)
+                    if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
                         m_HeroInfoList.Sort(new HeroInfoComparer_Lv());
                     else
                         m_HeroInfoList.Sort(new HeroInfoComparer_Lv_Upper());
@@ -259,7 +259,7 @@ public class UIPanel_MaterialInventory : MonoBehaviour
                 break;
             case UIPanel_InvenSort.eSortType.eStrengthen:
                 {
-                    if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortBtnCalssSort.eLow)
+                    if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
                         m_HeroInfoList.Sort(new HeroInfoComparer_EnchantLv());
                     else
                         m_HeroInfoList.Sort(new HeroInfoComparer_EnchantLv_Upper());

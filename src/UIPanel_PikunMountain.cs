@@ -155,7 +155,7 @@ public class UIPanel_PikunMountain : MonoBehaviour
             // Supporter slots start at party slot 3; the loop stops once the index reaches
             // ePartySlot.Max, so extra UI slots stay untouched.
             Player_Info.ePartySlot tempSlot = (Player_Info.ePartySlot)(3 + i);
-            if (tempSlot >= Player_Info.ePartySlot.Max)
+            if (tempSlot >= Player_Info.ePartySlot.eMax)
                 return;
 
             if (Player_Info.instance.FindParty(Player_Info.instance.CurrentPartyGroup, tempSlot) != null)

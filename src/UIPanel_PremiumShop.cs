@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-[UIPanelPrefab(path = "Prefabs/UI/Store/Panel_PremiumShop", parentAnchor = "Anchor_Center")]
+[UIPanelPrefab("Prefabs/UI/Store/Panel_PremiumShop", "Anchor_Center")]
 public class UIPanel_PremiumShop : MonoBehaviour {
     //References
     public UIDraggablePanel Shop_Premium_DragPanel;

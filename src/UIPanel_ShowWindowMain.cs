@@ -86,7 +86,7 @@ public class UIPanel_ShowWindowMain : MonoBehaviour
 			foreach (var i in Player_Info.instance.CurrentPartyList)
 			{
 				// Slots after eHero3 have no name tag and are skipped.
-				if(i.Key > Player_Info.ePartySlot.eHero3)
+				if(i.Key > Player_Info.ePartySlot.eParty_2)
 				{
 					continue;
 				}
@@ -101,7 +101,7 @@ public class UIPanel_ShowWindowMain : MonoBehaviour
 		{
 			foreach (var i in VisitFriendManager.instance.VisitPartyList)
 			{
-				if(i.Key > Player_Info.ePartySlot.eHero3)
+				if(i.Key > Player_Info.ePartySlot.eParty_2)
 				{
 					continue;
 				}
@@ -124,7 +124,7 @@ public class UIPanel_ShowWindowMain : MonoBehaviour
 		{
 			foreach (var i in HallOfHeroesManager.instance.TopThreePartyList.heroInfo)
 			{
-				if(i.Key > Player_Info.ePartySlot.eHero3)
+				if(i.Key > Player_Info.ePartySlot.eParty_2)
 				{
 					continue;
 				}

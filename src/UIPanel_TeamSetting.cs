@@ -777,7 +777,7 @@ public class UIPanel_TeamSetting : MonoBehaviour
             // Once the mapped slot reaches eMonsterCount, the method returns, not breaks. That
             // skips the leader skill and deck effect labels below, so keep the supporter list
             // short enough that this never triggers.
-            if ((int)Player_Info.ePartySlot.eMonsterCount <= (int)slotIndex)
+            if ((int)Player_Info.ePartySlot.eMax <= (int)slotIndex)
             {
                 return;
             }
@@ -867,7 +867,7 @@ public class UIPanel_TeamSetting : MonoBehaviour
             Player_Info.ePartySlot slotIndex = (Player_Info.ePartySlot)(3 + i);
 
             // Same as in the mode version: returning here skips the label updates below.
-            if ((int)Player_Info.ePartySlot.eMonsterCount <= (int)slotIndex)
+            if ((int)Player_Info.ePartySlot.eMax <= (int)slotIndex)
             {
                 return;
             }
@@ -1253,7 +1253,7 @@ public class UIPanel_TeamSetting : MonoBehaviour
             listParty[newHeroSlotIndex] = oldHero;
 
         // 중복 계급검사
-        for (int i = 0; i < (int)Player_Info.ePartySlot.eMonsterCount; ++i)
+        for (int i = 0; i < (int)Player_Info.ePartySlot.eMax; ++i)
         {
             // The duplicate check is skipped for the monster party, so monster slots may hold
             // matching heroes.
@@ -1265,7 +1265,7 @@ public class UIPanel_TeamSetting : MonoBehaviour
                 continue;
             }
             
-            for (int j = 0; j < (int)Player_Info.ePartySlot.eMonsterCount; ++j)
+            for (int j = 0; j < (int)Player_Info.ePartySlot.eMax; ++j)
             {
                 HeroInfo destHero = listParty[j];
                 if (destHero == null)

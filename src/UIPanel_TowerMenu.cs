@@ -347,7 +347,7 @@ class UIPanel_TowerMenu : MonoBehaviour
         {
             // Supporter icons map to slots from ePartySlot_4 upward and stop at slot value 8, so
             // icons past that stay untouched.
-            Player_Info.ePartySlot partySlot = (Player_Info.ePartySlot)((int)Player_Info.ePartySlot.ePartySlot_4 + i);
+            Player_Info.ePartySlot partySlot = (Player_Info.ePartySlot)((int)Player_Info.ePartySlot.eSupporters_1 + i);
             if (8 <= (int)partySlot)
             {
                 return;

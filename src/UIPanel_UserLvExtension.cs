@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using GameKernel;
 
-[UIPanelPrefab("Prefabs/UI/UserLvExtension/Panel_UserLvExtension", UIPanel.Anchor.Center)]
+[UIPanelPrefab("Prefabs/UI/UserLvExtension/Panel_UserLvExtension", "Anchor_Center")]
 public class UIPanel_UserLvExtension : MonoBehaviour
 {
     /// <summary>

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Read-only panel for a visited friend's hero, showing which equipment slots are filled.
 /// </summary>
-[UIPanelPrefab("Prefabs/UI/Visit/Panel_VisitEquipItemSetting", UIPanel.Anchor.Center)]
+[UIPanelPrefab("Prefabs/UI/Visit/Panel_VisitEquipItemSetting", "Anchor_Center")]
 public class UIPanel_VisitEquipItemSetting : MonoBehaviour
 {
     public List<UIItem_EquipItemSlot> m_EquipItemSlotInfoList = new List<UIItem_EquipItemSlot>();

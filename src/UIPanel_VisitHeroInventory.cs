@@ -65,7 +65,7 @@ public class UIPanel_VisitHeroInventory : MonoBehaviour
             case UIPanel_InvenSort.eSortType.eDefault:
                 // eDefault in the low/upper setting uses the plain comparer. Any other value uses
                 // the _Upper variant of the same key.
-                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eLowUpper.eDefault)
+                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
                 {
                     m_HeroInfoList.Sort(new HeroInfoComparer_Default());
                     break;
@@ -79,7 +79,7 @@ public class UIPanel_VisitHeroInventory : MonoBehaviour
 
 
             case UIPanel_InvenSort.eSortType.eAttack:
-                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eLowUpper.eDefault)
+                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
                 {
                     m_HeroInfoList.Sort(new HeroInfoComparer_Attack());
                     break;
@@ -93,7 +93,7 @@ public class UIPanel_VisitHeroInventory : MonoBehaviour
 
 
             case UIPanel_InvenSort.eSortType.eDefense:
-                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eLowUpper.eDefault)
+                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
                 {
                     m_HeroInfoList.Sort(new HeroInfoComparer_Defense());
                     break;
@@ -107,7 +107,7 @@ public class UIPanel_VisitHeroInventory : MonoBehaviour
 
 
             case UIPanel_InvenSort.eSortType.eHp:
-                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eLowUpper.eDefault)
+                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
                 {
                     m_HeroInfoList.Sort(new HeroInfoComparer_HpMax());
                     break;
@@ -121,7 +121,7 @@ public class UIPanel_VisitHeroInventory : MonoBehaviour
 
 
             case UIPanel_InvenSort.eSortType.eMagicAttack:
-                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eLowUpper.eDefault)
+                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
                 {
                     m_HeroInfoList.Sort(new HeroInfoComparer_MagicAttack());
                     break;
@@ -135,7 +135,7 @@ public class UIPanel_VisitHeroInventory : MonoBehaviour
 
 
             case UIPanel_InvenSort.eSortType.eMagicDefense:
-                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eLowUpper.eDefault)
+                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
                 {
                     m_HeroInfoList.Sort(new HeroInfoComparer_MagicDefense());
                     break;
@@ -148,7 +148,7 @@ public class UIPanel_VisitHeroInventory : MonoBehaviour
 
 
             case UIPanel_InvenSort.eSortType.eClass:
-                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eLowUpper.eDefault)
+                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
                 {
                     m_HeroInfoList.Sort(new HeroInfoComparer_Class());
                     break;
@@ -161,7 +161,7 @@ public class UIPanel_VisitHeroInventory : MonoBehaviour
 
 
             case UIPanel_InvenSort.eSortType.eLv:
-                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eLowUpper.eDefault)
+                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
                 {
                     m_HeroInfoList.Sort(new HeroInfoComparer_Lv());
                     break;
@@ -175,7 +175,7 @@ public class UIPanel_VisitHeroInventory : MonoBehaviour
 
 
             case UIPanel_InvenSort.eSortType.eStrengthen:
-                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eLowUpper.eDefault)
+                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
                 {
                     m_HeroInfoList.Sort(new HeroInfoComparer_EnchantLv());
                     break;

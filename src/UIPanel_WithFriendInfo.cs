@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using GameDB;
 
-[UIPanelPrefab("Prefabs/UI/NetPlay/Panel_WithFriendInfo", UIPanelPrefabAttribute.Anchor.Center)]
+[UIPanelPrefab("Prefabs/UI/NetPlay/Panel_WithFriendInfo", "Anchor_Center")]
 public class UIPanel_WithFriendInfo : MonoBehaviour
 {
 	public GameObject Grid;

@@ -179,7 +179,7 @@ public class VisitFriendManager
 	{
 		switch (i_group)
 		{
-			case Player_Info.ePartyGroup.eGroup_Normal:	return m_VisitPartyList;
+			case Player_Info.ePartyGroup.eGroup_1:	return m_VisitPartyList;
 			case Player_Info.ePartyGroup.eGroup_Guild:	return m_VisitPartyList_Guild;   
 			case Player_Info.ePartyGroup.eGroup_Arena:	return m_VisitPartyList_Arena;   
 		}

@@ -38,3 +38,63 @@ public class DefaultWebServiceHelper : WebServiceHelper
     public override void ClearPopup() { }
 	public override void HandleLogicError<TOutput>(TOutput output) { }
 }
+
+/// <summary>
+/// The game's popups for server calls: the sync-loading panel while a call is slow, a
+/// cannot-connect message past the timeout, a confirm box for a failed request and for the
+/// server's error code (o_result, shown as its "Error.Server.&lt;code&gt;" string), which the call
+/// waits on until the player confirms it.
+/// </summary>
+public class HodWebServiceHelper : WebServiceHelper
+{
+	bool waitingConfirm;
+
+	public override void ShowWaiting()
+	{
+		PanelRoot.Show<UIPanel_SyncLoading>();
+	}
+
+	public override void ShowTimeout()
+	{
+		PanelRoot.Show<UIPanel_Message_WatingDirectHide>().ShowMessage(LocaleString.Find("System.Patch.State.CannotConnectServer"));
+	}
+
+	public override void ShowRequestFailed(int code)
+	{
+		ClearPopup();
+		ShowConfirm(string.Format("{0} ({1})", LocaleString.Find("System.Patch.State.Disconnected"), code));
+	}
+
+	public override bool IsWaitingPopup()
+	{
+		return waitingConfirm;
+	}
+
+	public override void ClearPopup()
+	{
+		if (PanelRoot.Contains<UIPanel_SyncLoading>())
+		{
+			PanelRoot.Hide<UIPanel_SyncLoading>();
+		}
+		if (PanelRoot.Contains<UIPanel_Message_WatingDirectHide>())
+		{
+			PanelRoot.Hide<UIPanel_Message_WatingDirectHide>();
+		}
+	}
+
+	public override void HandleLogicError<TOutput>(TOutput output)
+	{
+		// The message classes hold o_result as a property (generated style) or as a field.
+		System.Reflection.PropertyInfo property = typeof(TOutput).GetProperty("o_result");
+		System.Reflection.FieldInfo field = typeof(TOutput).GetField("o_result");
+		object code = property != null ? property.GetValue(output, null) : field != null ? field.GetValue(output) : null;
+		Debug.LogError(string.Format("{0} : o_result {1}", typeof(TOutput).Name, code));
+		ShowConfirm(LocaleString.Find("Error.Server." + code));
+	}
+
+	void ShowConfirm(string message)
+	{
+		waitingConfirm = true;
+		PanelRoot.Show<UIPanel_Message_Confirm>().ShowMessage(message, delegate { waitingConfirm = false; });
+	}
+}

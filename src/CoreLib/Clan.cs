@@ -1,4 +1,3 @@
-namespace CoreLib {
     using System;
     using System.Web.Services;
     using System.Web.Services.Protocols;
@@ -668,4 +667,3 @@ namespace CoreLib {
             this.P_CLANNER_CHANGE_MASTERAsync(input, null);
         }
     }
-}

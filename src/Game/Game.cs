@@ -1,5 +1,3 @@
-namespace Game
-{
     using GenDatas;
     using System;
     using System.Runtime.CompilerServices;
@@ -531,4 +529,3 @@ namespace Game
             this.P_SERVER_TIMEAsync(null);
         }
     }
-}

@@ -1,6 +1,5 @@
 #pragma warning disable 1591
 
-namespace GameWebService {
     using System.Web.Services;
     using System.Diagnostics;
     using System.Web.Services.Protocols;
@@ -285,4 +284,3 @@ namespace GameWebService {
         
         public event P_GAME_ROUND_REWARD_BYGEMCompletedEventHandler P_GAME_ROUND_REWARD_BYGEMCompleted;
     }
-}

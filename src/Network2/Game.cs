@@ -1,5 +1,3 @@
-namespace Network2
-{
     using System;
     using System.Threading;
     using System.Web.Services;
@@ -18,7 +16,7 @@ namespace Network2
         {
             // The null check is what lets a caller start the call with no listener attached: a
             // finished call with no subscriber is simply discarded.
-            if (this.ReadEventMileageShopCompleted != null)
+            if (this.ReadEventMileageShopCompletedHandler != null)
             {
                 // The base class always passes an InvokeCompletedEventArgs here, so the cast holds
                 // for every callback created by InvokeAsync on this proxy.
@@ -26,7 +24,7 @@ namespace Network2
                 // Results, Error and Cancelled are passed on as they arrived. A failed or
                 // cancelled call still raises the event, so handlers must check Error and
                 // Cancelled before reading the result.
-                this.ReadEventMileageShopCompleted(this, new ReadEventMileageShopCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
+                this.ReadEventMileageShopCompletedHandler(this, new ReadEventMileageShopCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
             }
         }
 
@@ -96,10 +94,10 @@ namespace Network2
         /// </summary>
         private void OnReadEventDayOfWeekShopOperationCompleted(object arg)
         {
-            if (this.ReadEventDayOfWeekShopCompleted != null)
+            if (this.ReadEventDayOfWeekShopCompletedHandler != null)
             {
                 InvokeCompletedEventArgs args = (InvokeCompletedEventArgs) arg;
-                this.ReadEventDayOfWeekShopCompleted(this, new ReadEventDayOfWeekShopCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
+                this.ReadEventDayOfWeekShopCompletedHandler(this, new ReadEventDayOfWeekShopCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
             }
         }
 
@@ -154,10 +152,10 @@ namespace Network2
         /// </summary>
         private void OnP_USER_LEVEL_EXTENTION_USEOperationCompleted(object arg)
         {
-            if (this.P_USER_LEVEL_EXTENTION_USECompleted != null)
+            if (this.P_USER_LEVEL_EXTENTION_USECompletedHandler != null)
             {
                 InvokeCompletedEventArgs args = (InvokeCompletedEventArgs) arg;
-                this.P_USER_LEVEL_EXTENTION_USECompleted(this, new P_USER_LEVEL_EXTENTION_USECompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
+                this.P_USER_LEVEL_EXTENTION_USECompletedHandler(this, new P_USER_LEVEL_EXTENTION_USECompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
             }
         }
 
@@ -203,10 +201,10 @@ namespace Network2
 
         private void OnP_USER_LEVEL_EXTENTION_RESETOperationCompleted(object arg)
         {
-            if (this.P_USER_LEVEL_EXTENTION_RESETCompleted != null)
+            if (this.P_USER_LEVEL_EXTENTION_RESETCompletedHandler != null)
             {
                 InvokeCompletedEventArgs args = (InvokeCompletedEventArgs) arg;
-                this.P_USER_LEVEL_EXTENTION_RESETCompleted(this, new P_USER_LEVEL_EXTENTION_RESETCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
+                this.P_USER_LEVEL_EXTENTION_RESETCompletedHandler(this, new P_USER_LEVEL_EXTENTION_RESETCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
             }
         }
 
@@ -250,10 +248,10 @@ namespace Network2
 
         private void OnP_CHARACTER_SOUL_STONE_EOperationCompleted(object arg)
         {
-            if (this.P_CHARACTER_SOUL_STONE_ECompleted != null)
+            if (this.P_CHARACTER_SOUL_STONE_ECompletedHandler != null)
             {
                 InvokeCompletedEventArgs args = (InvokeCompletedEventArgs) arg;
-                this.P_CHARACTER_SOUL_STONE_ECompleted(this, new P_CHARACTER_SOUL_STONE_ECompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
+                this.P_CHARACTER_SOUL_STONE_ECompletedHandler(this, new P_CHARACTER_SOUL_STONE_ECompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
             }
         }
 
@@ -297,10 +295,10 @@ namespace Network2
 
         private void OnP_CHARACTER_SOUL_STONE_GOperationCompleted(object arg)
         {
-            if (this.P_CHARACTER_SOUL_STONE_GCompleted != null)
+            if (this.P_CHARACTER_SOUL_STONE_GCompletedHandler != null)
             {
                 InvokeCompletedEventArgs args = (InvokeCompletedEventArgs) arg;
-                this.P_CHARACTER_SOUL_STONE_GCompleted(this, new P_CHARACTER_SOUL_STONE_GCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
+                this.P_CHARACTER_SOUL_STONE_GCompletedHandler(this, new P_CHARACTER_SOUL_STONE_GCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
             }
         }
 
@@ -344,10 +342,10 @@ namespace Network2
 
         private void OnP_CHARACTER_SOUL_STONE_GACHA_RETRY_UOperationCompleted(object arg)
         {
-            if (this.P_CHARACTER_SOUL_STONE_GACHA_RETRY_UCompleted != null)
+            if (this.P_CHARACTER_SOUL_STONE_GACHA_RETRY_UCompletedHandler != null)
             {
                 InvokeCompletedEventArgs args = (InvokeCompletedEventArgs) arg;
-                this.P_CHARACTER_SOUL_STONE_GACHA_RETRY_UCompleted(this, new P_CHARACTER_SOUL_STONE_GACHA_RETRY_UCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
+                this.P_CHARACTER_SOUL_STONE_GACHA_RETRY_UCompletedHandler(this, new P_CHARACTER_SOUL_STONE_GACHA_RETRY_UCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
             }
         }
 
@@ -391,10 +389,10 @@ namespace Network2
 
         private void OnP_CHARACTER_SOUL_STONE_GACHA_CHOICE_UOperationCompleted(object arg)
         {
-            if (this.P_CHARACTER_SOUL_STONE_GACHA_CHOICE_UCompleted != null)
+            if (this.P_CHARACTER_SOUL_STONE_GACHA_CHOICE_UCompletedHandler != null)
             {
                 InvokeCompletedEventArgs args = (InvokeCompletedEventArgs) arg;
-                this.P_CHARACTER_SOUL_STONE_GACHA_CHOICE_UCompleted(this, new P_CHARACTER_SOUL_STONE_GACHA_CHOICE_UCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
+                this.P_CHARACTER_SOUL_STONE_GACHA_CHOICE_UCompletedHandler(this, new P_CHARACTER_SOUL_STONE_GACHA_CHOICE_UCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
             }
         }
 
@@ -437,10 +435,10 @@ namespace Network2
 
         private void OnP_CHARACTER_ULTIMATE_COperationCompleted(object arg)
         {
-            if (this.P_CHARACTER_ULTIMATE_CCompleted != null)
+            if (this.P_CHARACTER_ULTIMATE_CCompletedHandler != null)
             {
                 InvokeCompletedEventArgs args = (InvokeCompletedEventArgs) arg;
-                this.P_CHARACTER_ULTIMATE_CCompleted(this, new P_CHARACTER_ULTIMATE_CCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
+                this.P_CHARACTER_ULTIMATE_CCompletedHandler(this, new P_CHARACTER_ULTIMATE_CCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
             }
         }
 
@@ -483,10 +481,10 @@ namespace Network2
 
         private void OnP_CHARACTER_ULTIMATE_UOperationCompleted(object arg)
         {
-            if (this.P_CHARACTER_ULTIMATE_UCompleted != null)
+            if (this.P_CHARACTER_ULTIMATE_UCompletedHandler != null)
             {
                 InvokeCompletedEventArgs args = (InvokeCompletedEventArgs) arg;
-                this.P_CHARACTER_ULTIMATE_UCompleted(this, new P_CHARACTER_ULTIMATE_UCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
+                this.P_CHARACTER_ULTIMATE_UCompletedHandler(this, new P_CHARACTER_ULTIMATE_UCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
             }
         }
 
@@ -530,10 +528,10 @@ namespace Network2
 
         private void OnP_NICK_NAME_CHECKOperationCompleted(object arg)
         {
-            if (this.P_NICK_NAME_CHECKCompleted != null)
+            if (this.P_NICK_NAME_CHECKCompletedHandler != null)
             {
                 InvokeCompletedEventArgs args = (InvokeCompletedEventArgs) arg;
-                this.P_NICK_NAME_CHECKCompleted(this, new P_NICK_NAME_CHECKCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
+                this.P_NICK_NAME_CHECKCompletedHandler(this, new P_NICK_NAME_CHECKCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
             }
         }
 
@@ -576,10 +574,10 @@ namespace Network2
 
         private void OnP_CHARACTER_PROHIBIT_SELLINGOperationCompleted(object arg)
         {
-            if (this.P_CHARACTER_PROHIBIT_SELLINGCompleted != null)
+            if (this.P_CHARACTER_PROHIBIT_SELLINGCompletedHandler != null)
             {
                 InvokeCompletedEventArgs args = (InvokeCompletedEventArgs) arg;
-                this.P_CHARACTER_PROHIBIT_SELLINGCompleted(this, new P_CHARACTER_PROHIBIT_SELLINGCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
+                this.P_CHARACTER_PROHIBIT_SELLINGCompletedHandler(this, new P_CHARACTER_PROHIBIT_SELLINGCompletedEventArgs(args.Results, args.Error, args.Cancelled, args.UserState));
             }
         }
 
@@ -594,4 +592,3 @@ namespace Network2
             return (o_premium_luckybox_start) base.Invoke("P_PREMIUM_LUCKYBOX_START", new object[] { input })[0];
         }
     }
-}

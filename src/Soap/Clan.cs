@@ -1,6 +1,5 @@
 #pragma warning disable 1591
 
-namespace Soap {
     using System;
     using System.Web.Services;
     using System.Web.Services.Protocols;
@@ -613,6 +612,5 @@ namespace Soap {
                         input}, this.P_CLAN_SIEGE_INFO_ROperationCompleted, userState);
         }
     }
-}
 
 #pragma warning restore 1591

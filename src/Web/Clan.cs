@@ -1,6 +1,5 @@
 #pragma warning disable 1591
 
-namespace Web {
     using System;
     using System.Web.Services;
     using System.Web.Services.Protocols;
@@ -9,63 +8,6 @@ namespace Web {
     
     
     public partial class Clan : System.Web.Services.Protocols.SoapHttpClientProtocol {
-        public event P_BOSS_HELPER_RECORD_RCompletedEventHandler P_BOSS_HELPER_RECORD_RCompleted;
-        
-        public event P_BOSS_HELPER_RECORD_DCompletedEventHandler P_BOSS_HELPER_RECORD_DCompleted;
-        
-        public event READ_CLAN_ACTION_LOGCompletedEventHandler READ_CLAN_ACTION_LOGCompleted;
-        
-        public event P_CLAN_SHOP_ARRANGE_RCompletedEventHandler P_CLAN_SHOP_ARRANGE_RCompleted;
-        
-        public event P_CLAN_SHOP_ARRANGE_CCompletedEventHandler P_CLAN_SHOP_ARRANGE_CCompleted;
-        
-        public event P_CLAN_SHOP_BUY_DETAIL_UCompletedEventHandler P_CLAN_SHOP_BUY_DETAIL_UCompleted;
-        
-        public event P_CLAN_SHOP_BUY_COUNT_UCompletedEventHandler P_CLAN_SHOP_BUY_COUNT_UCompleted;
-        
-        public event P_CLAN_SHOP_BUY_PLAYCOIN_UCompletedEventHandler P_CLAN_SHOP_BUY_PLAYCOIN_UCompleted;
-        
-        public event P_CLAN_SHOP_BUY_BUFF_CCompletedEventHandler P_CLAN_SHOP_BUY_BUFF_CCompleted;
-        
-        public event P_CLANNER_NICKNAME_UCompletedEventHandler P_CLANNER_NICKNAME_UCompleted;
-        
-        public event P_CLAN_SHOP_PESTER_RCompletedEventHandler P_CLAN_SHOP_PESTER_RCompleted;
-        
-        public event P_CLAN_SHOP_PESTER_UCompletedEventHandler P_CLAN_SHOP_PESTER_UCompleted;
-        
-        public event P_CLAN_SIEGE_PAGE_RCompletedEventHandler P_CLAN_SIEGE_PAGE_RCompleted;
-        
-        public event P_CLAN_SIEGE_DECLARATIONCompletedEventHandler P_CLAN_SIEGE_DECLARATIONCompleted;
-        
-        public event P_CLAN_SIEGE_INFO_RCompletedEventHandler P_CLAN_SIEGE_INFO_RCompleted;
-        
-        public event P_CLAN_SIEGE_INFO_UCompletedEventHandler P_CLAN_SIEGE_INFO_UCompleted;
-        
-        public event P_CLAN_SIEGE_STARTCompletedEventHandler P_CLAN_SIEGE_STARTCompleted;
-        
-        public event P_CLAN_SIEGE_ENDCompletedEventHandler P_CLAN_SIEGE_ENDCompleted;
-        
-        public event P_CLAN_SIEGE_REWARDCompletedEventHandler P_CLAN_SIEGE_REWARDCompleted;
-        
-        public event P_CLAN_SIEGE_WINNER_REWARDCompletedEventHandler P_CLAN_SIEGE_WINNER_REWARDCompleted;
-        
-        public event P_CLAN_WAR_RCompletedEventHandler P_CLAN_WAR_RCompleted;
-        
-        public event P_CLAN_WAR_PLAY_RCompletedEventHandler P_CLAN_WAR_PLAY_RCompleted;
-        
-        public event P_CLAN_WAR_BOARD_RCompletedEventHandler P_CLAN_WAR_BOARD_RCompleted;
-        
-        public event P_CLAN_WAR_HISTORY_RCompletedEventHandler P_CLAN_WAR_HISTORY_RCompleted;
-        
-        public event P_CLAN_WAR_ROUND_STARTCompletedEventHandler P_CLAN_WAR_ROUND_STARTCompleted;
-        
-        public event P_CLAN_WAR_ROUND_ENDCompletedEventHandler P_CLAN_WAR_ROUND_ENDCompleted;
-        
-        public event P_CLAN_WAR_DAY_REWARD_UCompletedEventHandler P_CLAN_WAR_DAY_REWARD_UCompleted;
-        
-        private EShd eShdValueField;
-        
-        private Shd shdValueField;
         
         /// <summary>
         /// This value is sent as the header of SP_CALL_RAW only, so it must be set before that
@@ -406,6 +348,5 @@ namespace Web {
                         input}, this.P_CLAN_APPLICATION_SUBMIT_OR_JOINOperationCompleted, userState);
         }
     }
-}
 
 #pragma warning restore 1591

@@ -1,6 +1,5 @@
 #pragma warning disable 1591
 
-namespace WebCall {
 	using System.Diagnostics;
 	using System.Web.Services;
 	using System.ComponentModel;
@@ -9,80 +8,8 @@ namespace WebCall {
 	using System.Xml.Serialization;
 	
 	
-	/// <remarks/>
-	[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.18020")]
-	[System.Diagnostics.DebuggerStepThroughAttribute()]
-	[System.ComponentModel.DesignerCategoryAttribute("code")]
-	[System.Web.Services.WebServiceBindingAttribute(Name="GameSoap", Namespace="http://dev.game-server.example:7069")]
 	public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol {
-		
-		private System.Threading.SendOrPostCallback P_GAME_PIG_ROUND_ENDOperationCompleted;
 
-		private System.Threading.SendOrPostCallback P_GAME_EVENT_DUNGEON_ROUND_STARTOperationCompleted;
-
-		private System.Threading.SendOrPostCallback P_GAME_EVENT_DUNGEON_ROUND_ENDOperationCompleted;
-
-		private System.Threading.SendOrPostCallback P_GAME_EVENT_DUNGEON_ROUND_REWARDOperationCompleted;
-
-		private System.Threading.SendOrPostCallback P_GAME_EVENT_DUNGEON_REWARD_BYGEMOperationCompleted;
-
-		private System.Threading.SendOrPostCallback P_GAME_EVENT_DUNGEON_COMPLETE_REWARDOperationCompleted;
-
-		private System.Threading.SendOrPostCallback P_MEMBER_USE_GEMSTONE_FOR_POTIONOperationCompleted;
-
-		private System.Threading.SendOrPostCallback P_CHARACTER_RANDOM_LEVELEXP_UOperationCompleted;
-
-		private System.Threading.SendOrPostCallback P_HERO_OPTION_VALUE_LOGOperationCompleted;
-
-		private System.Threading.SendOrPostCallback P_GAME_SKILL_MAX_DAMAGE_LOG_COperationCompleted;
-
-		private System.Threading.SendOrPostCallback P_TUTORIAL_ROUND_START_LOGOperationCompleted;
-
-		
-		/// <remarks/>
-		public event P_GAME_PIG_ROUND_ENDCompletedEventHandler P_GAME_PIG_ROUND_ENDCompleted;
-
-		
-		/// <remarks/>
-		public event P_GAME_EVENT_DUNGEON_ROUND_STARTCompletedEventHandler P_GAME_EVENT_DUNGEON_ROUND_STARTCompleted;
-
-		
-		/// <remarks/>
-		public event P_GAME_EVENT_DUNGEON_ROUND_ENDCompletedEventHandler P_GAME_EVENT_DUNGEON_ROUND_ENDCompleted;
-
-		
-		/// <remarks/>
-		public event P_GAME_EVENT_DUNGEON_ROUND_REWARDCompletedEventHandler P_GAME_EVENT_DUNGEON_ROUND_REWARDCompleted;
-
-		
-		/// <remarks/>
-		public event P_GAME_EVENT_DUNGEON_REWARD_BYGEMCompletedEventHandler P_GAME_EVENT_DUNGEON_REWARD_BYGEMCompleted;
-
-		
-		/// <remarks/>
-		public event P_GAME_EVENT_DUNGEON_COMPLETE_REWARDCompletedEventHandler P_GAME_EVENT_DUNGEON_COMPLETE_REWARDCompleted;
-
-		
-		/// <remarks/>
-		public event P_MEMBER_USE_GEMSTONE_FOR_POTIONCompletedEventHandler P_MEMBER_USE_GEMSTONE_FOR_POTIONCompleted;
-
-		
-		/// <remarks/>
-		public event P_CHARACTER_RANDOM_LEVELEXP_UCompletedEventHandler P_CHARACTER_RANDOM_LEVELEXP_UCompleted;
-
-		
-		/// <remarks/>
-		public event P_HERO_OPTION_VALUE_LOGCompletedEventHandler P_HERO_OPTION_VALUE_LOGCompleted;
-
-		
-		/// <remarks/>
-		public event P_GAME_SKILL_MAX_DAMAGE_LOG_CCompletedEventHandler P_GAME_SKILL_MAX_DAMAGE_LOG_CCompleted;
-
-		
-		/// <remarks/>
-		public event P_TUTORIAL_ROUND_START_LOGCompletedEventHandler P_TUTORIAL_ROUND_START_LOGCompleted;
-
-		
 		/// <remarks/>
 		public void P_GAME_PIG_ROUND_ENDAsync(i_game_pig_round_end input) {
 			this.P_GAME_PIG_ROUND_ENDAsync(input, null);
@@ -98,9 +25,9 @@ namespace WebCall {
 		}
 		
 		private void OnP_GAME_PIG_ROUND_ENDOperationCompleted(object arg) {
-			if ((this.P_GAME_PIG_ROUND_ENDCompleted != null)) {
+			if ((this.P_GAME_PIG_ROUND_ENDCompletedHandler != null)) {
 				System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-				this.P_GAME_PIG_ROUND_ENDCompleted(this, new P_GAME_PIG_ROUND_ENDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+				this.P_GAME_PIG_ROUND_ENDCompletedHandler(this, new P_GAME_PIG_ROUND_ENDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		
@@ -140,9 +67,9 @@ namespace WebCall {
 		}
 		
 		private void OnP_GAME_EVENT_DUNGEON_ROUND_STARTOperationCompleted(object arg) {
-			if ((this.P_GAME_EVENT_DUNGEON_ROUND_STARTCompleted != null)) {
+			if ((this.P_GAME_EVENT_DUNGEON_ROUND_STARTCompletedHandler != null)) {
 				System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-				this.P_GAME_EVENT_DUNGEON_ROUND_STARTCompleted(this, new P_GAME_EVENT_DUNGEON_ROUND_STARTCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+				this.P_GAME_EVENT_DUNGEON_ROUND_STARTCompletedHandler(this, new P_GAME_EVENT_DUNGEON_ROUND_STARTCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		
@@ -182,9 +109,9 @@ namespace WebCall {
 		}
 		
 		private void OnP_GAME_EVENT_DUNGEON_ROUND_ENDOperationCompleted(object arg) {
-			if ((this.P_GAME_EVENT_DUNGEON_ROUND_ENDCompleted != null)) {
+			if ((this.P_GAME_EVENT_DUNGEON_ROUND_ENDCompletedHandler != null)) {
 				System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-				this.P_GAME_EVENT_DUNGEON_ROUND_ENDCompleted(this, new P_GAME_EVENT_DUNGEON_ROUND_ENDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+				this.P_GAME_EVENT_DUNGEON_ROUND_ENDCompletedHandler(this, new P_GAME_EVENT_DUNGEON_ROUND_ENDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		
@@ -224,9 +151,9 @@ namespace WebCall {
 		}
 		
 		private void OnP_GAME_EVENT_DUNGEON_ROUND_REWARDOperationCompleted(object arg) {
-			if ((this.P_GAME_EVENT_DUNGEON_ROUND_REWARDCompleted != null)) {
+			if ((this.P_GAME_EVENT_DUNGEON_ROUND_REWARDCompletedHandler != null)) {
 				System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-				this.P_GAME_EVENT_DUNGEON_ROUND_REWARDCompleted(this, new P_GAME_EVENT_DUNGEON_ROUND_REWARDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+				this.P_GAME_EVENT_DUNGEON_ROUND_REWARDCompletedHandler(this, new P_GAME_EVENT_DUNGEON_ROUND_REWARDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		
@@ -266,9 +193,9 @@ namespace WebCall {
 		}
 		
 		private void OnP_GAME_EVENT_DUNGEON_REWARD_BYGEMOperationCompleted(object arg) {
-			if ((this.P_GAME_EVENT_DUNGEON_REWARD_BYGEMCompleted != null)) {
+			if ((this.P_GAME_EVENT_DUNGEON_REWARD_BYGEMCompletedHandler != null)) {
 				System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-				this.P_GAME_EVENT_DUNGEON_REWARD_BYGEMCompleted(this, new P_GAME_EVENT_DUNGEON_REWARD_BYGEMCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+				this.P_GAME_EVENT_DUNGEON_REWARD_BYGEMCompletedHandler(this, new P_GAME_EVENT_DUNGEON_REWARD_BYGEMCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		
@@ -308,9 +235,9 @@ namespace WebCall {
 		}
 		
 		private void OnP_GAME_EVENT_DUNGEON_COMPLETE_REWARDOperationCompleted(object arg) {
-			if ((this.P_GAME_EVENT_DUNGEON_COMPLETE_REWARDCompleted != null)) {
+			if ((this.P_GAME_EVENT_DUNGEON_COMPLETE_REWARDCompletedHandler != null)) {
 				System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-				this.P_GAME_EVENT_DUNGEON_COMPLETE_REWARDCompleted(this, new P_GAME_EVENT_DUNGEON_COMPLETE_REWARDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+				this.P_GAME_EVENT_DUNGEON_COMPLETE_REWARDCompletedHandler(this, new P_GAME_EVENT_DUNGEON_COMPLETE_REWARDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		
@@ -350,9 +277,9 @@ namespace WebCall {
 		}
 		
 		private void OnP_MEMBER_USE_GEMSTONE_FOR_POTIONOperationCompleted(object arg) {
-			if ((this.P_MEMBER_USE_GEMSTONE_FOR_POTIONCompleted != null)) {
+			if ((this.P_MEMBER_USE_GEMSTONE_FOR_POTIONCompletedHandler != null)) {
 				System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-				this.P_MEMBER_USE_GEMSTONE_FOR_POTIONCompleted(this, new P_MEMBER_USE_GEMSTONE_FOR_POTIONCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+				this.P_MEMBER_USE_GEMSTONE_FOR_POTIONCompletedHandler(this, new P_MEMBER_USE_GEMSTONE_FOR_POTIONCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		
@@ -392,9 +319,9 @@ namespace WebCall {
 		}
 		
 		private void OnP_CHARACTER_RANDOM_LEVELEXP_UOperationCompleted(object arg) {
-			if ((this.P_CHARACTER_RANDOM_LEVELEXP_UCompleted != null)) {
+			if ((this.P_CHARACTER_RANDOM_LEVELEXP_UCompletedHandler != null)) {
 				System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-				this.P_CHARACTER_RANDOM_LEVELEXP_UCompleted(this, new P_CHARACTER_RANDOM_LEVELEXP_UCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+				this.P_CHARACTER_RANDOM_LEVELEXP_UCompletedHandler(this, new P_CHARACTER_RANDOM_LEVELEXP_UCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		
@@ -434,9 +361,9 @@ namespace WebCall {
 		}
 		
 		private void OnP_HERO_OPTION_VALUE_LOGOperationCompleted(object arg) {
-			if ((this.P_HERO_OPTION_VALUE_LOGCompleted != null)) {
+			if ((this.P_HERO_OPTION_VALUE_LOGCompletedHandler != null)) {
 				System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-				this.P_HERO_OPTION_VALUE_LOGCompleted(this, new P_HERO_OPTION_VALUE_LOGCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+				this.P_HERO_OPTION_VALUE_LOGCompletedHandler(this, new P_HERO_OPTION_VALUE_LOGCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		
@@ -476,9 +403,9 @@ namespace WebCall {
 		}
 		
 		private void OnP_GAME_SKILL_MAX_DAMAGE_LOG_COperationCompleted(object arg) {
-			if ((this.P_GAME_SKILL_MAX_DAMAGE_LOG_CCompleted != null)) {
+			if ((this.P_GAME_SKILL_MAX_DAMAGE_LOG_CCompletedHandler != null)) {
 				System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-				this.P_GAME_SKILL_MAX_DAMAGE_LOG_CCompleted(this, new P_GAME_SKILL_MAX_DAMAGE_LOG_CCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+				this.P_GAME_SKILL_MAX_DAMAGE_LOG_CCompletedHandler(this, new P_GAME_SKILL_MAX_DAMAGE_LOG_CCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		
@@ -518,12 +445,11 @@ namespace WebCall {
 		}
 		
 		private void OnP_TUTORIAL_ROUND_START_LOGOperationCompleted(object arg) {
-			if ((this.P_TUTORIAL_ROUND_START_LOGCompleted != null)) {
+			if ((this.P_TUTORIAL_ROUND_START_LOGCompletedHandler != null)) {
 				System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-				this.P_TUTORIAL_ROUND_START_LOGCompleted(this, new P_TUTORIAL_ROUND_START_LOGCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+				this.P_TUTORIAL_ROUND_START_LOGCompletedHandler(this, new P_TUTORIAL_ROUND_START_LOGCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 	}
-}
 
 #pragma warning restore 1591

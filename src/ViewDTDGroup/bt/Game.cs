@@ -1,4 +1,3 @@
-namespace ViewDTDGroup.bt {
     using System;
     using System.Web.Services;
     using System.Web.Services.Protocols;
@@ -14,12 +13,12 @@ namespace ViewDTDGroup.bt {
         /// error, is dropped without notice.
         /// </summary>
         private void OnP_GAME_WAVE_ROUND_START_UOperationCompleted(object arg) {
-            if ((this.P_GAME_WAVE_ROUND_START_UCompleted != null)) {
+            if ((this.P_GAME_WAVE_ROUND_START_UCompletedHandler != null)) {
                 // The argument is always the InvokeCompletedEventArgs built by the base class, so
                 // this cast holds. Results, Error, Cancelled and UserState are handed on
                 // unchanged.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.P_GAME_WAVE_ROUND_START_UCompleted(this, new P_GAME_WAVE_ROUND_START_UCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.P_GAME_WAVE_ROUND_START_UCompletedHandler(this, new P_GAME_WAVE_ROUND_START_UCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -81,9 +80,9 @@ namespace ViewDTDGroup.bt {
         }
 
         private void OnP_GAME_WAVE_ROUND_END_UOperationCompleted(object arg) {
-            if ((this.P_GAME_WAVE_ROUND_END_UCompleted != null)) {
+            if ((this.P_GAME_WAVE_ROUND_END_UCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.P_GAME_WAVE_ROUND_END_UCompleted(this, new P_GAME_WAVE_ROUND_END_UCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.P_GAME_WAVE_ROUND_END_UCompletedHandler(this, new P_GAME_WAVE_ROUND_END_UCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -140,9 +139,9 @@ namespace ViewDTDGroup.bt {
         /// Raised on the captured context only when at least one handler is attached.
         /// </summary>
         private void OnP_GAME_WAVE_ROUND_END_v20OperationCompleted(object arg) {
-            if ((this.P_GAME_WAVE_ROUND_END_v20Completed != null)) {
+            if ((this.P_GAME_WAVE_ROUND_END_v20CompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.P_GAME_WAVE_ROUND_END_v20Completed(this, new P_GAME_WAVE_ROUND_END_v20CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.P_GAME_WAVE_ROUND_END_v20CompletedHandler(this, new P_GAME_WAVE_ROUND_END_v20CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -184,9 +183,9 @@ namespace ViewDTDGroup.bt {
         }
 
         private void OnP_GAME_TOWER_ROUND_STARTOperationCompleted(object arg) {
-            if ((this.P_GAME_TOWER_ROUND_STARTCompleted != null)) {
+            if ((this.P_GAME_TOWER_ROUND_STARTCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.P_GAME_TOWER_ROUND_STARTCompleted(this, new P_GAME_TOWER_ROUND_STARTCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.P_GAME_TOWER_ROUND_STARTCompletedHandler(this, new P_GAME_TOWER_ROUND_STARTCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -233,9 +232,9 @@ namespace ViewDTDGroup.bt {
         }
 
         private void OnP_GAME_TOWER_ROUND_REWARDOperationCompleted(object arg) {
-            if ((this.P_GAME_TOWER_ROUND_REWARDCompleted != null)) {
+            if ((this.P_GAME_TOWER_ROUND_REWARDCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.P_GAME_TOWER_ROUND_REWARDCompleted(this, new P_GAME_TOWER_ROUND_REWARDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.P_GAME_TOWER_ROUND_REWARDCompletedHandler(this, new P_GAME_TOWER_ROUND_REWARDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -277,9 +276,9 @@ namespace ViewDTDGroup.bt {
         }
 
         private void OnP_GAME_TOWER_ROUND_ENDOperationCompleted(object arg) {
-            if ((this.P_GAME_TOWER_ROUND_ENDCompleted != null)) {
+            if ((this.P_GAME_TOWER_ROUND_ENDCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.P_GAME_TOWER_ROUND_ENDCompleted(this, new P_GAME_TOWER_ROUND_ENDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.P_GAME_TOWER_ROUND_ENDCompletedHandler(this, new P_GAME_TOWER_ROUND_ENDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -323,9 +322,9 @@ namespace ViewDTDGroup.bt {
         }
 
         private void OnP_GAME_PLAY_BOARD_R_V21OperationCompleted(object arg) {
-            if ((this.P_GAME_PLAY_BOARD_R_V21Completed != null)) {
+            if ((this.P_GAME_PLAY_BOARD_R_V21CompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.P_GAME_PLAY_BOARD_R_V21Completed(this, new P_GAME_PLAY_BOARD_R_V21CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.P_GAME_PLAY_BOARD_R_V21CompletedHandler(this, new P_GAME_PLAY_BOARD_R_V21CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -367,9 +366,9 @@ namespace ViewDTDGroup.bt {
         }
 
         private void OnP_GAME_RECORD_HISTORYFLAGS_UOperationCompleted(object arg) {
-            if ((this.P_GAME_RECORD_HISTORYFLAGS_UCompleted != null)) {
+            if ((this.P_GAME_RECORD_HISTORYFLAGS_UCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.P_GAME_RECORD_HISTORYFLAGS_UCompleted(this, new P_GAME_RECORD_HISTORYFLAGS_UCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.P_GAME_RECORD_HISTORYFLAGS_UCompletedHandler(this, new P_GAME_RECORD_HISTORYFLAGS_UCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -411,9 +410,9 @@ namespace ViewDTDGroup.bt {
         }
 
         private void OnP_GAME_RECORD_FRIENDSHIP_POINT_UOperationCompleted(object arg) {
-            if ((this.P_GAME_RECORD_FRIENDSHIP_POINT_UCompleted != null)) {
+            if ((this.P_GAME_RECORD_FRIENDSHIP_POINT_UCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.P_GAME_RECORD_FRIENDSHIP_POINT_UCompleted(this, new P_GAME_RECORD_FRIENDSHIP_POINT_UCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.P_GAME_RECORD_FRIENDSHIP_POINT_UCompletedHandler(this, new P_GAME_RECORD_FRIENDSHIP_POINT_UCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -455,9 +454,9 @@ namespace ViewDTDGroup.bt {
         }
 
         private void OnGAME_EVENT_ROperationCompleted(object arg) {
-            if ((this.GAME_EVENT_RCompleted != null)) {
+            if ((this.GAME_EVENT_RCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GAME_EVENT_RCompleted(this, new GAME_EVENT_RCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GAME_EVENT_RCompletedHandler(this, new GAME_EVENT_RCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -499,9 +498,9 @@ namespace ViewDTDGroup.bt {
         }
         
         private void OnP_GAME_PIG_ROUND_STARTOperationCompleted(object arg) {
-            if ((this.P_GAME_PIG_ROUND_STARTCompleted != null)) {
+            if ((this.P_GAME_PIG_ROUND_STARTCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.P_GAME_PIG_ROUND_STARTCompleted(this, new P_GAME_PIG_ROUND_STARTCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.P_GAME_PIG_ROUND_STARTCompletedHandler(this, new P_GAME_PIG_ROUND_STARTCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -545,9 +544,9 @@ namespace ViewDTDGroup.bt {
         }
         
         private void OnP_GAME_PIG_ROUND_REWARDOperationCompleted(object arg) {
-            if ((this.P_GAME_PIG_ROUND_REWARDCompleted != null)) {
+            if ((this.P_GAME_PIG_ROUND_REWARDCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.P_GAME_PIG_ROUND_REWARDCompleted(this, new P_GAME_PIG_ROUND_REWARDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.P_GAME_PIG_ROUND_REWARDCompletedHandler(this, new P_GAME_PIG_ROUND_REWARDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -577,4 +576,3 @@ namespace ViewDTDGroup.bt {
             return ((o_game_pig_round_end)(results[0]));
         }
     }
-}

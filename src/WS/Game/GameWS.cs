@@ -1,6 +1,5 @@
 #pragma warning disable 1591 // ignore missing xml commend error
 
-namespace WS.Game {
     using System;
     using System.Web.Services;
     using System.ComponentModel;
@@ -404,6 +403,5 @@ namespace WS.Game {
                         input}, this.P_CHARACTER_PARTY_GROUP_UOperationCompleted, userState);
         }
     }
-}
 
 #pragma warning restore 1591

@@ -1,0 +1,112 @@
+// The server's result codes (o_result) the managers test, under the names their callers use.
+// Success is 0, as every answer's o_result; the other numbers are the order they are listed in.
+
+/// <summary>
+/// Results of the mailbox, coupon and nickname calls.
+/// </summary>
+public enum WEB_ERRORCODE
+{
+	SUCCESS = 0,
+	DB_NODATA = 1,
+	INVALID_DATA = 2,
+	INVALID_REQUEST = 3,
+	NOT_FOUND_MAILTYPE = 4,
+	ITEM_NO_NOT_EXIST = 5,
+	ITEM_SHARD_NOT_EXIST = 6,
+	MSG_MAX_MAILBOX_COUNT35 = 7,
+	FAILED_TO_INSTITUTE35 = 8,
+	REWARD_GIVE_IMPOSSIBE = 9,
+	INVALID_DAILYGOODS_REWARD_TYPE = 10,
+	COUPON_NOT_VAPLID = 11,
+	COUPON_ALREADY_REGISTERED = 12,
+	COUPON_MAILBOX_REWARDED = 13,
+	DUPLICATION_NICKNAME = 14,
+	CHANGE_USER_NICNAME_EQUAL = 15,
+	REVIEW_REWARD_ASK_ALREADY_EXIST = 16,
+}
+
+/// <summary>
+/// Results of the cash and clan war calls.
+/// </summary>
+public enum ERROR_CODE
+{
+	ERROR_CODE_SUCCESS = 0,
+	ERROR_CODE_CASH_NO_USER = 1,
+	ERROR_CODE_BUY_NOT_ENOUGH_CASH = 2,
+	eERR_BADHACK_SUM_CHECK_FAIL = 3,
+	eERR_PROCESS_HACK_DETECTED = 4,
+	eERR_TSAVE_CANT_BREAK = 5,
+	eERR_STATE_IS_PAST = 6,
+	eERR_STATE_IS_NEXT = 7,
+	eERR_NOT_ENOUGH_CLAN_LEVEL = 8,
+	eERR_NOT_ENOUGH_CLAN_MEMBER = 9,
+	eERR_NOT_TODAY_CLAN = 10,
+	eERR_NOT_TODAY_CLAN_FOR_STATE = 11,
+	eERR_NOT_USED_PLAT_CHAR = 12,
+	eERR_CLAN_WAR_NOT_ENOUGH_CLAN = 13,
+	eERR_CLAN_WAR_OVER_PLAY_COIN = 14,
+	eERR_CLAN_WAR_PROC_READY = 15,
+	eERR_CLAN_WAR_SEARCH_TARGET = 16,
+}
+
+/// <summary>
+/// Results of the clan calls: each call's _OK is success.
+/// </summary>
+public enum eApiResCode
+{
+	ERR_PACKID_CLAN_CREATE_OK = 0,
+	ERR_PACKID_CLAN_CREATE_FAIL_BY_DUPLICATED_NAME = 1,
+	ERR_PACKID_CLAN_APPLICATION_READ_OK = 0,
+	ERR_PACKID_CLAN_APPLICATION_SUBMIT_CANCEL_OK = 0,
+	ERR_PACKID_CLAN_APPLICATION_SUBMIT_CANCEL_FAIL_BY_NO_EXIST = 2,
+	ERR_PACKID_CLAN_APPLICATION_ACCEPT_OK = 0,
+	ERR_PACKID_CLAN_APPLICATION_ACCEPT_FAIL_BY_CLAN_POPULATION_LIMIT = 3,
+	ERR_PACKID_CLAN_APPLICATION_REJECT_OK = 0,
+	ERR_PACKID_CLAN_APPLICATION_REJECT_FAIL_BY_NO_EXIST = 4,
+	ERR_PACKID_CLANNER_KICK_OK = 0,
+	ERR_PACKID_CLANNER_KICK_FAIL_BY_NO_EXIST = 5,
+	ERR_PACKID_CLANNER_CHANGE_MASTER_OK = 0,
+	ERR_PACKID_CLANNER_CHANGE_MASTER_DIVE_OK = 0,
+	ERR_PACKID_CLANNER_LOGIN_OK = 0,
+	ERR_PACKID_CLANNER_LOGIN_FAIL_BY_NO_EXIST = 6,
+	RESULT_S_NTF_CONTCOUNT_END = 7,
+}
+
+/// <summary>
+/// Result of the arena calls.
+/// </summary>
+public enum eWebResult
+{
+	WR_SUCCESS = 0,
+}
+
+namespace WebCommon
+{
+	/// <summary>
+	/// Failures of the clan boss, siege and manner calls.
+	/// </summary>
+	public enum _ERROR
+	{
+		USER_BUSY = 1,
+		USER_LOYALTY_MAX = 2,
+		INVALID_MANNER = 3,
+		INVALID_MANNER_WARNING = 4,
+		INVALID_MANNER_PENALTY = 5,
+		GUILD_CLANNERBOSS_YET = 6,
+		GUILD_CLANNERBOSS_NOMISSION = 7,
+		SIEGE_OPEN_TIME = 8,
+		NEED_SIEGE_BATTLE_REWARD = 9,
+	}
+}
+
+namespace GameKernel
+{
+	/// <summary>
+	/// Results of the reward calls of the event steps.
+	/// </summary>
+	public enum eServerError
+	{
+		SUCCESS = 0,
+		GAME_REWARD_NOT_FOUND = 1,
+	}
+}

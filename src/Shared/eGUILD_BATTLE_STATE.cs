@@ -1,0 +1,8 @@
+/// <summary>
+/// Phase of the guild battle day: matching in the morning, battles after noon.
+/// </summary>
+public enum eGUILD_BATTLE_STATE
+{
+	MATCH,
+	BATTLE,
+}

@@ -1,0 +1,184 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Swift.Infra.Network.Packet;
+using SwiftProxy.Protocol;
+
+/// <summary>
+/// The arena's side of the match and play connections: the commands hand it their packets, and
+/// the screens read the flow (UIFLOW) and the result (GAME_RESULT_STATE) it keeps.
+/// </summary>
+public class LevelArenaNetReceiver_Swift
+{
+	public const int MAX_RECONNECT_COUNT = 3;
+
+	public enum UIFlow
+	{
+		None,
+		Connecting,
+		Online,
+		Disconnected,
+		MatchCanceling,
+		MatchRetry,
+		MatchComplete,
+		MatchSyncTimeOut,
+		CharacterSelect,
+		MotionStart,
+		BattleStart,
+	}
+
+	public enum GameResultState
+	{
+		None,
+		Unknown,
+		Win,
+		Lose,
+		Draw,
+	}
+
+	public class Arena_User_Info
+	{
+		public Avatar_NetUnit UserAvatar;
+
+		public Arena_User_Info(Avatar_NetUnit userAvatar)
+		{
+			UserAvatar = userAvatar;
+		}
+	}
+
+	public UIFlow UIFLOW = UIFlow.None;
+	public GameResultState GAME_RESULT_STATE = GameResultState.None;
+	public float PlayTime;
+	public bool LocalPaused;
+	public long PausedUserNo;
+	public Dictionary<long, Arena_User_Info> ArenaPlayers = new Dictionary<long, Arena_User_Info>();
+
+	static SwiftProxy.Entity<LevelArenaNetReceiver_Swift> Entity
+	{
+		get { return Swift.Infra.Manager.INSTANCE.Entity; }
+	}
+
+	public void ClearUserInfos()
+	{
+		ArenaPlayers.Clear();
+	}
+
+	public void OnOpen()
+	{
+		UIFLOW = UIFlow.Online;
+	}
+
+	/// <summary>
+	/// A dropped play connection is opened again while the arena allows it, up to
+	/// MAX_RECONNECT_COUNT times; otherwise the flow ends as Disconnected, and a battle in progress
+	/// has no known result.
+	/// </summary>
+	public void OnDisconnect()
+	{
+		if (ArenaNetManager.instance.IsReconnectable && Entity != null)
+		{
+			if (Entity.ReconnectSuccessCount < MAX_RECONNECT_COUNT)
+			{
+				Entity.Reconnect();
+				return;
+			}
+			ArenaNetManager.instance.IsLimitReconnect = true;
+		}
+		if (UIFLOW == UIFlow.BattleStart && GAME_RESULT_STATE == GameResultState.None)
+		{
+			GAME_RESULT_STATE = GameResultState.Unknown;
+		}
+		UIFLOW = UIFlow.Disconnected;
+	}
+
+	public void OnPause()
+	{
+		LocalPaused = true;
+	}
+
+	public void OnResume()
+	{
+		LocalPaused = false;
+	}
+
+	public void OnMatchStarting()
+	{
+		Debug.Log("[ArenaNet] match starting");
+	}
+
+	/// <summary>
+	/// The server asks whether this client is still there: the answer is the ack.
+	/// </summary>
+	public void OnMatchSync()
+	{
+		Writer writer = new Writer(Code.Match.CN_MatchCompleteAck);
+		writer.Write(Entity.UserId);
+		Entity.Post(writer);
+	}
+
+	public void OnMatchSyncTimeout()
+	{
+		UIFLOW = UIFlow.MatchSyncTimeOut;
+	}
+
+	/// <summary>
+	/// The match is made: the play server and the room to enter, and the opponent.
+	/// </summary>
+	public void OnMatchComplete(Reader reader)
+	{
+		string ip;
+		ushort port;
+		uint roomIndex;
+		long enemyUserNo;
+		reader.Read(out ip);
+		reader.Read(out port);
+		reader.Read(out roomIndex);
+		reader.Read(out enemyUserNo);
+		ArenaNetManager.instance.PlayServerIP = ip;
+		ArenaNetManager.instance.PlayServerPort = port;
+		ArenaNetManager.instance.RoomIndex = roomIndex;
+		ArenaNetManager.instance.EnemyUserID = enemyUserNo;
+		UIFLOW = UIFlow.MatchComplete;
+	}
+
+	public void OnMatchCancel()
+	{
+		UIFLOW = UIFlow.None;
+		Swift.Infra.Manager.INSTANCE.ShutDown();
+	}
+
+	public void OnBroadcast(Reader reader)
+	{
+	}
+
+	public void OnLeaveRoom(Reader reader)
+	{
+		long userNo;
+		reader.Read(out userNo);
+		if (userNo != Entity.UserId)
+		{
+			ArenaPlayers.Remove(userNo);
+		}
+	}
+
+	public void OnBattleSyncTime(Reader reader)
+	{
+		float playTime;
+		reader.Read(out playTime);
+		PlayTime = playTime;
+	}
+
+	public void OnPaused(Reader reader, bool paused)
+	{
+		long userNo;
+		reader.Read(out userNo);
+		PausedUserNo = paused ? userNo : 0;
+	}
+
+	public void OnGameEndDamage(Reader reader)
+	{
+		long damage;
+		reader.Read(out damage);
+		ArenaNetManager.instance.EnemyTotalDamage = damage;
+	}
+}

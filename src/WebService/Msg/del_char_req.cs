@@ -1,0 +1,20 @@
+using System.Diagnostics;
+using System.Xml.Serialization;
+using System;
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.18020"), 
+System.Diagnostics.DebuggerStepThroughAttribute(), 
+System.ComponentModel.DesignerCategoryAttribute("code"), 
+System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.example:7069")]
+[System.SerializableAttribute()]
+public class del_char_req {
+    private long char_noField;
+    private int char_indexField;
+    private byte char_gradeField;
+    
+    public del_char_req() {
+    }
+    
+    public long char_no { get { return this.char_noField; } set { this.char_noField = value; } }
+    public int char_index { get { return this.char_indexField; } set { this.char_indexField = value; } }
+    public byte char_grade { get { return this.char_gradeField; } set { this.char_gradeField = value; } }
+}

@@ -1,0 +1,22 @@
+using System.Diagnostics;
+using System.Xml.Serialization;
+using System;
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.18020"), 
+System.Diagnostics.DebuggerStepThroughAttribute(), 
+System.ComponentModel.DesignerCategoryAttribute("code"), 
+System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.example:7069")]
+[System.SerializableAttribute()]
+public class evolution_character_info {
+    private int char_indexField;
+    private long char_noField;
+    private int char_level_sField;
+    private int char_enchant_level_sField;
+    
+    public evolution_character_info() {
+    }
+    
+    public int char_index { get { return this.char_indexField; } set { this.char_indexField = value; } }
+    public long char_no { get { return this.char_noField; } set { this.char_noField = value; } }
+    public int char_level_s { get { return this.char_level_sField; } set { this.char_level_sField = value; } }
+    public int char_enchant_level_s { get { return this.char_enchant_level_sField; } set { this.char_enchant_level_sField = value; } }
+}

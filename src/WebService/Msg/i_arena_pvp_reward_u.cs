@@ -1,0 +1,22 @@
+using System.Diagnostics;
+using System.Xml.Serialization;
+using System;
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.18020"), 
+System.Diagnostics.DebuggerStepThroughAttribute(), 
+System.ComponentModel.DesignerCategoryAttribute("code"), 
+System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.example:7069")]
+[System.SerializableAttribute()]
+public class i_arena_pvp_reward_u {
+    private long i_user_noField;
+    private int i_pvp_win_cntField;
+    private int i_reward_win_cntField;
+    private int i_pvp_weekField;
+    
+    public i_arena_pvp_reward_u() {
+    }
+    
+    public long i_user_no { get { return this.i_user_noField; } set { this.i_user_noField = value; } }
+    public int i_pvp_win_cnt { get { return this.i_pvp_win_cntField; } set { this.i_pvp_win_cntField = value; } }
+    public int i_reward_win_cnt { get { return this.i_reward_win_cntField; } set { this.i_reward_win_cntField = value; } }
+    public int i_pvp_week { get { return this.i_pvp_weekField; } set { this.i_pvp_weekField = value; } }
+}

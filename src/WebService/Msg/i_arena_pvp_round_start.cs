@@ -1,0 +1,24 @@
+using System.Diagnostics;
+using System.Xml.Serialization;
+using System;
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.18020"), 
+System.Diagnostics.DebuggerStepThroughAttribute(), 
+System.ComponentModel.DesignerCategoryAttribute("code"), 
+System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.example:7069")]
+[System.SerializableAttribute()]
+public class i_arena_pvp_round_start {
+    private long i_user_noField;
+    private byte use_gemstoneField;
+    private string xhashField;
+    private long i_target_user_noField;
+    private short i_target_user_levelField;
+    
+    public i_arena_pvp_round_start() {
+    }
+    
+    public long i_user_no { get { return this.i_user_noField; } set { this.i_user_noField = value; } }
+    public byte use_gemstone { get { return this.use_gemstoneField; } set { this.use_gemstoneField = value; } }
+    public string xhash { get { return this.xhashField; } set { this.xhashField = value; } }
+    public long i_target_user_no { get { return this.i_target_user_noField; } set { this.i_target_user_noField = value; } }
+    public short i_target_user_level { get { return this.i_target_user_levelField; } set { this.i_target_user_levelField = value; } }
+}

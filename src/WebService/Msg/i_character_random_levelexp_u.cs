@@ -1,0 +1,26 @@
+using System.Diagnostics;
+using System.Xml.Serialization;
+using System;
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.18020"), 
+System.Diagnostics.DebuggerStepThroughAttribute(), 
+System.ComponentModel.DesignerCategoryAttribute("code"), 
+System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.example:7069")]
+[System.SerializableAttribute()]
+public class i_character_random_levelexp_u {
+    private long i_user_noField;
+    private long i_char_noField;
+    private int i_char_indexField;
+    private int i_char_level_sField;
+    private int i_char_exp_sField;
+    private byte i_enchant_level2Field;
+    
+    public i_character_random_levelexp_u() {
+    }
+    
+    public long i_user_no { get { return this.i_user_noField; } set { this.i_user_noField = value; } }
+    public long i_char_no { get { return this.i_char_noField; } set { this.i_char_noField = value; } }
+    public int i_char_index { get { return this.i_char_indexField; } set { this.i_char_indexField = value; } }
+    public int i_char_level_s { get { return this.i_char_level_sField; } set { this.i_char_level_sField = value; } }
+    public int i_char_exp_s { get { return this.i_char_exp_sField; } set { this.i_char_exp_sField = value; } }
+    public byte i_enchant_level2 { get { return this.i_enchant_level2Field; } set { this.i_enchant_level2Field = value; } }
+}

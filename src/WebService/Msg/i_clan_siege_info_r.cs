@@ -1,0 +1,18 @@
+using System.Diagnostics;
+using System.Xml.Serialization;
+using System;
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.18020"), 
+System.Diagnostics.DebuggerStepThroughAttribute(), 
+System.ComponentModel.DesignerCategoryAttribute("code"), 
+System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.example:7069")]
+[System.SerializableAttribute()]
+public class i_clan_siege_info_r {
+    private long i_user_noField;
+    private int i_clan_noField;
+    
+    public i_clan_siege_info_r() {
+    }
+    
+    public long i_user_no { get { return this.i_user_noField; } set { this.i_user_noField = value; } }
+    public int i_clan_no { get { return this.i_clan_noField; } set { this.i_clan_noField = value; } }
+}

@@ -1,0 +1,24 @@
+using System.Diagnostics;
+using System.Xml.Serialization;
+using System;
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.18020"), 
+System.Diagnostics.DebuggerStepThroughAttribute(), 
+System.ComponentModel.DesignerCategoryAttribute("code"), 
+System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.example:7069")]
+[System.SerializableAttribute()]
+public class i_clan_siege_info_u {
+    private int i_clan_noField;
+    private long i_user_noField;
+    private int i_seasonField;
+    private byte i_stateField;
+    private int i_roundField;
+    
+    public i_clan_siege_info_u() {
+    }
+    
+    public int i_clan_no { get { return this.i_clan_noField; } set { this.i_clan_noField = value; } }
+    public long i_user_no { get { return this.i_user_noField; } set { this.i_user_noField = value; } }
+    public int i_season { get { return this.i_seasonField; } set { this.i_seasonField = value; } }
+    public byte i_state { get { return this.i_stateField; } set { this.i_stateField = value; } }
+    public int i_round { get { return this.i_roundField; } set { this.i_roundField = value; } }
+}

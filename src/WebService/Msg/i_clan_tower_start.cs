@@ -1,0 +1,30 @@
+using System.Diagnostics;
+using System.Xml.Serialization;
+using System;
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.18020"), 
+System.Diagnostics.DebuggerStepThroughAttribute(), 
+System.ComponentModel.DesignerCategoryAttribute("code"), 
+System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.example:7069")]
+[System.SerializableAttribute()]
+public class i_clan_tower_start {
+    private long i_user_noField;
+    private int i_mission_indexField;
+    private int[] i_used_buff_listField;
+    private int i_group_noField;
+    private used_char_info[] i_used_char_listField;
+    private int i_user_levelField;
+    private int i_user_expField;
+    private string xhashField;
+    
+    public i_clan_tower_start() {
+    }
+    
+    public long i_user_no { get { return this.i_user_noField; } set { this.i_user_noField = value; } }
+    public int i_mission_index { get { return this.i_mission_indexField; } set { this.i_mission_indexField = value; } }
+    public int[] i_used_buff_list { get { return this.i_used_buff_listField; } set { this.i_used_buff_listField = value; } }
+    public int i_group_no { get { return this.i_group_noField; } set { this.i_group_noField = value; } }
+    public used_char_info[] i_used_char_list { get { return this.i_used_char_listField; } set { this.i_used_char_listField = value; } }
+    public int i_user_level { get { return this.i_user_levelField; } set { this.i_user_levelField = value; } }
+    public int i_user_exp { get { return this.i_user_expField; } set { this.i_user_expField = value; } }
+    public string xhash { get { return this.xhashField; } set { this.xhashField = value; } }
+}

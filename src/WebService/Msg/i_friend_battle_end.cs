@@ -1,0 +1,20 @@
+using System.Diagnostics;
+using System.Xml.Serialization;
+using System;
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.18020"), 
+System.Diagnostics.DebuggerStepThroughAttribute(), 
+System.ComponentModel.DesignerCategoryAttribute("code"), 
+System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.example:7069")]
+[System.SerializableAttribute()]
+public class i_friend_battle_end {
+    private long i_user_noField;
+    private long i_game_noField;
+    private sbyte i_win_flagField;
+    
+    public i_friend_battle_end() {
+    }
+    
+    public long i_user_no { get { return this.i_user_noField; } set { this.i_user_noField = value; } }
+    public long i_game_no { get { return this.i_game_noField; } set { this.i_game_noField = value; } }
+    public sbyte i_win_flag { get { return this.i_win_flagField; } set { this.i_win_flagField = value; } }
+}

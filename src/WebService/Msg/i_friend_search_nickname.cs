@@ -1,0 +1,18 @@
+using System.Diagnostics;
+using System.Xml.Serialization;
+using System;
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.18020"), 
+System.Diagnostics.DebuggerStepThroughAttribute(), 
+System.ComponentModel.DesignerCategoryAttribute("code"), 
+System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.example:7069")]
+[System.SerializableAttribute()]
+public class i_friend_search_nickname {
+    private long i_user_noField;
+    private string i_friend_nick_nameField;
+    
+    public i_friend_search_nickname() {
+    }
+    
+    public long i_user_no { get { return this.i_user_noField; } set { this.i_user_noField = value; } }
+    public string i_friend_nick_name { get { return this.i_friend_nick_nameField; } set { this.i_friend_nick_nameField = value; } }
+}

@@ -1,0 +1,22 @@
+using System.Diagnostics;
+using System.Xml.Serialization;
+using System;
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.18020"), 
+System.Diagnostics.DebuggerStepThroughAttribute(), 
+System.ComponentModel.DesignerCategoryAttribute("code"), 
+System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.example:7069")]
+[System.SerializableAttribute()]
+public class i_game_skill_max_damage_log_c {
+    private long i_game_noField;
+    private long i_user_noField;
+    private System.DateTime i_game_start_timeField;
+    private skill_max_damage[] valuesField;
+    
+    public i_game_skill_max_damage_log_c() {
+    }
+    
+    public long i_game_no { get { return this.i_game_noField; } set { this.i_game_noField = value; } }
+    public long i_user_no { get { return this.i_user_noField; } set { this.i_user_noField = value; } }
+    public System.DateTime i_game_start_time { get { return this.i_game_start_timeField; } set { this.i_game_start_timeField = value; } }
+    public skill_max_damage[] values { get { return this.valuesField; } set { this.valuesField = value; } }
+}

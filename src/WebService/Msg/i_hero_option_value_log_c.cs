@@ -1,0 +1,24 @@
+using System.Diagnostics;
+using System.Xml.Serialization;
+using System;
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.18020"), 
+System.Diagnostics.DebuggerStepThroughAttribute(), 
+System.ComponentModel.DesignerCategoryAttribute("code"), 
+System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.example:7069")]
+[System.SerializableAttribute()]
+public class i_hero_option_value_log_c {
+    private long i_game_noField;
+    private long i_user_noField;
+    private System.DateTime i_start_timeField;
+    private string i_use_typeField;
+    private hero_option_value[] valuesField;
+    
+    public i_hero_option_value_log_c() {
+    }
+    
+    public long i_game_no { get { return this.i_game_noField; } set { this.i_game_noField = value; } }
+    public long i_user_no { get { return this.i_user_noField; } set { this.i_user_noField = value; } }
+    public System.DateTime i_start_time { get { return this.i_start_timeField; } set { this.i_start_timeField = value; } }
+    public string i_use_type { get { return this.i_use_typeField; } set { this.i_use_typeField = value; } }
+    public hero_option_value[] values { get { return this.valuesField; } set { this.valuesField = value; } }
+}

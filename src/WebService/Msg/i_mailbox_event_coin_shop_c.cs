@@ -1,0 +1,20 @@
+using System.Diagnostics;
+using System.Xml.Serialization;
+using System;
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.18020"), 
+System.Diagnostics.DebuggerStepThroughAttribute(), 
+System.ComponentModel.DesignerCategoryAttribute("code"), 
+System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.example:7069")]
+[System.SerializableAttribute()]
+public class i_mailbox_event_coin_shop_c {
+    private long i_user_noField;
+    private long i_event_keyField;
+    private int i_shop_info_indexField;
+    
+    public i_mailbox_event_coin_shop_c() {
+    }
+    
+    public long i_user_no { get { return this.i_user_noField; } set { this.i_user_noField = value; } }
+    public long i_event_key { get { return this.i_event_keyField; } set { this.i_event_keyField = value; } }
+    public int i_shop_info_index { get { return this.i_shop_info_indexField; } set { this.i_shop_info_indexField = value; } }
+}

@@ -1,0 +1,22 @@
+using System.Diagnostics;
+using System.Xml.Serialization;
+using System;
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.18020"), 
+System.Diagnostics.DebuggerStepThroughAttribute(), 
+System.ComponentModel.DesignerCategoryAttribute("code"), 
+System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.example:7069")]
+[System.SerializableAttribute()]
+public class i_mailbox_friend_invite_reward_c {
+    private long i_user_noField;
+    private int i_platform_typeField;
+    private string my_platform_user_idField;
+    private byte i_reward_invite_cntField;
+    
+    public i_mailbox_friend_invite_reward_c() {
+    }
+    
+    public long i_user_no { get { return this.i_user_noField; } set { this.i_user_noField = value; } }
+    public int i_platform_type { get { return this.i_platform_typeField; } set { this.i_platform_typeField = value; } }
+    public string my_platform_user_id { get { return this.my_platform_user_idField; } set { this.my_platform_user_idField = value; } }
+    public byte i_reward_invite_cnt { get { return this.i_reward_invite_cntField; } set { this.i_reward_invite_cntField = value; } }
+}

@@ -1,0 +1,20 @@
+using System.Diagnostics;
+using System.Xml.Serialization;
+using System;
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.18020"), 
+System.Diagnostics.DebuggerStepThroughAttribute(), 
+System.ComponentModel.DesignerCategoryAttribute("code"), 
+System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.example:7069")]
+[System.SerializableAttribute()]
+public class i_quest_char_illust_progress_d {
+    private long i_user_noField;
+    private string i_char_illustField;
+    private int i_quest_indexField;
+    
+    public i_quest_char_illust_progress_d() {
+    }
+    
+    public long i_user_no { get { return this.i_user_noField; } set { this.i_user_noField = value; } }
+    public string i_char_illust { get { return this.i_char_illustField; } set { this.i_char_illustField = value; } }
+    public int i_quest_index { get { return this.i_quest_indexField; } set { this.i_quest_indexField = value; } }
+}

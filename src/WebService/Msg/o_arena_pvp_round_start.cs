@@ -1,0 +1,40 @@
+using System.Diagnostics;
+using System.Xml.Serialization;
+using System;
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.18020"), 
+System.Diagnostics.DebuggerStepThroughAttribute(), 
+System.ComponentModel.DesignerCategoryAttribute("code"), 
+System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.example:7069")]
+[System.SerializableAttribute()]
+public class o_arena_pvp_round_start {
+    private int o_resultField;
+    private long o_game_noField;
+    private System.DateTime o_game_start_timeField;
+    private int o_cur_weekField;
+    private int o_win_cntField;
+    private int o_lose_cntField;
+    private int o_draw_cntField;
+    private int o_total_win_cntField;
+    private int o_total_lose_cntField;
+    private int o_total_draw_cntField;
+    private int o_remain_play_coinField;
+    private long o_passed_secField;
+    private int o_cur_gemstoneField;
+    
+    public o_arena_pvp_round_start() {
+    }
+    
+    public int o_result { get { return this.o_resultField; } set { this.o_resultField = value; } }
+    public long o_game_no { get { return this.o_game_noField; } set { this.o_game_noField = value; } }
+    public System.DateTime o_game_start_time { get { return this.o_game_start_timeField; } set { this.o_game_start_timeField = value; } }
+    public int o_cur_week { get { return this.o_cur_weekField; } set { this.o_cur_weekField = value; } }
+    public int o_win_cnt { get { return this.o_win_cntField; } set { this.o_win_cntField = value; } }
+    public int o_lose_cnt { get { return this.o_lose_cntField; } set { this.o_lose_cntField = value; } }
+    public int o_draw_cnt { get { return this.o_draw_cntField; } set { this.o_draw_cntField = value; } }
+    public int o_total_win_cnt { get { return this.o_total_win_cntField; } set { this.o_total_win_cntField = value; } }
+    public int o_total_lose_cnt { get { return this.o_total_lose_cntField; } set { this.o_total_lose_cntField = value; } }
+    public int o_total_draw_cnt { get { return this.o_total_draw_cntField; } set { this.o_total_draw_cntField = value; } }
+    public int o_remain_play_coin { get { return this.o_remain_play_coinField; } set { this.o_remain_play_coinField = value; } }
+    public long o_passed_sec { get { return this.o_passed_secField; } set { this.o_passed_secField = value; } }
+    public int o_cur_gemstone { get { return this.o_cur_gemstoneField; } set { this.o_cur_gemstoneField = value; } }
+}

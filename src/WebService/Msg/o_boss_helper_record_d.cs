@@ -1,0 +1,18 @@
+using System.Diagnostics;
+using System.Xml.Serialization;
+using System;
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.18020"), 
+System.Diagnostics.DebuggerStepThroughAttribute(), 
+System.ComponentModel.DesignerCategoryAttribute("code"), 
+System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.example:7069")]
+[System.SerializableAttribute()]
+public class o_boss_helper_record_d {
+    private int o_resultField;
+    private uint o_cur_loyaltyField;
+    
+    public o_boss_helper_record_d() {
+    }
+    
+    public int o_result { get { return this.o_resultField; } set { this.o_resultField = value; } }
+    public uint o_cur_loyalty { get { return this.o_cur_loyaltyField; } set { this.o_cur_loyaltyField = value; } }
+}

@@ -1,0 +1,48 @@
+using System.Diagnostics;
+using System.Xml.Serialization;
+using System;
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.18020"), 
+System.Diagnostics.DebuggerStepThroughAttribute(), 
+System.ComponentModel.DesignerCategoryAttribute("code"), 
+System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.example:7069")]
+[System.SerializableAttribute()]
+public class o_clan_siege_info_r {
+    private int o_resultField;
+    private int o_cur_siege_castle_noField;
+    private int o_cur_castellan_clan_noField;
+    private int o_cur_siege_scoreField;
+    private int o_cur_siege_my_scoreField;
+    private int o_cur_rankField;
+    private int o_cur_seasonField;
+    private int o_cur_roundField;
+    private int o_state_remain_secField;
+    private int o_season_remain_secField;
+    private byte o_pre_season_rewardField;
+    private byte o_winner_reward_flagField;
+    private int o_clan_no_2Field;
+    private int o_clan_no_3Field;
+    private clan_siege_play_info[] o_clan_siege_play_infosField;
+    private castle_hist_info[] o_castle_hist_listField;
+    private int o_siege_stateField;
+    
+    public o_clan_siege_info_r() {
+    }
+    
+    public int o_result { get { return this.o_resultField; } set { this.o_resultField = value; } }
+    public int o_cur_siege_castle_no { get { return this.o_cur_siege_castle_noField; } set { this.o_cur_siege_castle_noField = value; } }
+    public int o_cur_castellan_clan_no { get { return this.o_cur_castellan_clan_noField; } set { this.o_cur_castellan_clan_noField = value; } }
+    public int o_cur_siege_score { get { return this.o_cur_siege_scoreField; } set { this.o_cur_siege_scoreField = value; } }
+    public int o_cur_siege_my_score { get { return this.o_cur_siege_my_scoreField; } set { this.o_cur_siege_my_scoreField = value; } }
+    public int o_cur_rank { get { return this.o_cur_rankField; } set { this.o_cur_rankField = value; } }
+    public int o_cur_season { get { return this.o_cur_seasonField; } set { this.o_cur_seasonField = value; } }
+    public int o_cur_round { get { return this.o_cur_roundField; } set { this.o_cur_roundField = value; } }
+    public int o_state_remain_sec { get { return this.o_state_remain_secField; } set { this.o_state_remain_secField = value; } }
+    public int o_season_remain_sec { get { return this.o_season_remain_secField; } set { this.o_season_remain_secField = value; } }
+    public byte o_pre_season_reward { get { return this.o_pre_season_rewardField; } set { this.o_pre_season_rewardField = value; } }
+    public byte o_winner_reward_flag { get { return this.o_winner_reward_flagField; } set { this.o_winner_reward_flagField = value; } }
+    public int o_clan_no_2 { get { return this.o_clan_no_2Field; } set { this.o_clan_no_2Field = value; } }
+    public int o_clan_no_3 { get { return this.o_clan_no_3Field; } set { this.o_clan_no_3Field = value; } }
+    public clan_siege_play_info[] o_clan_siege_play_infos { get { return this.o_clan_siege_play_infosField; } set { this.o_clan_siege_play_infosField = value; } }
+    public castle_hist_info[] o_castle_hist_list { get { return this.o_castle_hist_listField; } set { this.o_castle_hist_listField = value; } }
+    public int o_siege_state { get { return this.o_siege_stateField; } set { this.o_siege_stateField = value; } }
+}

@@ -1,0 +1,18 @@
+using System.Diagnostics;
+using System.Xml.Serialization;
+using System;
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.18020"), 
+System.Diagnostics.DebuggerStepThroughAttribute(), 
+System.ComponentModel.DesignerCategoryAttribute("code"), 
+System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.example:7069")]
+[System.SerializableAttribute()]
+public class o_clanner_read_all {
+    private int o_resultField;
+    private clanner_read_all_clanner_info[] clannersField;
+    
+    public o_clanner_read_all() {
+    }
+    
+    public int o_result { get { return this.o_resultField; } set { this.o_resultField = value; } }
+    public clanner_read_all_clanner_info[] clanners { get { return this.clannersField; } set { this.clannersField = value; } }
+}

@@ -1,0 +1,18 @@
+using System.Diagnostics;
+using System.Xml.Serialization;
+using System;
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.18020"), 
+System.Diagnostics.DebuggerStepThroughAttribute(), 
+System.ComponentModel.DesignerCategoryAttribute("code"), 
+System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.example:7069")]
+[System.SerializableAttribute()]
+public class o_mailbox_event_coin_shop_c {
+    private int o_resultField;
+    private int o_remain_event_coinField;
+    
+    public o_mailbox_event_coin_shop_c() {
+    }
+    
+    public int o_result { get { return this.o_resultField; } set { this.o_resultField = value; } }
+    public int o_remain_event_coin { get { return this.o_remain_event_coinField; } set { this.o_remain_event_coinField = value; } }
+}

@@ -1,0 +1,18 @@
+using System.Diagnostics;
+using System.Xml.Serialization;
+using System;
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.18020"), 
+System.Diagnostics.DebuggerStepThroughAttribute(), 
+System.ComponentModel.DesignerCategoryAttribute("code"), 
+System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.example:7069")]
+[System.SerializableAttribute()]
+public class o_mailbox_item_reward_d {
+    private int o_resultField;
+    private mailbox_item_reward_d_item_info[] o_item_listField;
+    
+    public o_mailbox_item_reward_d() {
+    }
+    
+    public int o_result { get { return this.o_resultField; } set { this.o_resultField = value; } }
+    public mailbox_item_reward_d_item_info[] o_item_list { get { return this.o_item_listField; } set { this.o_item_listField = value; } }
+}

@@ -1,0 +1,18 @@
+using System.Diagnostics;
+using System.Xml.Serialization;
+using System;
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.18020"), 
+System.Diagnostics.DebuggerStepThroughAttribute(), 
+System.ComponentModel.DesignerCategoryAttribute("code"), 
+System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.example:7069")]
+[System.SerializableAttribute()]
+public class traing_slot_info {
+    private int slot_noField;
+    private long char_noField;
+    
+    public traing_slot_info() {
+    }
+    
+    public int slot_no { get { return this.slot_noField; } set { this.slot_noField = value; } }
+    public long char_no { get { return this.char_noField; } set { this.char_noField = value; } }
+}

@@ -1,0 +1,94 @@
+// Stand-in of the game's servers: the in-memory state that requests store and later answers read.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace GameServer
+{
+    /// <summary>
+    /// Keeps what requests send (a field i_x is kept as x) and builds answers: result 0, each field
+    /// o_x or x filled from what was kept under x, other strings empty, arrays and lists empty,
+    /// nested records made the same way.
+    /// </summary>
+    public class GameState
+    {
+        readonly Dictionary<string, object> kept = new Dictionary<string, object>();
+        readonly object gate = new object();
+
+        public GameState()
+        {
+            kept["user_no"] = 1000001L;
+        }
+
+        static string Key(string name, string prefix)
+        {
+            return name.StartsWith(prefix, StringComparison.Ordinal) ? name.Substring(prefix.Length) : name;
+        }
+
+        public void Store(object request)
+        {
+            if (request == null || request is byte[] || request is string)
+                return;
+            lock (gate)
+            {
+                foreach (PropertyInfo p in request.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+                {
+                    if (!p.CanRead || p.GetIndexParameters().Length > 0)
+                        continue;
+                    object v = p.GetValue(request, null);
+                    if (v != null)
+                        kept[Key(p.Name, "i_")] = v;
+                }
+            }
+        }
+
+        public object Answer(Type type)
+        {
+            lock (gate)
+                return Make(type, 0);
+        }
+
+        /// <summary>Whether a kept value can stand in a field of the type (numbers converted).</summary>
+        static bool Fits(ref object v, Type type)
+        {
+            if (type.IsInstanceOfType(v))
+                return true;
+            if (!(v is IConvertible) || !(type.IsPrimitive || type == typeof(string)))
+                return false;
+            try { v = Convert.ChangeType(v, type); return true; }
+            catch (Exception) { return false; }
+        }
+
+        /// <summary>Keeps a value as if a request had sent it.</summary>
+        public void Keep(string key, object value)
+        {
+            lock (gate)
+                kept[key] = value;
+        }
+
+        object Make(Type type, int depth)
+        {
+            if (type == typeof(string))
+                return string.Empty;
+            if (type.IsArray)
+                return Array.CreateInstance(type.GetElementType(), 0);
+            if (type.IsValueType || type.IsAbstract || type.IsInterface || type.GetConstructor(Type.EmptyTypes) == null)
+                return type.IsValueType ? Activator.CreateInstance(type) : null;
+            object o = Activator.CreateInstance(type);
+            if (o is IList || depth > 2 || type.Namespace == "System")
+                return o;
+            foreach (PropertyInfo p in type.GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            {
+                if (!p.CanWrite || p.GetIndexParameters().Length > 0)
+                    continue;
+                object v;
+                if (kept.TryGetValue(Key(p.Name, "o_"), out v) && p.Name != "o_result" && Fits(ref v, p.PropertyType))
+                    p.SetValue(o, v, null);
+                else if (!p.PropertyType.IsValueType)
+                    p.SetValue(o, Make(p.PropertyType, depth + 1), null);
+            }
+            return o;
+        }
+    }
+}

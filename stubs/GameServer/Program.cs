@@ -1,0 +1,118 @@
+// Stand-in of the game's servers: one console program on 127.0.0.1 (status JSON, SOAP services).
+using System;
+using System.IO;
+using System.Net;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+
+namespace GameServer
+{
+    public static class Program
+    {
+        /// <summary>The one default port; the client finds the server through GAME_SERVER_URL.</summary>
+        public const int DefaultPort = 7069;
+
+        public static int Main(string[] args)
+        {
+            int port = DefaultPort;
+            for (int i = 0; i + 1 < args.Length; i++)
+                if (args[i] == "--port")
+                    port = int.Parse(args[i + 1]);
+            using (var server = new Server(port))
+            {
+                server.Start();
+                Console.WriteLine("GameServer listening on " + server.BaseUrl + " (" + server.OperationCount + " SOAP operations), match server on port " + server.MatchPort);
+                var quit = new ManualResetEvent(false);
+                Console.CancelKeyPress += (s, e) => { e.Cancel = true; quit.Set(); };
+                quit.WaitOne();
+            }
+            return 0;
+        }
+    }
+
+    /// <summary>The HTTP side: JSON pages by path, SOAP by POST.</summary>
+    public class Server : IDisposable
+    {
+        readonly HttpListener listener = new HttpListener();
+        readonly SoapService soap;
+        readonly WebPages pages;
+        readonly MatchServer match;
+        public readonly string BaseUrl;
+
+        public Server(int port)
+        {
+            BaseUrl = "http://127.0.0.1:" + port + "/";
+            listener.Prefixes.Add(BaseUrl);
+            // The real-time server takes the next port; the SOAP answers name it (fields ip and port).
+            match = new MatchServer(port + 1);
+            var state = new GameState();
+            state.Keep("ip", "127.0.0.1");
+            state.Keep("port", port + 1);
+            soap = new SoapService(Assembly.Load("Assembly-CSharp"), state);
+            pages = new WebPages(BaseUrl);
+        }
+
+        public int OperationCount { get { return soap.OperationCount; } }
+        public int MatchPort { get { return match.Port; } }
+
+        public void Start()
+        {
+            match.Start();
+            listener.Start();
+            new Thread(Loop) { IsBackground = true }.Start();
+        }
+
+        void Loop()
+        {
+            while (listener.IsListening)
+            {
+                HttpListenerContext ctx;
+                try { ctx = listener.GetContext(); }
+                catch (Exception) { return; }
+                ThreadPool.QueueUserWorkItem(_ => Serve(ctx));
+            }
+        }
+
+        void Serve(HttpListenerContext ctx)
+        {
+            string answer;
+            string type = "text/xml; charset=utf-8";
+            try
+            {
+                if (ctx.Request.HttpMethod == "POST" && ctx.Request.Headers["SOAPAction"] != null)
+                {
+                    string body;
+                    using (var r = new StreamReader(ctx.Request.InputStream, Encoding.UTF8))
+                        body = r.ReadToEnd();
+                    answer = soap.Handle(ctx.Request.Headers["SOAPAction"], body);
+                }
+                else
+                {
+                    answer = pages.Get(ctx.Request.Url.AbsolutePath);
+                    type = "application/json; charset=utf-8";
+                    Console.WriteLine("[http] GET " + ctx.Request.Url.AbsolutePath);
+                }
+                if (answer == null)
+                    ctx.Response.StatusCode = 404;
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("[error] " + e.Message);
+                ctx.Response.StatusCode = 500;
+                answer = e.Message;
+            }
+            byte[] bytes = Encoding.UTF8.GetBytes(answer ?? string.Empty);
+            ctx.Response.ContentType = type;
+            ctx.Response.ContentLength64 = bytes.Length;
+            ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+            ctx.Response.Close();
+        }
+
+        public void Dispose()
+        {
+            listener.Close();
+            match.Dispose();
+        }
+    }
+}

@@ -1,0 +1,158 @@
+// Stand-in of the game's SOAP web services: answers every operation of the project's proxies.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
+using System.Web.Services.Protocols;
+using System.Xml;
+using System.Xml.Serialization;
+
+namespace GameServer
+{
+    /// <summary>
+    /// Finds the operations in the proxy classes of the game's assembly (by their SOAP action),
+    /// reads a request into the operation's parameter types and answers its return type with
+    /// result 0, filled from what earlier requests stored.
+    /// </summary>
+    public class SoapService
+    {
+        const string SoapNs = "http://schemas.xmlsoap.org/soap/envelope/";
+
+        class Operation
+        {
+            public string Name;
+            public string Namespace;
+            public MethodInfo Method;
+        }
+
+        readonly Dictionary<string, Operation> operations = new Dictionary<string, Operation>();
+        readonly Dictionary<string, Operation> byName = new Dictionary<string, Operation>();
+        readonly GameState state;
+        readonly RSACryptoServiceProvider serverKey = new RSACryptoServiceProvider(1024);
+        readonly MethodInfo openRequest, sealAnswer;
+
+        public SoapService(Assembly gameAssembly, GameState state)
+        {
+            this.state = state;
+            Type crypto = gameAssembly.GetType("CryptoFacade");
+            if (crypto != null)
+            {
+                openRequest = crypto.GetMethod("OpenRequest");
+                sealAnswer = crypto.GetMethod("SealAnswer");
+            }
+            foreach (Type proxy in SafeTypes(gameAssembly).Where(t => typeof(SoapHttpClientProtocol).IsAssignableFrom(t)))
+            {
+                foreach (MethodInfo m in proxy.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+                {
+                    var attr = m.GetCustomAttributes(typeof(SoapDocumentMethodAttribute), false).Cast<SoapDocumentMethodAttribute>().FirstOrDefault();
+                    if (attr == null || attr.Action == null)
+                        continue;
+                    var op = new Operation { Name = m.Name, Namespace = attr.RequestNamespace, Method = m };
+                    operations[attr.Action] = op;
+                    byName[m.Name] = op;
+                }
+            }
+        }
+
+        public int OperationCount { get { return operations.Count; } }
+
+        static IEnumerable<Type> SafeTypes(Assembly a)
+        {
+            try { return a.GetTypes(); }
+            catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); }
+        }
+
+        /// <summary>Answers one SOAP request; returns the response envelope, or throws for an unknown action.</summary>
+        public string Handle(string soapAction, string body)
+        {
+            var doc = new XmlDocument();
+            doc.LoadXml(body);
+            var ns = new XmlNamespaceManager(doc.NameTable);
+            ns.AddNamespace("s", SoapNs);
+            XmlElement call = (XmlElement)doc.SelectSingleNode("/s:Envelope/s:Body/*", ns);
+            Operation op;
+            string action = (soapAction ?? string.Empty).Trim('"');
+            if (!operations.TryGetValue(action, out op) && !byName.TryGetValue(call.LocalName, out op))
+                throw new InvalidOperationException("unknown operation " + action + " " + call.LocalName);
+
+            ParameterInfo[] ps = op.Method.GetParameters();
+            var args = new object[ps.Length];
+            for (int i = 0; i < ps.Length; i++)
+            {
+                XmlElement el = call.ChildNodes.OfType<XmlElement>().FirstOrDefault(e => e.LocalName == ps[i].Name);
+                if (el != null)
+                    args[i] = Read(ps[i].ParameterType, ps[i].Name, op.Namespace, el);
+            }
+            object result = Answer(op.Name, args, op.Method.ReturnType);
+            Console.WriteLine("[soap] " + op.Method.DeclaringType.Name + "." + op.Name);
+            return Envelope(op, result);
+        }
+
+        object Answer(string name, object[] args, Type returnType)
+        {
+            if (name.StartsWith("SP_CALL_RAW", StringComparison.Ordinal) && args.Length == 2)
+                return RawCall((byte[])args[0], (string)args[1]);
+            if (name == "PUB_KEY")
+                return serverKey.ToXmlString(false);
+            foreach (object a in args)
+                state.Store(a);
+            return returnType == typeof(void) ? null : state.Answer(returnType);
+        }
+
+        /// <summary>The encrypted path: the plain operation named by methodName, its request and answer carried by CryptoFacade.</summary>
+        byte[] RawCall(byte[] input, string methodName)
+        {
+            Operation op;
+            if (!byName.TryGetValue(methodName, out op))
+                throw new InvalidOperationException("unknown raw operation " + methodName);
+            Type requestType = op.Method.GetParameters()[0].ParameterType;
+            // CryptoFacade.OpenRequest(request, inputType, serverKey, out key, out sessionNo)
+            object[] open = { input, requestType, serverKey, null, 0L };
+            object request = openRequest.Invoke(null, open);
+            state.Store(request);
+            Console.WriteLine("[soap] raw " + methodName);
+            return (byte[])sealAnswer.Invoke(null, new object[] { state.Answer(op.Method.ReturnType), open[3] });
+        }
+
+        static object Read(Type type, string name, string ns, XmlElement el)
+        {
+            var ser = new XmlSerializer(type, new XmlRootAttribute(name) { Namespace = el.NamespaceURI });
+            using (var r = new XmlNodeReader(el))
+                return ser.Deserialize(r);
+        }
+
+        static string Envelope(Operation op, object result)
+        {
+            var sb = new StringBuilder();
+            var settings = new XmlWriterSettings { OmitXmlDeclaration = false, Encoding = Encoding.UTF8 };
+            using (var sw = new StringWriterUtf8(sb))
+            using (var w = XmlWriter.Create(sw, settings))
+            {
+                w.WriteStartElement("soap", "Envelope", SoapNs);
+                w.WriteStartElement("soap", "Body", SoapNs);
+                w.WriteStartElement(op.Name + "Response", op.Namespace);
+                if (result != null)
+                {
+                    var ser = new XmlSerializer(result.GetType(), new XmlRootAttribute(op.Name + "Result") { Namespace = op.Namespace });
+                    var none = new XmlSerializerNamespaces();
+                    none.Add(string.Empty, op.Namespace);
+                    ser.Serialize(w, result, none);
+                }
+                w.WriteEndElement();
+                w.WriteEndElement();
+                w.WriteEndElement();
+            }
+            return sb.ToString();
+        }
+
+        class StringWriterUtf8 : StringWriter
+        {
+            public StringWriterUtf8(StringBuilder sb) : base(sb) { }
+            public override Encoding Encoding { get { return Encoding.UTF8; } }
+        }
+    }
+}

@@ -1,0 +1,65 @@
+// Stand-in of Unity's player (the host): sets up the engine stand-in, makes the first scene's start
+// object holding RootScript and runs frames until the game quits or the frame limit is reached.
+using System;
+using System.Diagnostics;
+using System.Threading;
+using UnityEngine;
+
+static class Program
+{
+    const string Usage = "usage: Player [--frames N] [--fast] [--platform WindowsEditor|Android|IPhonePlayer|...] [--data DIR]";
+
+    static int Main(string[] args)
+    {
+        int frames = int.MaxValue;
+        bool fast = false;
+        for (int i = 0; i < args.Length; i++)
+        {
+            string next = i + 1 < args.Length ? args[i + 1] : null;
+            switch (args[i])
+            {
+                case "--frames": frames = int.Parse(next); i++; break;
+                case "--fast": fast = true; break;
+                case "--platform": EngineLoop.Platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), next); i++; break;
+                case "--data": EngineLoop.PersistentDataPath = next; i++; break;
+                default: Console.Error.WriteLine(Usage); return 2;
+            }
+        }
+
+        // The start class is the game's own; it is found by name so that the host builds without it.
+        Type rootType = Type.GetType("RootScript, Assembly-CSharp");
+        if (rootType == null)
+        {
+            Console.Error.WriteLine("RootScript is not in Assembly-CSharp");
+            return 1;
+        }
+
+        // A loaded level brings its start object again unless the kept one lives on.
+        EngineLoop.SceneLoaded = delegate(string level) { MakeStartObject(rootType); };
+        MakeStartObject(rootType);
+
+        Stopwatch clock = Stopwatch.StartNew();
+        for (int frame = 0; frame < frames && !EngineLoop.QuitRequested; frame++)
+        {
+            EngineLoop.Step();
+            if (!fast)
+            {
+                int wait = (int)((frame + 1) * EngineLoop.FrameTime * 1000f - clock.ElapsedMilliseconds);
+                if (wait > 0) Thread.Sleep(wait);
+            }
+        }
+        if (!EngineLoop.QuitRequested)
+        {
+            Application.Quit();
+            EngineLoop.Step();
+        }
+        Console.Out.Flush();
+        return 0;
+    }
+
+    static void MakeStartObject(Type rootType)
+    {
+        if (UnityEngine.Object.FindObjectOfType(rootType) != null) return;
+        new GameObject(rootType.Name).AddComponent(rootType);
+    }
+}

@@ -1,1 +1,0 @@
-namespace Plugins { internal static class StubMarker { } }

@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Generic;
+using GameKernel;
+using UnityEngine;
+using Xunit;
+
+// Every test that runs frames shares the one engine loop, so they run one after another.
+[Collection("Engine")]
+public class BattleTests
+{
+    // The game's loaders are internal to the game assembly; a table is loaded by name from the
+    // shipped data, as TableLoading does, once for all tests.
+    static void LoadTable(string tableName, string loaderName)
+    {
+        if (GameDatabase.FindTable(tableName) != null) return;
+        TableBase table = new IntTable();
+        Type type = typeof(GameDatabase).Assembly.GetType("GameKernel." + loaderName, true);
+        GameDatabase.RegisterTable(tableName, table);
+        GameDatabase.RegisterLoader(tableName, (ILoader)Activator.CreateInstance(type, table));
+        Assert.True(GameDatabase.ExecuteLoader(tableName, Resources.Load<TextAsset>("GameDatabase/" + tableName).bytes));
+    }
+
+    // A unit prefab as a level would ship it: the unit avatar with its idle state.
+    static void RegisterUnitPrefab(string prefabName)
+    {
+        GameObject prefab = new GameObject(prefabName);
+        prefab.AddComponent<Avatar_Unit>();
+        prefab.AddComponent(typeof(Avatar).Assembly.GetType("AvatarState_Unit_Idle", true));
+        ResourceManager.instance.RegisterStaticPrefab(prefabName, prefab);
+    }
+
+    static Avatar CreateUnit(int heroIndex, Avatar.eGroup group, Vector3 position)
+    {
+        Play_Hero_Info hero = new Play_Hero_Info();
+        hero.recordHeroInfo = GameDatabase.FindRecord("Table_Hero_Info", heroIndex) as Record_Hero_Info;
+        hero.level = 1;
+        Avatar avatar = AvatarManager.instance.CreateUnit(hero, group, new AvatarController_Unit(), null, true);
+        avatar.transform.position = position;
+        return avatar;
+    }
+
+    [Fact]
+    public void ComboHitsThroughFormulaUntilTheTargetDiesAndIsLockedInDeath()
+    {
+        EngineLoop.Reset();
+        LoadTable("Table_Skill_Info", "TableLoader_SkillInfo");
+        LoadTable("Table_Hero_Resist_Info", "TableLoader_HeroResistInfo");
+        LoadTable("Table_Hero_Info", "TableLoader_HeroInfo");
+        AvatarManager.instance.InitializeAvatarManager();
+        RegisterUnitPrefab("Knight");
+        RegisterUnitPrefab("Priest");
+
+        Avatar knight = CreateUnit(1001, Avatar.eGroup.Party, Vector3.zero);
+        Avatar priest = CreateUnit(1002, Avatar.eGroup.Enemy, new Vector3(1f, 0f, 0f));
+        EngineLoop.Step();
+        Assert.Equal("Idle", priest.stateCurrent.ToString());
+
+        // The knight's combo attack (skill 1): the nearest enemy within 2 takes 50 +-10%, times 1.5
+        // on a critical.
+        Action_Info combo = ((Record_Skill_Info)GameDatabase.FindRecord("Table_Skill_Info", 1)).ActionList[0];
+        int maxHp = priest.formula.currentStatus.maxHp;
+        List<Avatar> hit = FormulaManager.Action_Activate(knight, combo);
+
+        Assert.Equal(new[] { priest }, hit.ToArray());
+        Assert.InRange(maxHp - priest.formula.currentStatus.hp, 45, 83);
+        Assert.Equal(maxHp, knight.formula.currentStatus.hp);
+        Assert.False(priest.formula.isDead);
+
+        for (int i = 0; i < 20 && !priest.formula.isDead; i++) FormulaManager.Action_Activate(knight, combo);
+
+        // The killing hit runs the death: states locked, controller paused, no state current, and
+        // no later order can put the unit back into a state.
+        Assert.True(priest.formula.isDead);
+        Assert.True(priest.stateLock);
+        Assert.True(priest.avatarController.Pause);
+        Assert.Null(priest.stateCurrent);
+        priest.Cheer();
+        EngineLoop.Step();
+        Assert.Null(priest.stateCurrent);
+
+        // Two seconds on, the dead unit (destroyed on death) leaves the field; the winner stays.
+        for (int i = 0; i < 70; i++) EngineLoop.Step();
+        Assert.Null(AvatarManager.instance.FindAvatar(priest.Index));
+        Assert.Same(knight, AvatarManager.instance.FindAvatar(knight.Index));
+    }
+}
