@@ -271,8 +271,8 @@ public class ArenaManager
         CheckBattleStart = true;
         arena_no = output.o_arena_no;
 
-        Player_Info.instance.GetPlayCoin(PlayCoin.PlayCoinType.Arena).SetServerSyncInfo(output.o_remain_play_coin);
-        Player_Info.instance.GetPlayCoin(PlayCoin.PlayCoinType.Mission).SetServerSyncInfo(output.o_remain_stamina);
+        Player_Info.instance.GetPlayCoin(PlayCoin.PlayCoinType.Arena).SetServerSyncInfo(output.o_remain_play_coin, output.o_passed_sec);
+        Player_Info.instance.GetPlayCoin(PlayCoin.PlayCoinType.Mission).SetServerSyncInfo(output.o_remain_stamina, output.o_passed_sec);
     }
 
     public IEnumerator Coroutine_P_ARENA_ROUND_END_RENEW(bool i_win, bool ExitPanel = false)
@@ -327,7 +327,7 @@ public class ArenaManager
 
         RankingManager.instance.MyRankArena.defence_cnt = (sbyte)output.o_my_def_cnt_e;
 
-        Player_Info.instance.GetPlayCoin(PlayCoin.PlayCoinType.Arena).SetServerSyncInfo(output.o_remain_play_coin);
+        Player_Info.instance.GetPlayCoin(PlayCoin.PlayCoinType.Arena).SetServerSyncInfo(output.o_remain_play_coin, 0);
 
         if(output.o_is_changed_score == 1)
         {

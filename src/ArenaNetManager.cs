@@ -20,6 +20,12 @@ public class ArenaNetManager
         Friend,
     }
 
+    // win_flag of a match ended without a result (the 2 sent on a disconnect below)
+    public enum SKIP_REASON
+    {
+        CONTINUE = 2,
+    }
+
     private static ArenaNetManager _instance;
     public static ArenaNetManager instance
     {
@@ -903,7 +909,7 @@ public class ArenaNetManager
         }
 
         LevelArenaNetReceiver_Swift.Arena_User_Info user = null;
-        user = new LevelArenaNetReceiver_Swift.Arena_User_Info(AvatarManager.instance.CreateArenaNetUnit(enemyList.ToArray(), Avatar.eGroup.eEnemy, new AvatarController_ArenaNetUnit(), null, false) as Avatar_NetUnit);
+        user = new LevelArenaNetReceiver_Swift.Arena_User_Info(AvatarManager.instance.CreateArenaNetUnit(enemyList.ToArray(), Avatar.eGroup.Enemy, new AvatarController_ArenaNetUnit(), null, false) as Avatar_NetUnit);
         user.UserAvatar.user_no = m_enemyUserID;
         Swift.Infra.Manager.INSTANCE.Entity.Logic.ArenaPlayers[m_enemyUserID] = user;
         AvatarManager.instance.avatarEnemyLeader = user.UserAvatar;
@@ -1173,8 +1179,8 @@ public class ArenaNetManager
             teamDeckIndex = Player_Info.instance.FindTeamDeckEffect_SkillIndex(
                                     Record_TeamDeckEffect_Info.eDeckType.hero,
                                     (int)m_MySelectedHero[(int)Player_Info.ePartySlot.eLeader].index,
-                                    (int)m_MySelectedHero[(int)Player_Info.ePartySlot.eSub1].index,
-                                    (int)m_MySelectedHero[(int)Player_Info.ePartySlot.eSub2].index
+                                    (int)m_MySelectedHero[(int)Player_Info.ePartySlot.eParty_1].index,
+                                    (int)m_MySelectedHero[(int)Player_Info.ePartySlot.eParty_2].index
                                 );
 
             if (0 == teamDeckIndex)
@@ -1182,8 +1188,8 @@ public class ArenaNetManager
                 teamDeckIndex = Player_Info.instance.FindTeamDeckEffect_SkillIndex(
                                         Record_TeamDeckEffect_Info.eDeckType.type,
                                         (int)m_MySelectedHero[(int)Player_Info.ePartySlot.eLeader].index,
-                                        (int)m_MySelectedHero[(int)Player_Info.ePartySlot.eSub1].index,
-                                        (int)m_MySelectedHero[(int)Player_Info.ePartySlot.eSub2].index
+                                        (int)m_MySelectedHero[(int)Player_Info.ePartySlot.eParty_1].index,
+                                        (int)m_MySelectedHero[(int)Player_Info.ePartySlot.eParty_2].index
                                     );
             }
         }
@@ -1599,8 +1605,8 @@ public class ArenaNetManager
             teamDeckIndex = Player_Info.instance.FindTeamDeckEffect_SkillIndex(
                                 Record_TeamDeckEffect_Info.eDeckType.hero,
                                 (int)m_MySelectedHero[(int)Player_Info.ePartySlot.eLeader].index,
-                                (int)m_MySelectedHero[(int)Player_Info.ePartySlot.eSub1].index,
-                                (int)m_MySelectedHero[(int)Player_Info.ePartySlot.eSub2].index
+                                (int)m_MySelectedHero[(int)Player_Info.ePartySlot.eParty_1].index,
+                                (int)m_MySelectedHero[(int)Player_Info.ePartySlot.eParty_2].index
                             );
 
             if (0 == teamDeckIndex)
@@ -1608,8 +1614,8 @@ public class ArenaNetManager
                 teamDeckIndex = Player_Info.instance.FindTeamDeckEffect_SkillIndex(
                                         Record_TeamDeckEffect_Info.eDeckType.type,
                                         (int)m_MySelectedHero[(int)Player_Info.ePartySlot.eLeader].index,
-                                        (int)m_MySelectedHero[(int)Player_Info.ePartySlot.eSub1].index,
-                                        (int)m_MySelectedHero[(int)Player_Info.ePartySlot.eSub2].index
+                                        (int)m_MySelectedHero[(int)Player_Info.ePartySlot.eParty_1].index,
+                                        (int)m_MySelectedHero[(int)Player_Info.ePartySlot.eParty_2].index
                                     );
             }
 

@@ -25,7 +25,7 @@ public partial class Clan : System.Web.Services.Protocols.SoapHttpClientProtocol
     }
     
     [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
-    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_CLANNER_CHANGE_MASTER_DIVE", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_CLANNER_CHANGE_MASTER_DIVE", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
     public o_clanner_change_master_dive P_CLANNER_CHANGE_MASTER_DIVE(i_clanner_change_master_dive input) {
         object[] results = this.Invoke("P_CLANNER_CHANGE_MASTER_DIVE", new object[] {
                     input});
@@ -62,7 +62,7 @@ public partial class Clan : System.Web.Services.Protocols.SoapHttpClientProtocol
     }
     
     [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
-    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_CLANNER_SUBMASTER_U", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_CLANNER_SUBMASTER_U", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
     public o_clanner_submaster_u P_CLANNER_SUBMASTER_U(i_clanner_submaster_u input) {
         object[] results = this.Invoke("P_CLANNER_SUBMASTER_U", new object[] {
                     input});
@@ -99,7 +99,7 @@ public partial class Clan : System.Web.Services.Protocols.SoapHttpClientProtocol
     }
     
     [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
-    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_CLANNER_KICK", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_CLANNER_KICK", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
     public o_clanner_kick P_CLANNER_KICK(i_clanner_kick input) {
         object[] results = this.Invoke("P_CLANNER_KICK", new object[] {
                     input});
@@ -136,7 +136,7 @@ public partial class Clan : System.Web.Services.Protocols.SoapHttpClientProtocol
     }
     
     [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
-    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_CLANNER_READ_ALL", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_CLANNER_READ_ALL", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
     public o_clanner_read_all P_CLANNER_READ_ALL(i_clanner_read_all input) {
         object[] results = this.Invoke("P_CLANNER_READ_ALL", new object[] {
                     input});
@@ -173,7 +173,7 @@ public partial class Clan : System.Web.Services.Protocols.SoapHttpClientProtocol
     }
     
     [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
-    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_CLANNER_MESSAGE_UPDATE", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_CLANNER_MESSAGE_UPDATE", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
     public o_clanner_message_update P_CLANNER_MESSAGE_UPDATE(i_clanner_message_update input) {
         object[] results = this.Invoke("P_CLANNER_MESSAGE_UPDATE", new object[] {
                     input});
@@ -210,7 +210,7 @@ public partial class Clan : System.Web.Services.Protocols.SoapHttpClientProtocol
     }
     
     [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
-    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_CLANNER_INFO_U", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_CLANNER_INFO_U", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
     public o_clanner_info_u P_CLANNER_INFO_U(i_clanner_info_u input) {
         object[] results = this.Invoke("P_CLANNER_INFO_U", new object[] {
                     input});
@@ -247,7 +247,7 @@ public partial class Clan : System.Web.Services.Protocols.SoapHttpClientProtocol
     }
     
     [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
-    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_CLAN_INFO_U", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_CLAN_INFO_U", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
     public o_clan_info_u P_CLAN_INFO_U(i_clan_info_u input) {
         object[] results = this.Invoke("P_CLAN_INFO_U", new object[] {
                     input});
@@ -284,7 +284,7 @@ public partial class Clan : System.Web.Services.Protocols.SoapHttpClientProtocol
     }
     
     [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
-    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_CLANNER_GAME_PLAY_BOARD_R", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_CLANNER_GAME_PLAY_BOARD_R", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
     public o_clanner_game_play_board_r P_CLANNER_GAME_PLAY_BOARD_R(i_clanner_game_play_board_r input) {
         object[] results = this.Invoke("P_CLANNER_GAME_PLAY_BOARD_R", new object[] {
                     input});
@@ -321,7 +321,7 @@ public partial class Clan : System.Web.Services.Protocols.SoapHttpClientProtocol
     }
     
     [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
-    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_CLAN_TOWER_START", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_CLAN_TOWER_START", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
     public o_clan_tower_start P_CLAN_TOWER_START(i_clan_tower_start input) {
         object[] results = this.Invoke("P_CLAN_TOWER_START", new object[] {
                     input});
@@ -358,7 +358,7 @@ public partial class Clan : System.Web.Services.Protocols.SoapHttpClientProtocol
     }
     
     [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
-    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_CLAN_TOWER_END", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_CLAN_TOWER_END", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
     public o_clan_tower_end P_CLAN_TOWER_END(i_clan_tower_end input) {
         object[] results = this.Invoke("P_CLAN_TOWER_END", new object[] {
                     input});
@@ -395,7 +395,7 @@ public partial class Clan : System.Web.Services.Protocols.SoapHttpClientProtocol
     }
     
     [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
-    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_CLAN_TOWER_REWARD", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_CLAN_TOWER_REWARD", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
     public o_game_round_reward_v19 P_CLAN_TOWER_REWARD(i_game_round_reward_v19 input) {
         object[] results = this.Invoke("P_CLAN_TOWER_REWARD", new object[] {
                     input});
@@ -432,7 +432,7 @@ public partial class Clan : System.Web.Services.Protocols.SoapHttpClientProtocol
     }
     
     [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
-    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_CLANNER_TOWER_REWARD_INFO_U", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_CLANNER_TOWER_REWARD_INFO_U", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
     public o_clanner_tower_reward_info_u P_CLANNER_TOWER_REWARD_INFO_U(i_clanner_tower_reward_info_u input) {
         object[] results = this.Invoke("P_CLANNER_TOWER_REWARD_INFO_U", new object[] {
                     input});

@@ -733,7 +733,7 @@ public class CommunityManager
                                 var equipItemInfo = Player_Info.instance.CreateEquipItem(equipItemDesc);
                                 if (equipItemInfo != null)
                                 {
-                                    info.m_HeroInfo.InsertEquipItemInfo((int)item.slot, equipItemInfo);
+                                    info.m_HeroInfo.InsertEquipItemInfo(item.slot, equipItemInfo);
                                 }
                             }
                         }
@@ -854,7 +854,7 @@ public class CommunityManager
                                 var equipItemInfo = Player_Info.instance.CreateEquipItem(equipItemDesc);
                                 if (equipItemInfo != null)
                                 {
-                                    info.m_HeroInfo.InsertEquipItemInfo((int)item.slot, equipItemInfo);
+                                    info.m_HeroInfo.InsertEquipItemInfo(item.slot, equipItemInfo);
                                 }
                             }
                         }
@@ -1090,7 +1090,7 @@ public class CommunityManager
                                 var equipItemInfo = Player_Info.instance.CreateEquipItem(equipItemDesc);
                                 if (equipItemInfo != null)
                                 {
-                                    info.m_HeroInfo.InsertEquipItemInfo((int)item.slot, equipItemInfo);
+                                    info.m_HeroInfo.InsertEquipItemInfo(item.slot, equipItemInfo);
                                 }
                             }
                         }
@@ -1985,7 +1985,7 @@ public class CommunityManager
                                         var equipItemInfo = Player_Info.instance.CreateEquipItem(equipItemDesc);
                                         if (equipItemInfo != null)
                                         {
-                                            info.m_HeroInfo.InsertEquipItemInfo((int)item.slot, equipItemInfo);
+                                            info.m_HeroInfo.InsertEquipItemInfo(item.slot, equipItemInfo);
                                         }
                                     }
                                 }
@@ -2308,13 +2308,13 @@ public class CommunityManager
         //=========================================================
         //---------------------내 정보--------------------------
         //=========================================================
-        Play_Hero_Info[] partyList = new Play_Hero_Info[(int)Player_Info.ePartySlot.eSlot_Max];
+        Play_Hero_Info[] partyList = new Play_Hero_Info[(int)Player_Info.ePartySlot.eMax];
          System.Collections.Generic.List<GameKernel.SecureInt> teamDeckBuffList = Player_Info.instance.CurrentTeamDeckEffectList_SkillIndex;
 
         foreach (var item in Player_Info.instance.CurrentPartyList)
         {
-            // Slot keys at or above eSlot_Max are left out of the party.
-            if (((int)item.Key) < (int)Player_Info.ePartySlot.eSlot_Max)
+            // Slot keys at or above eMax are left out of the party.
+            if (((int)item.Key) < (int)Player_Info.ePartySlot.eMax)
             {
                 Play_Hero_Info playHeroInfo = Builder_Play_Hero_Info.Build(
                         (int)item.Value.index,
@@ -2372,8 +2372,8 @@ public class CommunityManager
             System.Collections.Generic.SortedList<int, Play_Hero_Info> friendPartyList = new System.Collections.Generic.SortedList<int, Play_Hero_Info>();
             foreach (var item in friendPartyInfo)
             {
-                // At most eSlot_Max friend heroes are used, and the rest are ignored.
-                if (data_index >= (int)Player_Info.ePartySlot.eSlot_Max)
+                // At most eMax friend heroes are used, and the rest are ignored.
+                if (data_index >= (int)Player_Info.ePartySlot.eMax)
                 {
                     break;
                 }

@@ -38,7 +38,7 @@ public class Formula_Effect
         m_isShowHUD = i_isShowHUD;
     }
 
-    public float maxLifeTime { get { return (null == effectInfo) ? 0f : effectInfo.LifeTime; } }
+    public float maxLifeTime { get { return (null == effectInfo) ? 0f : (float)effectInfo.LifeTime; } }
     public float lifeTime { get; protected set; }
     public bool isComplete { get; protected set; }
     public Formula formula { get; protected set; }

@@ -1031,7 +1031,7 @@ public class Formula_Status {
 		{
 			KeyValuePair<int, SecureInt> obj = it.Current;
 			Rune_Slot.eResult result = SetRune( obj.Key, obj.Value );
-			if( Rune_Slot.eResult.succeeded != result )
+			if( Rune_Slot.eResult.success != result )
 			{
 				Debug.LogError( "SetRune failed - " + result + " SlotIndex : " + obj.Key + " RuneIndex : " + obj.Value );
 			}

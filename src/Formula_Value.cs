@@ -418,65 +418,65 @@ public class Formula_Value
 
         // The int is scaled as a float and then cast back, which drops the fraction rather than
         // rounding it.
-        m_iMaxHpAdd = isEquipItemStat ? (int)((int)i_formulaValue.m_iMaxHpAdd * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.m_iMaxHpAdd;
-        m_fMaxHpRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fMaxHpRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.m_fMaxHpRate;
+        m_iMaxHpAdd = isEquipItemStat ? (int)((int)i_formulaValue.m_iMaxHpAdd * m_fCopyHeroEquipItemStatToMarionetteRate.value) : (int)i_formulaValue.m_iMaxHpAdd;
+        m_fMaxHpRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fMaxHpRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : (float)i_formulaValue.m_fMaxHpRate;
 
-        m_fAttackSpeedRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fAttackSpeedRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.m_fAttackSpeedRate;
+        m_fAttackSpeedRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fAttackSpeedRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : (float)i_formulaValue.m_fAttackSpeedRate;
 
-        m_fMoveSpeedAdd = isEquipItemStat ? (float)((float)i_formulaValue.m_fMoveSpeedAdd * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.m_fMoveSpeedAdd;
-        m_fMoveSpeedRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fMoveSpeedRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.m_fMoveSpeedRate;
+        m_fMoveSpeedAdd = isEquipItemStat ? (float)((float)i_formulaValue.m_fMoveSpeedAdd * m_fCopyHeroEquipItemStatToMarionetteRate.value) : (float)i_formulaValue.m_fMoveSpeedAdd;
+        m_fMoveSpeedRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fMoveSpeedRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : (float)i_formulaValue.m_fMoveSpeedRate;
 
-        m_iAttackPowerAdd = isEquipItemStat ? (int)((int)i_formulaValue.m_iAttackPowerAdd * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.m_iAttackPowerAdd;
-        m_fAttackPowerRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fAttackPowerRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.m_fAttackPowerRate;
+        m_iAttackPowerAdd = isEquipItemStat ? (int)((int)i_formulaValue.m_iAttackPowerAdd * m_fCopyHeroEquipItemStatToMarionetteRate.value) : (int)i_formulaValue.m_iAttackPowerAdd;
+        m_fAttackPowerRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fAttackPowerRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : (float)i_formulaValue.m_fAttackPowerRate;
 
-        m_iMagicPowerAdd = isEquipItemStat ? (int)((int)i_formulaValue.m_iMagicPowerAdd * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.m_iMagicPowerAdd;
-        m_fMagicPowerRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fMagicPowerRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.m_fMagicPowerRate;
+        m_iMagicPowerAdd = isEquipItemStat ? (int)((int)i_formulaValue.m_iMagicPowerAdd * m_fCopyHeroEquipItemStatToMarionetteRate.value) : (int)i_formulaValue.m_iMagicPowerAdd;
+        m_fMagicPowerRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fMagicPowerRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : (float)i_formulaValue.m_fMagicPowerRate;
 
-        m_iAllPowerAdd = isEquipItemStat ? (int)((int)i_formulaValue.m_iAllPowerAdd * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.m_iAllPowerAdd;
-        m_fAllPowerRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fAllPowerRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.m_fAllPowerRate;
+        m_iAllPowerAdd = isEquipItemStat ? (int)((int)i_formulaValue.m_iAllPowerAdd * m_fCopyHeroEquipItemStatToMarionetteRate.value) : (int)i_formulaValue.m_iAllPowerAdd;
+        m_fAllPowerRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fAllPowerRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : (float)i_formulaValue.m_fAllPowerRate;
 
-        m_iAttackDefensivePowerAdd = isEquipItemStat ? (int)((int)i_formulaValue.m_iAttackDefensivePowerAdd * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.m_iAttackDefensivePowerAdd;
-        m_fAttackDefensivePowerRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fAttackDefensivePowerRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.m_fAttackDefensivePowerRate;
+        m_iAttackDefensivePowerAdd = isEquipItemStat ? (int)((int)i_formulaValue.m_iAttackDefensivePowerAdd * m_fCopyHeroEquipItemStatToMarionetteRate.value) : (int)i_formulaValue.m_iAttackDefensivePowerAdd;
+        m_fAttackDefensivePowerRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fAttackDefensivePowerRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : (float)i_formulaValue.m_fAttackDefensivePowerRate;
 
-        m_iMagickDefensivePowerAdd = isEquipItemStat ? (int)((int)i_formulaValue.m_iMagickDefensivePowerAdd * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.m_iMagickDefensivePowerAdd;
-        m_fMagicDefensivePowerRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fMagicDefensivePowerRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.m_fMagicDefensivePowerRate;
+        m_iMagickDefensivePowerAdd = isEquipItemStat ? (int)((int)i_formulaValue.m_iMagickDefensivePowerAdd * m_fCopyHeroEquipItemStatToMarionetteRate.value) : (int)i_formulaValue.m_iMagickDefensivePowerAdd;
+        m_fMagicDefensivePowerRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fMagicDefensivePowerRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : (float)i_formulaValue.m_fMagicDefensivePowerRate;
 
-        m_iAllDefensivePowerAdd = isEquipItemStat ? (int)((int)i_formulaValue.m_iAllDefensivePowerAdd * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.m_iAllDefensivePowerAdd;
-        m_fAllDefensivePowerRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fAllDefensivePowerRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.m_fAllDefensivePowerRate;
+        m_iAllDefensivePowerAdd = isEquipItemStat ? (int)((int)i_formulaValue.m_iAllDefensivePowerAdd * m_fCopyHeroEquipItemStatToMarionetteRate.value) : (int)i_formulaValue.m_iAllDefensivePowerAdd;
+        m_fAllDefensivePowerRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fAllDefensivePowerRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : (float)i_formulaValue.m_fAllDefensivePowerRate;
 
-        m_fSkillCoolTimeRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fSkillCoolTimeRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.m_fSkillCoolTimeRate;
+        m_fSkillCoolTimeRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fSkillCoolTimeRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : (float)i_formulaValue.m_fSkillCoolTimeRate;
 
-        m_fCriticalAdd = isEquipItemStat ? (float)((float)i_formulaValue.m_fCriticalAdd * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.m_fCriticalAdd;
+        m_fCriticalAdd = isEquipItemStat ? (float)((float)i_formulaValue.m_fCriticalAdd * m_fCopyHeroEquipItemStatToMarionetteRate.value) : (float)i_formulaValue.m_fCriticalAdd;
 
-        m_fTypeSkillCastAdd = isEquipItemStat ? (float)((float)i_formulaValue.m_fTypeSkillCastAdd * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.m_fTypeSkillCastAdd;
+        m_fTypeSkillCastAdd = isEquipItemStat ? (float)((float)i_formulaValue.m_fTypeSkillCastAdd * m_fCopyHeroEquipItemStatToMarionetteRate.value) : (float)i_formulaValue.m_fTypeSkillCastAdd;
         
-        m_fCriticalAmpRateAdd = isEquipItemStat ? (float)((float)i_formulaValue.m_fCriticalAmpRateAdd * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.m_fCriticalAmpRateAdd;
+        m_fCriticalAmpRateAdd = isEquipItemStat ? (float)((float)i_formulaValue.m_fCriticalAmpRateAdd * m_fCopyHeroEquipItemStatToMarionetteRate.value) : (float)i_formulaValue.m_fCriticalAmpRateAdd;
 
-        m_fHpRecoveryPerDamageRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fHpRecoveryPerDamageRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.m_fHpRecoveryPerDamageRate;
+        m_fHpRecoveryPerDamageRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fHpRecoveryPerDamageRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : (float)i_formulaValue.m_fHpRecoveryPerDamageRate;
 
-        m_fDamageReflectionRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fDamageReflectionRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.m_fDamageReflectionRate;
+        m_fDamageReflectionRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fDamageReflectionRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : (float)i_formulaValue.m_fDamageReflectionRate;
 
-        m_fAllResistRateAdd = isEquipItemStat ? (float)((float)i_formulaValue.m_fAllResistRateAdd * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.m_fAllResistRateAdd;
+        m_fAllResistRateAdd = isEquipItemStat ? (float)((float)i_formulaValue.m_fAllResistRateAdd * m_fCopyHeroEquipItemStatToMarionetteRate.value) : (float)i_formulaValue.m_fAllResistRateAdd;
 
-        m_fAllTypeSkillBlockAdd = isEquipItemStat ? (float)((float)i_formulaValue.m_fAllTypeSkillBlockAdd * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.m_fAllTypeSkillBlockAdd;
+        m_fAllTypeSkillBlockAdd = isEquipItemStat ? (float)((float)i_formulaValue.m_fAllTypeSkillBlockAdd * m_fCopyHeroEquipItemStatToMarionetteRate.value) : (float)i_formulaValue.m_fAllTypeSkillBlockAdd;
         
-        m_fGoldBonusRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fGoldBonusRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.m_fGoldBonusRate;
+        m_fGoldBonusRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fGoldBonusRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : (float)i_formulaValue.m_fGoldBonusRate;
 
-        m_fExpBonusRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fExpBonusRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.m_fExpBonusRate;
+        m_fExpBonusRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fExpBonusRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : (float)i_formulaValue.m_fExpBonusRate;
 
-        m_fMpRecoveryRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fMpRecoveryRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.m_fMpRecoveryRate;
+        m_fMpRecoveryRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fMpRecoveryRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : (float)i_formulaValue.m_fMpRecoveryRate;
 
-        m_fHealingPowerRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fHealingPowerRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.m_fHealingPowerRate;
+        m_fHealingPowerRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fHealingPowerRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : (float)i_formulaValue.m_fHealingPowerRate;
 
-        m_fComboAttackBlockRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fComboAttackBlockRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.m_fComboAttackBlockRate;
+        m_fComboAttackBlockRate = isEquipItemStat ? (float)((float)i_formulaValue.m_fComboAttackBlockRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : (float)i_formulaValue.m_fComboAttackBlockRate;
 
         // Goes through the properties rather than the fields, but the properties return the same
         // stored values.
         m_fBossDamageAdd.m_bossDamage = isEquipItemStat ? (int)(i_formulaValue.bossDamageValue * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.bossDamageValue;
         m_fBossDamageAdd.m_bossDamageAddRate = isEquipItemStat ? (float)(i_formulaValue.bossDamageAddRate * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.bossDamageAddRate;
 
-        m_fBossDamageAddDefensivePower = isEquipItemStat ? (float)((float)i_formulaValue.m_fBossDamageAddDefensivePower * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.m_fBossDamageAddDefensivePower;
-        m_fSkillDamageDown = isEquipItemStat ? (float)((float)i_formulaValue.m_fSkillDamageDown * m_fCopyHeroEquipItemStatToMarionetteRate.value) : i_formulaValue.m_fSkillDamageDown;
+        m_fBossDamageAddDefensivePower = isEquipItemStat ? (float)((float)i_formulaValue.m_fBossDamageAddDefensivePower * m_fCopyHeroEquipItemStatToMarionetteRate.value) : (float)i_formulaValue.m_fBossDamageAddDefensivePower;
+        m_fSkillDamageDown = isEquipItemStat ? (float)((float)i_formulaValue.m_fSkillDamageDown * m_fCopyHeroEquipItemStatToMarionetteRate.value) : (float)i_formulaValue.m_fSkillDamageDown;
     }
 
     #region < Fill Value >

@@ -41,9 +41,9 @@ public partial class GuildManager
         string hash = PlatformService.instance.GetXignCodeHash(CryptoFacade.XcSeed);        
 
         var arEncrypt = CryptoFacade.EncryptCallServiceEx<o_clan_tower_start, i_clan_tower_start, Clan>(webFacade,
-                                                            uf => uf.Service.P_CLAN_TOWER_START,
-                                                            ef => ef.Service.BeginSP_CALL_RAW,
-                                                            ef => ef.Service.EndSP_CALL_RAW,
+                                                            webFacade.Service.P_CLAN_TOWER_START,
+                                                            webFacade.Service.BeginSP_CALL_RAW,
+                                                            webFacade.Service.EndSP_CALL_RAW,
                                                             new i_clan_tower_start()
                                                             {
                                                                 i_user_no = Player_Info.instance.User_no,
@@ -97,7 +97,7 @@ public partial class GuildManager
         StartLevel_Info.game_start_time = output.o_game_start_time;
 
         // 스킬/버프 정보 업데이트
-        Player_Info.instance.RefreshInGameBuffInfo( (List<active_buff_info>)output.o_active_buffs, (List<event_buff_info>)output.o_active_events ,output.o_clan_buffs );
+        Player_Info.instance.RefreshInGameBuffInfo( output.o_active_buffs, output.o_active_events ,output.o_clan_buffs );
 
         //버프상점에서 시작스킬상승 한 정보를 넣어준다.
         foreach ( var item in Player_Info.instance.Buff_InGame_Mgr.BuffShopList )
@@ -213,9 +213,9 @@ public partial class GuildManager
         webFacade.Service.EShdValue = CryptoFacade._header;
 
         var arEncrypt = CryptoFacade.EncryptCallServiceEx<o_clan_mission_clear_info_r, i_clan_mission_clear_info_r, Clan>(webFacade,
-                                                    uf => uf.Service.P_CLAN_MISSION_CLEAR_INFO_R,
-                                                    ef => ef.Service.BeginSP_CALL_RAW,
-                                                    ef => ef.Service.EndSP_CALL_RAW,
+                                                    webFacade.Service.P_CLAN_MISSION_CLEAR_INFO_R,
+                                                    webFacade.Service.BeginSP_CALL_RAW,
+                                                    webFacade.Service.EndSP_CALL_RAW,
                                                     new i_clan_mission_clear_info_r()
                                                     {
                                                         i_user_no = Player_Info.instance.User_no,
@@ -313,9 +313,9 @@ public partial class GuildManager
         webFacade.Service.EShdValue = CryptoFacade._header;
 
         var arEncrypt = CryptoFacade.EncryptCallServiceEx<o_clanner_boss_info_r, i_clanner_boss_info_r, Clan>(webFacade,
-                                                    uf => uf.Service.P_CLANNER_BOSS_INFO_R,
-                                                    ef => ef.Service.BeginSP_CALL_RAW,
-                                                    ef => ef.Service.EndSP_CALL_RAW,
+                                                    webFacade.Service.P_CLANNER_BOSS_INFO_R,
+                                                    webFacade.Service.BeginSP_CALL_RAW,
+                                                    webFacade.Service.EndSP_CALL_RAW,
                                                     new i_clanner_boss_info_r()
                                                     {
                                                         i_user_no = Player_Info.instance.User_no,
@@ -416,9 +416,9 @@ public partial class GuildManager
         }
         
         var arEncrypt = CryptoFacade.EncryptCallServiceEx<o_clan_boss_start, i_clan_boss_start, Clan>(webFacade,
-                                                    uf => uf.Service.P_CLAN_BOSS_START,
-                                                    ef => ef.Service.BeginSP_CALL_RAW,
-                                                    ef => ef.Service.EndSP_CALL_RAW,
+                                                    webFacade.Service.P_CLAN_BOSS_START,
+                                                    webFacade.Service.BeginSP_CALL_RAW,
+                                                    webFacade.Service.EndSP_CALL_RAW,
                                                     new i_clan_boss_start()
                                                     {
                                                         i_user_no = Player_Info.instance.User_no,
@@ -495,7 +495,7 @@ public partial class GuildManager
         StartLevel_Info.game_start_time = output.o_game_start_time;
 
         // 스킬/버프 정보 업데이트
-        Player_Info.instance.RefreshInGameBuffInfo((List<active_buff_info>)output.o_active_buffs, (List<event_buff_info>)output.o_active_events, output.o_clan_buffs);
+        Player_Info.instance.RefreshInGameBuffInfo(output.o_active_buffs, output.o_active_events, output.o_clan_buffs);
 
         //버프상점에서 시작스킬상승 한 정보를 넣어준다.
         foreach (var item in Player_Info.instance.Buff_InGame_Mgr.BuffShopList)
@@ -594,9 +594,9 @@ public partial class GuildManager
         string hash = PlatformService.instance.GetXignCodeHash(CryptoFacade.XcSeed);        
 
         var arEncrypt = CryptoFacade.EncryptCallServiceEx<o_clan_boss_end, i_clan_boss_end, Clan>(webFacade,
-                                                    uf => uf.Service.P_CLAN_BOSS_END,
-                                                    ef => ef.Service.BeginSP_CALL_RAW,
-                                                    ef => ef.Service.EndSP_CALL_RAW, 
+                                                    webFacade.Service.P_CLAN_BOSS_END,
+                                                    webFacade.Service.BeginSP_CALL_RAW,
+                                                    webFacade.Service.EndSP_CALL_RAW, 
                                                     new i_clan_boss_end() 
                                                     { 
                                                         i_game_no			= StartLevel_Info.gameNo,

@@ -452,9 +452,9 @@ public class HallOfHeroesManager
             webFacade.Service.EShdValue = CryptoFacade._header;
             var arEncrypt = CryptoFacade.EncryptCallServiceEx<o_hall_of_hero_vote_u, i_hall_of_hero_vote_u, Game>(
                 webFacade,
-                (service, input, onFinished) => service.P_HALL_OF_HERO_VOTE_U(input, onFinished),
-                (service, input) => service.BeginSP_CALL_RAW_GAME(input),
-                (service) => service.EndSP_CALL_RAW_GAME(),
+                webFacade.Service.P_HALL_OF_HERO_VOTE_U,
+                webFacade.Service.BeginSP_CALL_RAW_GAME,
+                webFacade.Service.EndSP_CALL_RAW_GAME,
                 new i_hall_of_hero_vote_u()
                 {
                     i_user_no        = Player_Info.instance.User_no,
@@ -576,9 +576,9 @@ public class HallOfHeroesManager
         webFacade.Service.EShdValue = CryptoFacade._header;
         var arEncrypt = CryptoFacade.EncryptCallServiceEx<o_hall_of_hero_info_r, i_hall_of_hero_info_r, Game>(
             webFacade,
-            (service, input, onFinished) => service.P_HALL_OF_HERO_INFO_R(input, onFinished),
-            (service, input) => service.BeginSP_CALL_RAW_GAME(input),
-            (service) => service.EndSP_CALL_RAW_GAME(),
+            webFacade.Service.P_HALL_OF_HERO_INFO_R,
+            webFacade.Service.BeginSP_CALL_RAW_GAME,
+            webFacade.Service.EndSP_CALL_RAW_GAME,
             new i_hall_of_hero_info_r()
             {
                 i_user_no       = Player_Info.instance.User_no
@@ -727,7 +727,7 @@ public class HallOfHeroesManager
         
         myVoteRankingInfo.user_no = Player_Info.instance.User_no;
         myVoteRankingInfo.user_name = Player_Info.instance.NicName;
-        myVoteRankingInfo.user_lv = Player_Info.instance.Lv; 
+        myVoteRankingInfo.user_lv = (int)Player_Info.instance.Lv; 
         myVoteRankingInfo.user_RankingPoint = output.o_my_vote_count;
 
         // The end time is anchored to server time plus the remaining seconds, with one extra
@@ -762,9 +762,9 @@ public class HallOfHeroesManager
         webFacade.Service.EShdValue = CryptoFacade._header;
         var arEncrypt = CryptoFacade.EncryptCallServiceEx<o_hall_of_hero_top_info_r, i_hall_of_hero_top_info_r, Game>(
             webFacade,
-            (service, input, onFinished) => service.P_HALL_OF_HERO_TOP_INFO_R(input, onFinished),
-            (service, input) => service.BeginSP_CALL_RAW_GAME(input),
-            (service) => service.EndSP_CALL_RAW_GAME(),
+            webFacade.Service.P_HALL_OF_HERO_TOP_INFO_R,
+            webFacade.Service.BeginSP_CALL_RAW_GAME,
+            webFacade.Service.EndSP_CALL_RAW_GAME,
             new i_hall_of_hero_top_info_r()
             {
                 i_user_no        = Player_Info.instance.User_no,
@@ -861,9 +861,9 @@ public class HallOfHeroesManager
         webFacade.Service.EShdValue = CryptoFacade._header;
         var arEncrypt = CryptoFacade.EncryptCallServiceEx<o_hall_of_hero_rank_info_r, i_hall_of_hero_rank_info_r, Game>(
             webFacade,
-            (service, input, onFinished) => service.P_HALL_OF_HERO_RANK_INFO_R(input, onFinished),
-            (service, input) => service.BeginSP_CALL_RAW_GAME(input),
-            (service) => service.EndSP_CALL_RAW_GAME(),
+            webFacade.Service.P_HALL_OF_HERO_RANK_INFO_R,
+            webFacade.Service.BeginSP_CALL_RAW_GAME,
+            webFacade.Service.EndSP_CALL_RAW_GAME,
             new i_hall_of_hero_rank_info_r()
             {
                 i_user_no = Player_Info.instance.User_no
@@ -1021,9 +1021,9 @@ public class HallOfHeroesManager
         webFacade.Service.EShdValue = CryptoFacade._header;
         var arEncrypt = CryptoFacade.EncryptCallServiceEx<o_hall_of_hero_vote_and_img_info_r, i_hall_of_hero_vote_and_img_info_r, Game>(
             webFacade,
-            (service, input, onFinished) => service.P_HALL_OF_HERO_VOTE_AND_IMG_INFO_R(input, onFinished),
-            (service, input) => service.BeginSP_CALL_RAW_GAME(input),
-            (service) => service.EndSP_CALL_RAW_GAME(),
+            webFacade.Service.P_HALL_OF_HERO_VOTE_AND_IMG_INFO_R,
+            webFacade.Service.BeginSP_CALL_RAW_GAME,
+            webFacade.Service.EndSP_CALL_RAW_GAME,
             new i_hall_of_hero_vote_and_img_info_r()
             {
                 i_user_no = Player_Info.instance.User_no,
@@ -1449,9 +1449,9 @@ public class HallOfHeroesManager
         webFacade.Service.EShdValue = CryptoFacade._header;
         var arEncrypt = CryptoFacade.EncryptCallServiceEx<o_hall_of_hero_party_info_u, i_hall_of_hero_party_info_u, Game>(
             webFacade,
-            (service, input, onFinished) => service.P_HALL_OF_HERO_PARTY_INFO_U(input, onFinished),
-            (service, input) => service.BeginSP_CALL_RAW_GAME(input),
-            (service) => service.EndSP_CALL_RAW_GAME(),
+            webFacade.Service.P_HALL_OF_HERO_PARTY_INFO_U,
+            webFacade.Service.BeginSP_CALL_RAW_GAME,
+            webFacade.Service.EndSP_CALL_RAW_GAME,
             new i_hall_of_hero_party_info_u()
             {
                 i_user_no = Player_Info.instance.User_no,
@@ -1483,9 +1483,9 @@ public class HallOfHeroesManager
         webFacade.Service.EShdValue = CryptoFacade._header;
         var arEncrypt = CryptoFacade.EncryptCallServiceEx<o_hall_of_hero_party_info_r, i_hall_of_hero_party_info_r, Game>(
             webFacade,
-            (service, input, onFinished) => service.P_HALL_OF_HERO_PARTY_INFO_R(input, onFinished),
-            (service, input) => service.BeginSP_CALL_RAW_GAME(input),
-            (service) => service.EndSP_CALL_RAW_GAME(),
+            webFacade.Service.P_HALL_OF_HERO_PARTY_INFO_R,
+            webFacade.Service.BeginSP_CALL_RAW_GAME,
+            webFacade.Service.EndSP_CALL_RAW_GAME,
             new i_hall_of_hero_party_info_r()
             {
                 i_user_no = Player_Info.instance.User_no,

@@ -29,7 +29,7 @@ public class HanCheckString {
 			AddInvalidateDataRange(44032,55215);
 			AddInvalidateDataRange(4352,4607);
 			AddInvalidateDataRange(12592,12687);
-			AddInvalidateDataRange(beldetix60,beldetix91);
+			AddInvalidateDataRange(43360,43391);
 			AddInvalidateDataRange(55216,55295);
 			init = true;
 		}

@@ -14,6 +14,13 @@ public class HeroInfo
 	public const int Class_Max = 6;
 	public const int EssenceStemp_Max = 14;
 
+	// The two highest classes (Class), whose trial heroes come transcended.
+	public enum eJob
+	{
+		SUMMON = 6,
+		SPIRIT = 7,
+	}
+
 	public SecureInt index 					= 0;
 	public long char_no = 0;
 	public SecureInt exp 						= 0;

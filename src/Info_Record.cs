@@ -77,6 +77,13 @@ public class Quest_Task
 		raid_complete = 59
 	}
 
+	// Slots of the argument array passed to QuestManager: slot 0 is the target (or the amount for
+	// counting kinds), slot 1 the amount; arrays have two slots.
+	public enum eWhatArg { Count_Add = 0, Max = 2 }
+	public enum eOBJ_DESTROY_PARAMID { STAGE_NO = 0, OBJ_NO = 1 }
+	public enum eNPC_KILL_PARAMID { UNIT_NO = 0, KILL_COUNT = 1 }
+	public enum eTOTALWAR_PARAMID { ROUND = 0 }
+
 	public readonly Quest_Task.eType Type;
 	public readonly SecureInt Target = 0;
 	public readonly SecureInt value1 = 0;
@@ -760,6 +767,16 @@ public class Record_GuildShopInfo : Record
 /// </summary>
 public class GuildShopItem
 {
+	/// <summary>
+	/// The ShopType texts of the table that arrange an item by time, by count or as a special.
+	/// </summary>
+	public static class shopType
+	{
+		public const string ExpireTime = "ExpireTime";
+		public const string ExpireCount = "ExpireCount";
+		public const string Special = "Special";
+	}
+
 	public enum eItemType
 	{
 		Stamina,
@@ -977,6 +994,25 @@ public class TowerReward_Group
 
 public class Tower_Reward
 {
+	/// <summary>
+	/// The reward kinds of the table's type column: the numbers of the server's currency codes
+	/// (see Level_Tower), the four essences on numbers of their own.
+	/// </summary>
+	public static class Type
+	{
+		public const int gold = 1;
+		public const int hero = 2;
+		public const int rune = 3;
+		public const int honor = 5;
+		public const int karma = 12;
+		public const int faithStamp = 13;
+		public const int spiritStone = 14;
+		public const int EssenceStemp_Moon = 15;
+		public const int EssenceStemp_Star = 16;
+		public const int EssenceStemp_Sun = 17;
+		public const int EssenceStemp_Planet = 18;
+	}
+
 	public readonly SecureInt type = 0;
 
 	public readonly SecureInt value = 0;

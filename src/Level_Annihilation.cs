@@ -128,7 +128,7 @@ public class Level_Annihilation : Level
 			yield break;
 		}
 		// On boss levels each hero's current hp is recorded as RecordedMinHP before the hero
-		// option record is opened with bStart.
+		// option record is opened with isStart.
 		if (Level.instance != null && (Level.instance.state == Level.eState.InLevel || Level.instance.state == Level.eState.EndLevel) && AvatarManager.instance.avatarPlayer != null)
 		{
 			Dictionary<Play_Hero_Info, Formula_Status>.Enumerator statusEnumerator4 = AvatarManager.instance.avatarPlayer.formula.statusEnumerator;
@@ -142,7 +142,7 @@ public class Level_Annihilation : Level
 				}
 			}
 		}
-		StartCoroutine(Player_Info.instance.Coroutine_HeroOptionValue(StartLevel_Info.gameNo, "M", StartLevel_Info.game_start_time, bStart: true, bEnd: false));
+		StartCoroutine(Player_Info.instance.Coroutine_HeroOptionValue(StartLevel_Info.gameNo, "M", StartLevel_Info.game_start_time, isStart: true, isEnd: false));
 	}
 
 	protected override IEnumerator Coroutine_EndLevel()
@@ -204,12 +204,12 @@ public class Level_Annihilation : Level
 			yield return StartCoroutine(Coroutine_RoundEndClear());
 			yield return StartCoroutine(Coroutine_RoundEndClear_QuestUpdate());
 			yield return StartCoroutine(Coroutine_RequestRoundReward());
-			// Boss levels close the hero option record opened in Coroutine_StartLevel with bEnd.
+			// Boss levels close the hero option record opened in Coroutine_StartLevel with isEnd.
 			// The table scan saves the team deck for time-attack ranking when this stage appears
 			// in Table_TimeAttack.
 			if (StartLevel_Info.bossLevel)
 			{
-				StartCoroutine(Player_Info.instance.Coroutine_HeroOptionValue(StartLevel_Info.gameNo, "M", StartLevel_Info.game_start_time, bStart: false, bEnd: true));
+				StartCoroutine(Player_Info.instance.Coroutine_HeroOptionValue(StartLevel_Info.gameNo, "M", StartLevel_Info.game_start_time, isStart: false, isEnd: true));
 				TableBase tb_TimeAttack = GameDatabase.FindTable("Table_TimeAttack");
 				for (int i = 0; i < tb_TimeAttack.Values.Count; i++)
 				{
@@ -271,7 +271,7 @@ public class Level_Annihilation : Level
 				StartLevel_Info.showAdvice = true;
 				if (StartLevel_Info.bossLevel)
 				{
-					StartCoroutine(Player_Info.instance.Coroutine_HeroOptionValue(StartLevel_Info.gameNo, "M", StartLevel_Info.game_start_time, bStart: false, bEnd: true));
+					StartCoroutine(Player_Info.instance.Coroutine_HeroOptionValue(StartLevel_Info.gameNo, "M", StartLevel_Info.game_start_time, isStart: false, isEnd: true));
 				}
 				QuestManager.instance.GetGold_QuestUpdate((int)AvatarManager.instance.avatarPlayer.formula.gold);
 				QuestManager.instance.UseStamina_QuestUpdate();
@@ -295,7 +295,7 @@ public class Level_Annihilation : Level
 				{
 					yield return new WaitForEndOfFrame();
 				}
-				if (PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.Cancel)
+				if (PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.cancel)
 				{
 					EndLevel_Info.takeGold = (int)AvatarManager.instance.avatarPlayer.formula.gold;
 					yield return StartCoroutine(Coroutine_UpdateHeroStatus());
@@ -304,7 +304,7 @@ public class Level_Annihilation : Level
 					StartLevel_Info.showAdvice = true;
 					if (StartLevel_Info.bossLevel)
 					{
-						StartCoroutine(Player_Info.instance.Coroutine_HeroOptionValue(StartLevel_Info.gameNo, "M", StartLevel_Info.game_start_time, bStart: false, bEnd: true));
+						StartCoroutine(Player_Info.instance.Coroutine_HeroOptionValue(StartLevel_Info.gameNo, "M", StartLevel_Info.game_start_time, isStart: false, isEnd: true));
 					}
 					QuestManager.instance.GetGold_QuestUpdate((int)AvatarManager.instance.avatarPlayer.formula.gold);
 					QuestManager.instance.UseStamina_QuestUpdate();
@@ -494,7 +494,7 @@ public class Level_Annihilation : Level
 	public IEnumerator Coroutine_UpdateHeroStatus()
 	{
 		// m_listLevelUp is rebuilt on every call, seeded with an unchanged entry (add_exp 0, start
-		// equals end) for each party slot below Slot_4. Heroes that gained exp overwrite their
+		// equals end) for each party slot below eSupporters_1. Heroes that gained exp overwrite their
 		// entry later, so the clear-result panel shows every party hero, not only the ones that
 		// levelled.
 		m_listLevelUp.Clear();
@@ -503,7 +503,7 @@ public class Level_Annihilation : Level
 			while (enumerator.MoveNext())
 			{
 				KeyValuePair<Player_Info.ePartySlot, HeroInfo> kvp_HeroInfo = enumerator.Current;
-				if (kvp_HeroInfo.Key < Player_Info.ePartySlot.Slot_4)
+				if (kvp_HeroInfo.Key < Player_Info.ePartySlot.eSupporters_1)
 				{
 					levelup_character_info levelUpInfo = new levelup_character_info();
 					levelUpInfo.char_no = kvp_HeroInfo.Value.char_no;
@@ -715,7 +715,7 @@ public class Level_Annihilation : Level
 		StartLevel_Info.getExtensionPoint_G = output.o_cur_green_point - (int)Player_Info.instance.UserLvExtensionInfo.own_GreenPoint;
 		if (output.o_is_changed_score == 1 && GuildManager.instance.MyGuildInfo != null)
 		{
-			GuildManager.instance.MyGuildInfo.guild_Point = (int)output.o_after_clan_score;
+			GuildManager.instance.MyGuildInfo.guild_Point = output.o_after_clan_score;
 			GuildUserinfo guildUserinfo = GuildManager.instance.FindGuildUser(Player_Info.instance.User_no);
 			if (guildUserinfo != null)
 			{
@@ -724,8 +724,8 @@ public class Level_Annihilation : Level
 				// before it is replaced on the next lines.
 				StartLevel_Info.getGuildPoint = (int)((long)output.o_after_clan_score - (long)output.o_before_clan_score);
 				StartLevel_Info.getServicePoint = (int)((long)output.o_cur_loyalty - (long)guildUserinfo.loyalty);
-				guildUserinfo.score = (int)output.o_cur_score;
-				guildUserinfo.loyalty = (int)output.o_cur_loyalty;
+				guildUserinfo.score = output.o_cur_score;
+				guildUserinfo.loyalty = output.o_cur_loyalty;
 			}
 		}
 		Player_Info.instance.UserLvExtensionInfo.own_RedPoint = (int)output.o_cur_red_point;
@@ -828,14 +828,14 @@ public class Level_Annihilation : Level
 		}
 		if (output.o_is_changed_score == 1 && GuildManager.instance.MyGuildInfo != null)
 		{
-			GuildManager.instance.MyGuildInfo.guild_Point = (int)output.o_after_clan_score;
+			GuildManager.instance.MyGuildInfo.guild_Point = output.o_after_clan_score;
 			GuildUserinfo guildUserinfo = GuildManager.instance.FindGuildUser(Player_Info.instance.User_no);
 			if (guildUserinfo != null)
 			{
 				StartLevel_Info.getGuildPoint = (int)((long)output.o_after_clan_score - (long)output.o_before_clan_score);
 				StartLevel_Info.getServicePoint = (int)((long)output.o_cur_loyalty - (long)guildUserinfo.loyalty);
-				guildUserinfo.score = (int)output.o_cur_score;
-				guildUserinfo.loyalty = (int)output.o_cur_loyalty;
+				guildUserinfo.score = output.o_cur_score;
+				guildUserinfo.loyalty = output.o_cur_loyalty;
 			}
 		}
 		Player_Info.instance.Gold = output.o_money;
@@ -1163,7 +1163,7 @@ public class Level_Annihilation : Level
 			int questIndex = enumerator5.Current;
 			// Quests are completed without a message because the alarm panel has already been
 			// shown for each of them.
-			yield return StartCoroutine(QuestManager.instance.Coroutine_RequestQuestProgressComplete(questIndex, isShowMessage: false));
+			yield return StartCoroutine(QuestManager.instance.Coroutine_RequestQuestProgressComplete(questIndex, false));
 		}
 	}
 }

@@ -410,7 +410,7 @@ public class Level_AttributeDungeon : Level
                     yield return new WaitForEndOfFrame();
                 }
 
-                if (PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.ePanelResult.DoExit)
+                if (PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.cancel)
                 {
                     EndLevel_Info.takeGold = (int)AvatarManager.instance.avatarPlayer.formula.gold;
                     yield return StartCoroutine(Coroutine_UpdateHeroStatus());
@@ -493,9 +493,9 @@ public class Level_AttributeDungeon : Level
 
         foreach (KeyValuePair<Player_Info.ePartySlot, HeroInfo> kv in Player_Info.instance.CurrentPartyList)
         {
-            // Slot values from Supportor1 upward are skipped, so this relies on the support slots
+            // Slot values from eSupporters_1 upward are skipped, so this relies on the support slots
             // coming after every main slot in the enum.
-            if (kv.Key >= Player_Info.ePartySlot.Supportor1)
+            if (kv.Key >= Player_Info.ePartySlot.eSupporters_1)
             {
                 continue;
             }

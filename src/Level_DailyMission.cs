@@ -143,7 +143,7 @@ public class Level_DailyMission : Level
                 }
             }
         }
-        StartCoroutine(Player_Info.instance.Coroutine_HeroOptionValue(StartLevel_Info.gameNo, "P", StartLevel_Info.game_start_time));
+        StartCoroutine(Player_Info.instance.Coroutine_HeroOptionValue(StartLevel_Info.gameNo, "P", StartLevel_Info.game_start_time, true, false));
 
         yield break;
     }
@@ -239,7 +239,7 @@ public class Level_DailyMission : Level
             yield return StartCoroutine(Coroutine_RoundEndClear());
             yield return StartCoroutine(Coroutine_RequestRoundReward());
 
-            StartCoroutine(Player_Info.instance.Coroutine_HeroOptionValue(StartLevel_Info.gameNo, "P", StartLevel_Info.game_start_time, isUpdateRecord: false, applyDummyRecord: true));
+            StartCoroutine(Player_Info.instance.Coroutine_HeroOptionValue(StartLevel_Info.gameNo, "P", StartLevel_Info.game_start_time, false, true));
 
             //퀘스트 갱신
             QuestManager.instance.UpdateDailyQuestProgress(Quest_Task.eType.pikunMountain_try, 1, 0);
@@ -314,7 +314,7 @@ public class Level_DailyMission : Level
 
                 StartCoroutine(Coroutine_ShowNoticeMessage());
 
-                StartCoroutine(Player_Info.instance.Coroutine_HeroOptionValue(StartLevel_Info.gameNo, "P", StartLevel_Info.game_start_time, isUpdateRecord: false, applyDummyRecord: true));
+                StartCoroutine(Player_Info.instance.Coroutine_HeroOptionValue(StartLevel_Info.gameNo, "P", StartLevel_Info.game_start_time, false, true));
 
                 PanelRoot.Show<UIPanel_Level_Fail>();
 
@@ -369,15 +369,15 @@ public class Level_DailyMission : Level
 
     /// <summary>
     /// Reports the experience each hero gained to the server and applies the returned levels
-    /// locally; m_listLevelUp keeps a before-and-after entry for every party slot up to Slot3.
+    /// locally; m_listLevelUp keeps a before-and-after entry for every party slot up to eParty_2.
     /// </summary>
     public IEnumerator Coroutine_UpdateHeroStatus()
     {
         m_listLevelUp.Clear();
         foreach(var it in Player_Info.instance.CurrentPartyList)
         {
-            // Only party slots up to Slot3 get an entry; later slots are skipped.
-            if (it.Key > Player_Info.ePartySlot.Slot3)
+            // Only party slots up to eParty_2 get an entry; later slots are skipped.
+            if (it.Key > Player_Info.ePartySlot.eParty_2)
                 continue;
 
             levelup_character_info Info = new levelup_character_info();

@@ -1,7 +1,6 @@
 using DecalSystem;
 using GameKernel;
 using GameVariable;
-using ProguardV20100428;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -704,8 +703,8 @@ public class Level_GiantBoss : Level
             yield break;
         }
 
-        WebServiceFacade<ProguardV20100428.Game> webFacade = new WebServiceFacade<ProguardV20100428.Game>(); webFacade.Service.EShdValue = CryptoFacade._header;
-        WebServiceFacade<ProguardV20100428.Game> facade = webFacade;
+        WebServiceFacade<Game> webFacade = new WebServiceFacade<Game>(); webFacade.Service.EShdValue = CryptoFacade._header;
+        WebServiceFacade<Game> facade = webFacade;
         CryptoFacade.serviceMethod<o_character_levelexp_u, i_character_levelexp_u> serviceMethod = new CryptoFacade.serviceMethod<o_character_levelexp_u, i_character_levelexp_u>(webFacade.Service.P_CHARACTER_LEVELEXP_U);
         CryptoFacade.encryptServiceMethod beginMethod = new CryptoFacade.encryptServiceMethod(webFacade.Service.BeginSP_CALL_RAW_GAME);
         CryptoFacade.encryptServiceMethodEnd endMethod = new CryptoFacade.encryptServiceMethodEnd(webFacade.Service.EndSP_CALL_RAW_GAME);
@@ -714,7 +713,7 @@ public class Level_GiantBoss : Level
         input.i_user_no = Player_Info.instance.User_no;
         input.i_char_list = listLevelUp.ToArray();
         
-        CoroutineExention.Coroutine<o_character_levelexp_u> async = CryptoFacade.EncryptCallServiceEx<o_character_levelexp_u, i_character_levelexp_u, ProguardV20100428.Game>(facade, serviceMethod, beginMethod, endMethod, input);
+        CoroutineExention.Coroutine<o_character_levelexp_u> async = CryptoFacade.EncryptCallServiceEx<o_character_levelexp_u, i_character_levelexp_u, Game>(facade, serviceMethod, beginMethod, endMethod, input);
         yield return async.coroutine;
         o_character_levelexp_u output = async.Value;
 

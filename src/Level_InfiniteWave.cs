@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using GameKernel;
 
 
 public class Level_InfiniteWave : Level
@@ -147,7 +148,7 @@ public class Level_InfiniteWave : Level
 
 		// Quick start begins after the stored stage. StartWave then raises the wave to that stage
 		// + 1.
-		if(WaveManager.instance.QuickStart != WaveManager.eQuickStart.eNone)
+		if(WaveManager.instance.QuickStart != WaveManager.E_QuickStart.None)
 		{
 			int clearStage = WaveManager.instance.QuickStartStage;
 
@@ -348,7 +349,7 @@ public class Level_InfiniteWave : Level
 				yield return new WaitForEndOfFrame();
 			}
 
-			if( PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.Exit )
+			if( PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.cancel )
 			{
 				int beforeRankPoint = Player_Info.instance.Wave_rank_point;
 				// This uses >=, unlike StartWave, so the unfinished wave the player died in is

@@ -215,7 +215,7 @@ public class Level_MonsterArena : Level
 								AvatarManager.instance.avatarEnemyLeader = newAvatar;
 				
 								SceneState_Level.instance.subCameraController.targetAvatar = newAvatar;
-								SceneState_Level.instance.subCameraController.SetView (Avatar.eCameraMode.Monster);
+								SceneState_Level.instance.subCameraController.SetView ((int)Avatar.eCameraMode.Monster);
 						}
 				}
 	
@@ -414,7 +414,7 @@ public class Level_MonsterArena : Level
 						VibrateFacade.VibrateNotify (2);
 						AudioManager.instance.Stop ((int)AudioManager.eDummySource.BGM);
 						
-						SceneState_Level.instance.mainCameraController.InterpolationView (Avatar.eCameraMode.Fixed);
+						SceneState_Level.instance.mainCameraController.InterpolationView ((int)Avatar.eCameraMode.Fixed);
 						SceneState_Level.instance.mainPanel.SetAlpha_GameUI (0.0f);
 
 						bool isPlaySound = false;
@@ -487,7 +487,7 @@ public class Level_MonsterArena : Level
 								yield return new WaitForEndOfFrame ();
 
 				} else if (result == eResult.Fail) {
-						SceneState_Level.instance.mainCameraController.InterpolationView (Avatar.eCameraMode.Fixed);
+						SceneState_Level.instance.mainCameraController.InterpolationView ((int)Avatar.eCameraMode.Fixed);
 						SceneState_Level.instance.mainPanel.SetAlpha_GameUI (0.0f);
 		
 						yield return StartCoroutine (Coroutine_RoundEndFail_QuestUpdate ());

@@ -200,7 +200,7 @@ class Level_Tower : Level
 			SceneState_Level.instance.mainPanel.SetAlpha_GameUI(0);
 
 			AudioManager.instance.Stop(AudioManager.eSource.BGM);
-			SceneState_Level.instance.mainCameraController.InterpolationView(SceneState_Level.CameraController.View.FirstPerson);
+			SceneState_Level.instance.mainCameraController.InterpolationView(2);
 			bool isPlaySound = false;
 
 			// The finale starts at 0.3x speed and ramps back to 1x over finaleTime. At factor 0.5
@@ -273,7 +273,7 @@ class Level_Tower : Level
 		{
 			int iRandom = (Random.Range(0,2)+1);
 			AudioManager.instance.Play(AudioManager.eSource.UI, "HeroComment.Player.MissionFail"+iRandom.ToString()+"."+AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex);
-			SceneState_Level.instance.mainCameraController.InterpolationView(SceneState_Level.CameraController.View.ThirdPerson);
+			SceneState_Level.instance.mainCameraController.InterpolationView(1);
 			SceneState_Level.instance.mainPanel.SetAlpha_GameUI(0);
 			
 			// 오토배틀 중지
@@ -301,10 +301,10 @@ class Level_Tower : Level
                 yield return new WaitForEndOfFrame();
             }
 
-            // The Resurrection result sends the failed run to the server and returns to character
+            // The cancel result sends the failed run to the server and returns to character
             // select. Any other choice restores the view and UI and restarts the update loop on
             // the same level.
-            if (PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.Result.Resurrection)
+            if (PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.cancel)
             {
                 EndLevel_Info.takeGold = (int)AvatarManager.instance.avatarPlayer.formula.gold;
                 yield return StartCoroutine(Coroutine_RoundEndFail());

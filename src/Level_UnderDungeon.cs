@@ -282,7 +282,7 @@ public class Level_UnderDungeon : Level {
 			// The resurrection panel's result is read only when timeOutFail is false. The
 			// auto-mode branch above already loaded the next scene, yet it still reaches this
 			// check.
-			if(timeOutFail || PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.Exit) {
+			if(timeOutFail || PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.cancel) {
                 
                 while (PanelRoot.Get<UIPanel_Level_Fail>().isDone == false)
                 {

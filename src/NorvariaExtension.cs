@@ -113,6 +113,27 @@ public static class NorvariaExtension
 			GameObject.Destroy( transform.GetChild(i).gameObject );
 	}
 
+	public static void DestroyAllChilds(this GameObject gameObject)
+	{
+		gameObject.transform.DeleteAllChildren();
+	}
+
+	/// <summary>
+	/// Turns off every renderer of the object and its children, inactive ones too; the object
+	/// keeps running.
+	/// </summary>
+	public static void InvisibleRecursivly(this GameObject gameObject)
+	{
+		foreach( Renderer renderer in gameObject.GetComponentsInChildren<Renderer>(true) )
+			renderer.enabled = false;
+	}
+
+	public static void VisibleRecursivly(this GameObject gameObject)
+	{
+		foreach( Renderer renderer in gameObject.GetComponentsInChildren<Renderer>(true) )
+			renderer.enabled = true;
+	}
+
 	public static void DeleteAllChildrenWith<T>(this Transform transform) where T : UnityEngine.Component
 	{
 		// This search includes this transform, so a T on it destroys its own GameObject too.

@@ -33,6 +33,15 @@ public class PlatformService : MonoBehaviour {
         }
     }
   
+    /// <summary>
+    /// The account a user signs in with, as the login request's platform type.
+    /// </summary>
+    public enum PLATFORM
+    {
+        GOOGLE_PLAY = 1,
+        KAKAO = 2,
+    }
+
     // calls from platforms
     public delegate void delegateOnAuthComplete(string account_id, string authToken);
     public delegate void delegateOnAuthError(string error);

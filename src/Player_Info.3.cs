@@ -158,49 +158,49 @@ public partial class Player_Info    // d_Player_Info
 	}
 	/// <summary>
 	/// Each element essence is one slot of the shared materials array, indexed by its
-	/// Material.ElementType value.
+	/// eMaterial value.
 	/// </summary>
 	public int FireEssence {
 		get {
-			return materials[(Int32)Material.ElementType.Fire];
+			return materials[(Int32)eMaterial.eEssence_Fire];
 		}
 		set{
-			materials[(Int32)Material.ElementType.Fire] = value;
+			materials[(Int32)eMaterial.eEssence_Fire] = value;
 		}
 	}
 	public int IceEssence {
 		get {
-			return materials[(Int32)Material.ElementType.Ice];
+			return materials[(Int32)eMaterial.eEssence_Ice];
 		}
 		set{
-			materials[(Int32)Material.ElementType.Ice] = value;
+			materials[(Int32)eMaterial.eEssence_Ice] = value;
 		}
 	}
 	public int ElectricEssence {
 		get {
-			return materials[(Int32)Material.ElementType.Electric];
+			return materials[(Int32)eMaterial.eEssence_Electric];
 		}
 		set{
-			materials[(Int32)Material.ElementType.Electric] = value;
+			materials[(Int32)eMaterial.eEssence_Electric] = value;
 		}
 	}
 	public int EarthEssence {
 		get {
-			return materials[(Int32)Material.ElementType.Earth];
+			return materials[(Int32)eMaterial.eEssence_Earth];
 		}
 		set{
-			materials[(Int32)Material.ElementType.Earth] = value;
+			materials[(Int32)eMaterial.eEssence_Earth] = value;
 		}
 	}
 	/// <summary>
-	/// Karma is stored in the Common element slot of the materials array.
+	/// Karma is stored in the eKarma slot of the materials array.
 	/// </summary>
 	public int Karma {
 		get {
-			return materials[(Int32)Material.ElementType.Common];
+			return materials[(Int32)eMaterial.eKarma];
 		}
 		set{
-			materials[(Int32)Material.ElementType.Common] = value;
+			materials[(Int32)eMaterial.eKarma] = value;
 		}
 	}
 	/// <summary>
@@ -208,26 +208,26 @@ public partial class Player_Info    // d_Player_Info
 	/// </summary>
 	public int WeaponStone {
 		get {
-			return materials[(Int32)Material.ElementType.Weapon];
+			return materials[(Int32)eMaterial.eWeaponStone];
 		}
 		set{
-			materials[(Int32)Material.ElementType.Weapon] = value;
+			materials[(Int32)eMaterial.eWeaponStone] = value;
 		}
 	}
 	public int ArmorStone {
 		get {
-			return materials[(Int32)Material.ElementType.Armor];
+			return materials[(Int32)eMaterial.eArmorStone];
 		}
 		set{
-			materials[(Int32)Material.ElementType.Armor] = value;
+			materials[(Int32)eMaterial.eArmorStone] = value;
 		}
 	}
 	public int AccStone {
 		get {
-			return materials[(Int32)Material.ElementType.Acc];
+			return materials[(Int32)eMaterial.eAccStone];
 		}
 		set{
-			materials[(Int32)Material.ElementType.Acc] = value;
+			materials[(Int32)eMaterial.eAccStone] = value;
 		}
 	}
 
@@ -944,7 +944,7 @@ public partial class Player_Info    // d_Player_Info
 	/// </summary>
 	public bool ReadEventDayOfWeekShopSync_Request( )
 	{
-		WebServiceFacade<Cyvatix_Runtime.WebServiceGames.Game> di = new WebServiceFacade<Cyvatix_Runtime.WebServiceGames.Game>();
+		WebServiceFacade<Game> di = new WebServiceFacade<Game>();
 		// The header value is set on the service before the request is sent.
 		di.Service.EShdValue = CryptoFacade._header;
 

@@ -806,7 +806,7 @@ public partial class Player_Info
             if (null == recordData)
                 continue;
 
-            if (Record_TeamDeckEffect_Info.eDeckType.type1.Equals(recordData.DeckType))
+            if (Record_TeamDeckEffect_Info.eDeckType.type.Equals(recordData.DeckType))
             {
                 // Duplicate indices are not added, so each index appears once per list.
                 if (false == m_TeamDeckEffectInfo_Type.Contains((int)recordData.Index))
@@ -857,7 +857,7 @@ public partial class Player_Info
     public int FindTeamDeckEffectIndex(Record_TeamDeckEffect_Info.eDeckType i_type, int i_value1, int i_value2, int i_value3)
     {
         Record_TeamDeckEffect_Info recordData = null;
-        if (Record_TeamDeckEffect_Info.eDeckType.type1.Equals(i_type))
+        if (Record_TeamDeckEffect_Info.eDeckType.type.Equals(i_type))
         {
             //
             // 1.클래스형 검사

@@ -75,7 +75,7 @@ public partial class Player_Info
     {
         WebServiceFacade<Game> webFacade = new WebServiceFacade<Game>();
         webFacade.Service.EShdValue = CryptoFacade._header;
-        CoroutineExention.Coroutine<o_game_event_r> async = CryptoFacade.EncryptCallServiceEx(webFacade, webFacade.Service.GAME_EVENT_R, webFacade.Service.BeginSP_CALL_RAW_GAME, webFacade.Service.EndSP_CALL_RAW_GAME);
+        CoroutineExention.Coroutine<o_game_event_r> async = CryptoFacade.EncryptCallServiceEx(webFacade, webFacade.Service.GAME_EVENT_R, webFacade.Service.BeginSP_CALL_RAW_GAME, webFacade.Service.EndSP_CALL_RAW_GAME, new i_game_event_r());
         yield return async.coroutine;
         var output = async.Value;
         if (output == null)

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using System.Linq;
+using GameKernel;
 
 //=====================================================
 // Player_Info
@@ -538,7 +539,7 @@ public partial class Player_Info
             if (_record != null)
             {
                 HeroEssenceStempInfoDesc desc = new HeroEssenceStempInfoDesc();
-                desc.Step = SecureInt.Enchant(i + 1);
+                desc.Step = (SecureInt)(i + 1);
                 desc.OptionType = _record.Type;
                 // The option value is the record's minimum rate times the stored byte, rounded to
                 // two places and made positive. For example, a rate of 0.25 with a value of 7

@@ -1326,7 +1326,7 @@ public class QuestManager
         return null;
     }
 
-    public void UpdateDailyQuestProgress(Quest_Task.eType i_eType, int[] i_arg)
+    public void UpdateDailyQuestProgress(Quest_Task.eType i_eType, params int[] i_arg)
     {
         if (i_arg.Length == 0) return;
 
@@ -1400,7 +1400,7 @@ public class QuestManager
         }
     }
 
-    public void UpdateQuestProgress(Quest_Task.eType i_eType, int[] i_arg)
+    public void UpdateQuestProgress(Quest_Task.eType i_eType, params int[] i_arg)
     {
         if (i_arg.Length == 0) return;
 
@@ -1529,7 +1529,7 @@ public class QuestManager
         }
     }
 
-    public void UpdateAphroditeQuestProgress(Quest_Task.eType i_eType, int[] i_arg)
+    public void UpdateAphroditeQuestProgress(Quest_Task.eType i_eType, params int[] i_arg)
     {
         if (i_arg.Length == 0) return;
 
@@ -2122,7 +2122,7 @@ public class QuestManager
             progress_info[0] = (int)recordedStageInfo.UseStamina;
         }
         // 튜토리얼 던전도 2회는 null
-        else if (Level.instance.type == Level.eType.Quest)
+        else if (Level.instance.type == Level.eType.Annihilation)
         {
             // Before the tutorial ends, stamina is left at 0 and still sent as progress 0.
             if (GameKernel.Document.GetClass<EventManager>().HasHistory("EndTutorial"))

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using GameKernel;
 
 /// <summary>
 /// 랭킹에 대한 구조와 순위 판단 등 클라이언트와 서버의 통신 기능을 관리한다
@@ -309,7 +310,7 @@ public class RankingManager
 	{
 		// Any quick-start run earns no wave rank point, so the formula below applies only to a
 		// normal start.
-		if( WaveManager.instance.QuickStart != WaveManager.eQuickStartType.NONE )
+		if( WaveManager.instance.QuickStart != WaveManager.E_QuickStart.None )
 			return 0;
 				
 		// Formatting to one decimal and parsing back rounds the time to tenths (83.47 becomes

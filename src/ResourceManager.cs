@@ -292,7 +292,7 @@ public class ResourceManager
     /// <summary>
     /// 정적 프리팹으로 등록후 오브젝트를 생성할 때 정적 프리팹이 있으면 사용한다.
     /// </summary>
-    public void RegisterStaticPrefab(string i_stringObjectName, GameObject prefab)
+    public void RegisterStaticPrefab(string i_stringObjectName, GameObject prefab = null)
     {
         if (staticPrefabs.ContainsKey(i_stringObjectName))
             return;
@@ -330,7 +330,7 @@ public class ResourceManager
         staticPrefabs.Remove(i_stringObjectName);
     }
 
-    public T CreateObject<T>(string i_stringObjectName, Transform i_transformParent, Vector3 i_vPosition) where T : UnityEngine.Object
+    public T CreateObject<T>(string i_stringObjectName, Transform i_transformParent = null, Vector3 i_vPosition = default(Vector3)) where T : UnityEngine.Object
     {
         Object obj;
         if (!staticPrefabs.TryGetValue(i_stringObjectName, out obj))
@@ -610,7 +610,7 @@ public class ResourceManager
     //* Prefab
     //================================================================================================
 
-    public T PreloadObject<T>(string i_stringPrefabName, bool i_isUnloadAssetBundle, bool i_cachingObject = true) where T : UnityEngine.Object
+    public T PreloadObject<T>(string i_stringPrefabName, bool i_isUnloadAssetBundle = false, bool i_cachingObject = true) where T : UnityEngine.Object
     {
         UnityEngine.Object obj;
         if (staticPrefabs.TryGetValue(i_stringPrefabName, out obj))

@@ -372,8 +372,8 @@ public class SceneState_Level : SceneState
 
 
 		int				iCnt;
-		GameData_Party_Info.eSlot			iPartySlotIndex				= GameData_Party_Info.eSlot.Defender_11;
-		GameData_Party_Info.eMonsterSlot	iPartyMonsterSlotIndex		= GameData_Party_Info.eMonsterSlot.Defender_11;
+		GameData_Party_Info.eSlot			iPartySlotIndex				= GameData_Party_Info.eSlot.Leader;
+		GameData_Party_Info.eMonsterSlot	iPartyMonsterSlotIndex		= GameData_Party_Info.eMonsterSlot.Party_1;
 
 		// PartyInfo 설정
 		iCnt			= 0;

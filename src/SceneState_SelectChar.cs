@@ -867,9 +867,9 @@ internal class SceneState_SelectChar : SceneState {
 		
 		foreach(KeyValuePair<Player_Info.ePartySlot, HeroInfo> currentPartyHeroPair in Player_Info.instance.CurrentPartyList)
 		{
-			// Only the first three slots (up to ePartySlot.third) are shown on the lobby nodes.
+			// Only the first three slots (up to ePartySlot.eParty_2) are shown on the lobby nodes.
 			// Any higher slot is ignored here and in every party method below.
-			if(currentPartyHeroPair.Key > Player_Info.ePartySlot.third)
+			if(currentPartyHeroPair.Key > Player_Info.ePartySlot.eParty_2)
 				continue;
 			
 			Record_Hero_Info baseRecordHeroInfo = GameKernel.GameDatabase.FindRecord("Table_Hero_Info", 
@@ -906,7 +906,7 @@ internal class SceneState_SelectChar : SceneState {
 		
 		foreach(KeyValuePair<Player_Info.ePartySlot, HeroInfo> currentPartyHeroPair in Player_Info.instance.CurrentPartyList)
 		{ 
-			if(currentPartyHeroPair.Key > Player_Info.ePartySlot.third)
+			if(currentPartyHeroPair.Key > Player_Info.ePartySlot.eParty_2)
 				continue;
 
 			// Release the slot's previous avatar through the ref count before replacing it, so
@@ -984,7 +984,7 @@ internal class SceneState_SelectChar : SceneState {
 																 
 		foreach(KeyValuePair<Player_Info.ePartySlot, HeroInfo> currentPartyHeroPair in Player_Info.instance.CurrentPartyList)
 		{ 
-			if(currentPartyHeroPair.Key > Player_Info.ePartySlot.third)
+			if(currentPartyHeroPair.Key > Player_Info.ePartySlot.eParty_2)
 				continue;
 
 			if( null != currentPartyHeroPair.Value.heroAvatar )
@@ -1023,7 +1023,7 @@ internal class SceneState_SelectChar : SceneState {
 		
 		foreach(KeyValuePair<Player_Info.ePartySlot, HeroInfo> currentPartyHeroPair in VisitFriendManager.instance.VisitPartyList)
 		{ 
-			if(currentPartyHeroPair.Key > Player_Info.ePartySlot.third)
+			if(currentPartyHeroPair.Key > Player_Info.ePartySlot.eParty_2)
 				continue;
 			
 			if( null != currentPartyHeroPair.Value.heroAvatar )
@@ -1094,7 +1094,7 @@ internal class SceneState_SelectChar : SceneState {
 		
 		foreach(KeyValuePair<Player_Info.ePartySlot, HeroInfo> currentPartyHeroPair in VisitFriendManager.instance.VisitPartyList)
 		{ 
-			if(currentPartyHeroPair.Key > Player_Info.ePartySlot.third)
+			if(currentPartyHeroPair.Key > Player_Info.ePartySlot.eParty_2)
 				continue;
 			
 			if( null != currentPartyHeroPair.Value.heroAvatar )
@@ -1133,7 +1133,7 @@ internal class SceneState_SelectChar : SceneState {
 		
 		foreach(KeyValuePair<Player_Info.ePartySlot, HeroInfo> currentPartyHeroPair in HallOfHeroesManager.instance.TopThreePartyList.heroInfo)
 		{ 
-			if(currentPartyHeroPair.Key > Player_Info.ePartySlot.third)
+			if(currentPartyHeroPair.Key > Player_Info.ePartySlot.eParty_2)
 				continue;
 			
 			if( null != currentPartyHeroPair.Value.heroAvatar )
@@ -1209,7 +1209,7 @@ internal class SceneState_SelectChar : SceneState {
 		
 		foreach(KeyValuePair<Player_Info.ePartySlot, HeroInfo> currentPartyHeroPair in HallOfHeroesManager.instance.TopThreePartyList.heroInfo)
 		{ 
-			if(currentPartyHeroPair.Key > Player_Info.ePartySlot.third)
+			if(currentPartyHeroPair.Key > Player_Info.ePartySlot.eParty_2)
 				continue;
 			
 			if( null != currentPartyHeroPair.Value.heroAvatar )

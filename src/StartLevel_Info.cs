@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameKernel;
 using System.Collections.Generic;
 using System;
 

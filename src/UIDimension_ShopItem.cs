@@ -73,7 +73,7 @@ public class UIDimension_ShopItem : MonoBehaviour {
 
         // Returns early while a recent touch still holds the lock, so repeated taps within 0.4
         // seconds start only one purchase.
-        if (!May.UITouchBlocker.TryLock(0.4f))
+        if (!UITouchBlocker.TryLock(0.4f))
             return;
 
         // With too few stones the player gets a message instead, and the lottery flow never

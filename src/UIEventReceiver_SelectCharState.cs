@@ -56,6 +56,19 @@ internal class UIEventReceiver_SelectCharState : MonoBehaviour
 		eState_BossRaid_Firends,
 	}
 
+	/// <summary>
+	/// The notice popups beside the lobby's menu buttons, as indexes of MenuPopup (ePopup numbers).
+	/// </summary>
+	public enum eMenuPopup
+	{
+		BUTTON_LABEL_SHOP = (int)NoticeManager.ePopup.Shop,
+		BUTTON_LABEL_EVENT = (int)NoticeManager.ePopup.SpecialEvent,
+		BUTTON_LABEL_EXCHANGE = (int)NoticeManager.ePopup.EventStore,
+		BUTTON_LABEL_TOWERCHALLENGE = (int)NoticeManager.ePopup.ChallengeMode,
+		BUTTON_LABEL_COLLECTION = (int)NoticeManager.ePopup.Book,
+		BUTTON_LABEL_SUMMON = (int)NoticeManager.ePopup.LuckyBoxShop,
+	}
+
 	public UIItem_LobbyPopup[] MenuPopup = new UIItem_LobbyPopup[(int)NoticeManager.NOTICE_TYPE.MAX];
 
 	public string popup_Open = string.Empty;

@@ -173,7 +173,7 @@ public class UIEvent_Mileage_ShopItem : MonoBehaviour
 		if(0 < shopItemInfo.ClassNum)
 		{
 			classIcon.gameObject.SetActive(true);
-			classIcon.SetHeroClass((SanctuarySlot.eClass)shopItemInfo.ClassNum, (SanctuarySlot.eClass)shopItemInfo.ClassNum);
+			classIcon.SetHeroClass(shopItemInfo.ClassNum, shopItemInfo.ClassNum);
 		}
 		
 		// eType.Max means the item has no hero type, so the type icon stays hidden.

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// Receives NGUI's generic and fall-through events and fans them out to every registered IEvent,
 /// plus one-shot click callbacks kept per event type.
 /// </summary>
-public class UIGenericEventHandler : MonoBehaviour
+public partial class UIGenericEventHandler : MonoBehaviour
 {
 	private static UIGenericEventHandler instance;
 	

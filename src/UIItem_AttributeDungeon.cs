@@ -1,5 +1,6 @@
 using UnityEngine;
 using GameDataDesc;
+using GameKernel;
 
 /// <summary>
 /// List item for an elemental dungeon: shows its element, recommended element and difficulty icon,

@@ -55,7 +55,7 @@ public class UIItem_BossRaid : cUIScrollListBase
         Record_RaidInfo Raid_info = GameKernel.GameDatabase.FindRecord("Table_RaidInfo", 1) as Record_RaidInfo;
         // 스테이지 정보 출력
         label_Title.text = m_stageInfo.Name;
-        label_ProperLevel.text = m_stageInfo.ProperLevel;
+        label_ProperLevel.text = m_stageInfo.ProperLevel.ToString();
         //  플레이에 필요한 스태미나 출력
         label_Stamana.text = "-" + Raid_info.UseStamina;
 		label_Stamina_CreateRoom.text = "-" + Raid_info.UseStamina;

@@ -68,7 +68,7 @@ public class UIItem_BossRaidPartySlot : MonoBehaviour
     {
 		if (info == null) return;
 
-		info.CreatePlayHeroInfos();
+		info.CreatePlayHeroInfos(null);
 
 
 		// Kept for the kick button, which always acts on the last member passed in here.

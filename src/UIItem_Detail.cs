@@ -25,4 +25,10 @@ public class UIItem_Detail : cUIScrollListBase
 		Label_Desc.text = i_desc;
 		Label_Desc.color = i_color;
 	}
+
+	public void UpdateDetainInfo(string i_name, string i_desc)
+	{
+		Label_Name.text = i_name;
+		Label_Desc.text = i_desc;
+	}
 }

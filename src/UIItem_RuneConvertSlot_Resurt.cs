@@ -42,7 +42,7 @@ public class UIItem_RuneConvertSlot_Resurt : MonoBehaviour
     {
         // The class maximum for the placeholder comes from the RuneClassOpen console value, not
         // from a rune record.
-        int open = (int)GameKernel.ConsoleValue.Find("RuneClassOpen");
+        int open = (int)ConsoleValue.Find("RuneClassOpen");
         if (m_runeInfo != null)
         {
             if (m_runeInfo.recordRuneInfo.Type == Record_Rune_Info.eType.gold)

@@ -127,7 +127,7 @@ public class UIItem_TimeAttackStage : cUIScrollListBase
 		if (stageGroup != null
 			&& System.Enum.IsDefined(typeof(Player_Info.eDificulty), (int)stageGroup.recordLevelInfo.Index))
 		{
-			Player_Info.eDificulty difficulty = (Player_Info.eDificulty)stageGroup.recordLevelInfo.Index;
+			Player_Info.eDificulty difficulty = (Player_Info.eDificulty)(int)stageGroup.recordLevelInfo.Index;
 			Player_Info.instance.ChangeDifficulty( difficulty );
 			PanelRoot.Get<UIPanel_LevelDifficulty>().SetDifficulty( difficulty );
 			// Reads the difficulty back from Player_Info after ChangeDifficulty, so the background

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using CoroutineExention;
 
 [UIPanelPrefab("Prefabs/UI/Arena/Panel_ArenaKeepWin", "Anchor_Center")]
 public class UIPanel_ArenaKeepWin : MonoBehaviour {

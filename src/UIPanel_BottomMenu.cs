@@ -785,7 +785,7 @@ public class UIPanel_BottomMenu : MonoBehaviour
 			Record_RaidInfo RaidInfo = GameDatabase.FindRecord("Table_RaidInfo", 1) as Record_RaidInfo;
 			// The level limit is widened to UInt64 to compare with the player level; a player
 			// below it cannot accept.
-			if ((UInt64)RaidInfo.LimitLevel > Player_Info.instance.Lv)
+			if ((UInt64)(int)RaidInfo.LimitLevel > Player_Info.instance.Lv)
 			{
 				game.GetInvateData().m_Invate = false;
 				PanelRoot.Show<UIPanel_Message_Confirm>().ShowMessage(string.Format(LocaleString.Find("NetPlay.LimitLevel"), RaidInfo.LimitLevel));

@@ -803,7 +803,7 @@ public class UIPanel_BuffShopNFriends : MonoBehaviour
         Big.SetActive(true);
         Small.SetActive(false);
 
-        Record record = null;
+        IRecord record = null;
 
         record = GameDatabase.FindRecord("Table_RoundBuffInfoList", 1);
         if (record != null)
@@ -1085,7 +1085,7 @@ public class UIPanel_BuffShopNFriends : MonoBehaviour
                 buffList.Add(1);
 			}
 
-            Record record = GameDatabase.FindRecord("Table_RoundBuffInfoList", 1);
+            IRecord record = GameDatabase.FindRecord("Table_RoundBuffInfoList", 1);
             if (record != null)
             {
                 Record_RoundBuffInfo roundBuffInfo = (Record_RoundBuffInfo)record;
@@ -1115,7 +1115,7 @@ public class UIPanel_BuffShopNFriends : MonoBehaviour
                 buffList.Add(2);
             }
 
-            Record record = GameDatabase.FindRecord("Table_RoundBuffInfoList", 2);
+            IRecord record = GameDatabase.FindRecord("Table_RoundBuffInfoList", 2);
             if (record != null)
             {
                 Record_RoundBuffInfo roundBuffInfo = (Record_RoundBuffInfo)record;
@@ -1145,7 +1145,7 @@ public class UIPanel_BuffShopNFriends : MonoBehaviour
                 buffList.Add(3);
             }
 
-            Record record = GameDatabase.FindRecord("Table_RoundBuffInfoList", 3);
+            IRecord record = GameDatabase.FindRecord("Table_RoundBuffInfoList", 3);
             if (record != null)
             {
                 Record_RoundBuffInfo roundBuffInfo = (Record_RoundBuffInfo)record;
@@ -1183,7 +1183,7 @@ public class UIPanel_BuffShopNFriends : MonoBehaviour
                buffList.Add(4);
             }
 
-            Record record = GameDatabase.FindRecord("Table_RoundBuffInfoList", 4);
+            IRecord record = GameDatabase.FindRecord("Table_RoundBuffInfoList", 4);
             if (record != null)
             {
                 Record_RoundBuffInfo roundBuffInfo = (Record_RoundBuffInfo)record;
@@ -1214,7 +1214,7 @@ public class UIPanel_BuffShopNFriends : MonoBehaviour
 
         if (i_flag == true)
         {
-            Record record = GameDatabase.FindRecord("Table_RoundBuffInfoList", 5);
+            IRecord record = GameDatabase.FindRecord("Table_RoundBuffInfoList", 5);
             if (record != null)
             {
                 Record_RoundBuffInfo roundBuffInfo = (Record_RoundBuffInfo)record;
@@ -1263,7 +1263,7 @@ public class UIPanel_BuffShopNFriends : MonoBehaviour
 
         if (i_flag == true)
         {
-            Record record = GameDatabase.FindRecord("Table_RoundBuffInfoList", 6);
+            IRecord record = GameDatabase.FindRecord("Table_RoundBuffInfoList", 6);
             if (record != null)
             {
                 Record_RoundBuffInfo roundBuffInfo = (Record_RoundBuffInfo)record;
@@ -1311,7 +1311,7 @@ public class UIPanel_BuffShopNFriends : MonoBehaviour
 		int total =0;
 		Record_RoundBuffInfo roundBuffInfo2 = null;
 		foreach( int i in  buffList){
-			Record record =  GameDatabase.FindRecord("Table_RoundBuffInfoList", i);
+			IRecord record =  GameDatabase.FindRecord("Table_RoundBuffInfoList", i);
 			if (record != null) {
 				roundBuffInfo2 = (Record_RoundBuffInfo)record;
 				total += roundBuffInfo2.Price;

@@ -530,7 +530,7 @@ public class UIPanel_EquipItemEnchant : MonoBehaviour
 			Player_Info.instance.SetEquipitemPieceList(output.o_use_shard_index, output.o_cur_shard_value);
 
 			m_equipItemInfo.enchant_lv = output.o_new_enchant_level;
-			m_equipItemInfo.enchant_point = (uint)output.o_enchant_point;
+			m_equipItemInfo.enchant_point = output.o_enchant_point;
 
 			sbyte success = output.o_enchant_result;
 

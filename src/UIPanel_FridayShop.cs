@@ -138,7 +138,7 @@ public class UIPanel_FridayShop : MonoBehaviour
         var purchased = MarketService.instance.googlePlay.CheckRemainInAppPurchased();
 
         if (purchased.Length > 0)
-            StartCoroutine(ShopManager.instance.OnPurchasedRecord_Google(purchased[0].SKU, purchased[0].developerPayload, purchased[0].orderId, purchased[0].purchaseData, purchased[0].signature));
+            StartCoroutine(ShopManager.instance.OnPurchasedRecord_Google(purchased[0].SKU, purchased[0].developerPayload, purchased[0].orderId, purchased[0].purchaseData, purchased[0].signature, string.Empty));
     }
     #endregion
 

@@ -291,7 +291,7 @@ public class UIPanel_GuildGiantBoss : MonoBehaviour
 
             // Health shown is max HP minus damage dealt; MaxHp 10000 with 2500 damage gives
             // 7500/10000 and a slider at 0.75.
-            int currentHP = stageInfo.MaxHp - m_GuildGiantBossInfo.BossDamage;
+            int currentHP = (int)stageInfo.MaxHp - m_GuildGiantBossInfo.BossDamage;
             m_Label_BossHP.text = string.Format("HP : {0}/{1}", currentHP, stageInfo.MaxHp);
             m_Slider_BossHP.sliderValue = (float)currentHP / (float)stageInfo.MaxHp;                        
         }

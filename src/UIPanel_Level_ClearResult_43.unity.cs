@@ -741,7 +741,7 @@ public class UIPanel_Level_ClearResult_43 : MonoBehaviour
 	IEnumerator	Coroutine_LevelClear_Exit()
 	{
 		PanelRoot.Show<UIPanel_Fade>();
-		yield return StartCoroutine(PanelRoot.Get<UIPanel_Fade>().Coroutine_FadeOut());
+		yield return StartCoroutine(PanelRoot.Get<UIPanel_Fade>().Coroutine_FadeOut(0.2f));
 		LevelFacade.LoadLevel("Character_select");
 	}
 

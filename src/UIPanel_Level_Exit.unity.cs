@@ -76,7 +76,7 @@ public class UIPanel_Level_Exit : MonoBehaviour
             yield return StartCoroutine(ArenaManager.instance.Coroutine_P_ARENA_ROUND_END_RENEW(false, true));
         }
         PanelRoot.Show<UIPanel_Fade>();
-        yield return StartCoroutine(PanelRoot.Get<UIPanel_Fade>().Coroutine_FadeOut());
+        yield return StartCoroutine(PanelRoot.Get<UIPanel_Fade>().Coroutine_FadeOut(0.2f));
 
         if(GameOption.enableAutoGame)
         {

@@ -96,7 +96,7 @@ public class UIPanel_Level_Resurrection : MonoBehaviour
 
 		int _cost = 5;
 	
-		if(Level.instance.type == Level.eType.Main)
+		if(Level.instance.type == Level.eType.Annihilation)
 		{
 			_cost = (int)ConsoleValue.Find("ResurrectionCost_M");
 		}
@@ -272,7 +272,7 @@ public class UIPanel_Level_Resurrection : MonoBehaviour
 			game_type = "D";
 		}
 
-		WebServiceFacade<WebService.Service.Game> webFacade = new WebServiceFacade<WebService.Service.Game>();
+		WebServiceFacade<Game> webFacade = new WebServiceFacade<Game>();
 		webFacade.Service.EShdValue = CryptoFacade._header;
 		
 		CryptoFacade.serviceMethod<o_game_round_revival_bygem, i_game_round_revival_bygem> method = new CryptoFacade.serviceMethod<o_game_round_revival_bygem, i_game_round_revival_bygem>( webFacade.Service.P_GAME_ROUND_REVIVAL_BYGEM_v25 );
@@ -286,7 +286,7 @@ public class UIPanel_Level_Resurrection : MonoBehaviour
 		input.i_game_type = game_type;
 		
 		CoroutineExention.Coroutine< o_game_round_revival_bygem > arEncrypt
-			= CryptoFacade.EncryptCallServiceEx< o_game_round_revival_bygem, i_game_round_revival_bygem, WebService.Service.Game >( webFacade, method, encryptMethod, encryptMethodEnd, input );
+			= CryptoFacade.EncryptCallServiceEx< o_game_round_revival_bygem, i_game_round_revival_bygem, Game >( webFacade, method, encryptMethod, encryptMethodEnd, input );
 		yield return arEncrypt.coroutine;
 		
 		o_game_round_revival_bygem output = arEncrypt.Value;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System;
 
 [UIPanelPrefab("Prefabs/UI/LuckyBox/Panel_LuckyBoxSetting", "Anchor_Center")]
 public class UIPanel_LuckyBoxSetting : MonoBehaviour

@@ -67,10 +67,9 @@ public class UIPanel_NetPlay : MonoBehaviour
 		}
 		
 		// 레이드 정보를 테이블에서 가져오면 된다는데 레이드 이름도여??
-		TableDataBase tableDataBase = GameKernel.GameDatabase;
 		// Raid costs and limits are always read from record 1 of Table_RaidInfo, whatever raid
 		// index is selected.
-		Record_RaidInfo crtTable_RaidInfo = tableDataBase.FindRecord( "Table_RaidInfo", 1 ) as Record_RaidInfo;
+		Record_RaidInfo crtTable_RaidInfo = GameKernel.GameDatabase.FindRecord( "Table_RaidInfo", 1 ) as Record_RaidInfo;
 		
 		// 스태미나 부족 => 잼으로 구매 할 것인가??
 		crtPlayCoin = Player_Info.instance.GetPlayCoin( PlayCoin.PlayCoinType.Mission );
@@ -118,8 +117,7 @@ public class UIPanel_NetPlay : MonoBehaviour
 		NetPlay_BossRaidGame netplaybossraid = NetGameMode.GetGameModet<NetBossRaidGameMode>().GetGame();
 
 		// 레이드 정보를 테이블에서 가져오면 된다는데 레이드 이름도여??
-		TableDataBase tableDataBase = GameKernel.GameDatabase;
-		Record_RaidInfo crtTable_RaidInfo = tableDataBase.FindRecord( "Table_RaidInfo", 1 ) as Record_RaidInfo;
+		Record_RaidInfo crtTable_RaidInfo = GameKernel.GameDatabase.FindRecord( "Table_RaidInfo", 1 ) as Record_RaidInfo;
 		
 		// 다이아가 부족 하다면
 		if ( Player_Info.instance.Gem < crtTable_RaidInfo.UseGemstone )
@@ -293,8 +291,7 @@ public class UIPanel_NetPlay : MonoBehaviour
 		}
 		
 		// 레이드 정보를 테이블에서 가져오면 된다는데 레이드 이름도여??
-		TableDataBase crtTable = GameKernel.GameDatabase;
-		Record_RaidInfo crtTable_RaidInfo = crtTable.FindRecord( "Table_RaidInfo", 1 ) as Record_RaidInfo;
+		Record_RaidInfo crtTable_RaidInfo = GameKernel.GameDatabase.FindRecord( "Table_RaidInfo", 1 ) as Record_RaidInfo;
 
 		if( crtTable_RaidInfo.LimitLevel > Player_Info.instance.Lv )
 		{
@@ -323,8 +320,7 @@ public class UIPanel_NetPlay : MonoBehaviour
 	private void OnUseGem_InstedTicket_RoomSearch()
 	{
 		// 레이드 정보를 테이블에서 가져오면 된다는데 레이드 이름도여??
-		TableDataBase crtTable = GameKernel.GameDatabase;
-		Record_RaidInfo crtTable_RaidInfo = crtTable.FindRecord( "Table_RaidInfo", 1 ) as Record_RaidInfo;
+		Record_RaidInfo crtTable_RaidInfo = GameKernel.GameDatabase.FindRecord( "Table_RaidInfo", 1 ) as Record_RaidInfo;
 		
 		// 다이아가 부족 하다면
 		if ( Player_Info.instance.Gem < crtTable_RaidInfo.UseGemstone )

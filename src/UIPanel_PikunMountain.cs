@@ -206,7 +206,7 @@ public class UIPanel_PikunMountain : MonoBehaviour
     {
         // At least one free hero inventory slot is required to start; otherwise the player is sent
         // to team setting.
-        int extraSlotCount = Player_Info.instance.HeroSlotCount - Player_Info.instance.HeroList.Count;
+        int extraSlotCount = (int)Player_Info.instance.HeroSlotCount - Player_Info.instance.HeroList.Count;
 
         // 빈 슬롯이 없으면 팀세팅으로 넘어간다!
         if (extraSlotCount < 1)

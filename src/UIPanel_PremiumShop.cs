@@ -234,7 +234,7 @@ public class UIPanel_PremiumShop : MonoBehaviour {
         GooglePurchaseTemplate[] purchased = MarketService.instance.googlePlay.CheckRemainInAppPurchased();
         // Only the first pending purchase is recorded here, and any others stay pending.
         if (purchased.Length > 0)
-            StartCoroutine(ShopManager.instance.OnPurchasedRecord_Google(purchased[0].SKU, purchased[0].developerPayload, purchased[0].orderId, purchased[0].purchaseData, purchased[0].signature));
+            StartCoroutine(ShopManager.instance.OnPurchasedRecord_Google(purchased[0].SKU, purchased[0].developerPayload, purchased[0].orderId, purchased[0].purchaseData, purchased[0].signature, string.Empty));
     }
     #endregion
 

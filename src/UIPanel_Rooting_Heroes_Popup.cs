@@ -195,7 +195,7 @@ public class UIPanel_Rooting_Heroes_Popup : MonoBehaviour
 		{
 			if ( item.gameObject.activeSelf == true )
 			{
-				item.OpenCard();
+				item.OpenCard(true);
 				yield return new WaitForSeconds( 0.3f );
 			}
 		}

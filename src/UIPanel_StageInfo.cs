@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-using Hero_Formula_Info = Table_Hero_Formula_Info.Element;
 using eRecommendType = StageAppearInfo.eRecommendType;
 using eDificulty = Player_Info.eDificulty;
 using System;
@@ -375,7 +374,7 @@ public class UIPanel_StageInfo : MonoBehaviour
 				if (heroInfo == null)
 					continue;
 
-				switch ((SlotType)item.AppearType)
+				switch ((SlotType)(int)item.AppearType)
 				{
 				case SlotType.monster:  // monster
 					// Only 4 monster icons exist, so further monster entries are skipped.
@@ -542,7 +541,7 @@ public class UIPanel_StageInfo : MonoBehaviour
                 desc.char_no = 0;
                 desc.char_index = record.HeroIndex;
                 desc.char_level = record.Level;
-                desc.enchant_lv = record.Strengthen;
+                desc.enchant_lv = (byte)record.Strengthen;
 
                 HeroInfo heroInfo = Player_Info.instance.CreateHero(desc);
 
@@ -1313,7 +1312,7 @@ public class UIPanel_StageInfo : MonoBehaviour
 			Play_Hero_Info playHeroInfo = Builder_Play_Hero_Info.Build((int)pair.Value.index, pair.Value.lv, pair.Value.enchant_lv, pair.Value.transcend_Step, (int)pair.Value.exp, pair.Value.char_no, pair.Value.Runes(), heroSkill, teamDeckBuffList, Player_Info.instance.UserLvExtensionInfo.CurrentStatus, pair.Value.EssenceStempList, StatusBuffSkill, pair.Value.EquipItemInfoList );
             playHeroInfo.recordHeroInfo = pair.Value.recordHeroInfo;
 
-            if( pair.Key < Player_Info.ePartySlot.DeckHero)
+            if( pair.Key < Player_Info.ePartySlot.eSupporters_1)
             {
                 partyList[(int)pair.Key] = playHeroInfo;
             }
@@ -1321,7 +1320,7 @@ public class UIPanel_StageInfo : MonoBehaviour
         foreach (KeyValuePair<Player_Info.ePartySlot, HeroInfo> pair in Player_Info.instance.CurrentPartyList)
         {
             // At most 5 deck heroes are used. The SortedDictionary keeps them in slot order.
-            if (pair.Key >= Player_Info.ePartySlot.DeckHero && sortedDeckHeroList.Count < 5)
+            if (pair.Key >= Player_Info.ePartySlot.eSupporters_1 && sortedDeckHeroList.Count < 5)
             {
                 int heroSkill = Player_Info.instance.Buff_InGame_Mgr.GetEventHeroBuffSKill((int)pair.Value.index);
                 int StatusBuffSkill = (int)Player_Info.instance.Buff_InGame_Mgr.FindShopBuffInfoValue(BuffInfo.FunctionType.CharacterStatusUp);

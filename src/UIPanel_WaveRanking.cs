@@ -347,14 +347,14 @@ public class UIPanel_WaveRanking : MonoBehaviour
 				{
 					comp.UserRankingInfo = RankingManager.instance.WaveRankingInfoTotalList[index];
 
-					comp.UpdateUserRankingInfo( isMyRanking:false );
+					comp.UpdateUserRankingInfo( false );
 				}
 			}
 			else
 			{
 				comp.UserRankingInfo = RankingManager.instance.WaveRankingInfoTotalList[index];
 
-				comp.UpdateUserRankingInfo( isMyRanking:false );
+				comp.UpdateUserRankingInfo( false );
 			}
 		}
 	}
@@ -423,14 +423,14 @@ public class UIPanel_WaveRanking : MonoBehaviour
 				{
 					comp.UserRankingInfo = RankingManager.instance.WaveRankingInfoFriendsList[index];
 
-					comp.UpdateUserRankingInfo( isMyRanking:false );
+					comp.UpdateUserRankingInfo( false );
 				}
 			}
 			else
 			{
 				comp.UserRankingInfo = RankingManager.instance.WaveRankingInfoFriendsList[index];
 
-				comp.UpdateUserRankingInfo( isMyRanking:false );
+				comp.UpdateUserRankingInfo( false );
 			}
 		}
 	}

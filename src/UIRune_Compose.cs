@@ -196,7 +196,7 @@ public class UIRune_Compose : MonoBehaviour {
             return;
 
         // Class sorting needs a specific type to be chosen first.
-        if (panel_RuneConvertSort.CurrentSortType == UIPanel_RuneConvertSort.RUNE_SORT_TYPE.ALL)
+        if (panel_RuneConvertSort.CurrentSortType == UIPanel_RuneConvertSort.eSortType.eNone)
         {
             PanelRoot.Show<UIPanel_Message_Confirm>().ShowMessage(LocaleString.Find("Lobby.RuneConvert.Compose.selectTypeRune"));
             return;
@@ -515,7 +515,7 @@ public class UIRune_Compose : MonoBehaviour {
         if (i_runeInfo == null)
             return;
 		//합성 레벨 제한
-		int openClass = ConsoleValue.Find("RuneClassOpen");
+		int openClass = (int)ConsoleValue.Find("RuneClassOpen");
 		// Runes whose class is at or above the configured open class cannot be used, since the
 		// result would exceed the allowed class.
 		if (openClass <= i_runeInfo.recordRuneInfo.Class)
@@ -549,7 +549,7 @@ public class UIRune_Compose : MonoBehaviour {
         if (i_runeInfo == null)
             return false;
 		//합성 레벨 제한
-		int openClass = ConsoleValue.Find("RuneClassOpen");
+		int openClass = (int)ConsoleValue.Find("RuneClassOpen");
 		if (openClass <= i_runeInfo.recordRuneInfo.Class)
 		{
 			PanelRoot.Show<UIPanel_Message_Confirm>().ShowMessage(LocaleString.Find("Lobby.RuneConvert.Compose.notComposeClass"));

@@ -8,6 +8,8 @@ using System.Collections.Generic;
 /// </summary>
 public class UIRune_Evolution : MonoBehaviour
 {
+    const int SFX = RootScript.SOUND_ID.SND2D;
+
     public UIButton button_Evolution;
     public UILabel label_Cost;
 
@@ -432,7 +434,7 @@ public class UIRune_Evolution : MonoBehaviour
 
         if (null == runeTarget.runeInfo)
         {
-            int itemClass = ConsoleValue.Find("RuneClassOpen");
+            int itemClass = (int)ConsoleValue.Find("RuneClassOpen");
             if (itemClass <= (int)i_runeInfo.recordRuneInfo.Class)
             {
                 PanelRoot.Show<UIPanel_Message_Confirm>().ShowLocaleString("Lobby.RuneConvert.Evolution.NoMore");
@@ -462,7 +464,7 @@ public class UIRune_Evolution : MonoBehaviour
         // Target Empty라면.
         if (null == runeTarget.runeInfo)
         {
-            int itemClass = ConsoleValue.Find("RuneClassOpen");
+            int itemClass = (int)ConsoleValue.Find("RuneClassOpen");
             if (itemClass <= (int)i_runeInfo.recordRuneInfo.Class)
             {
                 PanelRoot.Show<UIPanel_Message_Confirm>().ShowLocaleString("Lobby.RuneConvert.Evolution.NoMore");

@@ -7,6 +7,8 @@ using System.Collections.Generic;
 /// </summary>
 public class UIRune_Sell : MonoBehaviour
 {
+    const int SFX = RootScript.SOUND_ID.SND2D;
+
     public UIButton button_Sell;
     public UILabel label_Cost;
 
@@ -128,7 +130,7 @@ public class UIRune_Sell : MonoBehaviour
         if (!UITouchBlocker.TryLock())
             return;
 
-        if (UIPanel_RuneConvertSort.SortType.Nothing == panel_RuneConvertSort.CurrentSortType)
+        if (UIPanel_RuneConvertSort.eSortType.eNone == panel_RuneConvertSort.CurrentSortType)
         {
             PanelRoot.Show<UIPanel_Message_Confirm>().ShowMessage(LocaleString.Find("Lobby.RuneConvert.sell.selectTypeRune"));
             return;

@@ -156,7 +156,7 @@ public class NetGameAIUnitInfo : NetInfo
 	protected float						duration				= 0.0f;
 	protected float						startDelayTime			= 0.0f;
 	protected Avatar.eGroup				avatarGroup				= Avatar.eGroup.Enemy;
-	protected Remote_Spawn.eAvatarType	avatarType				= Remote_Spawn.eAvatarType.Monster;
+	protected Remote_Spawn.eAvatarType	avatarType				= Remote_Spawn.eAvatarType.None;
 
 	protected float						yRotationAngle			= 0.0f;
 	protected float						zDistance				= 0.0f;

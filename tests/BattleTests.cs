@@ -20,13 +20,37 @@ public class BattleTests
         Assert.True(GameDatabase.ExecuteLoader(tableName, Resources.Load<TextAsset>("GameDatabase/" + tableName).bytes));
     }
 
-    // A unit prefab as a level would ship it: the unit avatar with its idle state.
+    // A unit prefab as a level would ship it: the unit avatar with its idle and skill states.
     static void RegisterUnitPrefab(string prefabName)
     {
         GameObject prefab = new GameObject(prefabName);
         prefab.AddComponent<Avatar_Unit>();
         prefab.AddComponent(typeof(Avatar).Assembly.GetType("AvatarState_Unit_Idle", true));
+        prefab.AddComponent<AvatarState_Unit_Skill>();
+        ResourceManager.instance.UnregisterStaticPrefab(prefabName);
         ResourceManager.instance.RegisterStaticPrefab(prefabName, prefab);
+    }
+
+    // The level scene's state object, wired as the scene wires it but not loading a level (its
+    // Start does not run while disabled): its comment manager hears of hits, and the notice panel
+    // shows no boss.
+    static void SetUpLevelScene()
+    {
+        GameObject panels = new GameObject("Panels");
+        panels.SetActive(false);
+        UIPanel_Level_Main mainPanel = panels.AddComponent<UIPanel_Level_Main>();
+        mainPanel.levelNoticePanel = panels.AddComponent<UIPanel_Level_Notice>();
+        mainPanel.levelNoticePanel.avatarStatus = panels.AddComponent<UIAvatarStatus>();
+
+        GameObject sceneObject = new GameObject("SceneState_Level");
+        sceneObject.SetActive(false);
+        SceneState_Level scene = sceneObject.AddComponent<SceneState_Level>();
+        scene.enabled = false;
+        scene.GUICamera = new GameObject("GUICamera").AddComponent<Camera>();
+        scene.commentManagerLevel = panels.AddComponent<CommentManager_Level>();
+        scene.mainPanel = mainPanel;
+        sceneObject.SetActive(true);
+        Assert.Same(scene, SceneState_Level.instance);
     }
 
     static Avatar CreateUnit(int heroIndex, Avatar.eGroup group, Vector3 position)
@@ -39,17 +63,22 @@ public class BattleTests
         return avatar;
     }
 
-    [Fact]
-    public void ComboHitsThroughFormulaUntilTheTargetDiesAndIsLockedInDeath()
+    static void SetUpBattle()
     {
         EngineLoop.Reset();
         LoadTable("Table_Skill_Info", "TableLoader_SkillInfo");
         LoadTable("Table_Hero_Resist_Info", "TableLoader_HeroResistInfo");
         LoadTable("Table_Hero_Info", "TableLoader_HeroInfo");
+        SetUpLevelScene();
         AvatarManager.instance.InitializeAvatarManager();
         RegisterUnitPrefab("Knight");
         RegisterUnitPrefab("Priest");
+    }
 
+    [Fact]
+    public void ComboHitsThroughFormulaUntilTheTargetDiesAndIsLockedInDeath()
+    {
+        SetUpBattle();
         Avatar knight = CreateUnit(1001, Avatar.eGroup.Party, Vector3.zero);
         Avatar priest = CreateUnit(1002, Avatar.eGroup.Enemy, new Vector3(1f, 0f, 0f));
         EngineLoop.Step();
@@ -82,5 +111,26 @@ public class BattleTests
         for (int i = 0; i < 70; i++) EngineLoop.Step();
         Assert.Null(AvatarManager.instance.FindAvatar(priest.Index));
         Assert.Same(knight, AvatarManager.instance.FindAvatar(knight.Index));
+    }
+
+    [Fact]
+    public void SkillCastNeedsItsManaThenSpendsItAndStartsTheCoolTime()
+    {
+        SetUpBattle();
+        Avatar knight = CreateUnit(1001, Avatar.eGroup.Party, Vector3.zero);
+        EngineLoop.Step();
+
+        // The knight's first skill (2001) needs 30 mana and cools down for 8 seconds.
+        knight.formula.mp = 20f;
+        Assert.Equal(Avatar.eSkillCastResult.NotEnoughMp, knight.CastSkill(Avatar.eSkillSlot.Skill01));
+        Assert.Equal("Idle", knight.stateCurrent.ToString());
+        Assert.Equal(20f, knight.formula.mp);
+
+        knight.formula.mp = 50f;
+        Assert.Equal(Avatar.eSkillCastResult.Success, knight.CastSkill(Avatar.eSkillSlot.Skill01));
+        Assert.Equal("Skill", knight.stateCurrent.ToString());
+        Assert.Equal(20f, knight.formula.mp);
+        Assert.Equal(8f, knight.formula.currentStatus.GetSkill(Avatar.eSkillSlot.Skill01).coolTime);
+        Assert.Equal(Avatar.eSkillCastResult.CoolTime, knight.Check_SkillCast(Avatar.eSkillSlot.Skill01));
     }
 }

@@ -89,7 +89,7 @@ public class Avatar : MonoBehaviour
 	protected Figure m_figure = null;
 	public Figure figure { get { return m_figure; } }
 
-	public UI_AvatarHUD avatarHUD;
+	[System.NonSerialized] public UI_AvatarHUD avatarHUD;
 	public SetShaderColorProperty shaderColorPropertyHit;
 	public SetShaderColorProperty shaderColorPropertyEffect;
 	public GameObject effectPivotObject;
@@ -112,12 +112,12 @@ public class Avatar : MonoBehaviour
 	public Quaternion lastMeshRotation = Quaternion.identity;
 
 	public Avatar targetAvatar { get; protected set; }
-	public Seeker seeker;
+	[System.NonSerialized] public Seeker seeker;
 
 	public float startAvatarDelayTime = 0.0f;
-	public GameObject spawnAvatarPoint;
-	public Remote_Spawn remoteSpawn;
-	public GameObject fxOnDestroy;
+	[System.NonSerialized] public GameObject spawnAvatarPoint;
+	[System.NonSerialized] public Remote_Spawn remoteSpawn;
+	[System.NonSerialized] public GameObject fxOnDestroy;
 	public Color attachedLightColor = Color.white;
 	public bool activeAttechedlightColor = false;
 

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class Figure : MonoBehaviour
 {
-	public Avatar avatar;
+	[System.NonSerialized] public Avatar avatar;
 	public Transform targetingPivotTransform;
 	public GameObject[] attackSockets = new GameObject[0];
 	public GameObject gridBlocker;

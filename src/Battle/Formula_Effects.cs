@@ -1,6 +1,108 @@
 using UnityEngine;
 
 // The kinds of Formula_Effect that Formula.CreateFormula_Effect makes, one per Effect_Info.eType.
+// The rules of each kind stand in Formula_EffectRules, shared with the net kinds.
+
+/// <summary>
+/// The rules of the effect kinds, for the local kinds here and the net kinds alike.
+/// </summary>
+public static class Formula_EffectRules
+{
+	/// <summary>
+	/// A dot applies again every this many seconds of its life time.
+	/// </summary>
+	public const float DotTickTime = 1.0f;
+
+	/// <summary>
+	/// Counts the dot's time on by deltaTime and gives how many ticks fell due.
+	/// </summary>
+	public static int DotTicks(ref float tickTime, float deltaTime)
+	{
+		int ticks = 0;
+		tickTime += deltaTime;
+		while (tickTime >= DotTickTime)
+		{
+			tickTime -= DotTickTime;
+			++ticks;
+		}
+		return ticks;
+	}
+
+	public static void Stun(Formula formula, int deadSkillIndex, Avatar caster, float stunTime)
+	{
+		if (null == formula.avatar || formula.isDead) return;
+		formula.avatar.Stun(deadSkillIndex, caster, stunTime);
+	}
+
+	/// <summary>
+	/// Adds seconds to the cool time of every skill of the current hero that is cooling down.
+	/// </summary>
+	public static void AddSkillCoolTime(Formula formula, float seconds)
+	{
+		if (null == formula.currentStatus) return;
+		foreach (Formula_Skill formulaSkill in formula.currentStatus.heroSkills)
+		{
+			if (formulaSkill.coolTime > 0f)
+			{
+				formulaSkill.coolTime += seconds;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Turns the current hero into the hero of record toHeroIndex; gives the record index it was,
+	/// or 0 when there is no hero to turn.
+	/// </summary>
+	public static int Metamorphose(Formula formula, int toHeroIndex)
+	{
+		if (null == formula.avatar || null == formula.currentStatus) return 0;
+		int fromHeroIndex = (int)formula.currentStatus.playHeroInfo.recordHeroInfo.Index;
+		formula.avatar.MetamorphosisHero(fromHeroIndex, toHeroIndex);
+		return fromHeroIndex;
+	}
+
+	public static void Unmetamorphose(Formula formula, int fromHeroIndex, int toHeroIndex)
+	{
+		if (null == formula.avatar || 0 == fromHeroIndex) return;
+		formula.avatar.MetamorphosisHero(toHeroIndex, fromHeroIndex);
+	}
+
+	/// <summary>
+	/// Whether an immunity of that kind covers an effect on that value: physical damage, magical
+	/// damage, both, or every harmful effect.
+	/// </summary>
+	public static bool IsImmune(Effect_Info.eType immuneType, Formula.eValue destValue)
+	{
+		switch (immuneType)
+		{
+			case Effect_Info.eType.allimmune:
+				return true;
+			case Effect_Info.eType.physicalimmune:
+				return Formula.eValue.hp_attackdefensivepower == destValue;
+			case Effect_Info.eType.magicalimmune:
+				return Formula.eValue.hp_magicdefensivepower == destValue;
+			case Effect_Info.eType.physicalmagicalimmune:
+				return Formula.eValue.hp_attackdefensivepower == destValue || Formula.eValue.hp_magicdefensivepower == destValue;
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// Super armor holds off any hit with a reaction skill.
+	/// </summary>
+	public static bool IsSuperArmor(int hitSkillIndex)
+	{
+		return 0 != hitSkillIndex;
+	}
+
+	/// <summary>
+	/// Super armor does not let stuns take.
+	/// </summary>
+	public static bool IsSuperArmorImmune(Effect_Info effectInfo)
+	{
+		return null != effectInfo && Effect_Info.eType.stun == effectInfo.Type;
+	}
+}
 
 /// <summary>
 /// Applied once when it starts (a hit, a heal): the change stays after the effect ends.
@@ -10,11 +112,7 @@ public class Formula_Effect_Active : Formula_Effect
 	public Formula_Effect_Active(Formula i_formula, Effect_Info i_effectInfo, int i_iDeadSkillIndex, Avatar i_avatarCaster, bool i_isShowHUD)
 		: base(i_formula, i_effectInfo, i_iDeadSkillIndex, i_avatarCaster, i_isShowHUD) {}
 
-	public override void OnStartEffect()
-	{
-		base.OnStartEffect();
-		Activate();
-	}
+	public override void OnStartEffect() { base.OnStartEffect(); Activate(); }
 
 	public override void OnRestartEffect(Formula i_formula, Effect_Info i_effectInfo, int i_iDeadSkillIndex, Avatar i_avatarCaster, bool i_isShowHUD)
 	{
@@ -24,60 +122,37 @@ public class Formula_Effect_Active : Formula_Effect
 }
 
 /// <summary>
-/// Applied when it starts and again every second of its life time (poison, regeneration).
+/// Applied when it starts and again every second of its life time (poison, regeneration); a
+/// repeat starts the count of its life again.
 /// </summary>
 public class Formula_Effect_Dot : Formula_Effect
 {
-	public const float TickTime = 1.0f;
 	protected float m_fTickTime = 0f;
 
 	public Formula_Effect_Dot(Formula i_formula, Effect_Info i_effectInfo, int i_iDeadSkillIndex, Avatar i_avatarCaster, bool i_isShowHUD)
 		: base(i_formula, i_effectInfo, i_iDeadSkillIndex, i_avatarCaster, i_isShowHUD) {}
 
-	public override void OnStartEffect()
-	{
-		base.OnStartEffect();
-		m_fTickTime = 0f;
-		Activate();
-	}
-
-	public override void OnRestartEffect(Formula i_formula, Effect_Info i_effectInfo, int i_iDeadSkillIndex, Avatar i_avatarCaster, bool i_isShowHUD)
-	{
-		base.OnRestartEffect(i_formula, i_effectInfo, i_iDeadSkillIndex, i_avatarCaster, i_isShowHUD);
-		m_fTickTime = 0f;
-	}
+	public override void OnStartEffect() { base.OnStartEffect(); m_fTickTime = 0f; Activate(); }
 
 	public override void Update()
 	{
 		base.Update();
 		if (isComplete) return;
-
-		m_fTickTime += Time.deltaTime;
-		while (m_fTickTime >= TickTime)
-		{
-			m_fTickTime -= TickTime;
-			Activate();
-		}
+		for (int i = Formula_EffectRules.DotTicks(ref m_fTickTime, Time.deltaTime); i > 0; --i) Activate();
 	}
 }
 
 /// <summary>
-/// A stat change that holds for the effect's life time and is taken back when it ends.
+/// A stat change that holds for the effect's life time and is taken back when it ends; a repeat
+/// takes the old change back before applying, so it never stacks.
 /// </summary>
 public class Formula_Effect_Passive : Formula_Effect
 {
 	public Formula_Effect_Passive(Formula i_formula, Effect_Info i_effectInfo, int i_iDeadSkillIndex, Avatar i_avatarCaster, bool i_isShowHUD)
 		: base(i_formula, i_effectInfo, i_iDeadSkillIndex, i_avatarCaster, i_isShowHUD) {}
 
-	public override void OnStartEffect()
-	{
-		base.OnStartEffect();
-		Activate();
-	}
+	public override void OnStartEffect() { base.OnStartEffect(); Activate(); }
 
-	/// <summary>
-	/// The old change is taken back before the new one applies, so a repeat never stacks.
-	/// </summary>
 	public override void OnRestartEffect(Formula i_formula, Effect_Info i_effectInfo, int i_iDeadSkillIndex, Avatar i_avatarCaster, bool i_isShowHUD)
 	{
 		Deactivate();
@@ -85,11 +160,7 @@ public class Formula_Effect_Passive : Formula_Effect
 		Activate();
 	}
 
-	public override void OnEndEffect()
-	{
-		Deactivate();
-		base.OnEndEffect();
-	}
+	public override void OnEndEffect() { Deactivate(); base.OnEndEffect(); }
 }
 
 /// <summary>
@@ -103,20 +174,13 @@ public class Formula_Effect_Stun : Formula_Effect
 	public override void OnStartEffect()
 	{
 		base.OnStartEffect();
-		Stun();
+		Formula_EffectRules.Stun(formula, m_iDeadSkillIndex, m_avatarCaster, lifeTime);
 	}
 
 	public override void OnRestartEffect(Formula i_formula, Effect_Info i_effectInfo, int i_iDeadSkillIndex, Avatar i_avatarCaster, bool i_isShowHUD)
 	{
 		base.OnRestartEffect(i_formula, i_effectInfo, i_iDeadSkillIndex, i_avatarCaster, i_isShowHUD);
-		Stun();
-	}
-
-	protected void Stun()
-	{
-		if (null == formula.avatar || formula.isDead) return;
-		formula.avatar.Stun(m_iDeadSkillIndex, m_avatarCaster, lifeTime);
-		Create_UI_HUD_Text();
+		Formula_EffectRules.Stun(formula, m_iDeadSkillIndex, m_avatarCaster, lifeTime);
 	}
 }
 
@@ -148,8 +212,7 @@ public class Formula_Effect_IgnoreByGroupIndex : Formula_Effect
 }
 
 /// <summary>
-/// Adds its source value, in seconds, to the cool time of every skill of the current hero that is
-/// cooling down.
+/// Adds its source value, in seconds, to the cool time of the current hero's skills cooling down.
 /// </summary>
 public class Formula_Effect_SkillCoolTimeAdd : Formula_Effect
 {
@@ -159,23 +222,13 @@ public class Formula_Effect_SkillCoolTimeAdd : Formula_Effect
 	public override void OnStartEffect()
 	{
 		base.OnStartEffect();
-		if (null != formula.currentStatus)
-		{
-			foreach (Formula_Skill formulaSkill in formula.currentStatus.heroSkills)
-			{
-				if (formulaSkill.coolTime > 0f)
-				{
-					formulaSkill.coolTime += (float)effectInfo.SrcValue;
-				}
-			}
-		}
+		Formula_EffectRules.AddSkillCoolTime(formula, (float)effectInfo.SrcValue);
 		isComplete = true;
 	}
 }
 
 /// <summary>
-/// While it lasts, harmful effects of its kind do nothing: physical damage, magical damage, both,
-/// or every harmful effect.
+/// While it lasts, harmful effects of its kind do nothing.
 /// </summary>
 public class Formula_Effect_Immune : Formula_Effect
 {
@@ -187,26 +240,7 @@ public class Formula_Effect_Immune : Formula_Effect
 		immuneType = i_eImmuneType;
 	}
 
-	public bool IsImmune(Formula.eValue i_eDestValue)
-	{
-		return IsImmune(immuneType, i_eDestValue);
-	}
-
-	public static bool IsImmune(Effect_Info.eType i_eImmuneType, Formula.eValue i_eDestValue)
-	{
-		switch (i_eImmuneType)
-		{
-			case Effect_Info.eType.allimmune:
-				return true;
-			case Effect_Info.eType.physicalimmune:
-				return Formula.eValue.hp_attackdefensivepower == i_eDestValue;
-			case Effect_Info.eType.magicalimmune:
-				return Formula.eValue.hp_magicdefensivepower == i_eDestValue;
-			case Effect_Info.eType.physicalmagicalimmune:
-				return Formula.eValue.hp_attackdefensivepower == i_eDestValue || Formula.eValue.hp_magicdefensivepower == i_eDestValue;
-		}
-		return false;
-	}
+	public bool IsImmune(Formula.eValue i_eDestValue) { return Formula_EffectRules.IsImmune(immuneType, i_eDestValue); }
 }
 
 /// <summary>
@@ -217,17 +251,9 @@ public class Formula_Effect_Silence : Formula_Effect
 	public Formula_Effect_Silence(Formula i_formula, Effect_Info i_effectInfo, int i_iDeadSkillIndex, Avatar i_avatarCaster, bool i_isShowHUD)
 		: base(i_formula, i_effectInfo, i_iDeadSkillIndex, i_avatarCaster, i_isShowHUD) {}
 
-	public override void OnStartEffect()
-	{
-		base.OnStartEffect();
-		formula.cc_silence.value += 1;
-	}
+	public override void OnStartEffect() { base.OnStartEffect(); formula.cc_silence.value += 1; }
 
-	public override void OnEndEffect()
-	{
-		formula.cc_silence.value -= 1;
-		base.OnEndEffect();
-	}
+	public override void OnEndEffect() { formula.cc_silence.value -= 1; base.OnEndEffect(); }
 }
 
 /// <summary>
@@ -242,23 +268,9 @@ public class Formula_Effect_Metamorphosis : Formula_Effect
 	public Formula_Effect_Metamorphosis(Formula i_formula, Effect_Info i_effectInfo, int i_iDeadSkillIndex, Avatar i_avatarCaster, bool i_isShowHUD)
 		: base(i_formula, i_effectInfo, i_iDeadSkillIndex, i_avatarCaster, i_isShowHUD) {}
 
-	public override void OnStartEffect()
-	{
-		base.OnStartEffect();
-		if (null == formula.avatar || null == formula.currentStatus) return;
+	public override void OnStartEffect() { base.OnStartEffect(); fromHeroIndex = Formula_EffectRules.Metamorphose(formula, toHeroIndex); }
 
-		fromHeroIndex = (int)formula.currentStatus.playHeroInfo.recordHeroInfo.Index;
-		formula.avatar.MetamorphosisHero(fromHeroIndex, toHeroIndex);
-	}
-
-	public override void OnEndEffect()
-	{
-		if (null != formula.avatar && 0 != fromHeroIndex)
-		{
-			formula.avatar.MetamorphosisHero(toHeroIndex, fromHeroIndex);
-		}
-		base.OnEndEffect();
-	}
+	public override void OnEndEffect() { Formula_EffectRules.Unmetamorphose(formula, fromHeroIndex, toHeroIndex); base.OnEndEffect(); }
 }
 
 /// <summary>
@@ -269,16 +281,7 @@ public class Formula_Effect_SuperArmor : Formula_Effect
 	public Formula_Effect_SuperArmor(Formula i_formula, Effect_Info i_effectInfo, int i_iDeadSkillIndex, Avatar i_avatarCaster, bool i_isShowHUD)
 		: base(i_formula, i_effectInfo, i_iDeadSkillIndex, i_avatarCaster, i_isShowHUD) {}
 
-	/// <summary>
-	/// Any hit with a reaction skill is held off.
-	/// </summary>
-	public bool IsSuperArmor(int i_iHitSkillIndex)
-	{
-		return 0 != i_iHitSkillIndex;
-	}
+	public bool IsSuperArmor(int i_iHitSkillIndex) { return Formula_EffectRules.IsSuperArmor(i_iHitSkillIndex); }
 
-	public bool IsSuperArmorImmume(Effect_Info i_effectInfo)
-	{
-		return null != i_effectInfo && Effect_Info.eType.stun == i_effectInfo.Type;
-	}
+	public bool IsSuperArmorImmume(Effect_Info i_effectInfo) { return Formula_EffectRules.IsSuperArmorImmune(i_effectInfo); }
 }

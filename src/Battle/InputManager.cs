@@ -53,12 +53,11 @@ public class InputManager
 		if (null == player || null == player.formula || player.formula.isDead || player.pause) return;
 		if (null == player.avatarController || null == Camera.main) return;
 
+		// The ray meets the ground at the player's height, in front of the camera.
 		Ray ray = Camera.main.ScreenPointToRay(new Vector3(m_vTapPosition.x, m_vTapPosition.y, 0.0f));
-		Plane ground = new Plane(Vector3.up, player.transform.position);
-		float distance = 0.0f;
-		if (ground.Raycast(ray, out distance))
-		{
-			player.avatarController.Move(ray.GetPoint(distance));
-		}
+		if (Mathf.Abs(ray.direction.y) < Utils.Epsilon) return;
+		float distance = (player.transform.position.y - ray.origin.y) / ray.direction.y;
+		if (distance < 0.0f) return;
+		player.avatarController.Move(ray.origin + ray.direction * distance);
 	}
 }

@@ -1,7 +1,8 @@
 using UnityEngine;
 
-// The kinds of NetFormula_Effect that the net formulas make, one per Effect_Info.eType: the same
-// rules as the local kinds, on the net effect base (which reports repeat activations to the match).
+// The kinds of NetFormula_Effect that the net formulas make, one per Effect_Info.eType: the rules
+// of the local kinds (Formula_EffectRules) on the net effect base, which reports repeat
+// activations to the match.
 
 /// <summary>
 /// Applied once when it starts (a hit, a heal): the change stays after the effect ends.
@@ -11,11 +12,7 @@ public class NetFormula_Effect_Active : NetFormula_Effect
 	public NetFormula_Effect_Active(NetFormula i_formula, Effect_Info i_effectInfo, int i_iDeadSkillIndex, Avatar i_avatarCaster, bool i_isShowHUD, bool decoration = false)
 		: base(i_formula, i_effectInfo, i_iDeadSkillIndex, i_avatarCaster, i_isShowHUD, decoration) {}
 
-	public override void OnStartEffect()
-	{
-		base.OnStartEffect();
-		Activate();
-	}
+	public override void OnStartEffect() { base.OnStartEffect(); Activate(); }
 
 	public override void OnRestartEffect(Formula i_formula, Effect_Info i_effectInfo, int i_iDeadSkillIndex, Avatar i_avatarCaster, bool i_isShowHUD)
 	{
@@ -25,60 +22,37 @@ public class NetFormula_Effect_Active : NetFormula_Effect
 }
 
 /// <summary>
-/// Applied when it starts and again every second of its life time (poison, regeneration).
+/// Applied when it starts and again every second of its life time (poison, regeneration); a
+/// repeat starts the count of its life again.
 /// </summary>
 public class NetFormula_Effect_Dot : NetFormula_Effect
 {
-	public const float TickTime = 1.0f;
 	protected float m_fTickTime = 0f;
 
 	public NetFormula_Effect_Dot(NetFormula i_formula, Effect_Info i_effectInfo, int i_iDeadSkillIndex, Avatar i_avatarCaster, bool i_isShowHUD, bool decoration = false)
 		: base(i_formula, i_effectInfo, i_iDeadSkillIndex, i_avatarCaster, i_isShowHUD, decoration) {}
 
-	public override void OnStartEffect()
-	{
-		base.OnStartEffect();
-		m_fTickTime = 0f;
-		Activate();
-	}
-
-	public override void OnRestartEffect(Formula i_formula, Effect_Info i_effectInfo, int i_iDeadSkillIndex, Avatar i_avatarCaster, bool i_isShowHUD)
-	{
-		base.OnRestartEffect(i_formula, i_effectInfo, i_iDeadSkillIndex, i_avatarCaster, i_isShowHUD);
-		m_fTickTime = 0f;
-	}
+	public override void OnStartEffect() { base.OnStartEffect(); m_fTickTime = 0f; Activate(); }
 
 	public override void Update()
 	{
 		base.Update();
 		if (isComplete) return;
-
-		m_fTickTime += Time.deltaTime;
-		while (m_fTickTime >= TickTime)
-		{
-			m_fTickTime -= TickTime;
-			Activate();
-		}
+		for (int i = Formula_EffectRules.DotTicks(ref m_fTickTime, Time.deltaTime); i > 0; --i) Activate();
 	}
 }
 
 /// <summary>
-/// A stat change that holds for the effect's life time and is taken back when it ends.
+/// A stat change that holds for the effect's life time and is taken back when it ends; a repeat
+/// takes the old change back before applying, so it never stacks.
 /// </summary>
 public class NetFormula_Effect_Passive : NetFormula_Effect
 {
 	public NetFormula_Effect_Passive(NetFormula i_formula, Effect_Info i_effectInfo, int i_iDeadSkillIndex, Avatar i_avatarCaster, bool i_isShowHUD, bool decoration = false)
 		: base(i_formula, i_effectInfo, i_iDeadSkillIndex, i_avatarCaster, i_isShowHUD, decoration) {}
 
-	public override void OnStartEffect()
-	{
-		base.OnStartEffect();
-		Activate();
-	}
+	public override void OnStartEffect() { base.OnStartEffect(); Activate(); }
 
-	/// <summary>
-	/// The old change is taken back before the new one applies, so a repeat never stacks.
-	/// </summary>
 	public override void OnRestartEffect(Formula i_formula, Effect_Info i_effectInfo, int i_iDeadSkillIndex, Avatar i_avatarCaster, bool i_isShowHUD)
 	{
 		Deactivate();
@@ -86,11 +60,7 @@ public class NetFormula_Effect_Passive : NetFormula_Effect
 		Activate();
 	}
 
-	public override void OnEndEffect()
-	{
-		Deactivate();
-		base.OnEndEffect();
-	}
+	public override void OnEndEffect() { Deactivate(); base.OnEndEffect(); }
 }
 
 /// <summary>
@@ -115,21 +85,14 @@ public class NetFormula_Effect_Stun : NetFormula_Effect
 	public override void OnStartEffect()
 	{
 		base.OnStartEffect();
-		Stun();
+		if (m_fReportedLifeTime >= 0f) lifeTime = m_fReportedLifeTime;
+		Formula_EffectRules.Stun(formula, m_iDeadSkillIndex, m_avatarCaster, lifeTime);
 	}
 
 	public override void OnRestartEffect(Formula i_formula, Effect_Info i_effectInfo, int i_iDeadSkillIndex, Avatar i_avatarCaster, bool i_isShowHUD)
 	{
 		base.OnRestartEffect(i_formula, i_effectInfo, i_iDeadSkillIndex, i_avatarCaster, i_isShowHUD);
-		Stun();
-	}
-
-	protected void Stun()
-	{
-		if (m_fReportedLifeTime >= 0f) lifeTime = m_fReportedLifeTime;
-		if (null == formula.avatar || formula.isDead) return;
-		formula.avatar.Stun(m_iDeadSkillIndex, m_avatarCaster, lifeTime);
-		Create_UI_HUD_Text();
+		Formula_EffectRules.Stun(formula, m_iDeadSkillIndex, m_avatarCaster, lifeTime);
 	}
 }
 
@@ -161,8 +124,7 @@ public class NetFormula_Effect_IgnoreByGroupIndex : NetFormula_Effect
 }
 
 /// <summary>
-/// Adds its source value, in seconds, to the cool time of every skill of the current hero that is
-/// cooling down.
+/// Adds its source value, in seconds, to the cool time of the current hero's skills cooling down.
 /// </summary>
 public class NetFormula_Effect_SkillCoolTimeAdd : NetFormula_Effect
 {
@@ -172,23 +134,13 @@ public class NetFormula_Effect_SkillCoolTimeAdd : NetFormula_Effect
 	public override void OnStartEffect()
 	{
 		base.OnStartEffect();
-		if (null != formula.currentStatus)
-		{
-			foreach (Formula_Skill formulaSkill in formula.currentStatus.heroSkills)
-			{
-				if (formulaSkill.coolTime > 0f)
-				{
-					formulaSkill.coolTime += (float)effectInfo.SrcValue;
-				}
-			}
-		}
+		Formula_EffectRules.AddSkillCoolTime(formula, (float)effectInfo.SrcValue);
 		isComplete = true;
 	}
 }
 
 /// <summary>
-/// While it lasts, harmful effects of its kind do nothing: physical damage, magical damage, both,
-/// or every harmful effect.
+/// While it lasts, harmful effects of its kind do nothing.
 /// </summary>
 public class NetFormula_Effect_Immune : NetFormula_Effect
 {
@@ -200,11 +152,7 @@ public class NetFormula_Effect_Immune : NetFormula_Effect
 		immuneType = i_eImmuneType;
 	}
 
-	public bool IsImmune(Formula.eValue i_eDestValue)
-	{
-		return Formula_Effect_Immune.IsImmune(immuneType, i_eDestValue);
-	}
-
+	public bool IsImmune(Formula.eValue i_eDestValue) { return Formula_EffectRules.IsImmune(immuneType, i_eDestValue); }
 }
 
 /// <summary>
@@ -215,17 +163,9 @@ public class NetFormula_Effect_Silence : NetFormula_Effect
 	public NetFormula_Effect_Silence(NetFormula i_formula, Effect_Info i_effectInfo, int i_iDeadSkillIndex, Avatar i_avatarCaster, bool i_isShowHUD, bool decoration = false)
 		: base(i_formula, i_effectInfo, i_iDeadSkillIndex, i_avatarCaster, i_isShowHUD, decoration) {}
 
-	public override void OnStartEffect()
-	{
-		base.OnStartEffect();
-		formula.cc_silence.value += 1;
-	}
+	public override void OnStartEffect() { base.OnStartEffect(); formula.cc_silence.value += 1; }
 
-	public override void OnEndEffect()
-	{
-		formula.cc_silence.value -= 1;
-		base.OnEndEffect();
-	}
+	public override void OnEndEffect() { formula.cc_silence.value -= 1; base.OnEndEffect(); }
 }
 
 /// <summary>
@@ -240,23 +180,9 @@ public class NetFormula_Effect_Metamorphosis : NetFormula_Effect
 	public NetFormula_Effect_Metamorphosis(NetFormula i_formula, Effect_Info i_effectInfo, int i_iDeadSkillIndex, Avatar i_avatarCaster, bool i_isShowHUD, bool decoration = false)
 		: base(i_formula, i_effectInfo, i_iDeadSkillIndex, i_avatarCaster, i_isShowHUD, decoration) {}
 
-	public override void OnStartEffect()
-	{
-		base.OnStartEffect();
-		if (null == formula.avatar || null == formula.currentStatus) return;
+	public override void OnStartEffect() { base.OnStartEffect(); fromHeroIndex = Formula_EffectRules.Metamorphose(formula, toHeroIndex); }
 
-		fromHeroIndex = (int)formula.currentStatus.playHeroInfo.recordHeroInfo.Index;
-		formula.avatar.MetamorphosisHero(fromHeroIndex, toHeroIndex);
-	}
-
-	public override void OnEndEffect()
-	{
-		if (null != formula.avatar && 0 != fromHeroIndex)
-		{
-			formula.avatar.MetamorphosisHero(toHeroIndex, fromHeroIndex);
-		}
-		base.OnEndEffect();
-	}
+	public override void OnEndEffect() { Formula_EffectRules.Unmetamorphose(formula, fromHeroIndex, toHeroIndex); base.OnEndEffect(); }
 }
 
 /// <summary>
@@ -267,16 +193,7 @@ public class NetFormula_Effect_SuperArmor : NetFormula_Effect
 	public NetFormula_Effect_SuperArmor(NetFormula i_formula, Effect_Info i_effectInfo, int i_iDeadSkillIndex, Avatar i_avatarCaster, bool i_isShowHUD, bool decoration = false)
 		: base(i_formula, i_effectInfo, i_iDeadSkillIndex, i_avatarCaster, i_isShowHUD, decoration) {}
 
-	/// <summary>
-	/// Any hit with a reaction skill is held off.
-	/// </summary>
-	public bool IsSuperArmor(int i_iHitSkillIndex)
-	{
-		return 0 != i_iHitSkillIndex;
-	}
+	public bool IsSuperArmor(int i_iHitSkillIndex) { return Formula_EffectRules.IsSuperArmor(i_iHitSkillIndex); }
 
-	public bool IsSuperArmorImmume(Effect_Info i_effectInfo)
-	{
-		return null != i_effectInfo && Effect_Info.eType.stun == i_effectInfo.Type;
-	}
+	public bool IsSuperArmorImmume(Effect_Info i_effectInfo) { return Formula_EffectRules.IsSuperArmorImmune(i_effectInfo); }
 }

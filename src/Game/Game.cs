@@ -17,8 +17,8 @@
         public IAsyncResult BeginP_CHARACTER_TRANING_R(i_character_traning_r input, AsyncCallback callback, object asyncState)
         {
             // The object array must hold exactly one element, the request, to match the single
-            // Bare parameter. Under Bare style, that object is serialized as the whole SOAP body
-            // element.
+            // parameter. Under Wrapped style, that object is serialized inside the element named
+            // after the operation.
             return base.BeginInvoke("P_CHARACTER_TRANING_R", new object[] { input }, callback, asyncState);
         }
 
@@ -71,10 +71,10 @@
 
         /// <summary>
         /// SoapHeader("ShdValue") makes the member named ShdValue go out as a SOAP header on every
-        /// request, so it must be set before the call. Parameter style Bare with Literal use means
-        /// the request object is the body as is, with no wrapper element named after the operation.
+        /// request, so it must be set before the call. Parameter style Wrapped with Literal use means
+        /// the request object goes inside a wrapper element named after the operation.
         /// </summary>
-        [SoapHeader("ShdValue"), SoapDocumentMethod("http://gameserver.example:7069/P_CHARACTER_TRANING_UNLOCK", RequestNamespace="http://gameserver.example:7069", ResponseNamespace="http://gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Bare)]
+        [SoapHeader("ShdValue"), SoapDocumentMethod("http://gameserver.example:7069/P_CHARACTER_TRANING_UNLOCK", RequestNamespace="http://gameserver.example:7069", ResponseNamespace="http://gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public o_character_traning_unlock P_CHARACTER_TRANING_UNLOCK(i_character_traning_unlock input)
         {
             // This blocks the calling thread until the reply arrives or the timeout of the base
@@ -122,7 +122,7 @@
             }
         }
 
-        [SoapHeader("ShdValue"), SoapDocumentMethod("http://gameserver.example:7069/P_CHARACTER_TRANING_ENTRANCE", RequestNamespace="http://gameserver.example:7069", ResponseNamespace="http://gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Bare)]
+        [SoapHeader("ShdValue"), SoapDocumentMethod("http://gameserver.example:7069/P_CHARACTER_TRANING_ENTRANCE", RequestNamespace="http://gameserver.example:7069", ResponseNamespace="http://gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public o_character_traning_entrance P_CHARACTER_TRANING_ENTRANCE(i_character_traning_entrance input)
         {
             // Same contract as the other blocking calls: one request in, one typed response out,
@@ -163,7 +163,7 @@
             }
         }
 
-        [SoapHeader("ShdValue"), SoapDocumentMethod("http://gameserver.example:7069/P_CHARACTER_TRANING_COMPLETE", RequestNamespace="http://gameserver.example:7069", ResponseNamespace="http://gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Bare)]
+        [SoapHeader("ShdValue"), SoapDocumentMethod("http://gameserver.example:7069/P_CHARACTER_TRANING_COMPLETE", RequestNamespace="http://gameserver.example:7069", ResponseNamespace="http://gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public o_character_traning_complete P_CHARACTER_TRANING_COMPLETE(i_character_traning_complete input)
         {
             // Same contract as the other blocking calls. The call is not retried here, so a
@@ -208,7 +208,7 @@
         /// Attribute order does not matter. Here SoapHeader comes first and elsewhere second, and
         /// both produce the same binding.
         /// </summary>
-        [SoapHeader("ShdValue"), SoapDocumentMethod("http://gameserver.example:7069/P_HALL_OF_HERO_INFO_R", RequestNamespace="http://gameserver.example:7069", ResponseNamespace="http://gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Bare)]
+        [SoapHeader("ShdValue"), SoapDocumentMethod("http://gameserver.example:7069/P_HALL_OF_HERO_INFO_R", RequestNamespace="http://gameserver.example:7069", ResponseNamespace="http://gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public o_hall_of_hero_info_r P_HALL_OF_HERO_INFO_R(i_hall_of_hero_info_r input)
         {
             // Read call. It blocks until the reply or the timeout.
@@ -248,7 +248,7 @@
             }
         }
 
-        [SoapHeader("ShdValue"), SoapDocumentMethod("http://gameserver.example:7069/P_HALL_OF_HERO_TOP_INFO_R", RequestNamespace="http://gameserver.example:7069", ResponseNamespace="http://gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Bare)]
+        [SoapHeader("ShdValue"), SoapDocumentMethod("http://gameserver.example:7069/P_HALL_OF_HERO_TOP_INFO_R", RequestNamespace="http://gameserver.example:7069", ResponseNamespace="http://gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public o_hall_of_hero_top_info_r P_HALL_OF_HERO_TOP_INFO_R(i_hall_of_hero_top_info_r input)
         {
             // Read call. It blocks until the reply or the timeout.
@@ -288,7 +288,7 @@
             }
         }
 
-        [SoapHeader("ShdValue"), SoapDocumentMethod("http://gameserver.example:7069/P_HALL_OF_HERO_RANK_INFO_R", RequestNamespace="http://gameserver.example:7069", ResponseNamespace="http://gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Bare)]
+        [SoapHeader("ShdValue"), SoapDocumentMethod("http://gameserver.example:7069/P_HALL_OF_HERO_RANK_INFO_R", RequestNamespace="http://gameserver.example:7069", ResponseNamespace="http://gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public o_hall_of_hero_rank_info_r P_HALL_OF_HERO_RANK_INFO_R(i_hall_of_hero_rank_info_r input)
         {
             // Read call. It blocks until the reply or the timeout.
@@ -328,7 +328,7 @@
             }
         }
 
-        [SoapHeader("ShdValue"), SoapDocumentMethod("http://gameserver.example:7069/P_HALL_OF_HERO_VOTE_AND_IMG_INFO_R", RequestNamespace="http://gameserver.example:7069", ResponseNamespace="http://gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Bare)]
+        [SoapHeader("ShdValue"), SoapDocumentMethod("http://gameserver.example:7069/P_HALL_OF_HERO_VOTE_AND_IMG_INFO_R", RequestNamespace="http://gameserver.example:7069", ResponseNamespace="http://gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public o_hall_of_hero_vote_and_img_info_r P_HALL_OF_HERO_VOTE_AND_IMG_INFO_R(i_hall_of_hero_vote_and_img_info_r input)
         {
             // Read call. It blocks until the reply or the timeout.
@@ -372,7 +372,7 @@
         /// This update call sends the same ShdValue header as the read calls. The proxy holds no
         /// local state that changes as a result.
         /// </summary>
-        [SoapDocumentMethod("http://gameserver.example:7069/P_HALL_OF_HERO_VOTE_U", RequestNamespace="http://gameserver.example:7069", ResponseNamespace="http://gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Bare), SoapHeader("ShdValue")]
+        [SoapDocumentMethod("http://gameserver.example:7069/P_HALL_OF_HERO_VOTE_U", RequestNamespace="http://gameserver.example:7069", ResponseNamespace="http://gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped), SoapHeader("ShdValue")]
         public o_hall_of_hero_vote_u P_HALL_OF_HERO_VOTE_U(i_hall_of_hero_vote_u input)
         {
             // A timeout here does not tell whether the vote reached the server. Repeating the call
@@ -413,7 +413,7 @@
             }
         }
 
-        [SoapDocumentMethod("http://gameserver.example:7069/P_HALL_OF_HERO_PARTY_INFO_R", RequestNamespace="http://gameserver.example:7069", ResponseNamespace="http://gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Bare), SoapHeader("ShdValue")]
+        [SoapDocumentMethod("http://gameserver.example:7069/P_HALL_OF_HERO_PARTY_INFO_R", RequestNamespace="http://gameserver.example:7069", ResponseNamespace="http://gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped), SoapHeader("ShdValue")]
         public o_hall_of_hero_party_info_r P_HALL_OF_HERO_PARTY_INFO_R(i_hall_of_hero_party_info_r input)
         {
             // Read call. It blocks until the reply or the timeout.
@@ -457,7 +457,7 @@
         /// Update call. Like the vote, repeating it after a timeout sends a second, independent
         /// request.
         /// </summary>
-        [SoapDocumentMethod("http://gameserver.example:7069/P_HALL_OF_HERO_PARTY_INFO_U", RequestNamespace="http://gameserver.example:7069", ResponseNamespace="http://gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Bare), SoapHeader("ShdValue")]
+        [SoapDocumentMethod("http://gameserver.example:7069/P_HALL_OF_HERO_PARTY_INFO_U", RequestNamespace="http://gameserver.example:7069", ResponseNamespace="http://gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped), SoapHeader("ShdValue")]
         public o_hall_of_hero_party_info_u P_HALL_OF_HERO_PARTY_INFO_U(i_hall_of_hero_party_info_u input)
         {
             // A fault raised by the server comes back as an exception.
@@ -500,7 +500,7 @@
         /// <summary>
         /// This operation takes no request body. The ShdValue header is still sent.
         /// </summary>
-        [SoapHeader("ShdValue"), SoapDocumentMethod("http://gameserver.example:7069/P_SERVER_TIME", RequestNamespace="http://gameserver.example:7069", ResponseNamespace="http://gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Bare)]
+        [SoapHeader("ShdValue"), SoapDocumentMethod("http://gameserver.example:7069/P_SERVER_TIME", RequestNamespace="http://gameserver.example:7069", ResponseNamespace="http://gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public o_server_time P_SERVER_TIME()
         {
             // The array is empty, not null, because the operation has no parameters. The result is

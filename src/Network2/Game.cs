@@ -29,12 +29,12 @@
         }
 
         /// <summary>
-        /// Bare parameter style puts the single input object directly as the SOAP body, so the
-        /// parameter's serialised root element must match what the server expects.
+        /// Wrapped parameter style puts the single input object inside an element named after the
+        /// operation, so that wrapper and the parameter name must match what the server expects.
         /// SoapHeader("ShdValue") sends the member named ShdValue as a header with every call to
         /// this method.
         /// </summary>
-        [SoapDocumentMethod("http://dev.gameserver.example:7069/ReadEventDayOfWeekShop", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Bare), SoapHeader("ShdValue")]
+        [SoapDocumentMethod("http://dev.gameserver.example:7069/ReadEventDayOfWeekShop", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped), SoapHeader("ShdValue")]
         public o_ReadEventDayOfWeekShop ReadEventDayOfWeekShop()
         {
             // This call sends no arguments, so an empty array is passed. Element 0 of the result
@@ -105,7 +105,7 @@
         /// The action and method names are sent exactly as written, so the server has to publish
         /// the same spelling. Renaming any of them breaks the call.
         /// </summary>
-        [SoapDocumentMethod("http://dev.gameserver.example:7069/P_USER_LEVEL_EXTENTION_USE", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Bare), SoapHeader("ShdValue")]
+        [SoapDocumentMethod("http://dev.gameserver.example:7069/P_USER_LEVEL_EXTENTION_USE", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped), SoapHeader("ShdValue")]
         public o_user_level_extention_use P_USER_LEVEL_EXTENTION_USE(i_user_level_extention_use input)
         {
             // The input is wrapped as the only element of the argument array. A null input is
@@ -163,7 +163,7 @@
         /// The attribute order here differs from the methods above, but attribute order has no
         /// effect. The header and binding work the same way.
         /// </summary>
-        [SoapHeader("ShdValue"), SoapDocumentMethod("http://dev.gameserver.example:7069/P_USER_LEVEL_EXTENTION_RESET", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Bare)]
+        [SoapHeader("ShdValue"), SoapDocumentMethod("http://dev.gameserver.example:7069/P_USER_LEVEL_EXTENTION_RESET", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public o_user_level_extention_reset P_USER_LEVEL_EXTENTION_RESET(i_user_level_extention_reset input)
         {
             // Element 0 is cast to the reset result type, so a mismatch between the server schema
@@ -212,7 +212,7 @@
         /// The SOAP action string, the name passed to Invoke and the method name all have to stay
         /// the same, because Invoke looks up this method's metadata by that name.
         /// </summary>
-        [SoapDocumentMethod("http://dev.gameserver.example:7069/P_CHARACTER_SOUL_STONE_E", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Bare), SoapHeader("ShdValue")]
+        [SoapDocumentMethod("http://dev.gameserver.example:7069/P_CHARACTER_SOUL_STONE_E", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped), SoapHeader("ShdValue")]
         public o_soul_stone_extraction P_CHARACTER_SOUL_STONE_E(i_soul_stone_extraction input)
         {
             return (o_soul_stone_extraction) base.Invoke("P_CHARACTER_SOUL_STONE_E", new object[] { input })[0];
@@ -256,10 +256,10 @@
         }
 
         /// <summary>
-        /// The soul stone draw call. It uses the same header and bare literal binding as the rest
+        /// The soul stone draw call. It uses the same header and wrapped literal binding as the rest
         /// of the proxy.
         /// </summary>
-        [SoapHeader("ShdValue"), SoapDocumentMethod("http://dev.gameserver.example:7069/P_CHARACTER_SOUL_STONE_G", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Bare)]
+        [SoapHeader("ShdValue"), SoapDocumentMethod("http://dev.gameserver.example:7069/P_CHARACTER_SOUL_STONE_G", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public o_soul_stone_gacha P_CHARACTER_SOUL_STONE_G(i_soul_stone_gacha input)
         {
             return (o_soul_stone_gacha) base.Invoke("P_CHARACTER_SOUL_STONE_G", new object[] { input })[0];
@@ -306,7 +306,7 @@
         /// Retry call for a soul stone draw. The request type is i_soul_stone_gacha_retry_u and the
         /// response type is o_soul_stone_gacha_retry_u.
         /// </summary>
-        [SoapHeader("ShdValue"), SoapDocumentMethod("http://dev.gameserver.example:7069/P_CHARACTER_SOUL_STONE_GACHA_RETRY_U", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Bare)]
+        [SoapHeader("ShdValue"), SoapDocumentMethod("http://dev.gameserver.example:7069/P_CHARACTER_SOUL_STONE_GACHA_RETRY_U", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public o_soul_stone_gacha_retry_u P_CHARACTER_SOUL_STONE_GACHA_RETRY_U(i_soul_stone_gacha_retry_u input)
         {
             return (o_soul_stone_gacha_retry_u) base.Invoke("P_CHARACTER_SOUL_STONE_GACHA_RETRY_U", new object[] { input })[0];
@@ -353,7 +353,7 @@
         /// The type names here use "soulstone" while the method names use "SOUL_STONE". Both are
         /// kept as the server contract defines them.
         /// </summary>
-        [SoapHeader("ShdValue"), SoapDocumentMethod("http://dev.gameserver.example:7069/P_CHARACTER_SOUL_STONE_GACHA_CHOICE_U", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Bare)]
+        [SoapHeader("ShdValue"), SoapDocumentMethod("http://dev.gameserver.example:7069/P_CHARACTER_SOUL_STONE_GACHA_CHOICE_U", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public o_character_soulstone_gacha_choice_u P_CHARACTER_SOUL_STONE_GACHA_CHOICE_U(i_character_soulstone_gacha_choice_u input)
         {
             return (o_character_soulstone_gacha_choice_u) base.Invoke("P_CHARACTER_SOUL_STONE_GACHA_CHOICE_U", new object[] { input })[0];
@@ -399,7 +399,7 @@
         /// <summary>
         /// Crush call for top-tier characters, which returns o_ultimate_crush.
         /// </summary>
-        [SoapHeader("ShdValue"), SoapDocumentMethod("http://dev.gameserver.example:7069/P_CHARACTER_ULTIMATE_C", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Bare)]
+        [SoapHeader("ShdValue"), SoapDocumentMethod("http://dev.gameserver.example:7069/P_CHARACTER_ULTIMATE_C", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public o_ultimate_crush P_CHARACTER_ULTIMATE_C(i_ultimate_crush input)
         {
             return (o_ultimate_crush) base.Invoke("P_CHARACTER_ULTIMATE_C", new object[] { input })[0];
@@ -445,7 +445,7 @@
         /// <summary>
         /// Enchant call for top-tier characters, which returns o_ultimate_enchant.
         /// </summary>
-        [SoapDocumentMethod("http://dev.gameserver.example:7069/P_CHARACTER_ULTIMATE_U", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Bare), SoapHeader("ShdValue")]
+        [SoapDocumentMethod("http://dev.gameserver.example:7069/P_CHARACTER_ULTIMATE_U", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped), SoapHeader("ShdValue")]
         public o_ultimate_enchant P_CHARACTER_ULTIMATE_U(i_ultimate_enchant input)
         {
             return (o_ultimate_enchant) base.Invoke("P_CHARACTER_ULTIMATE_U", new object[] { input })[0];
@@ -492,7 +492,7 @@
         /// Nickname check. The blocking form holds up the calling thread until the server answers,
         /// so on Unity's main thread it freezes the frame.
         /// </summary>
-        [SoapHeader("ShdValue"), SoapDocumentMethod("http://dev.gameserver.example:7069/P_NICK_NAME_CHECK", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Bare)]
+        [SoapHeader("ShdValue"), SoapDocumentMethod("http://dev.gameserver.example:7069/P_NICK_NAME_CHECK", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public o_nick_name_check P_NICK_NAME_CHECK(i_nick_name_check input)
         {
             return (o_nick_name_check) base.Invoke("P_NICK_NAME_CHECK", new object[] { input })[0];
@@ -538,7 +538,7 @@
         /// <summary>
         /// Locks characters against selling. The input's serialised root is the whole SOAP body.
         /// </summary>
-        [SoapHeader("ShdValue"), SoapDocumentMethod("http://dev.gameserver.example:7069/P_CHARACTER_PROHIBIT_SELLING", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Bare)]
+        [SoapHeader("ShdValue"), SoapDocumentMethod("http://dev.gameserver.example:7069/P_CHARACTER_PROHIBIT_SELLING", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public o_character_prohibit_selling P_CHARACTER_PROHIBIT_SELLING(i_character_prohibit_selling input)
         {
             return (o_character_prohibit_selling) base.Invoke("P_CHARACTER_PROHIBIT_SELLING", new object[] { input })[0];
@@ -584,7 +584,7 @@
         /// <summary>
         /// Starts a premium lucky box. Only the blocking form is defined in this file.
         /// </summary>
-        [SoapDocumentMethod("http://dev.gameserver.example:7069/P_PREMIUM_LUCKYBOX_START", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Bare), SoapHeader("ShdValue")]
+        [SoapDocumentMethod("http://dev.gameserver.example:7069/P_PREMIUM_LUCKYBOX_START", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped), SoapHeader("ShdValue")]
         public o_premium_luckybox_start P_PREMIUM_LUCKYBOX_START(i_premium_luckybox_start input)
         {
             // Blocks until the server responds. Any SOAP fault comes back as an exception instead

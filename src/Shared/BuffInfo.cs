@@ -1,4 +1,5 @@
 using System;
+using System.Text;
 
 /// <summary>
 /// An active buff of the player: bought in the shop, given by an event (bEvent) or by the clan
@@ -78,5 +79,42 @@ public class BuffInfo
 			TimeSpan left = expire_time - DateTime.Now;
 			return TimeHelper.StringFromSeconds(left.TotalSeconds > 0 ? (int)left.TotalSeconds : 0);
 		}
+	}
+
+	/// <summary>
+	/// The event's period, start_time ~ end_time, in months, days, hours and minutes; an hour or a
+	/// minute of zero is left out.
+	/// </summary>
+	public string event_time
+	{
+		get { return period(true); }
+	}
+
+	/// <summary>
+	/// The event's period in months and days only.
+	/// </summary>
+	public string event_time_MonthDay
+	{
+		get { return period(false); }
+	}
+
+	// Empty for an event without a period (use_period other than 1).
+	private string period(bool withTime)
+	{
+		if (use_period != 1)
+			return string.Empty;
+		return moment(start_time, withTime) + " ~ " + moment(end_time, withTime);
+	}
+
+	private static string moment(DateTime time, bool withTime)
+	{
+		StringBuilder sb = new StringBuilder();
+		sb.Append(time.Month).Append(LocaleString.Find("Common.Month")).Append(" ");
+		sb.Append(time.Day).Append(LocaleString.Find("Common.Day"));
+		if (withTime && time.Hour != 0)
+			sb.Append(" ").Append(time.Hour).Append(LocaleString.Find("Common.Hour_1"));
+		if (withTime && time.Minute != 0)
+			sb.Append(" ").Append(time.Minute).Append(LocaleString.Find("Common.Minute"));
+		return sb.ToString();
 	}
 }

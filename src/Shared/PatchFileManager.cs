@@ -15,7 +15,7 @@ public class PatchInfo
 	public class Flyweight
 	{
 		public string FilePath;
-		public long FileSize;
+		public int FileSize;
 		public int Version;
 	}
 
@@ -32,7 +32,7 @@ public class PatchInfo
 				string[] fields = line.Split('\t');
 				if (fields.Length < 3)
 					continue;
-				Flyweight file = new Flyweight { FilePath = fields[0], FileSize = long.Parse(fields[1]), Version = int.Parse(fields[2]) };
+				Flyweight file = new Flyweight { FilePath = fields[0], FileSize = int.Parse(fields[1]), Version = int.Parse(fields[2]) };
 				Files[file.FilePath] = file;
 			}
 		}

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,20 +10,23 @@ public class FixedLoops
 {
 	public static IEnumerable<float> LinearFactor(float Duration, float multiply = 1f)
 	{
-		if (Duration == 0f)
-			yield break;
-		for (float time = 0; time < Duration; time += Time.fixedDeltaTime)
-			yield return (time * multiply) / Duration;
-		yield return 1f;
+		return Factor(Duration, t => t * multiply, time => time + Time.fixedDeltaTime);
 	}
 
 	public static IEnumerable<float> SinFactor(float Duration, float multiply = 1f)
 	{
+		return Factor(Duration, t => Mathf.Sin(t * multiply * Mathf.PI * 0.5f), time => time + Time.fixedDeltaTime);
+	}
+
+	/// <summary>
+	/// shape of the elapsed share of Duration at each step, then 1; nothing for a zero Duration.
+	/// </summary>
+	internal static IEnumerable<float> Factor(float Duration, Func<float, float> shape, Func<float, float> next)
+	{
 		if (Duration == 0f)
 			yield break;
-		float mul = multiply * Mathf.PI * 0.5f;
-		for (float time = 0; time < Duration; time += Time.fixedDeltaTime)
-			yield return Mathf.Sin((time * mul) / Duration);
+		for (float time = 0; time < Duration; time = next(time))
+			yield return shape(time / Duration);
 		yield return 1f;
 	}
 }
@@ -35,22 +39,18 @@ public class RealTimeLoops
 {
 	public static IEnumerable<float> LinearFactor(float Duration, float multiply = 1f)
 	{
-		if (Duration == 0f)
-			yield break;
-		float begin = Time.realtimeSinceStartup;
-		for (float time = 0; time < Duration; time = Time.realtimeSinceStartup - begin)
-			yield return (time * multiply) / Duration;
-		yield return 1f;
+		return RealTime(Duration, t => t * multiply);
 	}
 
 	public static IEnumerable<float> SinFactor(float Duration, float multiply = 1f)
 	{
-		if (Duration == 0f)
-			yield break;
-		float mul = multiply * Mathf.PI * 0.5f;
+		return RealTime(Duration, t => Mathf.Sin(t * multiply * Mathf.PI * 0.5f));
+	}
+
+	static IEnumerable<float> RealTime(float Duration, Func<float, float> shape)
+	{
 		float begin = Time.realtimeSinceStartup;
-		for (float time = 0; time < Duration; time = Time.realtimeSinceStartup - begin)
-			yield return Mathf.Sin((time * mul) / Duration);
-		yield return 1f;
+		foreach (float factor in FixedLoops.Factor(Duration, shape, time => Time.realtimeSinceStartup - begin))
+			yield return factor;
 	}
 }

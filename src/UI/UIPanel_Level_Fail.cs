@@ -2,8 +2,8 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Result panel of a lost level: the background fades in, the fail banner follows, then the panel
-/// fades out and sets isDone, which the level waits for. With the close button shown (for the
+/// Result panel of a lost level: the background fades in, the fail banner follows, and a second
+/// later the panel sets isDone, which the level waits for. With the close button shown (for the
 /// giant boss, or by ShowButtonClose) it stays until OnClick_Close. UIPanel_Level_Lose plays its
 /// own sequence through Coroutine_LevelFail.
 /// </summary>
@@ -90,19 +90,6 @@ public class UIPanel_Level_Fail : MonoBehaviour
 
 		yield return new WaitForSeconds(1f);
 		// With the close button showing, OnClick_Close ends the panel.
-		if (nodeButtonClose.activeSelf)
-			yield break;
-
-		foreach (float factor in FixedLoops.SinFactor(0.5f, 1f))
-		{
-			backgroundSprite.alpha = 1f - factor;
-			backgroundSprite_L.alpha = 1f - factor;
-			backgroundSprite_R.alpha = 1f - factor;
-			levelFailSprite.alpha = 1f - factor;
-			graySprite.alpha = (1f - factor) * 0.3f;
-			yield return new WaitForFixedUpdate();
-		}
-
 		if (!nodeButtonClose.activeSelf)
 			isDone = true;
 	}

@@ -13,8 +13,8 @@ namespace GameServer
     /// <summary>
     /// Speaks the project's packet frame. A match request is answered, synced and completed with
     /// this same server as the play server; in the room every client packet comes back as the
-    /// room's notice (a room of one), and the battle steps follow the client's own reports. A raid
-    /// packet is answered under the next code (its SA or SN) with the same body.
+    /// room's notice (a room of one), and the battle steps follow the client's own reports. Raid
+    /// packets go to RaidRoom.
     /// </summary>
     public class MatchServer : IDisposable
     {
@@ -22,6 +22,7 @@ namespace GameServer
         public const long OpponentUserNo = 2000001;
 
         readonly TcpListener listener;
+        readonly RaidRoom raid = new RaidRoom();
         public int Port { get; private set; }
 
         public MatchServer(int port)
@@ -133,7 +134,8 @@ namespace GameServer
                     if (group == Code.HiCode.Play)
                         yield return Echo(code, packet);
                     else if (group == Code.HiCode.RaidMatch || group == Code.HiCode.RaidBattle)
-                        yield return Echo(code + 1, packet); // the raid's answer or notice of the same message
+                        foreach (Writer w in raid.Answer(code, packet))
+                            yield return w;
                     break;
             }
         }
@@ -146,7 +148,7 @@ namespace GameServer
         }
 
         /// <summary>The same body under another code.</summary>
-        static Writer Echo(uint code, byte[] packet)
+        internal static Writer Echo(uint code, byte[] packet)
         {
             Writer w = new Writer(code);
             foreach (byte b in packet.Skip(Frame.HeaderSize))

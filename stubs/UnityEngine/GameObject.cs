@@ -58,6 +58,17 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component { return (T)ObjectModel.AddComponent(this, typeof(T)); }
         public Component AddComponent(Type componentType) { return ObjectModel.AddComponent(this, componentType); }
 
+        // The old by-name form: the class is looked up in the loaded assemblies.
+        public Component AddComponent(string className)
+        {
+            foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type type = assembly.GetType(className, false);
+                if (type != null) return ObjectModel.AddComponent(this, type);
+            }
+            return ObjectModel.AddComponent(this, (Type)null);
+        }
+
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
         public Component GetComponent(Type type)

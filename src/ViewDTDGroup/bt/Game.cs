@@ -28,14 +28,14 @@
         /// header is sent without it.
         /// </summary>
         [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_WAVE_ROUND_END_U", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_WAVE_ROUND_END_U", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public o_wave_round_end_u P_GAME_WAVE_ROUND_END_U(i_wave_round_end_u input) {
             // The string must match the name of this method, because the base class looks up its
             // SOAP metadata by that name. Renaming the C# method without changing this string
             // breaks the call at run time.
             object[] results = this.Invoke("P_GAME_WAVE_ROUND_END_U", new object[] {
                         input});
-            // With Bare parameter style the response body carries a single element, so the result
+            // The wrapped response element carries a single result element, so the result
             // array has exactly one entry. A server fault is thrown out of Invoke and never
             // reaches this cast.
             return ((o_wave_round_end_u)(results[0]));
@@ -92,7 +92,7 @@
         /// regenerated.
         /// </summary>
         [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_WAVE_ROUND_END_v20", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_WAVE_ROUND_END_v20", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public o_game_wave_round_end_v25 P_GAME_WAVE_ROUND_END_v20(i_game_wave_round_end_v20 input) {
             // The operation name sent here is the v20 one, whatever reply type the cast below
             // expects.
@@ -146,10 +146,10 @@
         }
 
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_TOWER_ROUND_START", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_TOWER_ROUND_START", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
         public o_game_tower_round_start P_GAME_TOWER_ROUND_START(i_game_tower_round_start input) {
-            // The tower round start uses the same ShdValue header and Bare literal style as the
+            // The tower round start uses the same ShdValue header and Wrapped literal style as the
             // wave calls.
             object[] results = this.Invoke("P_GAME_TOWER_ROUND_START", new object[] {
                         input});
@@ -194,7 +194,7 @@
         /// o_game_round_reward_v19 types. A change to either type affects both modes.
         /// </summary>
         [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_TOWER_ROUND_REWARD", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_TOWER_ROUND_REWARD", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public o_game_round_reward_v19 P_GAME_TOWER_ROUND_REWARD(i_game_round_reward_v19 input) {
             // The request and reply types are shared with P_GAME_PIG_ROUND_REWARD, and only this
             // operation name sends the call to the tower endpoint.
@@ -240,10 +240,10 @@
 
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_TOWER_ROUND_END", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_TOWER_ROUND_END", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public o_game_tower_round_end P_GAME_TOWER_ROUND_END(i_game_tower_round_end input) {
-            // The single input object is the whole request body, because the parameter style is
-            // Bare.
+            // The single input object goes inside the operation's wrapper element, because the
+            // parameter style is Wrapped.
             object[] results = this.Invoke("P_GAME_TOWER_ROUND_END", new object[] {
                         input});
             return ((o_game_tower_round_end)(results[0]));
@@ -283,7 +283,7 @@
         }
 
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_PLAY_BOARD_R_V21", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_PLAY_BOARD_R_V21", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
         public o_game_play_board_r P_GAME_PLAY_BOARD_R_V21(i_game_play_board_r input) {
             // The method name carries V21, but both the request and the reply use the unversioned
@@ -330,7 +330,7 @@
 
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_RECORD_HISTORYFLAGS_U", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_RECORD_HISTORYFLAGS_U", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public o_game_record_historyflags_u P_GAME_RECORD_HISTORYFLAGS_U(i_game_record_historyflags_u input) {
             // A null input is sent as an empty request body and is not rejected on the client
             // side. How the server treats it isn't shown here.
@@ -374,7 +374,7 @@
 
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_RECORD_FRIENDSHIP_POINT_U", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_RECORD_FRIENDSHIP_POINT_U", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public o_game_record_friendship_point_u P_GAME_RECORD_FRIENDSHIP_POINT_U(i_game_record_friendship_point_u input) {
             // The call blocks the calling thread until the reply arrives or the timeout expires.
             // On the Unity main thread, prefer the Begin/End or Async form.
@@ -417,7 +417,7 @@
         }
 
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/GAME_EVENT_R", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/GAME_EVENT_R", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
         public o_game_event_r GAME_EVENT_R(i_game_event_r input) {
             // This operation name has no P_ prefix, unlike the others. The string must match the
@@ -462,7 +462,7 @@
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_PIG_ROUND_START", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_PIG_ROUND_START", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public o_game_pig_round_start P_GAME_PIG_ROUND_START(i_game_pig_round_start input) {
             // The pig round start uses the same request pattern as the other round start calls.
             // The header must be set before calling.
@@ -506,7 +506,7 @@
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_PIG_ROUND_REWARD", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_PIG_ROUND_REWARD", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public o_game_round_reward_v19 P_GAME_PIG_ROUND_REWARD(i_game_round_reward_v19 input) {
             // Shares its types with the tower reward. Only this operation name sends the call to
             // the pig reward endpoint.
@@ -552,7 +552,7 @@
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_PIG_ROUND_END", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_PIG_ROUND_END", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public o_game_pig_round_end P_GAME_PIG_ROUND_END(i_game_pig_round_end input) {
             // The single reply element is cast to o_game_pig_round_end. A mismatch between the
             // reply and this type fails inside Invoke during deserialization.

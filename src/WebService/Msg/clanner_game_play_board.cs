@@ -9,12 +9,12 @@ System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.examp
 public class clanner_game_play_board {
     private int p_coinField;
     private long passed_secField;
-    private int game_typeField;
+    private string game_typeField;
     
     public clanner_game_play_board() {
     }
     
     public int p_coin { get { return this.p_coinField; } set { this.p_coinField = value; } }
     public long passed_sec { get { return this.passed_secField; } set { this.passed_secField = value; } }
-    public int game_type { get { return this.game_typeField; } set { this.game_typeField = value; } }
+    public string game_type { get { return this.game_typeField; } set { this.game_typeField = value; } }
 }

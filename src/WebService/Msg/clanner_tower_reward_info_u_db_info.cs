@@ -7,10 +7,10 @@ System.ComponentModel.DesignerCategoryAttribute("code"),
 System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.example:7069")]
 [System.SerializableAttribute()]
 public class clanner_tower_reward_info_u_db_info {
-    private uint o_cur_gemstoneField;
+    private int o_cur_gemstoneField;
     
     public clanner_tower_reward_info_u_db_info() {
     }
     
-    public uint o_cur_gemstone { get { return this.o_cur_gemstoneField; } set { this.o_cur_gemstoneField = value; } }
+    public int o_cur_gemstone { get { return this.o_cur_gemstoneField; } set { this.o_cur_gemstoneField = value; } }
 }

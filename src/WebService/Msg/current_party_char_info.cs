@@ -24,8 +24,9 @@ public class current_party_char_info {
     private long char_noField;
     private int char_levelField;
     private int enchant_levelField;
-    private int enchant_level2Field;
+    private byte enchant_level2Field;
     private int slot_noField;
+    private int group_noField;
     
     public current_party_char_info() {
     }
@@ -47,6 +48,7 @@ public class current_party_char_info {
     public long char_no { get { return this.char_noField; } set { this.char_noField = value; } }
     public int char_level { get { return this.char_levelField; } set { this.char_levelField = value; } }
     public int enchant_level { get { return this.enchant_levelField; } set { this.enchant_levelField = value; } }
-    public int enchant_level2 { get { return this.enchant_level2Field; } set { this.enchant_level2Field = value; } }
+    public byte enchant_level2 { get { return this.enchant_level2Field; } set { this.enchant_level2Field = value; } }
     public int slot_no { get { return this.slot_noField; } set { this.slot_noField = value; } }
+    public int group_no { get { return this.group_noField; } set { this.group_noField = value; } }
 }

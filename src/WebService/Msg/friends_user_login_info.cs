@@ -14,6 +14,9 @@ public class friends_user_login_info {
     private string nick_nameField;
     private int invite_count_todayField;
     private int invite_countField;
+    private string public_dataField;
+    private string img_link_urlField;
+    private int user_levelField;
     private System.DateTime delete_upt_timeField;
     private System.DateTime gift_upt_timeField;
     private System.DateTime battle_upt_timeField;
@@ -29,6 +32,9 @@ public class friends_user_login_info {
     public string nick_name { get { return this.nick_nameField; } set { this.nick_nameField = value; } }
     public int invite_count_today { get { return this.invite_count_todayField; } set { this.invite_count_todayField = value; } }
     public int invite_count { get { return this.invite_countField; } set { this.invite_countField = value; } }
+    public string public_data { get { return this.public_dataField; } set { this.public_dataField = value; } }
+    public string img_link_url { get { return this.img_link_urlField; } set { this.img_link_urlField = value; } }
+    public int user_level { get { return this.user_levelField; } set { this.user_levelField = value; } }
     public System.DateTime delete_upt_time { get { return this.delete_upt_timeField; } set { this.delete_upt_timeField = value; } }
     public System.DateTime gift_upt_time { get { return this.gift_upt_timeField; } set { this.gift_upt_timeField = value; } }
     public System.DateTime battle_upt_time { get { return this.battle_upt_timeField; } set { this.battle_upt_timeField = value; } }

@@ -26,7 +26,7 @@ public class game_round_reward_bygem_db_info {
     private int o_cur_exp_potion1Field;
     private int o_cur_exp_potion2Field;
     private int o_cur_exp_potion3Field;
-    private arena_item_info o_item_infoField;
+    private game_round_reward_bygem_db_info_item_info o_item_infoField;
     
     public game_round_reward_bygem_db_info() {
     }
@@ -50,5 +50,5 @@ public class game_round_reward_bygem_db_info {
     public int o_cur_exp_potion1 { get { return this.o_cur_exp_potion1Field; } set { this.o_cur_exp_potion1Field = value; } }
     public int o_cur_exp_potion2 { get { return this.o_cur_exp_potion2Field; } set { this.o_cur_exp_potion2Field = value; } }
     public int o_cur_exp_potion3 { get { return this.o_cur_exp_potion3Field; } set { this.o_cur_exp_potion3Field = value; } }
-    public arena_item_info o_item_info { get { return this.o_item_infoField; } set { this.o_item_infoField = value; } }
+    public game_round_reward_bygem_db_info_item_info o_item_info { get { return this.o_item_infoField; } set { this.o_item_infoField = value; } }
 }

@@ -30,7 +30,7 @@ public class game_round_reward_v19_db_info {
     private int o_cur_luck_box_L2Field;
     private int o_cur_luck_box_L3Field;
     private uint o_cur_soul_stoneField;
-    private arena_item_info o_item_infoField;
+    private game_round_reward_v19_db_info_item_info o_item_infoField;
     
     public game_round_reward_v19_db_info() {
     }
@@ -58,5 +58,5 @@ public class game_round_reward_v19_db_info {
     public int o_cur_luck_box_L2 { get { return this.o_cur_luck_box_L2Field; } set { this.o_cur_luck_box_L2Field = value; } }
     public int o_cur_luck_box_L3 { get { return this.o_cur_luck_box_L3Field; } set { this.o_cur_luck_box_L3Field = value; } }
     public uint o_cur_soul_stone { get { return this.o_cur_soul_stoneField; } set { this.o_cur_soul_stoneField = value; } }
-    public arena_item_info o_item_info { get { return this.o_item_infoField; } set { this.o_item_infoField = value; } }
+    public game_round_reward_v19_db_info_item_info o_item_info { get { return this.o_item_infoField; } set { this.o_item_infoField = value; } }
 }

@@ -11,7 +11,7 @@ public class i_game_round_reward_v25 {
     private long i_user_noField;
     private string xhashField;
     private int i_cleared_stageField;
-    private int i_game_noField;
+    private long i_game_noField;
     
     public i_game_round_reward_v25() {
     }
@@ -20,5 +20,5 @@ public class i_game_round_reward_v25 {
     public long i_user_no { get { return this.i_user_noField; } set { this.i_user_noField = value; } }
     public string xhash { get { return this.xhashField; } set { this.xhashField = value; } }
     public int i_cleared_stage { get { return this.i_cleared_stageField; } set { this.i_cleared_stageField = value; } }
-    public int i_game_no { get { return this.i_game_noField; } set { this.i_game_noField = value; } }
+    public long i_game_no { get { return this.i_game_noField; } set { this.i_game_noField = value; } }
 }

@@ -15,7 +15,7 @@ public class i_minor_arena_round_start_u {
     private int i_user_rmdField;
     private string xhashField;
     private long i_target_user_noField;
-    private int i_target_user_levelField;
+    private short i_target_user_levelField;
     
     public i_minor_arena_round_start_u() {
     }
@@ -28,5 +28,5 @@ public class i_minor_arena_round_start_u {
     public int i_user_rmd { get { return this.i_user_rmdField; } set { this.i_user_rmdField = value; } }
     public string xhash { get { return this.xhashField; } set { this.xhashField = value; } }
     public long i_target_user_no { get { return this.i_target_user_noField; } set { this.i_target_user_noField = value; } }
-    public int i_target_user_level { get { return this.i_target_user_levelField; } set { this.i_target_user_levelField = value; } }
+    public short i_target_user_level { get { return this.i_target_user_levelField; } set { this.i_target_user_levelField = value; } }
 }

@@ -9,12 +9,12 @@ System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.examp
 public class i_soul_stone_gacha {
     private long i_user_noField;
     private byte i_stepField;
-    private int selectHeroListField;
+    private selectHero_elem[] selectHeroListField;
     
     public i_soul_stone_gacha() {
     }
     
     public long i_user_no { get { return this.i_user_noField; } set { this.i_user_noField = value; } }
     public byte i_step { get { return this.i_stepField; } set { this.i_stepField = value; } }
-    public int selectHeroList { get { return this.selectHeroListField; } set { this.selectHeroListField = value; } }
+    public selectHero_elem[] selectHeroList { get { return this.selectHeroListField; } set { this.selectHeroListField = value; } }
 }

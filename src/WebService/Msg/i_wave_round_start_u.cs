@@ -10,7 +10,7 @@ public class i_wave_round_start_u {
     private long i_user_noField;
     private byte i_stage_noField;
     private System.DateTime i_game_start_timeField;
-    private int i_game_noField;
+    private long i_game_noField;
     
     public i_wave_round_start_u() {
     }
@@ -18,5 +18,5 @@ public class i_wave_round_start_u {
     public long i_user_no { get { return this.i_user_noField; } set { this.i_user_noField = value; } }
     public byte i_stage_no { get { return this.i_stage_noField; } set { this.i_stage_noField = value; } }
     public System.DateTime i_game_start_time { get { return this.i_game_start_timeField; } set { this.i_game_start_timeField = value; } }
-    public int i_game_no { get { return this.i_game_noField; } set { this.i_game_noField = value; } }
+    public long i_game_no { get { return this.i_game_noField; } set { this.i_game_noField = value; } }
 }

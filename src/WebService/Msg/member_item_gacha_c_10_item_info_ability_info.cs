@@ -7,12 +7,12 @@ System.ComponentModel.DesignerCategoryAttribute("code"),
 System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.example:7069")]
 [System.SerializableAttribute()]
 public class member_item_gacha_c_10_item_info_ability_info {
-    private int tField;
+    private sbyte tField;
     private int vField;
     
     public member_item_gacha_c_10_item_info_ability_info() {
     }
     
-    public int t { get { return this.tField; } set { this.tField = value; } }
+    public sbyte t { get { return this.tField; } set { this.tField = value; } }
     public int v { get { return this.vField; } set { this.vField = value; } }
 }

@@ -53,7 +53,7 @@ public class member_login_v25_user_info {
     private uint gem_stoneField;
     private uint rand_evolution_ticketField;
     private uint soul_stoneField;
-    private uint user_levelField;
+    private int user_levelField;
     private int current_group_noField;
     private uint luckybox_keyField;
     private uint dimension_stoneField;
@@ -109,7 +109,7 @@ public class member_login_v25_user_info {
     public uint gem_stone { get { return this.gem_stoneField; } set { this.gem_stoneField = value; } }
     public uint rand_evolution_ticket { get { return this.rand_evolution_ticketField; } set { this.rand_evolution_ticketField = value; } }
     public uint soul_stone { get { return this.soul_stoneField; } set { this.soul_stoneField = value; } }
-    public uint user_level { get { return this.user_levelField; } set { this.user_levelField = value; } }
+    public int user_level { get { return this.user_levelField; } set { this.user_levelField = value; } }
     public int current_group_no { get { return this.current_group_noField; } set { this.current_group_noField = value; } }
     public uint luckybox_key { get { return this.luckybox_keyField; } set { this.luckybox_keyField = value; } }
     public uint dimension_stone { get { return this.dimension_stoneField; } set { this.dimension_stoneField = value; } }

@@ -8,11 +8,11 @@ System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.examp
 [System.SerializableAttribute()]
 public class o_buff_c {
     private int o_resultField;
-    private uint o_cur_gemstoneField;
+    private int o_cur_gemstoneField;
     
     public o_buff_c() {
     }
     
     public int o_result { get { return this.o_resultField; } set { this.o_resultField = value; } }
-    public uint o_cur_gemstone { get { return this.o_cur_gemstoneField; } set { this.o_cur_gemstoneField = value; } }
+    public int o_cur_gemstone { get { return this.o_cur_gemstoneField; } set { this.o_cur_gemstoneField = value; } }
 }

@@ -9,7 +9,7 @@ System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.examp
 public class o_character_create_buy_10_v18 {
     private int o_resultField;
     private long o_cur_moneyField;
-    private character_traning_info[] o_char_infoField;
+    private character_create_buy_10_v18_char_info[] o_char_infoField;
     private uint o_cur_gemField;
     
     public o_character_create_buy_10_v18() {
@@ -17,6 +17,6 @@ public class o_character_create_buy_10_v18 {
     
     public int o_result { get { return this.o_resultField; } set { this.o_resultField = value; } }
     public long o_cur_money { get { return this.o_cur_moneyField; } set { this.o_cur_moneyField = value; } }
-    public character_traning_info[] o_char_info { get { return this.o_char_infoField; } set { this.o_char_infoField = value; } }
+    public character_create_buy_10_v18_char_info[] o_char_info { get { return this.o_char_infoField; } set { this.o_char_infoField = value; } }
     public uint o_cur_gem { get { return this.o_cur_gemField; } set { this.o_cur_gemField = value; } }
 }

@@ -11,7 +11,7 @@ public class o_character_create_free_c {
     private int o_cur_count_dayField;
     private int o_char_indexField;
     private long o_char_noField;
-    private double o_remain_secField;
+    private int o_remain_secField;
     
     public o_character_create_free_c() {
     }
@@ -20,5 +20,5 @@ public class o_character_create_free_c {
     public int o_cur_count_day { get { return this.o_cur_count_dayField; } set { this.o_cur_count_dayField = value; } }
     public int o_char_index { get { return this.o_char_indexField; } set { this.o_char_indexField = value; } }
     public long o_char_no { get { return this.o_char_noField; } set { this.o_char_noField = value; } }
-    public double o_remain_sec { get { return this.o_remain_secField; } set { this.o_remain_secField = value; } }
+    public int o_remain_sec { get { return this.o_remain_secField; } set { this.o_remain_secField = value; } }
 }

@@ -11,7 +11,7 @@ public class o_character_evolution_cd {
     private long o_current_moneyField;
     private long o_char_noField;
     private int o_char_indexField;
-    private uint o_cur_gemstoneField;
+    private int o_cur_gemstoneField;
     
     public o_character_evolution_cd() {
     }
@@ -20,5 +20,5 @@ public class o_character_evolution_cd {
     public long o_current_money { get { return this.o_current_moneyField; } set { this.o_current_moneyField = value; } }
     public long o_char_no { get { return this.o_char_noField; } set { this.o_char_noField = value; } }
     public int o_char_index { get { return this.o_char_indexField; } set { this.o_char_indexField = value; } }
-    public uint o_cur_gemstone { get { return this.o_cur_gemstoneField; } set { this.o_cur_gemstoneField = value; } }
+    public int o_cur_gemstone { get { return this.o_cur_gemstoneField; } set { this.o_cur_gemstoneField = value; } }
 }

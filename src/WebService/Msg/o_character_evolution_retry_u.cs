@@ -10,7 +10,7 @@ public class o_character_evolution_retry_u {
     private int o_resultField;
     private long o_char_noField;
     private int o_char_indexField;
-    private uint o_cur_gemstoneField;
+    private int o_cur_gemstoneField;
     private uint o_cur_rand_evolution_ticketField;
     
     public o_character_evolution_retry_u() {
@@ -19,6 +19,6 @@ public class o_character_evolution_retry_u {
     public int o_result { get { return this.o_resultField; } set { this.o_resultField = value; } }
     public long o_char_no { get { return this.o_char_noField; } set { this.o_char_noField = value; } }
     public int o_char_index { get { return this.o_char_indexField; } set { this.o_char_indexField = value; } }
-    public uint o_cur_gemstone { get { return this.o_cur_gemstoneField; } set { this.o_cur_gemstoneField = value; } }
+    public int o_cur_gemstone { get { return this.o_cur_gemstoneField; } set { this.o_cur_gemstoneField = value; } }
     public uint o_cur_rand_evolution_ticket { get { return this.o_cur_rand_evolution_ticketField; } set { this.o_cur_rand_evolution_ticketField = value; } }
 }

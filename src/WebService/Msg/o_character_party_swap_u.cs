@@ -7,10 +7,10 @@ System.ComponentModel.DesignerCategoryAttribute("code"),
 System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.example:7069")]
 [System.SerializableAttribute()]
 public class o_character_party_swap_u {
-    private uint o_resultField;
+    private int o_resultField;
     
     public o_character_party_swap_u() {
     }
     
-    public uint o_result { get { return this.o_resultField; } set { this.o_resultField = value; } }
+    public int o_result { get { return this.o_resultField; } set { this.o_resultField = value; } }
 }

@@ -14,7 +14,7 @@ public class o_character_transcendence_ud {
     private int o_cur_elem_electricField;
     private int o_cur_elem_earthField;
     private int o_enchant_level2_eField;
-    private uint o_cur_gemstoneField;
+    private int o_cur_gemstoneField;
     
     public o_character_transcendence_ud() {
     }
@@ -26,5 +26,5 @@ public class o_character_transcendence_ud {
     public int o_cur_elem_electric { get { return this.o_cur_elem_electricField; } set { this.o_cur_elem_electricField = value; } }
     public int o_cur_elem_earth { get { return this.o_cur_elem_earthField; } set { this.o_cur_elem_earthField = value; } }
     public int o_enchant_level2_e { get { return this.o_enchant_level2_eField; } set { this.o_enchant_level2_eField = value; } }
-    public uint o_cur_gemstone { get { return this.o_cur_gemstoneField; } set { this.o_cur_gemstoneField = value; } }
+    public int o_cur_gemstone { get { return this.o_cur_gemstoneField; } set { this.o_cur_gemstoneField = value; } }
 }

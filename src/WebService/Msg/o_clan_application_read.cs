@@ -8,11 +8,11 @@ System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.examp
 [System.SerializableAttribute()]
 public class o_clan_application_read {
     private int o_resultField;
-    private clan_application_read_appl_info[] applsField;
+    private clanner_info[] applsField;
     
     public o_clan_application_read() {
     }
     
     public int o_result { get { return this.o_resultField; } set { this.o_resultField = value; } }
-    public clan_application_read_appl_info[] appls { get { return this.applsField; } set { this.applsField = value; } }
+    public clanner_info[] appls { get { return this.applsField; } set { this.applsField = value; } }
 }

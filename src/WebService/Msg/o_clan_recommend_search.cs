@@ -8,11 +8,11 @@ System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.examp
 [System.SerializableAttribute()]
 public class o_clan_recommend_search {
     private int o_resultField;
-    private clan_recommend_search_clan_info[] clan_infosField;
+    private recommend_clan_info[] clan_infosField;
     
     public o_clan_recommend_search() {
     }
     
     public int o_result { get { return this.o_resultField; } set { this.o_resultField = value; } }
-    public clan_recommend_search_clan_info[] clan_infos { get { return this.clan_infosField; } set { this.clan_infosField = value; } }
+    public recommend_clan_info[] clan_infos { get { return this.clan_infosField; } set { this.clan_infosField = value; } }
 }

@@ -8,13 +8,13 @@ System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.examp
 [System.SerializableAttribute()]
 public class o_clan_shop_arrange_r {
     private int o_resultField;
-    private clan_shop_arrange_r_info[] infosField;
+    private System.Collections.Generic.List<clan_shop_arrange> infosField;
     private clan_shop_arrange_r_purchase_info[] o_purchaseListField;
     
     public o_clan_shop_arrange_r() {
     }
     
     public int o_result { get { return this.o_resultField; } set { this.o_resultField = value; } }
-    public clan_shop_arrange_r_info[] infos { get { return this.infosField; } set { this.infosField = value; } }
+    public System.Collections.Generic.List<clan_shop_arrange> infos { get { return this.infosField; } set { this.infosField = value; } }
     public clan_shop_arrange_r_purchase_info[] o_purchaseList { get { return this.o_purchaseListField; } set { this.o_purchaseListField = value; } }
 }

@@ -16,7 +16,7 @@ public class o_clan_siege_end {
     private int o_state_remain_secField;
     private int o_cur_siege_scoreField;
     private int o_siege_castle_noField;
-    private int o_stateField;
+    private byte o_stateField;
     
     public o_clan_siege_end() {
     }
@@ -30,5 +30,5 @@ public class o_clan_siege_end {
     public int o_state_remain_sec { get { return this.o_state_remain_secField; } set { this.o_state_remain_secField = value; } }
     public int o_cur_siege_score { get { return this.o_cur_siege_scoreField; } set { this.o_cur_siege_scoreField = value; } }
     public int o_siege_castle_no { get { return this.o_siege_castle_noField; } set { this.o_siege_castle_noField = value; } }
-    public int o_state { get { return this.o_stateField; } set { this.o_stateField = value; } }
+    public byte o_state { get { return this.o_stateField; } set { this.o_stateField = value; } }
 }

@@ -16,7 +16,7 @@ public class o_clan_siege_start {
     private clan_buff[] o_clan_buffsField;
     private int o_remain_p_coinField;
     private long o_passed_secField;
-    private int o_stateField;
+    private byte o_stateField;
     
     public o_clan_siege_start() {
     }
@@ -30,5 +30,5 @@ public class o_clan_siege_start {
     public clan_buff[] o_clan_buffs { get { return this.o_clan_buffsField; } set { this.o_clan_buffsField = value; } }
     public int o_remain_p_coin { get { return this.o_remain_p_coinField; } set { this.o_remain_p_coinField = value; } }
     public long o_passed_sec { get { return this.o_passed_secField; } set { this.o_passed_secField = value; } }
-    public int o_state { get { return this.o_stateField; } set { this.o_stateField = value; } }
+    public byte o_state { get { return this.o_stateField; } set { this.o_stateField = value; } }
 }

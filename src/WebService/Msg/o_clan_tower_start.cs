@@ -11,12 +11,12 @@ public class o_clan_tower_start {
     private long o_cur_moneyField;
     private long o_game_noField;
     private System.DateTime o_game_start_timeField;
+    private member_buff[] o_active_buffsField;
+    private period_event[] o_active_eventsField;
     private clan_buff[] o_clan_buffsField;
     private int o_remain_play_coinField;
     private long o_passed_secField;
-    private uint o_cur_gemstoneField;
-    private int o_active_buffsField;
-    private int o_active_eventsField;
+    private int o_cur_gemstoneField;
     
     public o_clan_tower_start() {
     }
@@ -25,10 +25,10 @@ public class o_clan_tower_start {
     public long o_cur_money { get { return this.o_cur_moneyField; } set { this.o_cur_moneyField = value; } }
     public long o_game_no { get { return this.o_game_noField; } set { this.o_game_noField = value; } }
     public System.DateTime o_game_start_time { get { return this.o_game_start_timeField; } set { this.o_game_start_timeField = value; } }
+    public member_buff[] o_active_buffs { get { return this.o_active_buffsField; } set { this.o_active_buffsField = value; } }
+    public period_event[] o_active_events { get { return this.o_active_eventsField; } set { this.o_active_eventsField = value; } }
     public clan_buff[] o_clan_buffs { get { return this.o_clan_buffsField; } set { this.o_clan_buffsField = value; } }
     public int o_remain_play_coin { get { return this.o_remain_play_coinField; } set { this.o_remain_play_coinField = value; } }
     public long o_passed_sec { get { return this.o_passed_secField; } set { this.o_passed_secField = value; } }
-    public uint o_cur_gemstone { get { return this.o_cur_gemstoneField; } set { this.o_cur_gemstoneField = value; } }
-    public int o_active_buffs { get { return this.o_active_buffsField; } set { this.o_active_buffsField = value; } }
-    public int o_active_events { get { return this.o_active_eventsField; } set { this.o_active_eventsField = value; } }
+    public int o_cur_gemstone { get { return this.o_cur_gemstoneField; } set { this.o_cur_gemstoneField = value; } }
 }

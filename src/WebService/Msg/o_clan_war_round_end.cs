@@ -18,8 +18,8 @@ public class o_clan_war_round_end {
     private int o_cur_honor_pointField;
     private int o_add_medalField;
     private int o_is_day_changedField;
-    private int o_after_clan_scoreField;
-    private int o_before_clan_scoreField;
+    private ulong o_after_clan_scoreField;
+    private ulong o_before_clan_scoreField;
     
     public o_clan_war_round_end() {
     }
@@ -35,6 +35,6 @@ public class o_clan_war_round_end {
     public int o_cur_honor_point { get { return this.o_cur_honor_pointField; } set { this.o_cur_honor_pointField = value; } }
     public int o_add_medal { get { return this.o_add_medalField; } set { this.o_add_medalField = value; } }
     public int o_is_day_changed { get { return this.o_is_day_changedField; } set { this.o_is_day_changedField = value; } }
-    public int o_after_clan_score { get { return this.o_after_clan_scoreField; } set { this.o_after_clan_scoreField = value; } }
-    public int o_before_clan_score { get { return this.o_before_clan_scoreField; } set { this.o_before_clan_scoreField = value; } }
+    public ulong o_after_clan_score { get { return this.o_after_clan_scoreField; } set { this.o_after_clan_scoreField = value; } }
+    public ulong o_before_clan_score { get { return this.o_before_clan_scoreField; } set { this.o_before_clan_scoreField = value; } }
 }

@@ -8,11 +8,11 @@ System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.examp
 [System.SerializableAttribute()]
 public class o_clanner_read_all {
     private int o_resultField;
-    private clanner_read_all_clanner_info[] clannersField;
+    private clanner_info[] clannersField;
     
     public o_clanner_read_all() {
     }
     
     public int o_result { get { return this.o_resultField; } set { this.o_resultField = value; } }
-    public clanner_read_all_clanner_info[] clanners { get { return this.clannersField; } set { this.clannersField = value; } }
+    public clanner_info[] clanners { get { return this.clannersField; } set { this.clannersField = value; } }
 }

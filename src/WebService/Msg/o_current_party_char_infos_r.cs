@@ -26,8 +26,8 @@ public class o_current_party_char_infos_r {
     private int o_G2Field;
     private int o_G3Field;
     private int o_G4Field;
-    private current_party_char_infos_r_char_info[] char_infosField;
-    private arena_item_info[] equipItem_info_listField;
+    private current_party_char_info[] char_infosField;
+    private battle_item_info[] equipItem_info_listField;
     
     public o_current_party_char_infos_r() {
     }
@@ -51,6 +51,6 @@ public class o_current_party_char_infos_r {
     public int o_G2 { get { return this.o_G2Field; } set { this.o_G2Field = value; } }
     public int o_G3 { get { return this.o_G3Field; } set { this.o_G3Field = value; } }
     public int o_G4 { get { return this.o_G4Field; } set { this.o_G4Field = value; } }
-    public current_party_char_infos_r_char_info[] char_infos { get { return this.char_infosField; } set { this.char_infosField = value; } }
-    public arena_item_info[] equipItem_info_list { get { return this.equipItem_info_listField; } set { this.equipItem_info_listField = value; } }
+    public current_party_char_info[] char_infos { get { return this.char_infosField; } set { this.char_infosField = value; } }
+    public battle_item_info[] equipItem_info_list { get { return this.equipItem_info_listField; } set { this.equipItem_info_listField = value; } }
 }

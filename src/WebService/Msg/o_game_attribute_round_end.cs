@@ -27,7 +27,7 @@ public class o_game_attribute_round_end {
     private int o_before_elem_electric_pointField;
     private int o_before_elem_earth_pointField;
     private uint o_user_expField;
-    private uint o_user_levelField;
+    private int o_user_levelField;
     
     public o_game_attribute_round_end() {
     }
@@ -52,5 +52,5 @@ public class o_game_attribute_round_end {
     public int o_before_elem_electric_point { get { return this.o_before_elem_electric_pointField; } set { this.o_before_elem_electric_pointField = value; } }
     public int o_before_elem_earth_point { get { return this.o_before_elem_earth_pointField; } set { this.o_before_elem_earth_pointField = value; } }
     public uint o_user_exp { get { return this.o_user_expField; } set { this.o_user_expField = value; } }
-    public uint o_user_level { get { return this.o_user_levelField; } set { this.o_user_levelField = value; } }
+    public int o_user_level { get { return this.o_user_levelField; } set { this.o_user_levelField = value; } }
 }

@@ -17,7 +17,7 @@ public class o_game_attribute_round_start {
     private int o_remain_play_coinField;
     private long o_passed_secField;
     private int o_cur_honor_pointField;
-    private uint o_cur_gemstoneField;
+    private int o_cur_gemstoneField;
     
     public o_game_attribute_round_start() {
     }
@@ -32,5 +32,5 @@ public class o_game_attribute_round_start {
     public int o_remain_play_coin { get { return this.o_remain_play_coinField; } set { this.o_remain_play_coinField = value; } }
     public long o_passed_sec { get { return this.o_passed_secField; } set { this.o_passed_secField = value; } }
     public int o_cur_honor_point { get { return this.o_cur_honor_pointField; } set { this.o_cur_honor_pointField = value; } }
-    public uint o_cur_gemstone { get { return this.o_cur_gemstoneField; } set { this.o_cur_gemstoneField = value; } }
+    public int o_cur_gemstone { get { return this.o_cur_gemstoneField; } set { this.o_cur_gemstoneField = value; } }
 }

@@ -13,7 +13,7 @@ public class o_game_real_raid_round_start {
     private long o_passed_sec_rField;
     private int o_p_coin_mField;
     private long o_passed_sec_mField;
-    private uint o_cur_gemstoneField;
+    private int o_cur_gemstoneField;
     
     public o_game_real_raid_round_start() {
     }
@@ -24,5 +24,5 @@ public class o_game_real_raid_round_start {
     public long o_passed_sec_r { get { return this.o_passed_sec_rField; } set { this.o_passed_sec_rField = value; } }
     public int o_p_coin_m { get { return this.o_p_coin_mField; } set { this.o_p_coin_mField = value; } }
     public long o_passed_sec_m { get { return this.o_passed_sec_mField; } set { this.o_passed_sec_mField = value; } }
-    public uint o_cur_gemstone { get { return this.o_cur_gemstoneField; } set { this.o_cur_gemstoneField = value; } }
+    public int o_cur_gemstone { get { return this.o_cur_gemstoneField; } set { this.o_cur_gemstoneField = value; } }
 }

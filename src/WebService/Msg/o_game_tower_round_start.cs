@@ -16,7 +16,7 @@ public class o_game_tower_round_start {
     private long o_cur_moneyField;
     private int o_remain_play_coinField;
     private long o_passed_secField;
-    private uint o_cur_gemstoneField;
+    private int o_cur_gemstoneField;
     
     public o_game_tower_round_start() {
     }
@@ -30,5 +30,5 @@ public class o_game_tower_round_start {
     public long o_cur_money { get { return this.o_cur_moneyField; } set { this.o_cur_moneyField = value; } }
     public int o_remain_play_coin { get { return this.o_remain_play_coinField; } set { this.o_remain_play_coinField = value; } }
     public long o_passed_sec { get { return this.o_passed_secField; } set { this.o_passed_secField = value; } }
-    public uint o_cur_gemstone { get { return this.o_cur_gemstoneField; } set { this.o_cur_gemstoneField = value; } }
+    public int o_cur_gemstone { get { return this.o_cur_gemstoneField; } set { this.o_cur_gemstoneField = value; } }
 }

@@ -8,11 +8,11 @@ System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.examp
 [System.SerializableAttribute()]
 public class o_mailbox_char_reward_d {
     private int o_resultField;
-    private character_traning_info[] o_char_infoField;
+    private mailbox_char_reward_d_char_info[] o_char_infoField;
     
     public o_mailbox_char_reward_d() {
     }
     
     public int o_result { get { return this.o_resultField; } set { this.o_resultField = value; } }
-    public character_traning_info[] o_char_info { get { return this.o_char_infoField; } set { this.o_char_infoField = value; } }
+    public mailbox_char_reward_d_char_info[] o_char_info { get { return this.o_char_infoField; } set { this.o_char_infoField = value; } }
 }

@@ -14,7 +14,7 @@ public class o_mailbox_period_shop_c {
     private int o_cur_staminaField;
     private long o_passed_secField;
     private int o_remain_countField;
-    private uint o_cur_gemstoneField;
+    private int o_cur_gemstoneField;
     private uint o_cur_soul_stoneField;
     private uint o_cur_rand_evolution_ticketField;
     
@@ -28,7 +28,7 @@ public class o_mailbox_period_shop_c {
     public int o_cur_stamina { get { return this.o_cur_staminaField; } set { this.o_cur_staminaField = value; } }
     public long o_passed_sec { get { return this.o_passed_secField; } set { this.o_passed_secField = value; } }
     public int o_remain_count { get { return this.o_remain_countField; } set { this.o_remain_countField = value; } }
-    public uint o_cur_gemstone { get { return this.o_cur_gemstoneField; } set { this.o_cur_gemstoneField = value; } }
+    public int o_cur_gemstone { get { return this.o_cur_gemstoneField; } set { this.o_cur_gemstoneField = value; } }
     public uint o_cur_soul_stone { get { return this.o_cur_soul_stoneField; } set { this.o_cur_soul_stoneField = value; } }
     public uint o_cur_rand_evolution_ticket { get { return this.o_cur_rand_evolution_ticketField; } set { this.o_cur_rand_evolution_ticketField = value; } }
 }

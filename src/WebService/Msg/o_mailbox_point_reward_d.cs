@@ -21,7 +21,7 @@ public class o_mailbox_point_reward_d {
     private int o_cur_rand_evolution_ticketField;
     private int o_premium_luckybox_keyField;
     private int o_soul_stoneField;
-    private uint o_dimension_stoneField;
+    private int o_dimension_stoneField;
     
     public o_mailbox_point_reward_d() {
     }
@@ -40,5 +40,5 @@ public class o_mailbox_point_reward_d {
     public int o_cur_rand_evolution_ticket { get { return this.o_cur_rand_evolution_ticketField; } set { this.o_cur_rand_evolution_ticketField = value; } }
     public int o_premium_luckybox_key { get { return this.o_premium_luckybox_keyField; } set { this.o_premium_luckybox_keyField = value; } }
     public int o_soul_stone { get { return this.o_soul_stoneField; } set { this.o_soul_stoneField = value; } }
-    public uint o_dimension_stone { get { return this.o_dimension_stoneField; } set { this.o_dimension_stoneField = value; } }
+    public int o_dimension_stone { get { return this.o_dimension_stoneField; } set { this.o_dimension_stoneField = value; } }
 }

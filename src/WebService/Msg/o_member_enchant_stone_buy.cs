@@ -11,7 +11,7 @@ public class o_member_enchant_stone_buy {
     private int o_cur_weapon_stoneField;
     private int o_cur_armor_stoneField;
     private int o_cur_acc_stoneField;
-    private uint o_cur_dimension_stoneField;
+    private int o_cur_dimension_stoneField;
     
     public o_member_enchant_stone_buy() {
     }
@@ -20,5 +20,5 @@ public class o_member_enchant_stone_buy {
     public int o_cur_weapon_stone { get { return this.o_cur_weapon_stoneField; } set { this.o_cur_weapon_stoneField = value; } }
     public int o_cur_armor_stone { get { return this.o_cur_armor_stoneField; } set { this.o_cur_armor_stoneField = value; } }
     public int o_cur_acc_stone { get { return this.o_cur_acc_stoneField; } set { this.o_cur_acc_stoneField = value; } }
-    public uint o_cur_dimension_stone { get { return this.o_cur_dimension_stoneField; } set { this.o_cur_dimension_stoneField = value; } }
+    public int o_cur_dimension_stone { get { return this.o_cur_dimension_stoneField; } set { this.o_cur_dimension_stoneField = value; } }
 }

@@ -9,12 +9,12 @@ System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.examp
 public class o_member_item_gacha_c_10 {
     private int o_resultField;
     private member_item_gacha_c_10_item_info[] o_item_listField;
-    private uint o_cur_gemstoneField;
+    private int o_cur_gemstoneField;
     
     public o_member_item_gacha_c_10() {
     }
     
     public int o_result { get { return this.o_resultField; } set { this.o_resultField = value; } }
     public member_item_gacha_c_10_item_info[] o_item_list { get { return this.o_item_listField; } set { this.o_item_listField = value; } }
-    public uint o_cur_gemstone { get { return this.o_cur_gemstoneField; } set { this.o_cur_gemstoneField = value; } }
+    public int o_cur_gemstone { get { return this.o_cur_gemstoneField; } set { this.o_cur_gemstoneField = value; } }
 }

@@ -8,11 +8,11 @@ System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.examp
 [System.SerializableAttribute()]
 public class o_member_item_prohibit_selling {
     private int o_resultField;
-    private int o_prohibitField;
+    private byte o_prohibitField;
     
     public o_member_item_prohibit_selling() {
     }
     
     public int o_result { get { return this.o_resultField; } set { this.o_resultField = value; } }
-    public int o_prohibit { get { return this.o_prohibitField; } set { this.o_prohibitField = value; } }
+    public byte o_prohibit { get { return this.o_prohibitField; } set { this.o_prohibitField = value; } }
 }

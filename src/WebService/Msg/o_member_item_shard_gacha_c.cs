@@ -8,13 +8,13 @@ System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.examp
 [System.SerializableAttribute()]
 public class o_member_item_shard_gacha_c {
     private int o_resultField;
-    private member_item_shard_gacha_c_shard_info[] o_shard_infosField;
-    private uint o_dimension_stoneField;
+    private item_shard_info[] o_shard_infosField;
+    private int o_dimension_stoneField;
     
     public o_member_item_shard_gacha_c() {
     }
     
     public int o_result { get { return this.o_resultField; } set { this.o_resultField = value; } }
-    public member_item_shard_gacha_c_shard_info[] o_shard_infos { get { return this.o_shard_infosField; } set { this.o_shard_infosField = value; } }
-    public uint o_dimension_stone { get { return this.o_dimension_stoneField; } set { this.o_dimension_stoneField = value; } }
+    public item_shard_info[] o_shard_infos { get { return this.o_shard_infosField; } set { this.o_shard_infosField = value; } }
+    public int o_dimension_stone { get { return this.o_dimension_stoneField; } set { this.o_dimension_stoneField = value; } }
 }

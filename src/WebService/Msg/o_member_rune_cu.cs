@@ -11,7 +11,7 @@ public class o_member_rune_cu {
     private int o_cur_honor_pointField;
     private int o_rune_indexField;
     private int o_cur_rune_countField;
-    private uint o_cur_gemstoneField;
+    private int o_cur_gemstoneField;
     
     public o_member_rune_cu() {
     }
@@ -20,5 +20,5 @@ public class o_member_rune_cu {
     public int o_cur_honor_point { get { return this.o_cur_honor_pointField; } set { this.o_cur_honor_pointField = value; } }
     public int o_rune_index { get { return this.o_rune_indexField; } set { this.o_rune_indexField = value; } }
     public int o_cur_rune_count { get { return this.o_cur_rune_countField; } set { this.o_cur_rune_countField = value; } }
-    public uint o_cur_gemstone { get { return this.o_cur_gemstoneField; } set { this.o_cur_gemstoneField = value; } }
+    public int o_cur_gemstone { get { return this.o_cur_gemstoneField; } set { this.o_cur_gemstoneField = value; } }
 }

@@ -29,10 +29,10 @@ public class o_minor_arena_battle_user_r {
     private int o_G3Field;
     private int o_G4Field;
     private string o_target_victory_messageField;
-    private uint o_cur_gemstoneField;
-    private float o_target_win_cntField;
-    private float o_target_defeat_cntField;
-    private int o_target_user_levelField;
+    private int o_cur_gemstoneField;
+    private int o_target_win_cntField;
+    private int o_target_defeat_cntField;
+    private short o_target_user_levelField;
     
     public o_minor_arena_battle_user_r() {
     }
@@ -59,8 +59,8 @@ public class o_minor_arena_battle_user_r {
     public int o_G3 { get { return this.o_G3Field; } set { this.o_G3Field = value; } }
     public int o_G4 { get { return this.o_G4Field; } set { this.o_G4Field = value; } }
     public string o_target_victory_message { get { return this.o_target_victory_messageField; } set { this.o_target_victory_messageField = value; } }
-    public uint o_cur_gemstone { get { return this.o_cur_gemstoneField; } set { this.o_cur_gemstoneField = value; } }
-    public float o_target_win_cnt { get { return this.o_target_win_cntField; } set { this.o_target_win_cntField = value; } }
-    public float o_target_defeat_cnt { get { return this.o_target_defeat_cntField; } set { this.o_target_defeat_cntField = value; } }
-    public int o_target_user_level { get { return this.o_target_user_levelField; } set { this.o_target_user_levelField = value; } }
+    public int o_cur_gemstone { get { return this.o_cur_gemstoneField; } set { this.o_cur_gemstoneField = value; } }
+    public int o_target_win_cnt { get { return this.o_target_win_cntField; } set { this.o_target_win_cntField = value; } }
+    public int o_target_defeat_cnt { get { return this.o_target_defeat_cntField; } set { this.o_target_defeat_cntField = value; } }
+    public short o_target_user_level { get { return this.o_target_user_levelField; } set { this.o_target_user_levelField = value; } }
 }

@@ -11,7 +11,7 @@ public class o_minor_arena_round_c {
     private long o_arena_noField;
     private int o_remain_play_coinField;
     private long o_passed_secField;
-    private uint o_cur_gemstoneField;
+    private int o_cur_gemstoneField;
     
     public o_minor_arena_round_c() {
     }
@@ -20,5 +20,5 @@ public class o_minor_arena_round_c {
     public long o_arena_no { get { return this.o_arena_noField; } set { this.o_arena_noField = value; } }
     public int o_remain_play_coin { get { return this.o_remain_play_coinField; } set { this.o_remain_play_coinField = value; } }
     public long o_passed_sec { get { return this.o_passed_secField; } set { this.o_passed_secField = value; } }
-    public uint o_cur_gemstone { get { return this.o_cur_gemstoneField; } set { this.o_cur_gemstoneField = value; } }
+    public int o_cur_gemstone { get { return this.o_cur_gemstoneField; } set { this.o_cur_gemstoneField = value; } }
 }

@@ -17,7 +17,7 @@ public class o_quest_progress_d {
     private int o_cur_play_coinField;
     private long o_passed_secField;
     private uint o_cur_gemField;
-    private uint o_cur_dimension_stoneField;
+    private int o_cur_dimension_stoneField;
     
     public o_quest_progress_d() {
     }
@@ -32,5 +32,5 @@ public class o_quest_progress_d {
     public int o_cur_play_coin { get { return this.o_cur_play_coinField; } set { this.o_cur_play_coinField = value; } }
     public long o_passed_sec { get { return this.o_passed_secField; } set { this.o_passed_secField = value; } }
     public uint o_cur_gem { get { return this.o_cur_gemField; } set { this.o_cur_gemField = value; } }
-    public uint o_cur_dimension_stone { get { return this.o_cur_dimension_stoneField; } set { this.o_cur_dimension_stoneField = value; } }
+    public int o_cur_dimension_stone { get { return this.o_cur_dimension_stoneField; } set { this.o_cur_dimension_stoneField = value; } }
 }

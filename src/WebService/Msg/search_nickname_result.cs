@@ -9,12 +9,12 @@ System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.examp
 public class search_nickname_result {
     private long user_noField;
     private string nick_nameField;
-    private string user_levelField;
+    private int user_levelField;
     
     public search_nickname_result() {
     }
     
     public long user_no { get { return this.user_noField; } set { this.user_noField = value; } }
     public string nick_name { get { return this.nick_nameField; } set { this.nick_nameField = value; } }
-    public string user_level { get { return this.user_levelField; } set { this.user_levelField = value; } }
+    public int user_level { get { return this.user_levelField; } set { this.user_levelField = value; } }
 }
