@@ -141,7 +141,7 @@ public class ArenaManager
 
     public void Release()
     {
-        enemyUserInfo_Three = null;
+        enemyUserInfo_Three.Clear();
     }
 
     public void RemoveRevengeList(long i_Seq)

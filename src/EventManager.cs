@@ -428,11 +428,13 @@ internal class EventManager
 	}
 
 	/// <summary>
-	/// Leaves executing as it is; the next NextStep with an empty queue clears it.
+	/// Also ends the running step, whose NextStep may never come (its screen is hidden), so later
+	/// keys start again.
 	/// </summary>
 	public void CancelAll()
 	{
 		this.executeQueue.Clear();
+		this.executing = false;
 	}
 
 	/// <summary>

@@ -520,6 +520,7 @@ public class NetBossRaidGameMode : NetGameMode
             SetLogicProgressState(ELogicProgressState.Error);            
             enterRoomState = ResultCode.RADEMATCH_FAIL;
             yield return enterRoomState;
+            yield break;
         }
 
         SetLogicProgressState(ELogicProgressState.Match_EnterRoomStart);
@@ -690,12 +691,14 @@ public class NetBossRaidGameMode : NetGameMode
         {
             SetLogicProgressState(ELogicProgressState.Error);
             yield return ResultCode.RADEMATCH_NOT_MASTER;
+            yield break;
         }
 
         if (!IsProgressState(ELogicProgressState.Match_EnterRoom) && !IsProgressState(ELogicProgressState.Match_UserSearching) )
         {
             SetLogicProgressState(ELogicProgressState.Error);
             yield return ResultCode.RADEMATCH_FAIL;
+            yield break;
         }
 
         battleStartState = ResultCode.WAITING;
@@ -767,12 +770,14 @@ public class NetBossRaidGameMode : NetGameMode
         {
             SetLogicProgressState(ELogicProgressState.Error);
             yield return ResultCode.RADEMATCH_NOT_MASTER;
+            yield break;
         }
 
         if (!IsProgressState(ELogicProgressState.Match_EnterRoom) )
         {
             SetLogicProgressState(ELogicProgressState.Error);
             yield return ResultCode.RADEMATCH_FAIL;
+            yield break;
         }
 
         userSearchState = ResultCode.WAITING;
@@ -831,12 +836,14 @@ public class NetBossRaidGameMode : NetGameMode
         {
             SetLogicProgressState(ELogicProgressState.Error);
             yield return ResultCode.RADEMATCH_NOT_MASTER;
+            yield break;
         }
 
         if (!IsProgressState(ELogicProgressState.Match_UserSearching) )
         {
             SetLogicProgressState(ELogicProgressState.Error);
             yield return ResultCode.RADEMATCH_FAIL;
+            yield break;
         }
 
         userSearchState = ResultCode.WAITING;
@@ -897,6 +904,7 @@ public class NetBossRaidGameMode : NetGameMode
         {
             SetLogicProgressState(ELogicProgressState.Error);
             yield return ResultCode.RADEMATCH_FAIL;
+            yield break;
         }
 
         leaveUserState = ResultCode.WAITING;
@@ -957,6 +965,7 @@ public class NetBossRaidGameMode : NetGameMode
         {
             SetLogicProgressState(ELogicProgressState.Error);
             yield return ResultCode.RADEMATCH_FAIL;
+            yield break;
         }
 
         userKickState = ResultCode.WAITING;

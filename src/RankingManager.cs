@@ -1282,8 +1282,7 @@ public class RankingManager
 							myRankingInfo_Wave.Reset();
                             myRankingInfo_Wave.IsWave = true;
                             myRankingInfo_Wave.IsMonster = false;
-                            // This line sets the arena record's PvP flag, not the wave record's.
-                            myRankingInfo_Arena.IsPvpLeague = false;
+                            myRankingInfo_Wave.IsPvpLeague = false;
 							myRankingInfo_Wave.version		= rankingWaveVersion;
                             myRankingInfo_Wave.user_no = item.userIdx;
 							myRankingInfo_Wave.user_Ranking		=	myWaveRank;

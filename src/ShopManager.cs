@@ -2061,13 +2061,11 @@ public class ShopManager
 	
 	/// <summary>
 	/// Starting the coroutine runs it only up to its first yield, and it has already set
-	/// buyCashItem to true by then. Clearing the flag here straight away undoes that guard for
-	/// later calls. Keep this in mind before relying on the flag to block double purchases.
+	/// buyCashItem to true by then; the coroutine clears it, so a second call meanwhile returns.
 	/// </summary>
 	public void Buy_Google( string i_storeProductId, string i_shopType ) {		
 		if(buyCashItem) { return; }
 		RootScript.StartRootCoroutine( Coroutine_BuyGem_Google(i_storeProductId, i_shopType) );	
-		buyCashItem = false;
 	}
 	
 	public void Buy_KakaoPay(string i_storeProductId, string i_shopType ) {		

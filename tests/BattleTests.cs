@@ -32,8 +32,9 @@ public class BattleTests
     }
 
     // The level scene's state object, wired as the scene wires it but not loading a level (its
-    // Start does not run while disabled): its comment manager hears of hits, and the notice panel
-    // shows no boss.
+    // Start does not run while disabled): its comment manager hears of hits, the notice panel
+    // shows no boss but the player's criticals, and the main camera (a prefab's, with its
+    // serialized parts) takes the push of the player's hits.
     static void SetUpLevelScene()
     {
         GameObject panels = new GameObject("Panels");
@@ -41,12 +42,19 @@ public class BattleTests
         UIPanel_Level_Main mainPanel = panels.AddComponent<UIPanel_Level_Main>();
         mainPanel.levelNoticePanel = panels.AddComponent<UIPanel_Level_Notice>();
         mainPanel.levelNoticePanel.avatarStatus = panels.AddComponent<UIAvatarStatus>();
+        GameObject criticalNotice = new GameObject("CriticalNotice");
+        criticalNotice.SetActive(false);
+        mainPanel.levelNoticePanel.criticalNoticeText = criticalNotice.AddComponent<UINoticeText>();
+        mainPanel.levelNoticePanel.criticalNoticeText.label = criticalNotice.AddComponent<UILabel>();
 
         GameObject sceneObject = new GameObject("SceneState_Level");
         sceneObject.SetActive(false);
         SceneState_Level scene = sceneObject.AddComponent<SceneState_Level>();
         scene.enabled = false;
         scene.GUICamera = new GameObject("GUICamera").AddComponent<Camera>();
+        GameObject mainCamera = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("MainCamera"));
+        scene.mainCameraController = mainCamera.GetComponent<CameraController>();
+        scene.mainCameraController.enabled = false;
         scene.commentManagerLevel = panels.AddComponent<CommentManager_Level>();
         scene.mainPanel = mainPanel;
         sceneObject.SetActive(true);
@@ -69,10 +77,21 @@ public class BattleTests
         LoadTable("Table_Skill_Info", "TableLoader_SkillInfo");
         LoadTable("Table_Hero_Resist_Info", "TableLoader_HeroResistInfo");
         LoadTable("Table_Hero_Info", "TableLoader_HeroInfo");
+        // The two tables every hero's Formula_Status reads, loaded before any fight as TableLoading
+        // does.
+        LoadTable("Table_Hero_Exp_Info", "TableLoader_HeroExpInfo");
+        if (GameDatabase.FindTable("Table_UserLv_Extension_Info") == null)
+            GameDatabase.LoadSimpleXml("Table_UserLv_Extension_Info", "ExtensionStatus", typeof(Record_UserLv_Extension_Info),
+                Resources.Load<TextAsset>("GameDatabase/Table_UserLv_Extension_Info").bytes);
         SetUpLevelScene();
         AvatarManager.instance.InitializeAvatarManager();
         RegisterUnitPrefab("Knight");
         RegisterUnitPrefab("Priest");
+        // The mana a kill drops, from the Fx bundle that the patch would have brought.
+        GameObject mana = new GameObject("Mana_Trace01");
+        mana.AddComponent<MpSoul>();
+        ResourceManager.instance.UnregisterStaticPrefab("Fx._Prefabs/Fx/Projectile/Mana_Trace01");
+        ResourceManager.instance.RegisterStaticPrefab("Fx._Prefabs/Fx/Projectile/Mana_Trace01", mana);
     }
 
     [Fact]
@@ -81,6 +100,7 @@ public class BattleTests
         SetUpBattle();
         Avatar knight = CreateUnit(1001, Avatar.eGroup.Party, Vector3.zero);
         Avatar priest = CreateUnit(1002, Avatar.eGroup.Enemy, new Vector3(1f, 0f, 0f));
+        AvatarManager.instance.PlayerChange(knight); // a level's party leader is the player
         EngineLoop.Step();
         Assert.Equal("Idle", priest.stateCurrent.ToString());
 
@@ -92,10 +112,15 @@ public class BattleTests
 
         Assert.Equal(new[] { priest }, hit.ToArray());
         Assert.InRange(maxHp - priest.formula.currentStatus.hp, 45, 83);
-        Assert.Equal(maxHp, knight.formula.currentStatus.hp);
+        Assert.Equal(knight.formula.currentStatus.maxHp, knight.formula.currentStatus.hp);
         Assert.False(priest.formula.isDead);
 
-        for (int i = 0; i < 20 && !priest.formula.isDead; i++) FormulaManager.Action_Activate(knight, combo);
+        // A hit's effect ends with the frame: the next swing comes a frame later, as in play.
+        for (int i = 0; i < 20 && !priest.formula.isDead; i++)
+        {
+            EngineLoop.Step();
+            FormulaManager.Action_Activate(knight, combo);
+        }
 
         // The killing hit runs the death: states locked, controller paused, no state current, and
         // no later order can put the unit back into a state.

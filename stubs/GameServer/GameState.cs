@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
+using LitJson;
 
 namespace GameServer
 {
@@ -54,10 +55,30 @@ namespace GameServer
         {
             if (type.IsInstanceOfType(v))
                 return true;
+            if (v is JsonData)
+            {
+                try { v = JsonMapper.ToObject(((JsonData)v).ToJson(), type); return true; }
+                catch (Exception) { return false; }
+            }
             if (!(v is IConvertible) || !(type.IsPrimitive || type == typeof(string)))
                 return false;
             try { v = Convert.ChangeType(v, type); return true; }
             catch (Exception) { return false; }
+        }
+
+        /// <summary>
+        /// Keeps the members of a JSON object as if requests had sent them (an existing account):
+        /// {"nick_name": "Local", "user_info": [{"user_level": 1}]} answers o_nick_name and the rows of o_user_info.
+        /// </summary>
+        public void Load(string json)
+        {
+            JsonData data = JsonMapper.ToObject(json);
+            foreach (string key in data.Keys)
+            {
+                JsonData v = data[key];
+                Keep(key, v.IsString ? (object)(string)v : v.IsBoolean ? (object)(bool)v : v.IsDouble ? (object)(double)v
+                    : v.IsInt ? (object)(int)v : v.IsLong ? (object)(long)v : v);
+            }
         }
 
         /// <summary>Keeps a value as if a request had sent it.</summary>

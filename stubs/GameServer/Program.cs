@@ -16,11 +16,16 @@ namespace GameServer
         public static int Main(string[] args)
         {
             int port = DefaultPort;
+            string stateFile = null;
             for (int i = 0; i + 1 < args.Length; i++)
                 if (args[i] == "--port")
                     port = int.Parse(args[i + 1]);
+                else if (args[i] == "--state")
+                    stateFile = args[i + 1];
             using (var server = new Server(port))
             {
+                if (stateFile != null)
+                    server.State.Load(File.ReadAllText(stateFile));
                 server.Start();
                 Console.WriteLine("GameServer listening on " + server.BaseUrl + " (" + server.OperationCount + " SOAP operations), match server on port " + server.MatchPort);
                 var quit = new ManualResetEvent(false);
@@ -39,6 +44,8 @@ namespace GameServer
         readonly WebPages pages;
         readonly MatchServer match;
         public readonly string BaseUrl;
+        /// <summary>What requests stored; a state file given with --state fills it first (an existing account).</summary>
+        public readonly GameState State = new GameState();
 
         public Server(int port)
         {
@@ -46,10 +53,9 @@ namespace GameServer
             listener.Prefixes.Add(BaseUrl);
             // The real-time server takes the next port; the SOAP answers name it (fields ip and port).
             match = new MatchServer(port + 1);
-            var state = new GameState();
-            state.Keep("ip", "127.0.0.1");
-            state.Keep("port", port + 1);
-            soap = new SoapService(Assembly.Load("Assembly-CSharp"), state);
+            State.Keep("ip", "127.0.0.1");
+            State.Keep("port", port + 1);
+            soap = new SoapService(Assembly.Load("Assembly-CSharp"), State);
             pages = new WebPages(BaseUrl);
         }
 
@@ -85,7 +91,7 @@ namespace GameServer
                     string body;
                     using (var r = new StreamReader(ctx.Request.InputStream, Encoding.UTF8))
                         body = r.ReadToEnd();
-                    answer = soap.Handle(ctx.Request.Headers["SOAPAction"], body);
+                    answer = soap.Handle(ctx.Request.Url.AbsolutePath, ctx.Request.Headers["SOAPAction"], body);
                 }
                 else
                 {
@@ -98,7 +104,7 @@ namespace GameServer
             }
             catch (Exception e)
             {
-                Console.WriteLine("[error] " + e.Message);
+                Console.WriteLine("[error] " + e.GetBaseException());
                 ctx.Response.StatusCode = 500;
                 answer = e.Message;
             }

@@ -14,9 +14,10 @@ using System.Xml.Serialization;
 namespace GameServer
 {
     /// <summary>
-    /// Finds the operations in the proxy classes of the game's assembly (by their SOAP action),
-    /// reads a request into the operation's parameter types and answers its return type with
-    /// result 0, filled from what earlier requests stored.
+    /// Finds the operations in the proxy classes of the game's assembly (by their service, the
+    /// proxy's name that the URL ends in as Name.asmx, and SOAP action: one action stands in
+    /// several services), reads a request into the operation's parameter types and answers its
+    /// return type with result 0, filled from what earlier requests stored.
     /// </summary>
     public class SoapService
     {
@@ -34,6 +35,7 @@ namespace GameServer
         readonly GameState state;
         readonly RSACryptoServiceProvider serverKey = new RSACryptoServiceProvider(1024);
         readonly MethodInfo openRequest, sealAnswer;
+        long lastSession;
 
         public SoapService(Assembly gameAssembly, GameState state)
         {
@@ -52,8 +54,8 @@ namespace GameServer
                     if (attr == null || attr.Action == null)
                         continue;
                     var op = new Operation { Name = m.Name, Namespace = attr.RequestNamespace, Method = m };
-                    operations[attr.Action] = op;
-                    byName[m.Name] = op;
+                    operations[proxy.Name + " " + attr.Action] = op;
+                    byName[proxy.Name + "." + m.Name] = op;
                 }
             }
         }
@@ -66,9 +68,10 @@ namespace GameServer
             catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); }
         }
 
-        /// <summary>Answers one SOAP request; returns the response envelope, or throws for an unknown action.</summary>
-        public string Handle(string soapAction, string body)
+        /// <summary>Answers one SOAP request to the service at path; returns the response envelope, or throws for an unknown action.</summary>
+        public string Handle(string path, string soapAction, string body)
         {
+            string service = Path.GetFileNameWithoutExtension(path ?? string.Empty);
             var doc = new XmlDocument();
             doc.LoadXml(body);
             var ns = new XmlNamespaceManager(doc.NameTable);
@@ -76,7 +79,7 @@ namespace GameServer
             XmlElement call = (XmlElement)doc.SelectSingleNode("/s:Envelope/s:Body/*", ns);
             Operation op;
             string action = (soapAction ?? string.Empty).Trim('"');
-            if (!operations.TryGetValue(action, out op) && !byName.TryGetValue(call.LocalName, out op))
+            if (!operations.TryGetValue(service + " " + action, out op) && !byName.TryGetValue(service + "." + call.LocalName, out op))
                 throw new InvalidOperationException("unknown operation " + action + " " + call.LocalName);
 
             ParameterInfo[] ps = op.Method.GetParameters();
@@ -87,15 +90,15 @@ namespace GameServer
                 if (el != null)
                     args[i] = Read(ps[i].ParameterType, ps[i].Name, op.Namespace, el);
             }
-            object result = Answer(op.Name, args, op.Method.ReturnType);
+            object result = Answer(service, op.Name, args, op.Method.ReturnType);
             Console.WriteLine("[soap] " + op.Method.DeclaringType.Name + "." + op.Name);
             return Envelope(op, result);
         }
 
-        object Answer(string name, object[] args, Type returnType)
+        object Answer(string service, string name, object[] args, Type returnType)
         {
             if (name.StartsWith("SP_CALL_RAW", StringComparison.Ordinal) && args.Length == 2)
-                return RawCall((byte[])args[0], (string)args[1]);
+                return RawCall(service, (byte[])args[0], (string)args[1]);
             if (name == "PUB_KEY")
                 return serverKey.ToXmlString(false);
             foreach (object a in args)
@@ -104,15 +107,18 @@ namespace GameServer
         }
 
         /// <summary>The encrypted path: the plain operation named by methodName, its request and answer carried by CryptoFacade.</summary>
-        byte[] RawCall(byte[] input, string methodName)
+        byte[] RawCall(string service, byte[] input, string methodName)
         {
             Operation op;
-            if (!byName.TryGetValue(methodName, out op))
+            if (!byName.TryGetValue(service + "." + methodName, out op))
                 throw new InvalidOperationException("unknown raw operation " + methodName);
             Type requestType = op.Method.GetParameters()[0].ParameterType;
             // CryptoFacade.OpenRequest(request, inputType, serverKey, out key, out sessionNo)
             object[] open = { input, requestType, serverKey, null, 0L };
             object request = openRequest.Invoke(null, open);
+            // A key sent with no session yet (the login) opens one; the answer names it (session_no).
+            if ((long)open[4] == 0)
+                state.Keep("session_no", System.Threading.Interlocked.Increment(ref lastSession));
             state.Store(request);
             Console.WriteLine("[soap] raw " + methodName);
             return (byte[])sealAnswer.Invoke(null, new object[] { state.Answer(op.Method.ReturnType), open[3] });

@@ -1,4 +1,4 @@
-// Stand-in of the publisher's web pages: the service status, terms, notices and game option JSON.
+// Stand-in of the publisher's web pages: the service status, terms, notices and game option JSON, and the patch folder.
 using System;
 using LitJson;
 
@@ -8,6 +8,7 @@ namespace GameServer
     public class WebPages
     {
         readonly string baseUrl;
+        readonly Patches patches = new Patches();
 
         public WebPages(string baseUrl)
         {
@@ -19,6 +20,10 @@ namespace GameServer
             string page = path.Trim('/');
             if (page.StartsWith("gameOption.", StringComparison.Ordinal))
                 return "{}";
+            // patch/<patch root>/<file>: the patch root is the last segment of the status' ext.
+            string[] parts = page.Split(new[] { '/' }, 3);
+            if (parts.Length == 3 && parts[0] == "patch")
+                return patches.Get(parts[2]);
             switch (page)
             {
                 case "ServiceStatus":
@@ -28,6 +33,10 @@ namespace GameServer
                     return JsonMapper.ToJson(new { Terms = baseUrl + "page/terms", Privacy = baseUrl + "page/privacy" });
                 case "EventAndNotice":
                     return "{\"Event\":{\"List\":[]},\"Notice\":{\"List\":[]}}";
+                case "PPI":
+                case "PPIReward":
+                    // Plain text: "0" is done (the client then sends it no more).
+                    return "0";
                 case "ExitPopup":
                     return JsonMapper.ToJson(new { ImageURL = string.Empty, PageURL = string.Empty, LinkURL = string.Empty });
             }

@@ -1,0 +1,66 @@
+using System;
+using System.Collections;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
+
+/// <summary>
+/// A test's world as the program joins it: a fresh engine frame loop with the game's RootScript,
+/// the game-server stand-in on a free loopback port, and the crypto session the login path sets up
+/// (the server's key through the game's own Auth proxy).
+/// </summary>
+public sealed class GameWorld : IDisposable
+{
+    public readonly GameServer.Server Server;
+
+    public GameWorld()
+    {
+        EngineLoop.Reset();
+        // A level of its own, so that the start scene's Patcher does not run beside the test.
+        Application.LoadLevel("GameWorld");
+        EngineLoop.Step();
+        Server = new GameServer.Server(FreePort());
+        Server.Start();
+        WebFacade.ServiceBaseUrl = Server.BaseUrl;
+        new GameObject("RootScript").AddComponent<RootScript>();
+        EngineLoop.Step();
+        var auth = new WebServiceFacade<Auth>();
+        CryptoFacade.InitializeCrypto(auth.Service.PUB_KEY());
+    }
+
+    /// <summary>Runs a coroutine of the game on the root object, stepping frames until it ends.</summary>
+    public void Run(IEnumerator routine)
+    {
+        bool done = false;
+        RootScript.StartRootCoroutine(Wrap(routine, () => done = true));
+        for (int frame = 0; frame < 2000 && !done; frame++)
+        {
+            EngineLoop.Step();
+            Thread.Sleep(2);
+        }
+        if (!done)
+            throw new TimeoutException("the coroutine did not end");
+    }
+
+    static IEnumerator Wrap(IEnumerator routine, Action done)
+    {
+        yield return RootScript.StartRootCoroutine(routine);
+        done();
+    }
+
+    static int FreePort()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        return port;
+    }
+
+    public void Dispose()
+    {
+        Server.Dispose();
+        EngineLoop.Reset();
+    }
+}

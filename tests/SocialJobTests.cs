@@ -1,0 +1,182 @@
+using UnityEngine;
+using Xunit;
+
+public class SocialJobTests
+{
+    [Fact]
+    public void DeletingFriendsDropsGameOnlyFriendsAndKeepsMessengerFriendsAsMessengerOnly()
+    {
+        CommunityManager community = CommunityManager.instance;
+        community.Initialize();
+        try
+        {
+            using (var world = new GameWorld())
+            {
+                community.isLogined = true;
+                community.InsertFriendInfoList(11, new FriendInfo { ID = 11, Flatform_Logined = FriendInfo.E_FlatformType.System });
+                community.InsertFriendInfoList(12, new FriendInfo { ID = 12, Flatform_Logined = FriendInfo.E_FlatformType.Both });
+
+                world.Run(community.Coroutine_UpdateDeleteFriend(11));
+                world.Run(community.Coroutine_UpdateDeleteFriend(12));
+
+                Assert.Null(community.FindFriendInfo(11));
+                Assert.Equal(FriendInfo.E_FlatformType.Kakao, community.FindFriendInfo(12).Flatform_Logined);
+                Assert.Equal(0, community.FriendCount);
+                Assert.Equal(2, community.UserCountInfo.delete_count_today);
+            }
+        }
+        finally
+        {
+            community.Initialize();
+        }
+    }
+
+    [Fact]
+    public void CreatingAGuildLogsTheClannerInWithTheNewGuild()
+    {
+        GuildManager guild = GuildManager.instance;
+        using (var world = new GameWorld())
+        {
+            Player_Info.instance.GetPartyList(Player_Info.ePartyGroup.eGroup_1)[Player_Info.ePartySlot.eLeader] = new HeroInfo { index = 1001 };
+            Player_Info.instance.Gold = 500;
+
+            world.Run(guild.Coroutine_CreateGuild("Lions", 4, 5, "hello", 1));
+
+            Assert.True(guild.ServerReadOK);
+            Assert.Equal("Lions", guild.guildBaseInfo.guild_name);
+            Assert.Equal(4, guild.guildBaseInfo.mark_icon_index);
+            Assert.Equal(0L, Player_Info.instance.Gold);
+        }
+        guild.guildBaseInfo.Clear();
+        guild.MyGuildInfo.Clear();
+    }
+
+    [Fact]
+    public void RankResetTakesTheServersRankPoints()
+    {
+        using (var world = new GameWorld())
+        {
+            Player_Info.instance.Arena_rank_point = 77;
+            world.Run(RankingManager.instance.Coroutine_P_GAME_RECORD_RANK_RESET_U());
+            Assert.Equal(0, (int)Player_Info.instance.Arena_rank_point);
+        }
+    }
+
+    [Fact]
+    public void ReceivedChatMessagesGoToTheirGroupsHistory()
+    {
+        ChattingManager chat = ChattingManager.instance;
+        chat.Initialize();
+        try
+        {
+            using (var world = new GameWorld())
+            {
+                GameObject lobby = new GameObject("Chat");
+                lobby.AddComponent<UIChatting>();
+                BestHttpChattingListener listener = lobby.AddComponent<BestHttpChattingListener>();
+                EngineLoop.Step();
+
+                listener.OnMessage("{\"type\":\"Enter\",\"body\":\"\",\"group_no\":7}");
+                listener.OnMessage("{\"type\":\"ClanText\",\"body\":\"{\\\"u_no\\\":5,\\\"u_name\\\":\\\"Kim\\\",\\\"text\\\":\\\"hi\\\",\\\"index\\\":42}\",\"group_no\":0}");
+                listener.OnMessage("{\"type\":\"AdminNoti\",\"body\":\"{\\\"text\\\":\\\"maintenance\\\"}\",\"group_no\":0}");
+
+                Assert.Equal(7, chat.room_no);
+                Assert.Single(chat.pushMessage);
+                Assert.Single(chat.guildMessage);
+                Assert.Equal(42, chat.TimeStamp);
+                Assert.Equal("Kim : hi", chat.LastMessage);
+            }
+        }
+        finally
+        {
+            chat.Initialize();
+        }
+    }
+
+    [Fact]
+    public void ArenaRoundStartsAgainstTheChosenOpponentAndEndsWithTheServersRecord()
+    {
+        // A session released before (Player_Info.Release) leaves the manager usable for the next.
+        ArenaManager arena = ArenaManager.instance;
+        arena.Release();
+        arena.Initialize();
+        using (var world = new GameWorld())
+        {
+            arena.Arena_no = 9;
+            world.Run(arena.Coroutine_P_ARENA_OPPONENTS_R());
+            Assert.False(arena.arenaopponents);
+            Assert.Empty(arena.EnemyUserInfo_Three);
+            Assert.Equal(0, arena.Arena_no);
+
+            world.Run(arena.Coroutine_P_ARENA_OPPONENT_INFO_R(4242));
+            Assert.Equal(4242, arena.EnemyUserInfo_ReNew.o_target_user_no);
+
+            world.Run(arena.Coroutine_P_ARENA_ROUND_START_RENEW());
+            Assert.True(arena.CheckBattleStart);
+
+            Player_Info.instance.Arena_win_count = 5;
+            world.Run(arena.Coroutine_P_ARENA_ROUND_END_RENEW(true));
+            Assert.Equal(0, (int)Player_Info.instance.Arena_win_count);
+        }
+    }
+
+    [Fact]
+    public void PublicDataThePlayerPushesReadsBackAsFriendsSeeIt()
+    {
+        CommunityManager community = CommunityManager.instance;
+        community.Initialize();
+        bool blocked = GameOption.kakaoMessageBlocked;
+        try
+        {
+            using (var world = new GameWorld())
+            {
+                Player_Info.instance.GetPartyList(Player_Info.ePartyGroup.eGroup_1)[Player_Info.ePartySlot.eLeader] = new HeroInfo { index = 1001, lv = 30, enchant_lv = 3, transcend_Step = 2 };
+                GameOption.kakaoMessageBlocked = true;
+                community.isLogined = true;
+                community.currentLoginTime = 636000000000000000L;
+
+                world.Run(community.Coroutine_UpdateMakeMeta());
+
+                CommunityManager.Meta_public_data meta = community.PublicData_Ver1_Parser(community.currentPubData);
+                Assert.Equal(1001, meta.heroIndex);
+                Assert.Equal(30, meta.level);
+                Assert.Equal(3, meta.enchantLevel);
+                Assert.Equal(2, meta.transcend_Lv);
+                Assert.Equal(636000000000000000L, meta.loginTime);
+                Assert.True(meta.messageBlocked);
+                Assert.False(meta.kakaoIProfileBlocked);
+            }
+        }
+        finally
+        {
+            GameOption.kakaoMessageBlocked = blocked;
+            community.Initialize();
+        }
+    }
+
+    [Fact]
+    public void ClanAttendanceNoticesFromTheChatCountMembersPerDay()
+    {
+        GuildInfo info = GuildManager.instance.MyGuildInfo;
+        using (var world = new GameWorld())
+        {
+            Player_Info.instance.NicName = "Me";
+            info.attend_date = new System.DateTime(2026, 12, 13);
+            info.attend_cnt = 5;
+            BestHttpChattingListener listener = new GameObject("Chat").AddComponent<BestHttpChattingListener>();
+
+            foreach (string who in new[] { "Kim", "Me", "Lee" })
+                listener.OnMessage("{\"type\":\"ClanAction\",\"body\":\"{\\\"a\\\":" + (int)ClanActivityType.ATTEND_CHECK
+                    + ",\\\"b\\\":\\\"" + who + "\\\",\\\"c\\\":\\\"2026-12-14 09:30:00\\\",\\\"d\\\":\\\"1200\\\"}\"}");
+            GuildActionReceiver.instance.ProcessAction();
+
+            Assert.Equal(new System.DateTime(2026, 12, 13), info.prev_attend_date);
+            Assert.Equal(5, info.prev_attend_cnt);
+            Assert.Equal(new System.DateTime(2026, 12, 14), info.attend_date);
+            Assert.Equal(2, info.attend_cnt);
+            Assert.Equal(1200UL, info.guild_Point);
+        }
+        info.Clear();
+        ChattingManager.instance.Initialize();
+    }
+}
