@@ -104,7 +104,7 @@ namespace GameServer
             }
             catch (Exception e)
             {
-                Console.WriteLine("[error] " + e.GetBaseException());
+                Console.WriteLine("[error] " + e.GetBaseException().Message);
                 ctx.Response.StatusCode = 500;
                 answer = e.Message;
             }
