@@ -22,7 +22,7 @@ namespace GameServer
         public const long OpponentUserNo = 2000001;
 
         readonly TcpListener listener;
-        readonly RaidRoom raid = new RaidRoom();
+        RaidRoom raid;
         public int Port { get; private set; }
 
         public MatchServer(int port)
@@ -34,6 +34,7 @@ namespace GameServer
         {
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            raid = new RaidRoom(Port);
             new Thread(Accept) { IsBackground = true }.Start();
         }
 

@@ -11,7 +11,8 @@ namespace GameServer
     /// <summary>
     /// Answers each raid request (CQ_x) with its SA_x carrying result 0 and each client notice
     /// (CN_x) with the SN_x of the same body, by the names of Code.NetRaidCode. Creating, matching
-    /// or entering a room gives the room of this one user; starting gives the battle's start.
+    /// or entering a room gives the room of this one user, its master; starting names this same
+    /// server as the battle server, whose room then starts loading with that user as master.
     /// </summary>
     public class RaidRoom
     {
@@ -22,8 +23,15 @@ namespace GameServer
         static readonly Dictionary<string, uint> codes = typeof(Code.NetRaidCode)
             .GetFields(BindingFlags.Public | BindingFlags.Static).ToDictionary(f => f.Name, f => (uint)f.GetValue(null));
 
+        readonly int port;
         byte[] user;
+        long userId;
         ushort raidIndex;
+
+        public RaidRoom(int port)
+        {
+            this.port = port;
+        }
 
         public IEnumerable<Writer> Answer(uint code, byte[] packet)
         {
@@ -47,6 +55,13 @@ namespace GameServer
             switch (code)
             {
                 case Code.NetRaidCode.RaidMatch_CQ_Login:
+                    // The user's record: best point, best raid, level, then the user id.
+                    int point, best;
+                    uint level;
+                    reader.Read(out point);
+                    reader.Read(out best);
+                    reader.Read(out level);
+                    reader.Read(out userId);
                     user = packet;
                     break;
                 case Code.NetRaidCode.RaidMatch_CQ_Matching:
@@ -61,14 +76,22 @@ namespace GameServer
                     break;
                 case Code.NetRaidCode.RaidMatch_CQ_Start:
                     Writer start = new Writer(Code.NetRaidCode.RaidMatch_SN_Start);
-                    start.Write(string.Empty);
-                    start.Write(raidIndex);
+                    start.Write("127.0.0.1");
+                    start.Write((ushort)port);
                     start.Write(RoomKey);
                     start.Write((byte)1);
                     yield return start;
                     break;
                 case Code.NetRaidCode.RaidBattle_CQ_EnterRoom:
-                    yield return new Writer(Code.NetRaidCode.RaidBattle_SN_LoadingStart);
+                    uint key;
+                    reader.Read(out key);
+                    reader.Read(out raidIndex);
+                    Writer room = new Writer(Code.NetRaidCode.RaidBattle_SN_RoomInfo);
+                    room.Write(raidIndex);
+                    yield return room;
+                    Writer loading = new Writer(Code.NetRaidCode.RaidBattle_SN_LoadingStart);
+                    loading.Write(userId);
+                    yield return loading;
                     break;
             }
         }
@@ -82,6 +105,11 @@ namespace GameServer
             yield return info;
             if (user != null)
                 yield return MatchServer.Echo(Code.NetRaidCode.RaidMatch_SN_UserInfo, user);
+            Writer master = new Writer(Code.NetRaidCode.RaidMatch_SN_UserMasterInfo);
+            master.Write(userId);
+            master.Write((byte)1);
+            master.Write(0u);
+            yield return master;
             yield return new Writer(Code.NetRaidCode.RaidMatch_SN_UserInfoEnd);
         }
 
