@@ -49,7 +49,7 @@ public sealed class GameWorld : IDisposable
         done();
     }
 
-    static int FreePort()
+    public static int FreePort()
     {
         var probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();

@@ -1,0 +1,111 @@
+using System;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+public class BootTests
+{
+    [Fact]
+    public void BootRunsFromRootScriptThroughLoginAndStartButtonIntoLobbyReads()
+    {
+        string data = Path.Combine(Path.GetTempPath(), "boottest-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(data);
+        File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), "readTerms\ti\t1\n");
+        DateTime begun = DateTime.Now;
+
+        string oldData = EngineLoop.PersistentDataPath, oldUrl = SystemValue.server_url, oldCdn = SystemValue.cdn_url;
+        EngineLoop.Reset();
+        EngineLoop.PersistentDataPath = data;
+        // A fresh process's resource manager, which reads its bundles under that folder.
+        new ResourceManager();
+        var server = new GameServer.Server(GameWorld.FreePort());
+        try
+        {
+            // The existing account, and one hero in the first party's leader slot.
+            server.State.Load(File.ReadAllText(FindUp("stubs/GameServer/account.json")));
+            server.State.Load("{\"character_info_list\":[{\"char_no\":501,\"char_index\":1001,\"char_level\":3}],"
+                + "\"char_party\":[{\"char_no\":501,\"group_no\":0,\"slot_no\":0}]}");
+            server.Start();
+            SystemValue.server_url = server.BaseUrl;
+            SystemValue.cdn_url = server.BaseUrl.TrimEnd('/');
+
+            // As the Player starts the first scene: the start object with RootScript, no level loaded.
+            new GameObject("RootScript").AddComponent<RootScript>();
+            EngineLoop.Step();
+            Patcher patcher = UnityEngine.Object.FindObjectOfType<Patcher>();
+            Assert.NotNull(patcher);
+            // Scene data: the Start button is hidden until the login ends.
+            patcher.btn_Start.SetActive(false);
+
+            Run(6000, () => patcher.btn_Start.activeSelf);
+            Assert.NotNull(GameKernel.GameDatabase.FindRecord("Table_Hero_Info", 1001) as Record_Hero_Info);
+            Assert.Equal(1000001L, Player_Info.instance.User_no);
+            // The session setup stamps the anti-cheat seed only once the login's session is taken.
+            Assert.True(CryptoFacade.XcSeedUpdated >= begun);
+            Assert.Null(Player_Info.instance.FindHero(501));
+
+            // Scene data: the button's UIButtonMessage sends OnClick_Btn_Start to UIPanel_Patch,
+            // which calls Patcher.OnStartGame.
+            UIPanel_Patch panel = MakePatchPanel(patcher);
+            UIButtonMessage message = patcher.btn_Start.AddComponent<UIButtonMessage>();
+            message.target = panel.gameObject;
+            message.functionName = "OnClick_Btn_Start";
+            UICamera.Click(patcher.btn_Start);
+
+            // After the hero, friend and guild reads, a first launch goes on to the intro movie.
+            Run(3000, () => Application.loadedLevelName == "IntroMovie");
+            HeroInfo hero = Player_Info.instance.FindHero(501);
+            Assert.NotNull(hero);
+            Assert.Same(hero, Player_Info.instance.GetPartyList(Player_Info.ePartyGroup.eGroup_1)[Player_Info.ePartySlot.eLeader]);
+        }
+        finally
+        {
+            server.Dispose();
+            EngineLoop.Reset();
+            EngineLoop.PersistentDataPath = oldData;
+            SystemValue.server_url = oldUrl;
+            SystemValue.cdn_url = oldCdn;
+            Directory.Delete(data, true);
+        }
+    }
+
+    /// <summary>The patch screen's panel as the scene holds it: its labels, bar and camera, pointing at the Patcher.</summary>
+    static UIPanel_Patch MakePatchPanel(Patcher patcher)
+    {
+        UIPanel_Patch panel = new GameObject("UIPanel_Patch").AddComponent<UIPanel_Patch>();
+        panel.patcher = patcher;
+        panel.stateLabel = Child<UILabel>(panel, "stateLabel");
+        panel.loginStateLabel = Child<UILabel>(panel, "loginStateLabel");
+        panel.progressBar = Child<UISlider>(panel, "progressBar");
+        panel.progressLabel = Child<UILabel>(panel, "progressLabel");
+        panel.fileSizeCountLabel = Child<UILabel>(panel, "fileSizeCountLabel");
+        panel.GUICamera = Child<Camera>(panel, "GUICamera");
+        return panel;
+    }
+
+    static T Child<T>(Component parent, string name) where T : Component
+    {
+        GameObject go = new GameObject(name);
+        go.transform.parent = parent.transform;
+        return go.AddComponent<T>();
+    }
+
+    static void Run(int frames, Func<bool> until)
+    {
+        for (int frame = 0; frame < frames && !until(); frame++)
+        {
+            EngineLoop.Step();
+            Thread.Sleep(2);
+        }
+        Assert.True(until(), "not reached in " + frames + " frames");
+    }
+
+    static string FindUp(string relative)
+    {
+        for (string dir = AppDomain.CurrentDomain.BaseDirectory; !string.IsNullOrEmpty(dir); dir = Path.GetDirectoryName(dir))
+            if (File.Exists(Path.Combine(dir, relative)))
+                return Path.Combine(dir, relative);
+        throw new FileNotFoundException(relative);
+    }
+}
