@@ -80,7 +80,7 @@ internal class CheckServiceStatusObject : MonoBehaviour
 		webFacade.Service.EShdValue = CryptoFacade._header;
 
 
-		CryptoFacade.serviceMethod<o_ck_xc2, i_ck_xc> xcVal = (input) => { return webFacade.Service.XcVal2(input); };
+		CryptoFacade.serviceMethod<o_ck_xc2, i_ck_xc> xcVal = webFacade.Service.XcVal2;
 
 
 		CryptoFacade.encryptServiceMethod encryptCallMethod = webFacade.Service.BeginSP_CALL_RAW;

@@ -106,6 +106,9 @@ namespace UnityEngine
         public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode, FullScreenMovieScalingMode scalingMode)
         {
             Console.Out.WriteLine("PlayFullScreenMovie " + path);
+            // The player pauses the app while the movie plays (nothing is shown here) and resumes it after.
+            EngineLoop.Pause(true);
+            EngineLoop.Pause(false);
             return true;
         }
 
