@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -9,36 +8,13 @@ public class BootTests
     [Fact]
     public void BootRunsFromRootScriptThroughLoginAndStartButtonIntoLobbyReads()
     {
-        string data = Path.Combine(Path.GetTempPath(), "boottest-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(data);
-        File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), "readTerms\ti\t1\n");
         DateTime begun = DateTime.Now;
-
-        string oldData = EngineLoop.PersistentDataPath, oldUrl = SystemValue.server_url, oldCdn = SystemValue.cdn_url;
-        EngineLoop.Reset();
-        EngineLoop.PersistentDataPath = data;
-        // A fresh process's resource manager, which reads its bundles under that folder.
-        new ResourceManager();
-        var server = new GameServer.Server(GameWorld.FreePort());
-        try
+        using (var world = new BootWorld("boottest"))
         {
             // The existing account, and one hero in the first party's leader slot.
-            server.State.Load(File.ReadAllText(FindUp("stubs/GameServer/account.json")));
-            server.State.Load("{\"character_info_list\":[{\"char_no\":501,\"char_index\":1001,\"char_level\":3}],"
+            Patcher patcher = world.Login(File.ReadAllText(FindUp("stubs/GameServer/account.json")),
+                "{\"character_info_list\":[{\"char_no\":501,\"char_index\":1001,\"char_level\":3}],"
                 + "\"char_party\":[{\"char_no\":501,\"group_no\":0,\"slot_no\":0}]}");
-            server.Start();
-            SystemValue.server_url = server.BaseUrl;
-            SystemValue.cdn_url = server.BaseUrl.TrimEnd('/');
-
-            // As the Player starts the first scene: the start object with RootScript, no level loaded.
-            new GameObject("RootScript").AddComponent<RootScript>();
-            EngineLoop.Step();
-            Patcher patcher = UnityEngine.Object.FindObjectOfType<Patcher>();
-            Assert.NotNull(patcher);
-            // Scene data: the Start button is hidden until the login ends.
-            patcher.btn_Start.SetActive(false);
-
-            Run(6000, () => patcher.btn_Start.activeSelf);
             Assert.NotNull(GameKernel.GameDatabase.FindRecord("Table_Hero_Info", 1001) as Record_Hero_Info);
             Assert.Equal(1000001L, Player_Info.instance.User_no);
             // The session setup stamps the anti-cheat seed only once the login's session is taken.
@@ -54,19 +30,10 @@ public class BootTests
             UICamera.Click(patcher.btn_Start);
 
             // After the hero, friend and guild reads, a first launch goes on to the intro movie.
-            Run(3000, () => Application.loadedLevelName == "IntroMovie");
+            BootWorld.Run(3000, () => Application.loadedLevelName == "IntroMovie");
             HeroInfo hero = Player_Info.instance.FindHero(501);
             Assert.NotNull(hero);
             Assert.Same(hero, Player_Info.instance.GetPartyList(Player_Info.ePartyGroup.eGroup_1)[Player_Info.ePartySlot.eLeader]);
-        }
-        finally
-        {
-            server.Dispose();
-            EngineLoop.Reset();
-            EngineLoop.PersistentDataPath = oldData;
-            SystemValue.server_url = oldUrl;
-            SystemValue.cdn_url = oldCdn;
-            Directory.Delete(data, true);
         }
     }
 
@@ -89,16 +56,6 @@ public class BootTests
         GameObject go = new GameObject(name);
         go.transform.parent = parent.transform;
         return go.AddComponent<T>();
-    }
-
-    static void Run(int frames, Func<bool> until)
-    {
-        for (int frame = 0; frame < frames && !until(); frame++)
-        {
-            EngineLoop.Step();
-            Thread.Sleep(2);
-        }
-        Assert.True(until(), "not reached in " + frames + " frames");
     }
 
     static string FindUp(string relative)

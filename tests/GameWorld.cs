@@ -34,13 +34,19 @@ public sealed class GameWorld : IDisposable
     {
         bool done = false;
         RootScript.StartRootCoroutine(Wrap(routine, () => done = true));
-        for (int frame = 0; frame < 2000 && !done; frame++)
+        if (!RunFrames(2000, () => done))
+            throw new TimeoutException("the coroutine did not end");
+    }
+
+    /// <summary>Steps frames, 2 ms apart, until the condition holds or the frames run out; tells whether it holds.</summary>
+    public static bool RunFrames(int frames, Func<bool> until)
+    {
+        for (int frame = 0; frame < frames && !until(); frame++)
         {
             EngineLoop.Step();
             Thread.Sleep(2);
         }
-        if (!done)
-            throw new TimeoutException("the coroutine did not end");
+        return until();
     }
 
     static IEnumerator Wrap(IEnumerator routine, Action done)

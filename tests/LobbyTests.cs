@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -9,37 +7,20 @@ public class LobbyTests
     [Fact]
     public void StartGoesThroughTheIntroMovieIntoTheLobbyWhichStandsThePartyOnItsBackground()
     {
-        string data = Path.Combine(Path.GetTempPath(), "lobbytest-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(data);
-        File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), "readTerms\ti\t1\n");
-        string oldData = EngineLoop.PersistentDataPath, oldUrl = SystemValue.server_url, oldCdn = SystemValue.cdn_url;
-        EngineLoop.Reset();
-        EngineLoop.PersistentDataPath = data;
-        new ResourceManager();
-        var server = new GameServer.Server(GameWorld.FreePort());
-        try
+        using (var world = new BootWorld("lobbytest"))
         {
             // An account that has played the battle tutorial (event key 1), with one hero as its party's
             // leader, and a mileage event an hour from its end.
-            server.State.Load("{\"nick_name\":\"Local\",\"user_info\":[{\"nick_name\":\"Local\",\"user_level\":1,\"max_char_slot\":20,"
+            Patcher patcher = world.Login("{\"nick_name\":\"Local\",\"user_info\":[{\"nick_name\":\"Local\",\"user_level\":1,\"max_char_slot\":20,"
                 + "\"max_item_slot\":50,\"history_flags\":\"Ag==\"}],\"character_info_list\":[{\"char_no\":501,\"char_index\":1001,\"char_level\":3}],"
                 + "\"char_party\":[{\"char_no\":501,\"group_no\":0,\"slot_no\":0}],\"is_active\":true,\"remain_sec\":3600,\"evnet_no\":7}");
-            server.Start();
-            SystemValue.server_url = server.BaseUrl;
-            SystemValue.cdn_url = server.BaseUrl.TrimEnd('/');
-
-            new GameObject("RootScript").AddComponent<RootScript>();
-            EngineLoop.Step();
-            Patcher patcher = UnityEngine.Object.FindObjectOfType<Patcher>();
-            patcher.btn_Start.SetActive(false);
-            Run(6000, () => patcher.btn_Start.activeSelf);
             patcher.OnStartGame();
 
             // A first launch plays the intro; the app resumes after it and goes on to the lobby.
-            Run(6000, () => Application.loadedLevelName == "Character_select");
+            BootWorld.Run(6000, () => Application.loadedLevelName == "Character_select");
             DateTime loginMileageEnd = Player_Info.instance.MileageRemainTime;
-            server.State.Keep("remain_sec", 0L);
-            Run(3000, () => LobbyState("isAfterNoticeEnded"));
+            world.Server.State.Keep("remain_sec", 0L);
+            BootWorld.Run(3000, () => LobbyState("isAfterNoticeEnded"));
             Assert.True(LobbyState("isStarted"));
             // The lobby reads the mileage event again, and takes its end from the new answer.
             Assert.True(Player_Info.instance.MileageRemainTime < loginMileageEnd);
@@ -50,15 +31,6 @@ public class LobbyTests
             Assert.NotNull(leader.heroAvatar);
             Assert.Same(leader.heroAvatar, node.Avatar);
         }
-        finally
-        {
-            server.Dispose();
-            EngineLoop.Reset();
-            EngineLoop.PersistentDataPath = oldData;
-            SystemValue.server_url = oldUrl;
-            SystemValue.cdn_url = oldCdn;
-            Directory.Delete(data, true);
-        }
     }
 
     /// <summary>A flag of the lobby's scene state (an internal class of the game), false while there is none.</summary>
@@ -67,15 +39,5 @@ public class LobbyTests
         Type type = typeof(RootScript).Assembly.GetType("SceneState_SelectChar");
         UnityEngine.Object state = UnityEngine.Object.FindObjectOfType(type);
         return state != null && (bool)type.GetProperty(flag).GetValue(state, null);
-    }
-
-    static void Run(int frames, Func<bool> until)
-    {
-        for (int frame = 0; frame < frames && !until(); frame++)
-        {
-            EngineLoop.Step();
-            Thread.Sleep(2);
-        }
-        Assert.True(until(), "not reached in " + frames + " frames");
     }
 }

@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -9,31 +7,14 @@ public class StageBattleTests
     [Fact]
     public void StageStartedFromTheLobbyLoadsTheLevelWhichSpawnsThePartyAndTheStageMonsters()
     {
-        string data = Path.Combine(Path.GetTempPath(), "stagetest-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(data);
-        File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), "readTerms\ti\t1\n");
-        string oldData = EngineLoop.PersistentDataPath, oldUrl = SystemValue.server_url, oldCdn = SystemValue.cdn_url;
-        EngineLoop.Reset();
-        EngineLoop.PersistentDataPath = data;
-        new ResourceManager();
-        var server = new GameServer.Server(GameWorld.FreePort());
-        try
+        using (var world = new BootWorld("stagetest"))
         {
             // An account past the battle tutorial, with one hero leading its party.
-            server.State.Load("{\"nick_name\":\"Local\",\"user_info\":[{\"nick_name\":\"Local\",\"user_level\":1,\"max_char_slot\":20,"
+            Patcher patcher = world.Login("{\"nick_name\":\"Local\",\"user_info\":[{\"nick_name\":\"Local\",\"user_level\":1,\"max_char_slot\":20,"
                 + "\"max_item_slot\":50,\"history_flags\":\"Ag==\"}],\"character_info_list\":[{\"char_no\":501,\"char_index\":1001,\"char_level\":3}],"
                 + "\"char_party\":[{\"char_no\":501,\"group_no\":0,\"slot_no\":0}]}");
-            server.Start();
-            SystemValue.server_url = server.BaseUrl;
-            SystemValue.cdn_url = server.BaseUrl.TrimEnd('/');
-
-            new GameObject("RootScript").AddComponent<RootScript>();
-            EngineLoop.Step();
-            Patcher patcher = UnityEngine.Object.FindObjectOfType<Patcher>();
-            patcher.btn_Start.SetActive(false);
-            Run(6000, () => patcher.btn_Start.activeSelf);
             patcher.OnStartGame();
-            Run(6000, () => Application.loadedLevelName == "Character_select");
+            BootWorld.Run(6000, () => Application.loadedLevelName == "Character_select");
 
             // Scene data of the first stage's scene: its level design holds a spawner of one priest.
             GameObject level = Resources.Load<GameObject>("Scenes/Forest_01/Level_Annihilation");
@@ -44,12 +25,12 @@ public class StageBattleTests
             // The first stage, picked on the world map and started from its info screen.
             Player_Info.instance.CurrentLevelInfo.StageID = 1;
             PanelRoot.Show<UIPanel_StageInfo>().OnStartGame(false);
-            Run(3000, () => Application.loadedLevelName == "Level");
+            BootWorld.Run(3000, () => Application.loadedLevelName == "Level");
             // The unit prefabs of the level's bundles (a level load ends the objects of the lobby).
             RegisterUnitPrefab("Prefabs/Avatar/Units/Player");
             RegisterUnitPrefab("Priest");
-            Run(3000, () => SceneState_Level.instance != null && SceneState_Level.instance.isLevelStart);
-            Run(300, () => Level.instance.state == Level.eState.InLevel);
+            BootWorld.Run(3000, () => SceneState_Level.instance != null && SceneState_Level.instance.isLevelStart);
+            BootWorld.Run(300, () => Level.instance.state == Level.eState.InLevel);
 
             // The party's leader is the player, standing at the level's start; the design's priest
             // is its enemy.
@@ -72,17 +53,8 @@ public class StageBattleTests
             for (int frame = 0; frame < 30; frame++) EngineLoop.Step();
             Assert.Equal(Level.eState.InLevel, Level.instance.state);
             enemy.Kill();
-            Run(300, () => Level.instance.state == Level.eState.EndLevel);
+            BootWorld.Run(300, () => Level.instance.state == Level.eState.EndLevel);
             Assert.Equal(Level.eResult.Success, Level.instance.result);
-        }
-        finally
-        {
-            server.Dispose();
-            EngineLoop.Reset();
-            EngineLoop.PersistentDataPath = oldData;
-            SystemValue.server_url = oldUrl;
-            SystemValue.cdn_url = oldCdn;
-            Directory.Delete(data, true);
         }
     }
 
@@ -94,15 +66,5 @@ public class StageBattleTests
         prefab.AddComponent(typeof(Avatar).Assembly.GetType("AvatarState_Unit_Idle", true));
         prefab.AddComponent<AvatarState_Unit_Skill>();
         ResourceManager.instance.RegisterStaticPrefab(prefabName, prefab);
-    }
-
-    static void Run(int frames, Func<bool> until)
-    {
-        for (int frame = 0; frame < frames && !until(); frame++)
-        {
-            EngineLoop.Step();
-            Thread.Sleep(2);
-        }
-        Assert.True(until(), "not reached in " + frames + " frames");
     }
 }
