@@ -42,8 +42,7 @@ public sealed class BootWorld : IDisposable
         EngineLoop.Step();
         Patcher patcher = UnityEngine.Object.FindObjectOfType<Patcher>();
         Assert.NotNull(patcher);
-        // Scene data: the Start button is hidden until the login ends.
-        patcher.btn_Start.SetActive(false);
+        // The Start button, hidden in the scene, shows when the login ends.
         Run(6000, () => patcher.btn_Start.activeSelf);
         return patcher;
     }

@@ -3,9 +3,9 @@ using UnityEngine;
 
 /// <summary>
 /// Brings up the patch scene's objects: the analytics objects the patch screen waits for, the
-/// Patcher, the first screen (found by name "Patcher"), and the hidden story panel the stage
-/// reads after the login give their story to. Each comes as the scene holds it, wired like a
-/// prefab, unless the scene already has one.
+/// Patcher, the first screen (found by name "Patcher") with its patch panel, and the hidden story
+/// panel the stage reads after the login give their story to. Each comes as the scene holds it,
+/// wired like a prefab, unless the scene already has one.
 /// </summary>
 [SceneInitializer(RootScript.FirstSceneName)]
 public class PatchSceneInitializer : RootScript.ISceneInitializer
@@ -14,8 +14,31 @@ public class PatchSceneInitializer : RootScript.ISceneInitializer
 	{
 		MakeSceneObject(RootScript.FirstSceneName, typeof(IGAWorksObject));
 		MakeSceneObject(RootScript.FirstSceneName, typeof(MetapsObject));
+		WirePatchScreen((Patcher)ScenePrefab(RootScript.FirstSceneName, typeof(Patcher)));
 		MakeSceneObject(RootScript.FirstSceneName, typeof(Patcher));
 		MakeSceneObject(RootScript.FirstSceneName, typeof(UIPanel_Story));
+	}
+
+	/// <summary>
+	/// The patch panel on the screen's object, showing its state and sending it the Start tap; the
+	/// buttons and the nickname panel stay hidden until their step shows them. The prefab is wired once.
+	/// </summary>
+	static void WirePatchScreen(Patcher patcher)
+	{
+		UIPanel_Patch panel = patcher.GetComponent<UIPanel_Patch>();
+		if (panel.patcher == patcher)
+		{
+			return;
+		}
+		UnityEngine.Object.DestroyImmediate(panel.patcher.gameObject, true);
+		panel.patcher = patcher;
+		UIButtonMessage startMessage = patcher.btn_Start.AddComponent<UIButtonMessage>();
+		startMessage.target = panel.gameObject;
+		startMessage.functionName = "OnClick_Btn_Start";
+		foreach (GameObject shownLater in new[] { patcher.btn_Start, patcher.btn_KakaoLogin, patcher.btn_GuestLogin, patcher.panelNickName })
+		{
+			shownLater.SetActive(false);
+		}
 	}
 
 	/// <summary>

@@ -1,18 +1,21 @@
 // Stand-in of Unity's player (the host): sets up the engine stand-in, makes the first scene's start
 // object holding RootScript and runs frames until the game quits or the frame limit is reached.
+// The user's taps named with --tap are played through NGUI's event path, each once its object shows.
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Threading;
 using UnityEngine;
 
 static class Program
 {
-    const string Usage = "usage: Player [--frames N] [--fast] [--platform WindowsEditor|Android|IPhonePlayer|...] [--data DIR]";
+    const string Usage = "usage: Player [--frames N] [--fast] [--platform WindowsEditor|Android|IPhonePlayer|...] [--data DIR] [--tap OBJECT]...";
 
     static int Main(string[] args)
     {
         int frames = int.MaxValue;
         bool fast = false;
+        List<string> taps = new List<string>();
         for (int i = 0; i < args.Length; i++)
         {
             string next = i + 1 < args.Length ? args[i + 1] : null;
@@ -22,6 +25,7 @@ static class Program
                 case "--fast": fast = true; break;
                 case "--platform": EngineLoop.Platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), next); i++; break;
                 case "--data": EngineLoop.PersistentDataPath = next; i++; break;
+                case "--tap": taps.Add(next); i++; break;
                 default: Console.Error.WriteLine(Usage); return 2;
             }
         }
@@ -42,6 +46,16 @@ static class Program
         for (int frame = 0; frame < frames && !EngineLoop.QuitRequested; frame++)
         {
             EngineLoop.Step();
+            if (taps.Count > 0)
+            {
+                GameObject shown = GameObject.Find(taps[0]);
+                if (shown != null)
+                {
+                    Console.WriteLine("Player: tap " + taps[0]);
+                    taps.RemoveAt(0);
+                    UICamera.Click(shown);
+                }
+            }
             if (!fast)
             {
                 int wait = (int)((frame + 1) * EngineLoop.FrameTime * 1000f - clock.ElapsedMilliseconds);
