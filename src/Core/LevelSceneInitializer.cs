@@ -45,7 +45,8 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 
 	/// <summary>
 	/// The level a stage's scene holds: the battle tutorial's stage, a mode's stage (as the screen
-	/// that started it marked the mode), else a world map stage.
+	/// that started it marked the mode), a net raid's stage (100000 plus the raid's index), else a
+	/// world map stage.
 	/// </summary>
 	static System.Type LevelType(Stage_Info stageInfo)
 	{
@@ -61,6 +62,9 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 		if (StartLevel_Info.waveMode) return typeof(Level_InfiniteWave);
 		if (StartLevel_Info.attributeDungeonMode) return typeof(Level_AttributeDungeon);
 		if (StartLevel_Info.eventDungeonMode) return typeof(Level_EventMission);
+		if (StartLevel_Info.guildGiantBossMode) return typeof(Level_GiantBoss);
+		if (StartLevel_Info.pigMode) return typeof(Level_DailyMission);
+		if ((int)stageInfo.Index > 100000) return typeof(Level_NetworkPlay_Raid);
 		return typeof(Level_Annihilation);
 	}
 
