@@ -20,8 +20,9 @@ public class PatchSceneInitializer : RootScript.ISceneInitializer
 	}
 
 	/// <summary>
-	/// The patch panel on the screen's object, showing its state and sending it the Start tap; the
-	/// buttons and the nickname panel stay hidden until their step shows them. The prefab is wired once.
+	/// The patch panel on the screen's object, showing its state and sending it the Start tap, with
+	/// the camera the screen's UI is drawn with; the buttons and the nickname panel stay hidden
+	/// until their step shows them. The prefab is wired once.
 	/// </summary>
 	static void WirePatchScreen(Patcher patcher)
 	{
@@ -32,6 +33,7 @@ public class PatchSceneInitializer : RootScript.ISceneInitializer
 		}
 		UnityEngine.Object.DestroyImmediate(panel.patcher.gameObject, true);
 		panel.patcher = patcher;
+		panel.GUICamera.GetComponent<UICamera>();
 		UIButtonMessage startMessage = patcher.btn_Start.AddComponent<UIButtonMessage>();
 		startMessage.target = panel.gameObject;
 		startMessage.functionName = "OnClick_Btn_Start";
