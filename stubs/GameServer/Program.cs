@@ -1,4 +1,4 @@
-// Stand-in of the game's servers: one console program on 127.0.0.1 (status JSON, SOAP services).
+// Stand-in of the game's servers: one console program on 127.0.0.1 (status JSON, SOAP services; the real-time and chat servers on the next ports).
 using System;
 using System.IO;
 using System.Net;
@@ -27,7 +27,7 @@ namespace GameServer
                 if (stateFile != null)
                     server.State.Load(File.ReadAllText(stateFile));
                 server.Start();
-                Console.WriteLine("GameServer listening on " + server.BaseUrl + " (" + server.OperationCount + " SOAP operations), match server on port " + server.MatchPort);
+                Console.WriteLine("GameServer listening on " + server.BaseUrl + " (" + server.OperationCount + " SOAP operations), match server on port " + server.MatchPort + ", chat on " + server.ChatUrl);
                 var quit = new ManualResetEvent(false);
                 Console.CancelKeyPress += (s, e) => { e.Cancel = true; quit.Set(); };
                 quit.WaitOne();
@@ -43,6 +43,7 @@ namespace GameServer
         readonly SoapService soap;
         readonly WebPages pages;
         readonly MatchServer match;
+        readonly ChatServer chat;
         public readonly string BaseUrl;
         /// <summary>What requests stored; a state file given with --state fills it first (an existing account).</summary>
         public readonly GameState State = new GameState();
@@ -55,16 +56,20 @@ namespace GameServer
             match = new MatchServer(port + 1);
             State.Keep("ip", "127.0.0.1");
             State.Keep("port", port + 1);
+            // The chat server takes the port after it; the client finds it through GAME_CHAT_URL.
+            chat = new ChatServer(port + 2, State);
             soap = new SoapService(Assembly.Load("Assembly-CSharp"), State);
             pages = new WebPages(BaseUrl);
         }
 
         public int OperationCount { get { return soap.OperationCount; } }
         public int MatchPort { get { return match.Port; } }
+        public string ChatUrl { get { return chat.Url; } }
 
         public void Start()
         {
             match.Start();
+            chat.Start();
             listener.Start();
             new Thread(Loop) { IsBackground = true }.Start();
         }
@@ -119,6 +124,7 @@ namespace GameServer
         {
             listener.Close();
             match.Dispose();
+            chat.Dispose();
         }
     }
 }
