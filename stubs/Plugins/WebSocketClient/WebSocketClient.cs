@@ -108,7 +108,11 @@ public static class WebSocketClient
     static void Open(Uri uri)
     {
         ClientWebSocket ws = new ClientWebSocket();
+        ClientWebSocket replaced = socket;
         socket = ws;
+        // A connection made again (a listener made again connects again) replaces the one before, whose messages would come twice.
+        if (replaced != null)
+            replaced.Abort();
         Task.Run(async () =>
         {
             try
