@@ -1,3 +1,10 @@
+using System;
+using System.Linq;
+using System.Net.WebSockets;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using GameServer;
 using UnityEngine;
 using Xunit;
 
@@ -63,7 +70,47 @@ public class SocialJobTests
     }
 
     [Fact]
-    public void ReceivedChatMessagesGoToTheirGroupsHistory()
+    public void ClanTextOfAnotherMemberReachesTheGuildHistoryThroughTheChatServer()
+    {
+        ChattingManager chat = ChattingManager.instance;
+        chat.Initialize();
+        string chatUrl = Environment.GetEnvironmentVariable(WebSocketClient.UrlVariable);
+        try
+        {
+            using (var world = new GameWorld())
+            using (var other = new ClientWebSocket())
+            {
+                Environment.SetEnvironmentVariable(WebSocketClient.UrlVariable, world.Server.ChatUrl);
+                // The other member is the account the server holds (user 1000001).
+                world.Server.State.Keep("nick_name", "Kim");
+                Player_Info.instance.User_no = 5;
+                GameObject lobby = new GameObject("Chat");
+                lobby.AddComponent<UIChatting>();
+                BestHttpChattingListener listener = lobby.AddComponent<BestHttpChattingListener>();
+                Assert.True(GameWorld.RunFrames(2000, () => chat.pushMessage.Count > 0));
+                listener.EnterClanChannel(9);
+                Assert.True(GameWorld.RunFrames(2000, () => chat.guildMessage.Count > 0));
+
+                Task sent = other.ConnectAsync(new Uri(world.Server.ChatUrl + "?user_no=1000001"), CancellationToken.None);
+                foreach (string json in new[] { "{\"type\":\"EnterClan\",\"text\":\"9\"}", "{\"type\":\"Clan\",\"text\":\"hi\"}" })
+                    sent = sent.ContinueWith(_ => other.SendAsync(new ArraySegment<byte>(Encoding.UTF8.GetBytes(json)), WebSocketMessageType.Text, true, CancellationToken.None)).Unwrap();
+                Assert.True(GameWorld.RunFrames(2000, () => chat.TimeStamp == 1));
+
+                Assert.Equal(ChatServer.FirstRoom, chat.room_no);
+                Assert.Equal(new[] { "EnterClan", "ClanEnter", "ClanText" }, chat.guildMessage.Select(m => m.type));
+                Assert.Equal("Kim : hi", chat.LastMessage);
+            }
+        }
+        finally
+        {
+            WebSocketClient.ReadyToDestroy();
+            Environment.SetEnvironmentVariable(WebSocketClient.UrlVariable, chatUrl);
+            chat.Initialize();
+        }
+    }
+
+    [Fact]
+    public void AdminNoticesShowInTheirPanelAndStayOutOfTheChatHistory()
     {
         ChattingManager chat = ChattingManager.instance;
         chat.Initialize();
@@ -71,20 +118,12 @@ public class SocialJobTests
         {
             using (var world = new GameWorld())
             {
-                GameObject lobby = new GameObject("Chat");
-                lobby.AddComponent<UIChatting>();
-                BestHttpChattingListener listener = lobby.AddComponent<BestHttpChattingListener>();
-                EngineLoop.Step();
+                BestHttpChattingListener listener = new GameObject("Chat").AddComponent<BestHttpChattingListener>();
 
-                listener.OnMessage("{\"type\":\"Enter\",\"body\":\"\",\"group_no\":7}");
-                listener.OnMessage("{\"type\":\"ClanText\",\"body\":\"{\\\"u_no\\\":5,\\\"u_name\\\":\\\"Kim\\\",\\\"text\\\":\\\"hi\\\",\\\"index\\\":42}\",\"group_no\":0}");
                 listener.OnMessage("{\"type\":\"AdminNoti\",\"body\":\"{\\\"text\\\":\\\"maintenance\\\"}\",\"group_no\":0}");
 
-                Assert.Equal(7, chat.room_no);
-                Assert.Single(chat.pushMessage);
-                Assert.Single(chat.guildMessage);
-                Assert.Equal(42, chat.TimeStamp);
-                Assert.Equal("Kim : hi", chat.LastMessage);
+                Assert.True(PanelRoot.Contains<UIPanel_Message_ServerNotice>());
+                Assert.Empty(chat.pushMessage);
             }
         }
         finally
