@@ -5,7 +5,7 @@ using Xunit;
 public class StageBattleTests
 {
     [Fact]
-    public void StageStartedFromTheLobbyLoadsTheLevelWhichSpawnsThePartyAndTheStageMonsters()
+    public void StageStartedFromTheLobbySpawnsThePartyAndMonstersAndOnceWonGivesItsRewardAndGoesBackToTheLobby()
     {
         using (var world = new BootWorld("stagetest"))
         {
@@ -52,10 +52,63 @@ public class StageBattleTests
             // clears the design and ends the level as won.
             for (int frame = 0; frame < 30; frame++) EngineLoop.Step();
             Assert.Equal(Level.eState.InLevel, Level.instance.state);
+            // The round's reward as the server drew it: gold, the two cards it could have been,
+            // and the money the user holds with it.
+            world.Server.State.Load("{\"mission_reward\":{\"rewarded_list\":[{\"type\":1,\"value\":100,\"index\":1}],"
+                + "\"candidate_list\":[{\"type\":1,\"value\":50,\"index\":2},{\"type\":1,\"value\":200,\"index\":3}]},\"cur_money\":1100}");
             enemy.Kill();
             BootWorld.Run(300, () => Level.instance.state == Level.eState.EndLevel);
             Assert.Equal(Level.eResult.Success, Level.instance.result);
+
+            // The round's end and reward calls give the user the money and show the reward's cards;
+            // the card drawn shows the reward.
+            BootWorld.Run(3000, () => PanelRoot.Get<UIPanel_Level_Reward>() != null);
+            Assert.Equal(1100L, (long)Player_Info.instance.Gold);
+            UIPanel_Level_Reward reward = PanelRoot.Get<UIPanel_Level_Reward>();
+            UIRewardCardItem card = reward.m_RewardCardList[2];
+            BootWorld.Run(3000, () => { UICamera.Click(card.gameObject); return reward.buttons.activeSelf; });
+            Assert.Same(Reward_Info.instance.RewardItemList[1], card.RewardItemInfo);
+
+            // Leaving the reward shows the clear result, whose exit goes back to the lobby with the
+            // stage cleared.
+            UICamera.Click(reward.buttons.transform.Find("Button_Exit").gameObject);
+            BootWorld.Run(3000, () => PanelRoot.Get<UIPanel_Level_ClearResult>() != null);
+            UIPanel_Level_ClearResult result = PanelRoot.Get<UIPanel_Level_ClearResult>();
+            UICamera.Click(result.buttons.transform.Find("Button_Exit").gameObject);
+            BootWorld.Run(3000, () => Application.loadedLevelName == "Character_select" && LobbyStarted());
+            Assert.True(StageManager.instance.FinedStageAllGroup(1).isClear);
         }
+    }
+
+    [Fact]
+    public void FirstLaunchWithoutTheBattleTutorialGoesFromTheIntroToTheTutorialStageWithTheScenesParty()
+    {
+        using (var world = new BootWorld("tutorialtest"))
+        {
+            // An account that has not played the battle tutorial (no history flags).
+            Patcher patcher = world.Login("{\"nick_name\":\"Local\",\"user_info\":[{\"nick_name\":\"Local\",\"user_level\":1,\"max_char_slot\":20,"
+                + "\"max_item_slot\":50}],\"character_info_list\":[{\"char_no\":501,\"char_index\":1001,\"char_level\":3}],"
+                + "\"char_party\":[{\"char_no\":501,\"group_no\":0,\"slot_no\":0}]}");
+            // Scene data of the level scene: the tutorial's own party, one priest.
+            Resources.Load<GameObject>("Scenes/Level/SceneState_Level").GetComponent<SceneState_Level>()
+                .tutorialHeroList.Add(new Builder_Play_Hero_Info { heroInfoRecordIndex = 1002 });
+            patcher.OnStartGame();
+
+            // After the intro the tutorial's stage loads, played by the scene's party, not the account's.
+            BootWorld.Run(6000, () => SceneState_Level.instance != null && SceneState_Level.instance.isDone);
+            Assert.Equal(100000, (int)SceneState_Level.instance.stageInfo.Index);
+            Assert.IsType<Level_Tutorial>(Level.instance);
+            Slot_Play_Hero_Info leader = SceneState_Level.instance.playerPartyInfo.GetSlot(GameData_Party_Info.eSlot.Leader);
+            Assert.Equal(1002, (int)leader.playHeroInfo.recordHeroInfo.Index);
+        }
+    }
+
+    /// <summary>Whether the lobby's scene state (an internal class of the game) has started.</summary>
+    static bool LobbyStarted()
+    {
+        Type type = typeof(RootScript).Assembly.GetType("SceneState_SelectChar");
+        UnityEngine.Object state = UnityEngine.Object.FindObjectOfType(type);
+        return state != null && (bool)type.GetProperty("isStarted").GetValue(state, null);
     }
 
     // A unit prefab as the game ships it: the unit avatar with its idle and skill states.

@@ -6,7 +6,9 @@ using UnityEngine;
 /// party's hero buttons), the scene state holding it with the main and GUI cameras and the comment
 /// manager, and the stage's level (its start point, level object root and level designs). The
 /// stage's own scene comes from the stage bundle, which the scene state loads additively; the
-/// level waits for that load (SceneState_Level.isDone) before it starts.
+/// level waits for that load (SceneState_Level.isDone) before it starts. The screens the scene
+/// opens by their prefabs (the loading screen, the won round's reward and clear result) are wired
+/// as those prefabs hold their parts.
 /// </summary>
 [SceneInitializer(LevelSceneInitializer.SceneName)]
 public class LevelSceneInitializer : RootScript.ISceneInitializer
@@ -16,9 +18,16 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 	const int SkillSlots = 4;
 	const int HeroButtons = 4;
 	const int GuildHeroButtons = 2;
+	const int RewardCards = 3;
+	const int ClearResultHeroes = Player_Info.PartySlotInfo.PARTY_SLOT_COUNT;
+	// A loading hero's grade stars, as many as a hero's class can reach (Record_Loading_Info.HeroGrade's most).
+	const int LoadingHeroStars = 6;
 
 	public void InitializeScene()
 	{
+		WireLoadingHero(PanelPrefab<UIPanel_Loading>().m_loadingHero);
+		WireRewardPanel(PanelPrefab<UIPanel_Level_Reward>());
+		WireClearResultPanel(PanelPrefab<UIPanel_Level_ClearResult>());
 		UIPanel_Level_Main mainPanel = (UIPanel_Level_Main)PatchSceneInitializer.ScenePrefab(SceneName, typeof(UIPanel_Level_Main));
 		WireSkillSlots(mainPanel.skillPanel);
 		WireHeroButtons(mainPanel.playerPanel);
@@ -134,6 +143,96 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 		{
 			box.GetType().GetField(sprite, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(box, box.transform.Find(sprite).GetComponent<UISprite>());
 		}
+	}
+
+	/// <summary>
+	/// The screen prefab PanelRoot.Show opens (its UIPanelPrefab path), wired before it is first shown.
+	/// </summary>
+	static T PanelPrefab<T>() where T : MonoBehaviour
+	{
+		UIPanelPrefabAttribute prefabInfo = (UIPanelPrefabAttribute)System.Attribute.GetCustomAttribute(typeof(T), typeof(UIPanelPrefabAttribute));
+		return ((GameObject)Resources.Load(prefabInfo.resPath, typeof(GameObject))).GetComponent<T>();
+	}
+
+	/// <summary>
+	/// The loading screen's hero view (the level's loading panel shows it under its own) with its
+	/// grade stars. The prefab is wired once.
+	/// </summary>
+	static void WireLoadingHero(UILoading_Hero loadingHero)
+	{
+		if (loadingHero.starTextureList.Count > 0)
+		{
+			return;
+		}
+		for (int star = 0; star < LoadingHeroStars; star++)
+		{
+			loadingHero.starTextureList.Add(loadingHero.transform.Find("Star_" + star).GetComponent<UITexture>());
+		}
+	}
+
+	/// <summary>
+	/// The won round's reward screen: its cards, face down until one is drawn, and its buttons (the
+	/// exit and the redraw, then OK after a redraw), hidden until a card is open. The prefab is wired
+	/// once.
+	/// </summary>
+	static void WireRewardPanel(UIPanel_Level_Reward panel)
+	{
+		if (panel.m_RewardCardList.Count > 0)
+		{
+			return;
+		}
+		for (int card = 0; card < RewardCards; card++)
+		{
+			UIRewardCardItem item = panel.transform.Find("Card_" + card).GetComponent<UIRewardCardItem>();
+			item.Index = card;
+			panel.m_RewardCardList.Add(item);
+		}
+		WireButton(panel.buttons.transform.Find("Button_Exit").gameObject, panel, "OnClick_OK");
+		WireButton(panel.buttons.transform.Find("Button_ReDice").gameObject, panel, "OnClick_ReDice");
+		WireButton(panel.Button_OK, panel, "OnClick_OK");
+		foreach (GameObject shownLater in new[] { panel.buttons, panel.Button_OK, panel.celebrate, panel.label_Title.gameObject })
+		{
+			shownLater.SetActive(false);
+		}
+	}
+
+	/// <summary>
+	/// The clear result screen shown after the reward: its reward cards, the party's heroes and the
+	/// buttons leaving the level (to the lobby, the next stage, again, or again at once). The prefab
+	/// is wired once.
+	/// </summary>
+	static void WireClearResultPanel(UIPanel_Level_ClearResult panel)
+	{
+		if (panel.m_RewardCardResultList.Count > 0)
+		{
+			return;
+		}
+		for (int card = 0; card < RewardCards; card++)
+		{
+			panel.m_RewardCardResultList.Add(panel.transform.Find("ResultCard_" + card).GetComponent<UIRewardCardItem_Result>());
+		}
+		for (int hero = 0; hero < ClearResultHeroes; hero++)
+		{
+			panel.m_ClearResultHeroList.Add(panel.transform.Find("Hero_" + hero).GetComponent<UIClearResult_Hero>());
+		}
+		WireButton(panel.buttons.transform.Find("Button_Exit").gameObject, panel, "OnClick_Button_Exit");
+		string[] buttons = { "buttonNextMission", "buttonRetry", "buttonDirectStart" };
+		string[] functions = { "OnClick_Button_Next", "OnClick_Button_ReStart", "OnClick_Button_DirectStart" };
+		for (int button = 0; button < buttons.Length; button++)
+		{
+			GameObject go = (GameObject)typeof(UIPanel_Level_ClearResult).GetField(buttons[button], BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
+			WireButton(go, panel, functions[button]);
+		}
+	}
+
+	/// <summary>
+	/// A button sending its tap to the screen's handler.
+	/// </summary>
+	static void WireButton(GameObject button, MonoBehaviour panel, string functionName)
+	{
+		UIButtonMessage message = button.AddComponent<UIButtonMessage>();
+		message.target = panel.gameObject;
+		message.functionName = functionName;
 	}
 
 	/// <summary>
