@@ -26,25 +26,32 @@ public sealed class BootWorld : IDisposable
     }
 
     /// <summary>
-    /// Starts the server with the account's state (loaded in turn) and the program as the Player starts
-    /// the first scene, then runs frames until the login ends; returns the patch screen's Patcher.
+    /// Starts the server and the program (Start), then runs frames until the login ends; returns the
+    /// patch screen's Patcher.
     /// </summary>
     public Patcher Login(params string[] account)
     {
-        foreach (string state in account)
-            Server.State.Load(state);
-        Server.Start();
-        SystemValue.server_url = Server.BaseUrl;
-        SystemValue.cdn_url = Server.BaseUrl.TrimEnd('/');
-
-        // The start object with RootScript, no level loaded.
-        new GameObject("RootScript").AddComponent<RootScript>();
+        Start(account);
         EngineLoop.Step();
         Patcher patcher = UnityEngine.Object.FindObjectOfType<Patcher>();
         Assert.NotNull(patcher);
         // The Start button, hidden in the scene, shows when the login ends.
         Run(6000, () => patcher.btn_Start.activeSelf);
         return patcher;
+    }
+
+    /// <summary>
+    /// Starts the server with the account's state (loaded in turn) and the program as the Player starts
+    /// the first scene: the start object with RootScript, no level loaded.
+    /// </summary>
+    public void Start(params string[] account)
+    {
+        foreach (string state in account)
+            Server.State.Load(state);
+        Server.Start();
+        SystemValue.server_url = Server.BaseUrl;
+        SystemValue.cdn_url = Server.BaseUrl.TrimEnd('/');
+        new GameObject("RootScript").AddComponent<RootScript>();
     }
 
     /// <summary>Runs frames until the condition holds; fails if it does not within the frames.</summary>

@@ -13,10 +13,7 @@ public class NewPlayerTests
             // A first launch: no saved options (the terms not read yet) and no account on the server.
             File.Delete(Path.Combine(EngineLoop.PersistentDataPath, "PlayerPrefs.txt"));
             EngineLoop.PersistentDataPath = EngineLoop.PersistentDataPath;
-            world.Server.Start();
-            SystemValue.server_url = world.Server.BaseUrl;
-            SystemValue.cdn_url = world.Server.BaseUrl.TrimEnd('/');
-            new GameObject("RootScript").AddComponent<RootScript>();
+            world.Start();
 
             // The terms screen: both boxes ticked switch its OK button on; the agreement message tells the day and goes on to the patch.
             Tap("Checkbox_Terms");

@@ -88,6 +88,19 @@ namespace GameServer
                 kept[key] = value;
         }
 
+        /// <summary>Keeps a one-row array made from what is kept (a new member's row), unless the key is kept already.</summary>
+        public void KeepNewRow(string key, Type rowType)
+        {
+            lock (gate)
+            {
+                if (kept.ContainsKey(key))
+                    return;
+                Array rows = Array.CreateInstance(rowType, 1);
+                rows.SetValue(Make(rowType, 1), 0);
+                kept[key] = rows;
+            }
+        }
+
         object Make(Type type, int depth)
         {
             if (type == typeof(string))

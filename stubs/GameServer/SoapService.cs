@@ -120,6 +120,9 @@ namespace GameServer
             if ((long)open[4] == 0)
                 state.Keep("session_no", System.Threading.Interlocked.Increment(ref lastSession));
             state.Store(request);
+            // The member login of a new user (a nickname and no row yet) makes the member's row.
+            if (methodName == "P_MEMBER_LOGIN")
+                state.KeepNewRow("user_info", op.Method.ReturnType.GetProperty("o_user_info").PropertyType.GetElementType());
             Console.WriteLine("[soap] raw " + methodName);
             return (byte[])sealAnswer.Invoke(null, new object[] { state.Answer(op.Method.ReturnType), open[3] });
         }
