@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -81,7 +82,7 @@ public class StageBattleTests
     }
 
     [Fact]
-    public void FirstLaunchWithoutTheBattleTutorialGoesFromTheIntroToTheTutorialStageWithTheScenesParty()
+    public void FirstLaunchWithoutTheBattleTutorialPlaysTheTutorialStageWithTheScenesPartyAndItsClearGoesBackToTheLobby()
     {
         using (var world = new BootWorld("tutorialtest"))
         {
@@ -89,17 +90,47 @@ public class StageBattleTests
             Patcher patcher = world.Login("{\"nick_name\":\"Local\",\"user_info\":[{\"nick_name\":\"Local\",\"user_level\":1,\"max_char_slot\":20,"
                 + "\"max_item_slot\":50}],\"character_info_list\":[{\"char_no\":501,\"char_index\":1001,\"char_level\":3}],"
                 + "\"char_party\":[{\"char_no\":501,\"group_no\":0,\"slot_no\":0}]}");
-            // Scene data of the level scene: the tutorial's own party, one priest.
+            // Scene data of the level scene: the tutorial's own party, one priest; the tutorial stage's
+            // level design holds a spawner of one knight.
             Resources.Load<GameObject>("Scenes/Level/SceneState_Level").GetComponent<SceneState_Level>()
                 .tutorialHeroList.Add(new Builder_Play_Hero_Info { heroInfoRecordIndex = 1002 });
+            Resources.Load<GameObject>("Scenes/Tutorial/Level_Tutorial").transform.Find("LevelDesignManager/Level_Tutorial/Spawner_0")
+                .GetComponent<LevelObject_AvatarSpawner>().heroIndex = 1001;
             patcher.OnStartGame();
 
             // After the intro the tutorial's stage loads, played by the scene's party, not the account's.
-            BootWorld.Run(6000, () => SceneState_Level.instance != null && SceneState_Level.instance.isDone);
+            BootWorld.Run(6000, () => Application.loadedLevelName == "Level");
+            RegisterUnitPrefab("Prefabs/Avatar/Units/Player");
+            RegisterUnitPrefab("Knight");
+            BootWorld.Run(3000, () => Level.instance != null && Level.instance.state == Level.eState.InLevel);
             Assert.Equal(100000, (int)SceneState_Level.instance.stageInfo.Index);
             Assert.IsType<Level_Tutorial>(Level.instance);
-            Slot_Play_Hero_Info leader = SceneState_Level.instance.playerPartyInfo.GetSlot(GameData_Party_Info.eSlot.Leader);
-            Assert.Equal(1002, (int)leader.playHeroInfo.recordHeroInfo.Index);
+            Assert.Equal(1002, (int)AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Index);
+            Avatar enemy = null;
+            var avatars = AvatarManager.instance.avatarEnumerator;
+            while (avatars.MoveNext())
+                if (avatars.Current.Value.Group == Avatar.eGroup.Enemy)
+                    enemy = avatars.Current.Value;
+
+            // Its clear saves the battle tutorial as played, sends the round's end log as cleared and
+            // goes back to the lobby.
+            TextWriter stdout = Console.Out;
+            var output = new StringWriter();
+            Console.SetOut(TextWriter.Synchronized(output));
+            try
+            {
+                enemy.Kill();
+                BootWorld.Run(3000, () => Application.loadedLevelName == "Character_select" && LobbyStarted());
+            }
+            finally
+            {
+                Console.SetOut(stdout);
+            }
+            // The history the server keeps for the user: BattleTutorial's flag (index 1) alone.
+            var kept = (member_login_v25_user_info)world.Server.State.Answer(typeof(member_login_v25_user_info));
+            Assert.Equal("Ag==", kept.history_flags);
+            Assert.Contains("[soap] raw P_TUTORIAL_ROUND_END_LOG", output.ToString());
+            Assert.Contains("TutorialRoundEndLog clear: True", output.ToString());
         }
     }
 
