@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -55,13 +56,33 @@ public sealed class GameWorld : IDisposable
         done();
     }
 
+    /// <summary>A port that is free with the two after it (the match and chat servers), below the ephemeral range.</summary>
     public static int FreePort()
     {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        return port;
+        var random = new System.Random();
+        while (true)
+        {
+            int port = random.Next(20000, 32000);
+            var probes = new List<TcpListener>();
+            try
+            {
+                for (int i = 0; i < 3; i++)
+                {
+                    var probe = new TcpListener(IPAddress.Loopback, port + i);
+                    probes.Add(probe);
+                    probe.Start();
+                }
+                return port;
+            }
+            catch (SocketException)
+            {
+            }
+            finally
+            {
+                foreach (TcpListener probe in probes)
+                    probe.Stop();
+            }
+        }
     }
 
     public void Dispose()
