@@ -33,6 +33,131 @@ public class LobbyTests
         }
     }
 
+    // The lobby's menus, each tapped as its button sends its message to the menu; the screens they
+    // open hold lists and parts that their prefabs wire.
+
+    [Fact]
+    public void TeamSettingListsThePartyHeroWhoseTapShowsItsInfoAndItsRuneSlotsOpenAsTheUserLevelAllows()
+    {
+        using (var world = new BootWorld("lobbyheroes"))
+        {
+            EnterLobby(world);
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_TeamSetting");
+            BootWorld.Run(600, () => HeroItem() != null);
+            UIItem item = HeroItem();
+            Assert.Equal("Lv.3", item.label_LV.text);
+
+            Tap(item.gameObject, "OnClickItem");
+            BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_HeroInfo_Popup>());
+            UIPanel_HeroInfo_Popup info = PanelRoot.Get<UIPanel_HeroInfo_Popup>();
+            Assert.Same(item.heroInfo, info.heroInfo);
+
+            // A level 1 user has the first of the hero's rune slots open.
+            Tap(info.gameObject, "OnClick_Button_RuneSetting");
+            BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_RuneSetting>());
+            for (int frame = 0; frame < 30; frame++) EngineLoop.Step();
+            var slots = PanelRoot.Get<UIPanel_RuneSetting>().m_RuneSlotInfoList;
+            Assert.False(slots[0].IsLock);
+            Assert.True(slots[1].IsLock);
+        }
+    }
+
+    [Fact]
+    public void ArenaShowsTheBuffTheServerKeepsChosenAndATapChoosesAnother()
+    {
+        using (var world = new BootWorld("lobbyarena"))
+        {
+            EnterLobby(world);
+            // The arena's lobby read names the defence buff (2 of attack, defence, resistance).
+            world.Server.State.Keep("buff_idx", 2);
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Arena");
+            BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_BattleArena>());
+            for (int frame = 0; frame < 30; frame++) EngineLoop.Step();
+            GameObject[] buffs = PanelRoot.Get<UIPanel_BattleArena>().Button_Buff;
+            Assert.Equal(2005, Player_Info.instance.player_buff);
+            Assert.Equal(new[] { false, true, false }, Array.ConvertAll(buffs, buff => buff.activeSelf));
+
+            Tap(PanelRoot.Get<UIPanel_BattleArena>().gameObject, "OnClick_AddReg");
+            Assert.Equal(2006, Player_Info.instance.player_buff);
+            Assert.Equal(new[] { false, false, true }, Array.ConvertAll(buffs, buff => buff.activeSelf));
+        }
+    }
+
+    [Fact]
+    public void RuneBookListsTheTablesRunesByColourWithTheirNamesAndClasses()
+    {
+        using (var world = new BootWorld("lobbyrunebook"))
+        {
+            EnterLobby(world);
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnClick_Button_RuneBook");
+            BootWorld.Run(600, () => UnityEngine.Object.FindObjectOfType<UIitem_RuneInfo>() != null);
+            for (int frame = 0; frame < 30; frame++) EngineLoop.Step();
+
+            // The red tab shows rune 101, class 1 of 5.
+            UIitem_RuneInfo rune = PanelRoot.Get<UIPanel_RuneBook>().RuneBook_Red.GetComponentInChildren<UIitem_RuneInfo>();
+            Assert.Equal(101, rune.runeInfo.Index);
+            Assert.Equal(rune.runeInfo.Name, rune.label_Name.text);
+            Assert.Equal(5, rune.runeClass.StarList.FindAll(star => star.activeSelf).Count);
+        }
+    }
+
+    [Fact]
+    public void MailboxListsAGoldMailWhoseGetTakesTheServersGoldTotalAndEmptiesTheBox()
+    {
+        using (var world = new BootWorld("lobbymail"))
+        {
+            // A mail of 100 gold; the server's total after it is 1100.
+            EnterLobby(world, ",\"mailitem_list\":[{\"mail_no\":77,\"expire_time\":\"2099-01-01T00:00:00\",\"title\":\"\",\"message\":\"\","
+                + "\"attach_item_string\":\"{\\\"type\\\":1,\\\"index\\\":0,\\\"amount\\\":100}\"}],\"cur_money\":1100");
+            Tap(LobbyStateObject(), "OnClick_Button_Mail");
+            BootWorld.Run(600, () => UnityEngine.Object.FindObjectOfType<UIMailInfo>() != null);
+            UIMailInfo mail = UnityEngine.Object.FindObjectOfType<UIMailInfo>();
+            Assert.Equal(77, mail.MailIndex);
+            Assert.True(mail.gold.activeSelf);
+
+            Tap(mail.gameObject, "OnPress_Button_Get");
+            BootWorld.Run(300, () => MailManager.instance.MailCount == 0);
+            Assert.Equal(1100, (long)Player_Info.instance.Gold);
+        }
+    }
+
+    /// <summary>
+    /// Logs in with an account past the battle tutorial, one hero leading its party, and enters the
+    /// lobby, running frames until its entry notices end.
+    /// </summary>
+    static void EnterLobby(BootWorld world, string more = "")
+    {
+        world.Login("{\"nick_name\":\"Local\",\"user_info\":[{\"nick_name\":\"Local\",\"user_level\":1,\"max_char_slot\":20,"
+            + "\"max_item_slot\":50,\"history_flags\":\"Ag==\"}],\"character_info_list\":[{\"char_no\":501,\"char_index\":1001,\"char_level\":3}],"
+            + "\"char_party\":[{\"char_no\":501,\"group_no\":0,\"slot_no\":0}]" + more + "}").OnStartGame();
+        BootWorld.Run(6000, () => LobbyState("isAfterNoticeEnded"));
+    }
+
+    /// <summary>
+    /// A tap on a button, which sends its message to the object; the tap lock of an earlier
+    /// test's frames (the engine's frame count starts again with each test) is let go first.
+    /// </summary>
+    static void Tap(GameObject receiver, string message)
+    {
+        UITouchBlocker.Unlock();
+        receiver.SendMessage(message, SendMessageOptions.RequireReceiver);
+    }
+
+    /// <summary>The team setting's item showing the party's hero, null until the list shows it.</summary>
+    static UIItem HeroItem()
+    {
+        foreach (UIItem item in UnityEngine.Object.FindObjectsOfType<UIItem>())
+            if (item.heroInfo != null && item.heroInfo.char_no == 501)
+                return item;
+        return null;
+    }
+
+    /// <summary>The lobby's scene state's object, which holds its event receiver (internal classes of the game).</summary>
+    static GameObject LobbyStateObject()
+    {
+        return ((Component)UnityEngine.Object.FindObjectOfType(typeof(RootScript).Assembly.GetType("SceneState_SelectChar"))).gameObject;
+    }
+
     /// <summary>A flag of the lobby's scene state (an internal class of the game), false while there is none.</summary>
     static bool LobbyState(string flag)
     {

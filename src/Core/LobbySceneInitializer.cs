@@ -7,7 +7,9 @@ using UnityEngine;
 /// lobby's event receiver on the same object (the menus find the one through the other), the
 /// lobby's 3D stage (a background per world and the hall of heroes, each with a node per shown
 /// party slot), the screens the scene holds and its code fetches (the hero name tags, the top and
-/// bottom menus, the hidden story panel) and the hero preview camera.
+/// bottom menus, the hidden story panel) and the hero preview camera; and the parts of the
+/// screens its menus open (PanelRoot.Show from their UIPanelPrefab paths) that their prefabs
+/// hold, wired on those prefabs before they are shown.
 /// </summary>
 [SceneInitializer(LobbySceneInitializer.SceneName)]
 public class LobbySceneInitializer : RootScript.ISceneInitializer
@@ -15,6 +17,13 @@ public class LobbySceneInitializer : RootScript.ISceneInitializer
 	public const string SceneName = "Character_select";
 
 	const int ShownPartySlots = (int)Player_Info.ePartySlot.eParty_2 + 1;
+	// The hero info's element effects: classes up to 3, 4, 5, and 6 or more.
+	const int ClassEffects = 4;
+	// The most stars a rune's class icon lays out.
+	const int RuneStars = 7;
+	const int SlotsOfAColour = 3;
+	const int ArenaBuffs = 3;
+	const int CompetitionModes = 10;
 
 	public void InitializeScene()
 	{
@@ -23,6 +32,7 @@ public class LobbySceneInitializer : RootScript.ISceneInitializer
 		WireEventReceiver(state.GetComponent<UIEventReceiver_SelectCharState>());
 		WireBackgrounds((LobbyBGRoot)PatchSceneInitializer.ScenePrefab(SceneName, typeof(LobbyBGRoot)));
 		WireHeroNames((UIPanel_ShowWindowMain)PatchSceneInitializer.ScenePrefab(SceneName, typeof(UIPanel_ShowWindowMain)));
+		WireScreens();
 
 		PatchSceneInitializer.MakeSceneObject(SceneName, typeof(SceneState_SelectChar));
 		PatchSceneInitializer.MakeSceneObject(SceneName, typeof(LobbyBGRoot));
@@ -77,15 +87,152 @@ public class LobbySceneInitializer : RootScript.ISceneInitializer
 		for (int slot = 0; slot < ShownPartySlots; slot++)
 		{
 			heroNames[slot] = panel.transform.Find("HeroName_" + slot).GetComponent<UINode_LobbyHeroName>();
-			// A star for each class up to the icon's most.
-			UIClassIcon classIcon = heroNames[slot].GetComponentInChildren<UIClassIcon>();
-			classIcon.StarList.Clear();
-			for (int star = 0; star < classIcon.HeroClassMax; star++)
-			{
-				classIcon.StarList.Add(classIcon.transform.Find("Star_" + star).gameObject);
-			}
+			WireStars(heroNames[slot].GetComponentInChildren<UIClassIcon>());
 		}
 		// A private serialized field, which the scene's serializer fills.
 		typeof(UIPanel_ShowWindowMain).GetField("heroNames", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(panel, heroNames);
+	}
+
+	/// <summary>
+	/// A star for each class up to the icon's most.
+	/// </summary>
+	static void WireStars(UIClassIcon classIcon)
+	{
+		WireList(classIcon.StarList, classIcon.transform, "Star_", classIcon.HeroClassMax);
+	}
+
+	/// <summary>
+	/// The prefab a screen is opened from (its UIPanelPrefab path), which the lobby's menus show.
+	/// </summary>
+	static T ScreenPrefab<T>() where T : MonoBehaviour
+	{
+		UIPanelPrefabAttribute prefabInfo = (UIPanelPrefabAttribute)System.Attribute.GetCustomAttribute(typeof(T), typeof(UIPanelPrefabAttribute));
+		return ((GameObject)Resources.Load(prefabInfo.resPath, typeof(GameObject))).GetComponent<T>();
+	}
+
+	/// <summary>
+	/// The item a screen's scroll list is made from: a prefab of its own, which the list's template
+	/// points to (in place of the blank part the screen's prefab made for it).
+	/// </summary>
+	static T ListItem<T>(GameObject dragPanel) where T : Component
+	{
+		UIDraggablePanel2 list = dragPanel.GetComponent<UIDraggablePanel2>();
+		if (list.TemplatePrefab.transform.parent != null)
+		{
+			Object.DestroyImmediate(list.TemplatePrefab, true);
+			list.TemplatePrefab = (GameObject)Resources.Load("Prefabs/UI/Item/" + typeof(T).Name, typeof(GameObject));
+		}
+		return list.TemplatePrefab.GetComponent<T>();
+	}
+
+	/// <summary>
+	/// The parts of the screens the lobby's menus open that their prefabs hold deeper than a blank
+	/// placeholder wires: the items of their lists, the stars of their class icons, their slots and
+	/// the buttons and tabs of their choices.
+	/// </summary>
+	static void WireScreens()
+	{
+		WireHeroScreens();
+		WireRuneScreens();
+		// The mails of each of the mailbox's tabs, listed on the panel their grid stands in.
+		UIPanel_Mail mailbox = ScreenPrefab<UIPanel_Mail>();
+		foreach (GameObject grid in new[] { mailbox.Grid_HeroRune.Grid, mailbox.Grid_GoldGem.Grid, mailbox.Grid_Stamina.Grid, mailbox.Grid_FriendShip.Grid })
+		{
+			ListItem<UIMailInfo>(NGUITools.FindInParents<UIPanel>(grid).gameObject);
+		}
+		// The guild join screen's tabs sorting the recommended guilds: by level, then free to join.
+		UIGuild_Join guildJoin = ScreenPrefab<UIPanel_Guild>().GetComponent<UIGuild_Join>();
+		string[] sorts = { "OnCheck_RecommendGuild_LevelSort", "OnCheck_RecommendGuild_FreeJoinSort" };
+		guildJoin.m_Tab_Recommend = new UICheckbox[sorts.Length];
+		for (int tab = 0; tab < sorts.Length; tab++)
+		{
+			UICheckbox sortTab = guildJoin.transform.Find("Tab_Recommend_" + tab).GetComponent<UICheckbox>();
+			sortTab.eventReceiver = guildJoin.gameObject;
+			sortTab.functionName = sorts[tab];
+			guildJoin.m_Tab_Recommend[tab] = sortTab;
+		}
+		// A button for each arena buff: attack, defence, attribute resistance.
+		UIPanel_BattleArena arena = ScreenPrefab<UIPanel_BattleArena>();
+		arena.Button_Buff = new GameObject[ArenaBuffs];
+		for (int buff = 0; buff < ArenaBuffs; buff++)
+		{
+			arena.Button_Buff[buff] = arena.transform.Find("Button_Buff_" + buff).gameObject;
+		}
+		// The picture of each mode the competition popup offers, in the order the popup names them.
+		UIPanel_CompetitionMode_Popup competition = ScreenPrefab<UIPanel_CompetitionMode_Popup>();
+		WireList(competition.m_textureList, competition.transform, "Texture_", CompetitionModes);
+	}
+
+	/// <summary>
+	/// The hero lists of the team setting, the hero book and the growth pocket, and the hero info,
+	/// which plays its show before it draws the hero's element effect (one per class step).
+	/// </summary>
+	static void WireHeroScreens()
+	{
+		WireStars(ListItem<UIItem>(ScreenPrefab<UIPanel_Inventory>().DragPanel).classIcon);
+		WireStars(ListItem<UIItem_Book>(ScreenPrefab<UIPanel_HeroBook>().DragPanel).ClassIcon.GetComponent<UIClassIcon>());
+		UIPanel_GrowthPocket growthPocket = ScreenPrefab<UIPanel_GrowthPocket>();
+		WireStars(ListItem<UIItemGrowthPocket>(growthPocket.DragPanel).classIcon);
+		// A class filter label for all classes, then one for each class.
+		UIPanel_GrowthPocketSort sort = growthPocket.panel_GrowthPocketSort;
+		WireList(sort.Label_ClassList, sort.transform, "Label_Class_", (int)UIPanel_GrowthPocketSort.eSortClass.eClassSeventh + 1);
+
+		UIPanel_HeroInfo_Popup heroInfo = ScreenPrefab<UIPanel_HeroInfo_Popup>();
+		// Its show is a fade and scale, which ends after the hero is set on the shown popup.
+		heroInfo.GetComponent<UIShowHidePanelAlphaScale>();
+		WireStars(heroInfo.classIcon);
+		WireList(heroInfo.IceFXPreabs, heroInfo.transform, "IceFX_", ClassEffects);
+		WireList(heroInfo.FireFXPreabs, heroInfo.transform, "FireFX_", ClassEffects);
+		WireList(heroInfo.ElectricFXPreabs, heroInfo.transform, "ElectricFX_", ClassEffects);
+		WireList(heroInfo.EarthFXPreabs, heroInfo.transform, "EarthFX_", ClassEffects);
+		ListItem<UIItem_Detail>(ScreenPrefab<UIPanel_EquipItemSetting>().Panel_Detail_Left.DragPanel);
+	}
+
+	/// <summary>
+	/// The rune book's list of each colour's runes, and a hero's rune setting.
+	/// </summary>
+	static void WireRuneScreens()
+	{
+		UIPanel_RuneBook runeBook = ScreenPrefab<UIPanel_RuneBook>();
+		foreach (GameObject tab in new[] { runeBook.RuneBook_Red, runeBook.RuneBook_Blue, runeBook.RuneBook_Green, runeBook.RuneBook_Gold, runeBook.RuneBook_Duel })
+		{
+			UIitem_RuneInfo rune = ListItem<UIitem_RuneInfo>(tab.GetComponent<UIGrid_RuneList>().DragPanel);
+			WireList(rune.runeClass.StarList, rune.runeClass.transform, "Star_", RuneStars);
+			WireList(rune.runeClass_big.StarList, rune.runeClass_big.transform, "Star_", RuneStars);
+		}
+		WireRuneSetting(ScreenPrefab<UIPanel_RuneSetting>());
+	}
+
+	/// <summary>
+	/// A hero's rune slots, three of each colour (red, green, blue, then gold), numbered in that
+	/// order, each with its lock's picture, and the list of the hero's details beside them.
+	/// </summary>
+	static void WireRuneSetting(UIPanel_RuneSetting runeSetting)
+	{
+		Record_Rune_Info.eType[] colours = { Record_Rune_Info.eType.red, Record_Rune_Info.eType.green, Record_Rune_Info.eType.blue, Record_Rune_Info.eType.gold };
+		WireList(runeSetting.m_RuneSlotInfoList, runeSetting.transform, "RuneSlot_", colours.Length * SlotsOfAColour);
+		runeSetting.m_textureList.Clear();
+		for (int slot = 0; slot < runeSetting.m_RuneSlotInfoList.Count; slot++)
+		{
+			UIItem_RuneSlot runeSlot = runeSetting.m_RuneSlotInfoList[slot];
+			runeSlot.index = slot;
+			runeSlot.eType = colours[slot / SlotsOfAColour];
+			WireList(runeSlot.runeClass.StarList, runeSlot.runeClass.transform, "Star_", RuneStars);
+			runeSetting.m_textureList.Add(runeSlot.RuneLock.GetComponent<UITextureFromAssetBundle>());
+		}
+		ListItem<UIItem_Detail>(runeSetting.Panel_Detail_Left.DragPanel);
+	}
+
+	/// <summary>
+	/// A list of count parts, each a child of the holder named by its place.
+	/// </summary>
+	static void WireList<T>(List<T> list, Transform holder, string name, int count) where T : Object
+	{
+		list.Clear();
+		for (int part = 0; part < count; part++)
+		{
+			Transform child = holder.Find(name + part);
+			list.Add(typeof(T) == typeof(GameObject) ? (T)(Object)child.gameObject : child.GetComponent<T>());
+		}
 	}
 }
