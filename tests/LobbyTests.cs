@@ -63,6 +63,27 @@ public class LobbyTests
     }
 
     [Fact]
+    public void WorldMapPutsThePartyAwayAndItsCloseBringsTheNameTagsAndTheLeaderBack()
+    {
+        using (var world = new BootWorld("lobbyworldmap"))
+        {
+            EnterLobby(world);
+            UIPanel_ShowWindowMain names = PanelRoot.Get<UIPanel_ShowWindowMain>();
+            UIPanel_BottomMenu menu = PanelRoot.Get<UIPanel_BottomMenu>();
+            Tap(menu.gameObject, "OnCkick_Button_Start");
+            BootWorld.Run(600, () => !names.gameObject.activeSelf && Leader().heroAvatar == null && menu.moveLobby.activeSelf);
+            for (int frame = 0; frame < 30; frame++) EngineLoop.Step();
+
+            // The name tags the scene holds come back with the party.
+            Tap(menu.gameObject, "OnClick_Button_CloseWorldmap");
+            BootWorld.Run(600, () => Leader().heroAvatar != null);
+            Assert.Same(names, PanelRoot.Get<UIPanel_ShowWindowMain>());
+            Assert.True(names.gameObject.activeSelf);
+            Assert.Same(Leader().heroAvatar, RootScript.Get<LobbyBGRoot>().GetNode(Player_Info.ePartySlot.eLeader).Avatar);
+        }
+    }
+
+    [Fact]
     public void ArenaShowsTheBuffTheServerKeepsChosenAndATapChoosesAnother()
     {
         using (var world = new BootWorld("lobbyarena"))
@@ -141,6 +162,11 @@ public class LobbyTests
     {
         UITouchBlocker.Unlock();
         receiver.SendMessage(message, SendMessageOptions.RequireReceiver);
+    }
+
+    static HeroInfo Leader()
+    {
+        return Player_Info.instance.GetPartyList(Player_Info.ePartyGroup.eGroup_1)[Player_Info.ePartySlot.eLeader];
     }
 
     /// <summary>The team setting's item showing the party's hero, null until the list shows it.</summary>

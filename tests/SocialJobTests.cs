@@ -70,6 +70,23 @@ public class SocialJobTests
     }
 
     [Fact]
+    public void TopRanksFromTheRankServiceListTheRankersWithTheNameTheirOptCarries()
+    {
+        using (var world = new GameWorld())
+        {
+            // The rank service answers bare (no wrapper element): its rows reach the arena ranking.
+            world.Server.State.Load("{\"Data\":[{\"rank\":1,\"userIdx\":5,\"score\":30,\"opt\":\"1|1001|12|Kim\"},{\"rank\":2,\"userIdx\":6,\"score\":20,\"opt\":\"\"}]}");
+            world.Run(RankingManager.instance.Coroutine_GetTopRank(RankingManager.eRankingType.Arena, 50));
+
+            Assert.True(RankingManager.instance.GetTopRank_OK);
+            UserRankingInfo_Total ranker = Assert.Single(RankingManager.instance.ArenaRankingInfoTotalList);
+            Assert.Equal("Kim", ranker.user_name);
+            Assert.Equal(1001, ranker.user_HeroIndex);
+            Assert.Equal(30, ranker.user_RankingPoint);
+        }
+    }
+
+    [Fact]
     public void ClanTextOfAnotherMemberReachesTheGuildHistoryThroughTheChatServer()
     {
         ChattingManager chat = ChattingManager.instance;

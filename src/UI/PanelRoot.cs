@@ -164,7 +164,8 @@ public class PanelRoot : MonoBehaviour
 
 	/// <summary>
 	/// Closes the screen of type T (or the given one): its hide plays, then the object is destroyed
-	/// and onHideFinished runs. Hiding a screen that is not open does nothing.
+	/// (a screen the scene holds is switched off) and onHideFinished runs. Hiding a screen that is
+	/// not open does nothing.
 	/// </summary>
 	public static void Hide<T>(T panel = default(T), ShowHidePanel.onEventHandler onHideFinished = null) where T : MonoBehaviour
 	{
@@ -180,13 +181,21 @@ public class PanelRoot : MonoBehaviour
 			return;
 
 		ShowHidePanel showHide = ShowHideOf(type, panel);
-		if (registered == panel)
+		// A screen the scene holds (no UIPanelPrefab to open it again from) stays registered and is
+		// only switched off, so that Show brings it back.
+		bool sceneHeld = Attribute.GetCustomAttribute(type, typeof(UIPanelPrefabAttribute)) == null;
+		if (sceneHeld && !panel.gameObject.activeSelf)
+			return;
+		if (registered == panel && !sceneHeld)
 			Unregister(type);
 
 		GameObject go = panel.gameObject;
 		ShowHidePanel.onEventHandler close = delegate
 		{
-			Destroy(go);
+			if (sceneHeld)
+				go.SetActive(false);
+			else
+				Destroy(go);
 			if (onHideFinished != null)
 				onHideFinished();
 		};

@@ -28,6 +28,7 @@ namespace GameServer
             public string Name;
             public string Namespace;
             public MethodInfo Method;
+            public bool Bare;
         }
 
         readonly Dictionary<string, Operation> operations = new Dictionary<string, Operation>();
@@ -53,7 +54,7 @@ namespace GameServer
                     var attr = m.GetCustomAttributes(typeof(SoapDocumentMethodAttribute), false).Cast<SoapDocumentMethodAttribute>().FirstOrDefault();
                     if (attr == null || attr.Action == null)
                         continue;
-                    var op = new Operation { Name = m.Name, Namespace = attr.RequestNamespace, Method = m };
+                    var op = new Operation { Name = m.Name, Namespace = attr.RequestNamespace, Method = m, Bare = attr.ParameterStyle == SoapParameterStyle.Bare };
                     operations[proxy.Name + " " + attr.Action] = op;
                     byName[proxy.Name + "." + m.Name] = op;
                 }
@@ -84,9 +85,11 @@ namespace GameServer
 
             ParameterInfo[] ps = op.Method.GetParameters();
             var args = new object[ps.Length];
+            // A bare operation's parameters stand directly in the body, a wrapped one's in its call element.
+            XmlNode parameters = op.Bare ? call.ParentNode : call;
             for (int i = 0; i < ps.Length; i++)
             {
-                XmlElement el = call.ChildNodes.OfType<XmlElement>().FirstOrDefault(e => e.LocalName == ps[i].Name);
+                XmlElement el = parameters.ChildNodes.OfType<XmlElement>().FirstOrDefault(e => e.LocalName == ps[i].Name);
                 if (el != null)
                     args[i] = Read(ps[i].ParameterType, ps[i].Name, op.Namespace, el);
             }
@@ -143,7 +146,8 @@ namespace GameServer
             {
                 w.WriteStartElement("soap", "Envelope", SoapNs);
                 w.WriteStartElement("soap", "Body", SoapNs);
-                w.WriteStartElement(op.Name + "Response", op.Namespace);
+                if (!op.Bare)
+                    w.WriteStartElement(op.Name + "Response", op.Namespace);
                 if (result != null)
                 {
                     var ser = new XmlSerializer(result.GetType(), new XmlRootAttribute(op.Name + "Result") { Namespace = op.Namespace });
@@ -151,7 +155,8 @@ namespace GameServer
                     none.Add(string.Empty, op.Namespace);
                     ser.Serialize(w, result, none);
                 }
-                w.WriteEndElement();
+                if (!op.Bare)
+                    w.WriteEndElement();
                 w.WriteEndElement();
                 w.WriteEndElement();
             }
