@@ -1,6 +1,7 @@
 // Stand-in of the game's real-time servers (arena match and play, boss raid): one TCP port on 127.0.0.1.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Linq;
@@ -12,16 +13,73 @@ namespace GameServer
 {
     /// <summary>
     /// Speaks the project's packet frame. A match request is answered, synced and completed with
-    /// this same server as the play server; in the room every client packet comes back as the
-    /// room's notice (a room of one), and the battle steps follow the client's own reports. Raid
-    /// packets go to RaidRoom.
+    /// this same server as the play server, naming the room and the opponent. The play server's
+    /// room holds the match's two users: what one enters, selects or broadcasts goes to both (the
+    /// earlier entries to a newcomer first), and each battle step starts once both reached it
+    /// (character select once both entered, its end once both sent their heroes, the motion once
+    /// both loaded, the battle once both saw it). A user's loss is the other's win; when time runs
+    /// out the higher damage total wins. Raid packets go to RaidRoom.
     /// </summary>
     public class MatchServer : IDisposable
     {
         public const uint RoomIndex = 1;
         public const long OpponentUserNo = 2000001;
+        const int RoomSize = 2;
+
+        /// <summary>One connection: packets to it go out whole, one at a time; a packet to a closed one is dropped.</summary>
+        public class Client
+        {
+            readonly Stream stream;
+            public PlayRoom Room;
+            public long UserNo;
+
+            public Client(Stream stream)
+            {
+                this.stream = stream;
+            }
+
+            public void Send(Writer packet)
+            {
+                byte[] bytes = packet.ToArray();
+                try
+                {
+                    lock (stream)
+                        stream.Write(bytes, 0, bytes.Length);
+                }
+                catch (IOException)
+                {
+                }
+                catch (ObjectDisposedException)
+                {
+                }
+            }
+        }
+
+        /// <summary>A match's room on the play server and how far each of its users got.</summary>
+        public class PlayRoom
+        {
+            public readonly List<Client> Users = new List<Client>();
+            public readonly List<byte[]> Entries = new List<byte[]>();
+            public readonly HashSet<long> Selected = new HashSet<long>(), Loaded = new HashSet<long>(), Moved = new HashSet<long>();
+            public readonly Dictionary<long, long> Damage = new Dictionary<long, long>();
+            public bool Ended;
+
+            public void SendAll(Writer packet)
+            {
+                foreach (Client user in Users)
+                    user.Send(packet);
+            }
+
+            public void SendOthers(Client from, Writer packet)
+            {
+                foreach (Client user in Users)
+                    if (user != from)
+                        user.Send(packet);
+            }
+        }
 
         readonly TcpListener listener;
+        readonly Dictionary<uint, PlayRoom> rooms = new Dictionary<uint, PlayRoom>();
         RaidRoom raid;
         public int Port { get; private set; }
 
@@ -49,11 +107,12 @@ namespace GameServer
             }
         }
 
-        void Serve(TcpClient client)
+        void Serve(TcpClient tcp)
         {
-            using (client)
+            using (tcp)
             {
-                NetworkStream stream = client.GetStream();
+                NetworkStream stream = tcp.GetStream();
+                Client client = new Client(stream);
                 byte[] buffer = new byte[64 * 1024];
                 int count = 0;
                 try
@@ -71,11 +130,8 @@ namespace GameServer
                             Buffer.BlockCopy(buffer, 0, packet, 0, length);
                             Buffer.BlockCopy(buffer, length, buffer, 0, count - length);
                             count -= length;
-                            foreach (Writer answer in Answer(packet))
-                            {
-                                byte[] bytes = answer.ToArray();
-                                stream.Write(bytes, 0, bytes.Length);
-                            }
+                            foreach (Writer answer in Answer(client, packet))
+                                client.Send(answer);
                         }
                     }
                 }
@@ -83,18 +139,19 @@ namespace GameServer
                 {
                     Console.WriteLine("[match] " + e.Message);
                 }
+                finally
+                {
+                    Leave(client);
+                }
             }
         }
 
-        /// <summary>The packets that answer one client packet.</summary>
-        public IEnumerable<Writer> Answer(byte[] packet)
+        /// <summary>The packets that answer one client packet to its sender; the room's notices go out as they happen.</summary>
+        public IEnumerable<Writer> Answer(Client from, byte[] packet)
         {
             Reader reader = new Reader(packet);
             uint code = reader.Code;
             Console.WriteLine("[match] packet " + code.ToString("X"));
-            long userNo = 0;
-            if (packet.Length >= Frame.HeaderSize + 8)
-                reader.Read(out userNo);
             switch (code)
             {
                 case Code.Match.CQ_MatchStartNormal:
@@ -114,38 +171,131 @@ namespace GameServer
                 case Code.Match.CQ_MatchCancel:
                     yield return new Writer(Code.Match.SA_MatchCancel);
                     break;
-                case Code.Play.CN_Loading:
-                    yield return Echo(Code.Play.SN_Loading, packet);
-                    break;
-                case Code.Play.CN_MotionComplete:
-                    yield return WithUser(Code.Play.SN_BattleStart, userNo);
-                    break;
-                case Code.Play.CN_Lose:
-                    yield return WithUser(Code.Play.SN_Lose, userNo);
-                    break;
-                case Code.Play.CN_GameEndDamage:
-                    yield return Echo(Code.Play.SN_GameEndDamage, packet);
-                    break;
                 case Code.Play.NN_EnterRoom:
-                    yield return Echo(code, packet);
-                    yield return new Writer(Code.Play.SN_CharacterSelectStart);
+                    Enter(from, packet);
                     break;
                 default:
                     uint group = code & 0xFFFF0000;
-                    if (group == Code.HiCode.Play)
-                        yield return Echo(code, packet);
+                    if (group == Code.HiCode.Play && from.Room != null)
+                        lock (from.Room)
+                            Play(from.Room, from, code, packet);
                     else if (group == Code.HiCode.RaidMatch || group == Code.HiCode.RaidBattle)
-                        foreach (Writer w in raid.Answer(code, packet))
+                        foreach (Writer w in raid.Answer(from, code, packet))
                             yield return w;
                     break;
             }
         }
 
-        static Writer WithUser(uint code, long userNo)
+        /// <summary>
+        /// A user enters the room its match named: it hears the earlier entries, then everyone
+        /// hears its own; the second entry starts the character select.
+        /// </summary>
+        void Enter(Client from, byte[] packet)
         {
-            Writer w = new Writer(code);
-            w.Write(userNo);
-            return w;
+            Reader reader = new Reader(packet);
+            long userNo;
+            uint index;
+            reader.Read(out userNo);
+            reader.Read(out index);
+            PlayRoom room;
+            lock (rooms)
+            {
+                if (!rooms.TryGetValue(index, out room) || room.Ended || room.Users.Count == RoomSize)
+                    rooms[index] = room = new PlayRoom();
+            }
+            lock (room)
+            {
+                foreach (byte[] entry in room.Entries)
+                    from.Send(Echo(Code.Play.NN_EnterRoom, entry));
+                room.Users.Add(from);
+                room.Entries.Add(packet);
+                from.Room = room;
+                from.UserNo = userNo;
+                room.SendAll(Echo(Code.Play.NN_EnterRoom, packet));
+                if (room.Users.Count == RoomSize)
+                    room.SendAll(new Writer(Code.Play.SN_CharacterSelectStart));
+            }
+        }
+
+        /// <summary>A room packet of one user: relayed, and the step it completes once every user sent it.</summary>
+        static void Play(PlayRoom room, Client from, uint code, byte[] packet)
+        {
+            Reader reader = new Reader(packet);
+            long userNo;
+            reader.Read(out userNo);
+            switch (code)
+            {
+                case Code.Play.NN_CharacterInfos:
+                    room.SendAll(Echo(code, packet));
+                    if (Reached(room, room.Selected, userNo))
+                        room.SendAll(new Writer(Code.Play.SN_CharacterSelectComplete));
+                    break;
+                case Code.Play.CN_Loading:
+                    int percent;
+                    reader.Read(out percent);
+                    room.SendAll(Echo(Code.Play.SN_Loading, packet));
+                    if (percent >= 100 && Reached(room, room.Loaded, userNo))
+                        room.SendAll(new Writer(Code.Play.SN_MotionStart));
+                    break;
+                case Code.Play.CN_MotionComplete:
+                    if (Reached(room, room.Moved, userNo))
+                        room.SendAll(new Writer(Code.Play.SN_BattleStart));
+                    break;
+                case Code.Play.CN_Lose:
+                    if (room.Ended)
+                        break;
+                    room.Ended = true;
+                    from.Send(new Writer(Code.Play.SN_Lose));
+                    room.SendOthers(from, new Writer(Code.Play.SN_Win));
+                    break;
+                case Code.Play.CN_GameEndDamage:
+                    long damage;
+                    reader.Read(out damage);
+                    if (room.Ended || room.Damage.ContainsKey(userNo))
+                        break;
+                    room.Damage[userNo] = damage;
+                    Writer total = new Writer(Code.Play.SN_GameEndDamage);
+                    total.Write(damage);
+                    room.SendOthers(from, total);
+                    if (room.Damage.Count == RoomSize)
+                        EndByDamage(room);
+                    break;
+                case Code.Play.NN_BroadcastExceptMe:
+                case Code.Play.NN_LeaveRoom:
+                    room.SendOthers(from, Echo(code, packet));
+                    break;
+                default:
+                    room.SendAll(Echo(code, packet));
+                    break;
+            }
+        }
+
+        /// <summary>Marks the user at a step; true when this makes every user of a full room reach it.</summary>
+        static bool Reached(PlayRoom room, HashSet<long> step, long userNo)
+        {
+            return step.Add(userNo) && step.Count == RoomSize && room.Users.Count == RoomSize;
+        }
+
+        /// <summary>Time is out and both totals are in: the higher wins, equal ones draw.</summary>
+        static void EndByDamage(PlayRoom room)
+        {
+            room.Ended = true;
+            foreach (Client user in room.Users)
+            {
+                long mine = room.Damage[user.UserNo];
+                long theirs = room.Damage.Where(total => total.Key != user.UserNo).Sum(total => total.Value);
+                user.Send(new Writer(mine > theirs ? Code.Play.SN_Win : mine < theirs ? Code.Play.SN_Lose : Code.Play.SN_Draw));
+            }
+        }
+
+        /// <summary>A closed connection leaves its rooms.</summary>
+        void Leave(Client client)
+        {
+            raid.Leave(client);
+            PlayRoom room = client.Room;
+            if (room != null)
+                lock (room)
+                    room.Users.Remove(client);
         }
 
         /// <summary>The same body under another code.</summary>
