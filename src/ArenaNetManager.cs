@@ -825,7 +825,7 @@ public class ArenaNetManager
         {
             for (int s = (int)Player_Info.ePartySlot.eLeader; s < (int)Player_Info.ePartySlot.eMax; s++)
             {
-                if (false == Player_Info.instance.GetPartyList((Player_Info.ePartyGroup)g).ContainsKey((Player_Info.ePartySlot)s))
+                if (null == Player_Info.instance.GetPartyList((Player_Info.ePartyGroup)g) || false == Player_Info.instance.GetPartyList((Player_Info.ePartyGroup)g).ContainsKey((Player_Info.ePartySlot)s))
                     continue;
                 HeroInfo heroInfo = Player_Info.instance.GetPartyList((Player_Info.ePartyGroup)g)[(Player_Info.ePartySlot)s];
                 if (null == heroInfo) continue;
@@ -1019,7 +1019,7 @@ public class ArenaNetManager
                 for (int s = (int)Player_Info.ePartySlot.eLeader; s < (int)Player_Info.ePartySlot.eMax; s++)
                 {
                     HeroInfo heroInfo = null;
-                    bool contains = dicHero.TryGetValue((Player_Info.ePartySlot)s, out heroInfo);
+                    bool contains = dicHero != null && dicHero.TryGetValue((Player_Info.ePartySlot)s, out heroInfo);
                     writer.Write(s);
 
                     if (contains)

@@ -205,9 +205,8 @@ public class Level_ArenaNet : Level
         }
         
         // Arena Introduce. ( original 반반 팻말 ) 
-        PanelRoot.Get<UIPanel_Level_ArenaIntro>().isArenaNet = true;
         PanelRoot.Hide<UIPanel_Message_WatingDirectHide>();
-        PanelRoot.Show<UIPanel_Level_ArenaIntro>(); 
+        PanelRoot.Show<UIPanel_Level_ArenaIntro>().isArenaNet = true;
           while (false == PanelRoot.Get<UIPanel_Level_ArenaIntro>().isDone)
             yield return new WaitForEndOfFrame();
 

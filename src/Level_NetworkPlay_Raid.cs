@@ -224,7 +224,7 @@ public class Level_NetworkPlay_Raid : Level_NetworkPlay
         var gameStart = new CoroutineWithData(this, NetGameMode.GetGameModet<NetBossRaidGameMode>().Room_CoroutineGameStart(true));
         yield return gameStart.coroutine;
         // Any nonzero result from the server's game start counts as a disconnect.
-        if ((int)gameStart.result != 0)
+        if ((NetBossRaidGameMode.ResultCode)gameStart.result != NetBossRaidGameMode.ResultCode.SUCCESS)
         {
             NetGameMode.GetGameModet<NetBossRaidGameMode>().ShowErrorMessage(NetBossRaidGameMode.ResultCode.DISCONNECTED);
             GameStartError();
@@ -397,6 +397,7 @@ public class Level_NetworkPlay_Raid : Level_NetworkPlay
 
         if (result == eResult.Success)
         {
+            PanelRoot.Show<UIPanel_Level_Clear>();
             while (!PanelRoot.Get<UIPanel_Level_Clear>().isDone)
             {
                 yield return new WaitForEndOfFrame();
@@ -406,6 +407,7 @@ public class Level_NetworkPlay_Raid : Level_NetworkPlay
         }
         else
         {
+            PanelRoot.Show<UIPanel_Level_Fail>();
             while (!PanelRoot.Get<UIPanel_Level_Fail>().isDone)
             {
                 yield return new WaitForEndOfFrame();

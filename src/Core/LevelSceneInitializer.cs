@@ -22,12 +22,21 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 	const int ClearResultHeroes = Player_Info.PartySlotInfo.PARTY_SLOT_COUNT;
 	// A loading hero's grade stars, as many as a hero's class can reach (Record_Loading_Info.HeroGrade's most).
 	const int LoadingHeroStars = 6;
+	// A raid's users, each a row of its clear result with the clear's two rewards and the rank's.
+	const int RaidUsers = 4;
+	const int RaidRewardCards = 3;
+	// The camera presets the levels name (GameOption.cameraMode, GameOptionData.View.CameraMode, ...).
+	const int CameraPresetViews = 4;
 
 	public void InitializeScene()
 	{
 		WireLoadingHero(PanelPrefab<UIPanel_Loading>().m_loadingHero);
 		WireRewardPanel(PanelPrefab<UIPanel_Level_Reward>());
 		WireClearResultPanel(PanelPrefab<UIPanel_Level_ClearResult>());
+		WireWinPanel(PanelPrefab<UIPanel_Level_Win>());
+		WireRaidClearResultPanel(PanelPrefab<UIPanel_RaidClearResult>());
+		// The head-up display of a real-time play's avatars is the net kind.
+		((GameObject)Resources.Load("Prefabs/UI/UI_NetAvatarHUD", typeof(GameObject))).GetComponent<UI_NetAvatarHUD>();
 		UIPanel_Level_Main mainPanel = (UIPanel_Level_Main)PatchSceneInitializer.ScenePrefab(SceneName, typeof(UIPanel_Level_Main));
 		WireSkillSlots(mainPanel.skillPanel);
 		WireHeroButtons(mainPanel.playerPanel);
@@ -38,6 +47,14 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 		// The camera controller sits on the main camera, which the level's code takes as Camera.main.
 		state.mainCameraController.tag = "MainCamera";
 		state.mainCameraController.GetComponent<Camera>();
+		// The HUD root is the 2D toolkit camera drawing the HUD layer, which the cut scenes hide.
+		state.uiHudRoot.GetComponent<tk2dCamera>().GetComponent<Camera>();
+		// The cameras' preset views, which the levels take by number; the prefab is wired once.
+		for (int view = state.mainCameraController.presetViewList.Count; view < CameraPresetViews; view++)
+		{
+			state.mainCameraController.presetViewList.Add(new CameraController.View());
+			state.subCameraController.presetViewList.Add(new CameraController.View());
+		}
 		// The state holds the scene's battle screen, not a copy of its own.
 		DropBlank(state.mainPanel, state);
 		state.mainPanel = mainPanel;
@@ -222,6 +239,50 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 		{
 			GameObject go = (GameObject)typeof(UIPanel_Level_ClearResult).GetField(buttons[button], BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
 			WireButton(go, panel, functions[button]);
+		}
+	}
+
+	/// <summary>
+	/// The won duel's screen (the arenas, the friend match, the guild battle): its exit, restart
+	/// and visit buttons. The prefab is wired once.
+	/// </summary>
+	static void WireWinPanel(UIPanel_Level_Win panel)
+	{
+		if (panel.Button_Exit.GetComponents<UIButtonMessage>().Length > 0)
+		{
+			return;
+		}
+		WireButton(panel.Button_Exit, panel, "OnClick_Button_Exit");
+		WireButton(panel.Button_Restart, panel, "OnClick_Button_Restart");
+		WireButton(panel.Button_Visit, panel, "OnClick_Button_Visit");
+	}
+
+	/// <summary>
+	/// The won raid's result screen: a row of each user with its reward cards, and the buttons
+	/// leaving the level (to the lobby, or again alone or with the same party). The prefab is wired
+	/// once.
+	/// </summary>
+	static void WireRaidClearResultPanel(UIPanel_RaidClearResult panel)
+	{
+		if (panel.m_Item_RaidResultInfo.Length > 0)
+		{
+			return;
+		}
+		panel.m_Item_RaidResultInfo = new UIItem_RaidResultInfo[RaidUsers];
+		for (int row = 0; row < RaidUsers; row++)
+		{
+			UIItem_RaidResultInfo item = panel.transform.Find("ResultInfo_" + row).GetComponent<UIItem_RaidResultInfo>();
+			item.Item_Reward = new UIItem_RaidRewardItem[RaidRewardCards];
+			for (int card = 0; card < RaidRewardCards; card++)
+			{
+				item.Item_Reward[card] = item.transform.Find("Reward_" + card).GetComponent<UIItem_RaidRewardItem>();
+			}
+			panel.m_Item_RaidResultInfo[row] = item;
+		}
+		string[] functions = { "OnClick_Button_Exit", "OnClick_Button_ReTry", "OnClick_Button_ReTry_WithFriend", "OnClick_Button_ReTry_WithFriend_NoMaster" };
+		foreach (string function in functions)
+		{
+			WireButton(panel.transform.Find(function.Replace("OnClick_", "")).gameObject, panel, function);
 		}
 	}
 
