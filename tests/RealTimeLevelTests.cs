@@ -1,0 +1,177 @@
+using System;
+using System.Collections;
+using System.Net.Sockets;
+using Swift.Infra.Network.Packet;
+using UnityEngine;
+using Xunit;
+using Code = SwiftProxy.Protocol.Code;
+
+public class RealTimeLevelTests
+{
+    [Fact]
+    public void ArenaMatchPlaysTheArenaLevelWithBothSidesWhichTheOpponentsLossEndsWonBackToTheLobby()
+    {
+        using (var world = new BootWorld("arenaleveltest"))
+        {
+            // An account with three heroes in its party and arena entries left.
+            world.Login("{\"nick_name\":\"Local\",\"user_info\":[{\"nick_name\":\"Local\",\"user_level\":1,\"max_char_slot\":20,"
+                + "\"max_item_slot\":50,\"history_flags\":\"Ag==\"}],\"character_info_list\":[{\"char_no\":501,\"char_index\":1001,\"char_level\":3},"
+                + "{\"char_no\":502,\"char_index\":1002,\"char_level\":3},{\"char_no\":503,\"char_index\":9001,\"char_level\":3}],"
+                + "\"char_party\":[{\"char_no\":501,\"group_no\":0,\"slot_no\":0},{\"char_no\":502,\"group_no\":0,\"slot_no\":1},"
+                + "{\"char_no\":503,\"group_no\":0,\"slot_no\":2}],\"p_boards\":[{\"game_type\":\"V\",\"p_coin\":5}]}").OnStartGame();
+            BootWorld.Run(6000, () => Application.loadedLevelName == "Character_select" && LobbyStarted());
+
+            // The exhibition match's screens as the lobby opens them, and the screen's ready: the
+            // match server matches the user, whose client enters the play server's room; the
+            // opponent the match names enters it too.
+            ArenaNetManager.instance.Mode = ArenaNetManager.eMode.ArenaNet;
+            PanelRoot.Show<UIPanel_BattleArenaNetReward>();
+            PanelRoot.Show<UIPanel_BattleArenaNet>().OnReady();
+            using (var opponent = new Opponent(world.Server.MatchPort))
+            {
+                opponent.Send(Code.Play.NN_EnterRoom, w => { w.Write(GameServer.MatchServer.RoomIndex); w.Write((byte)1); w.Write(1u); w.Write("Rival");
+                    w.Write(0); w.Write(0); w.Write((byte)0); });
+                BootWorld.Run(3000, () => Swift.Infra.Manager.INSTANCE.Entity != null
+                    && Swift.Infra.Manager.INSTANCE.Entity.Logic.UIFLOW == LevelArenaNetReceiver_Swift.UIFlow.CharacterSelect);
+
+                // The character select the room started: its round start and ready screen, and the
+                // screen's pick of the party's heroes, which no code of the game does yet (the play
+                // commands open neither; the screen's hero icons are not wired).
+                Run(ArenaNetManager.instance.Coroutine_P_ARENA_PVP_ROUND_START());
+                PanelRoot.Show<UIPanel_BattleArenaNetReady>();
+                EngineLoop.Step();
+                ArenaNetManager.instance.AutoSelectHero();
+                Swift.Infra.Manager.INSTANCE.Entity.SendCharacterInfos();
+                // The opponent's pick: one priest.
+                opponent.Send(Code.Play.NN_CharacterInfos, w => { w.Write(0); w.Write(1); w.Write(0L); w.Write(0);
+                    w.Write(0); w.Write(601L); w.Write(1002); w.Write(3); w.Write(0); w.Write(0); w.Write(""); w.Write(0); w.Write(0); w.Write(0); });
+                BootWorld.Run(3000, () => Application.loadedLevelName == "Level");
+                // The net unit prefabs of the level's bundles.
+                RegisterUnitPrefab("Prefabs/Avatar/Units/NetPlayer", typeof(Avatar_NetPlayer));
+                RegisterUnitPrefab("Prefabs/Avatar/Units/NetUnit", typeof(Avatar_NetUnit));
+
+                // Both sides loaded and saw the intro: the battle runs with the user's party
+                // against the opponent's.
+                opponent.Send(Code.Play.CN_Loading, w => w.Write(100));
+                opponent.Send(Code.Play.CN_MotionComplete, w => { });
+                BootWorld.Run(3000, () => Level.instance != null && Level.instance.state == Level.eState.InLevel);
+                Assert.IsType<Level_ArenaNet>(Level.instance);
+                Assert.Equal(16001, (int)SceneState_Level.instance.stageInfo.Index);
+                Assert.Equal(501L, AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.char_no);
+                Avatar_NetUnit enemy = (Avatar_NetUnit)AvatarManager.instance.avatarEnemyLeader;
+                Assert.Equal(GameServer.MatchServer.OpponentUserNo, (long)enemy.user_no);
+                Assert.Equal(601L, enemy.formula.currentStatus.playHeroInfo.char_no);
+
+                // The opponent's loss is the user's win; the win screen's exit goes back to the lobby.
+                opponent.Send(Code.Play.CN_Lose, w => { });
+                BootWorld.Run(3000, () => Level.instance.state == Level.eState.EndLevel);
+                Assert.Equal(Level.eResult.Success, Level.instance.result);
+                BootWorld.Run(3000, () => PanelRoot.Get<UIPanel_Level_Win>() != null);
+                UIPanel_Level_Win win = PanelRoot.Get<UIPanel_Level_Win>();
+                BootWorld.Run(300, () => !win.Panel_2Buttons.gameObject.activeSelf);
+                BootWorld.Run(3000, () => win.Panel_2Buttons.gameObject.activeSelf);
+                UICamera.Click(win.Button_Exit);
+                BootWorld.Run(3000, () => Application.loadedLevelName == "Character_select" && LobbyStarted());
+            }
+        }
+    }
+
+    [Fact]
+    public void RaidRoomStartedByItsMasterPlaysTheRaidLevelAgainstTheRoomsBossWhoseFallEndsItWonBackToTheLobby()
+    {
+        using (var world = new BootWorld("raidleveltest"))
+        {
+            world.Login("{\"nick_name\":\"Local\",\"user_info\":[{\"nick_name\":\"Local\",\"user_level\":1,\"max_char_slot\":20,"
+                + "\"max_item_slot\":50,\"history_flags\":\"Ag==\"}],\"character_info_list\":[{\"char_no\":501,\"char_index\":1001,\"char_level\":3}],"
+                + "\"char_party\":[{\"char_no\":501,\"group_no\":0,\"slot_no\":0}]}").OnStartGame();
+            BootWorld.Run(6000, () => Application.loadedLevelName == "Character_select" && LobbyStarted());
+
+            // The raid's room the user makes, then its master's start: the battle room loads the
+            // raid's level.
+            NetPlay_BossRaidGame game = NetGameMode.GetGameModet<NetBossRaidGameMode>().GetGame();
+            Run(game.WebBossRaidServerIPandPort());
+            Run(game.Coroutine_CreateRoom(1));
+            Run(game.BossRaidStart());
+            BootWorld.Run(3000, () => Application.loadedLevelName == "Level");
+            // The net unit prefab of the level's bundles.
+            RegisterUnitPrefab("Prefabs/Avatar/Units/NetUnitRaid", typeof(Avatar_NetRaid));
+            BootWorld.Run(3000, () => Level.instance != null && Level.instance.state == Level.eState.InLevel);
+            Assert.IsType<Level_NetworkPlay_Raid>(Level.instance);
+            Assert.Equal(100001, (int)SceneState_Level.instance.stageInfo.Index);
+            Avatar player = AvatarManager.instance.avatarPlayer;
+            Assert.Equal(501L, player.formula.currentStatus.playHeroInfo.char_no);
+            Avatar boss = NetGameMode.GetGameModet<NetBossRaidGameMode>().GetFinalBossAvatar();
+            Assert.Equal(Avatar.eGroup.Enemy, boss.Group);
+
+            // The leader's hit for all the boss's hit points: the room takes them off, the boss
+            // falls and the game ends won; the round's end is reported, and the clear result
+            // credits the user with all the damage.
+            boss.formula.OnDamage(player, -boss.formula.currentStatus.hp, false);
+            BootWorld.Run(3000, () => Level.instance.state == Level.eState.EndLevel);
+            Assert.Equal(Level.eResult.Success, Level.instance.result);
+            Assert.Equal(0, boss.formula.currentStatus.hp);
+            BootWorld.Run(3000, () => PanelRoot.Get<UIPanel_RaidClearResult>() != null);
+            UIPanel_RaidClearResult result = PanelRoot.Get<UIPanel_RaidClearResult>();
+            Assert.Equal(100f, Assert.Single(result.m_RaidResultInfo).mRating);
+            UICamera.Click(result.transform.Find("Button_Exit").gameObject);
+            BootWorld.Run(3000, () => Application.loadedLevelName == "Character_select" && LobbyStarted());
+        }
+    }
+
+    /// <summary>The opponent the match names, on a client of its own; each packet carries its user number first.</summary>
+    sealed class Opponent : IDisposable
+    {
+        readonly TcpClient client;
+
+        public Opponent(int port)
+        {
+            client = new TcpClient("127.0.0.1", port);
+        }
+
+        public void Send(uint code, Action<Writer> body)
+        {
+            var writer = new Writer(code);
+            writer.Write(GameServer.MatchServer.OpponentUserNo);
+            body(writer);
+            byte[] bytes = writer.ToArray();
+            client.GetStream().Write(bytes, 0, bytes.Length);
+        }
+
+        public void Dispose()
+        {
+            client.Close();
+        }
+    }
+
+    /// <summary>Whether the lobby's scene state (an internal class of the game) has started.</summary>
+    static bool LobbyStarted()
+    {
+        Type type = typeof(RootScript).Assembly.GetType("SceneState_SelectChar");
+        UnityEngine.Object state = UnityEngine.Object.FindObjectOfType(type);
+        return state != null && (bool)type.GetProperty("isStarted").GetValue(state, null);
+    }
+
+    // A unit prefab as the game ships it: the unit avatar with its idle and skill states.
+    static void RegisterUnitPrefab(string prefabName, Type avatar)
+    {
+        GameObject prefab = Resources.Load<GameObject>(prefabName);
+        prefab.AddComponent(avatar);
+        prefab.AddComponent(typeof(Avatar).Assembly.GetType("AvatarState_Unit_Idle", true));
+        prefab.AddComponent<AvatarState_Unit_Skill>();
+        ResourceManager.instance.RegisterStaticPrefab(prefabName, prefab);
+    }
+
+    // Runs a coroutine of the game on the root object until it ends.
+    static void Run(IEnumerator routine)
+    {
+        bool done = false;
+        RootScript.StartRootCoroutine(Wrap(routine, () => done = true));
+        BootWorld.Run(3000, () => done);
+    }
+
+    static IEnumerator Wrap(IEnumerator routine, Action done)
+    {
+        yield return RootScript.StartRootCoroutine(routine);
+        done();
+    }
+}
