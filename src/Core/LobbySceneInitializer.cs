@@ -7,7 +7,7 @@ using UnityEngine;
 /// lobby's event receiver on the same object (the menus find the one through the other), the
 /// lobby's 3D stage (a background per world and the hall of heroes, each with a node per shown
 /// party slot), the screens the scene holds and its code fetches (the hero name tags, the top and
-/// bottom menus, the hidden story panel) and the hero preview camera; and the parts of the
+/// bottom menus, the hidden story panel), the hero preview camera and the chat; and the parts of the
 /// screens its menus open (PanelRoot.Show from their UIPanelPrefab paths) that their prefabs
 /// hold, wired on those prefabs before they are shown.
 /// </summary>
@@ -41,6 +41,9 @@ public class LobbySceneInitializer : RootScript.ISceneInitializer
 		PatchSceneInitializer.MakeSceneObject(SceneName, typeof(UIPanel_BottomMenu));
 		PatchSceneInitializer.MakeSceneObject(SceneName, typeof(UIPanel_Story));
 		PatchSceneInitializer.MakeSceneObject(SceneName, typeof(HeroPreviewCameraControl));
+		// The chat: the listener of its socket and the chat notice line, on one object.
+		PatchSceneInitializer.ScenePrefab(SceneName, typeof(BestHttpChattingListener)).GetComponent<UIChatting>();
+		PatchSceneInitializer.MakeSceneObject(SceneName, typeof(BestHttpChattingListener));
 	}
 
 	/// <summary>
