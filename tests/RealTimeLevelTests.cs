@@ -31,18 +31,9 @@ public class RealTimeLevelTests
             {
                 opponent.Send(Code.Play.NN_EnterRoom, w => { w.Write(GameServer.MatchServer.RoomIndex); w.Write((byte)1); w.Write(1u); w.Write("Rival");
                     w.Write(0); w.Write(0); w.Write((byte)0); });
-                BootWorld.Run(3000, () => Swift.Infra.Manager.INSTANCE.Entity != null
-                    && Swift.Infra.Manager.INSTANCE.Entity.Logic.UIFLOW == LevelArenaNetReceiver_Swift.UIFlow.CharacterSelect);
-
-                // The character select the room started: its round start and ready screen, and the
-                // screen's pick of the party's heroes, which no code of the game does yet (the play
-                // commands open neither; the screen's hero icons are not wired).
-                Run(ArenaNetManager.instance.Coroutine_P_ARENA_PVP_ROUND_START());
-                PanelRoot.Show<UIPanel_BattleArenaNetReady>();
-                EngineLoop.Step();
-                ArenaNetManager.instance.AutoSelectHero();
-                Swift.Infra.Manager.INSTANCE.Entity.SendCharacterInfos();
-                // The opponent's pick: one priest.
+                // The character select the room starts: the round starts and the ready screen opens,
+                // whose time running out picks the user's party. The opponent's pick: one priest.
+                BootWorld.Run(3000, () => PanelRoot.Contains<UIPanel_BattleArenaNetReady>());
                 opponent.Send(Code.Play.NN_CharacterInfos, w => { w.Write(0); w.Write(1); w.Write(0L); w.Write(0);
                     w.Write(0); w.Write(601L); w.Write(1002); w.Write(3); w.Write(0); w.Write(0); w.Write(""); w.Write(0); w.Write(0); w.Write(0); });
                 BootWorld.Run(3000, () => Application.loadedLevelName == "Level");
@@ -62,11 +53,14 @@ public class RealTimeLevelTests
                 Assert.Equal(GameServer.MatchServer.OpponentUserNo, (long)enemy.user_no);
                 Assert.Equal(601L, enemy.formula.currentStatus.playHeroInfo.char_no);
 
-                // The opponent's loss is the user's win; the win screen's exit goes back to the lobby.
+                // The battle goes on until a side loses: the opponent's loss is the user's win, whose
+                // round end is reported; the win screen's exit goes back to the lobby.
+                Assert.False(GameWorld.RunFrames(90, () => Level.instance.state != Level.eState.InLevel));
                 opponent.Send(Code.Play.CN_Lose, w => { });
                 BootWorld.Run(3000, () => Level.instance.state == Level.eState.EndLevel);
                 Assert.Equal(Level.eResult.Success, Level.instance.result);
                 BootWorld.Run(3000, () => PanelRoot.Get<UIPanel_Level_Win>() != null);
+                Assert.True(ArenaNetManager.instance.IsPvpRoundEnd);
                 UIPanel_Level_Win win = PanelRoot.Get<UIPanel_Level_Win>();
                 BootWorld.Run(300, () => !win.Panel_2Buttons.gameObject.activeSelf);
                 BootWorld.Run(3000, () => win.Panel_2Buttons.gameObject.activeSelf);

@@ -164,6 +164,57 @@ public class LobbySceneInitializer : RootScript.ISceneInitializer
 		// The picture of each mode the competition popup offers, in the order the popup names them.
 		UIPanel_CompetitionMode_Popup competition = ScreenPrefab<UIPanel_CompetitionMode_Popup>();
 		WireList(competition.m_textureList, competition.transform, "Texture_", CompetitionModes);
+		WireArenaNetReady(ScreenPrefab<UIPanel_BattleArenaNetReady>());
+	}
+
+	/// <summary>
+	/// The net arena's ready screen: each side's party groups, a hero icon for each shown party
+	/// slot, and the heroes each side picked, every icon with its type icon and class stars.
+	/// </summary>
+	static void WireArenaNetReady(UIPanel_BattleArenaNetReady ready)
+	{
+		string[] groups = { "m_PartyAll1", "m_PartyAll2", "m_PartyAll3", "m_PartyAll4", "m_EnemyPartyAll1", "m_EnemyPartyAll2", "m_EnemyPartyAll3", "m_EnemyPartyAll4" };
+		foreach (string group in groups)
+		{
+			foreach (UIHeroIcon_ArenaNet icon in WireIcons<UIHeroIcon_ArenaNet>(ready, group, ShownPartySlots))
+			{
+				UIHero_Icon_Sub hero = icon.GetComponentInChildren<UIHero_Icon_Sub>();
+				WireHeroIcon(hero.TypeIcon, hero.ClassIcon);
+			}
+		}
+		foreach (string side in new[] { "m_MyParty", "m_EnemyParty" })
+		{
+			foreach (UIHeroIconSelected_ArenaNet icon in WireIcons<UIHeroIconSelected_ArenaNet>(ready, side, ArenaNetManager.MAX_SELECTED_HERO_COUNT))
+			{
+				UIHero_Icon hero = icon.GetComponentInChildren<UIHero_Icon>();
+				WireHeroIcon(hero.TypeIcon, hero.ClassIcon);
+			}
+		}
+	}
+
+	/// <summary>
+	/// A screen's private array of icons (which the scene's serializer fills), each a child named
+	/// by the array and its place.
+	/// </summary>
+	static T[] WireIcons<T>(MonoBehaviour screen, string field, int count) where T : Component
+	{
+		T[] icons = new T[count];
+		for (int icon = 0; icon < count; icon++)
+		{
+			icons[icon] = screen.transform.Find(field + "_" + icon).GetComponent<T>();
+		}
+		screen.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(screen, icons);
+		return icons;
+	}
+
+	/// <summary>
+	/// A hero icon's type icon picture and class stars.
+	/// </summary>
+	static void WireHeroIcon(GameObject typeIcon, GameObject classIcon)
+	{
+		UITypeIcon type = typeIcon.GetComponent<UITypeIcon>();
+		type.TypeIcon = type.transform.Find("TypeIcon").GetComponent<UISprite>();
+		WireStars(classIcon.GetComponent<UIClassIcon>());
 	}
 
 	/// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Swift.Infra.Network.Packet;
@@ -145,6 +146,53 @@ public class LevelArenaNetReceiver_Swift
 	{
 		UIFLOW = UIFlow.None;
 		Swift.Infra.Manager.INSTANCE.ShutDown();
+	}
+
+	/// <summary>
+	/// The room's users choose their heroes: the round starts, then the ready screen of the arena's
+	/// mode opens in place of the match's waiting message.
+	/// </summary>
+	public void OnCharacterSelectStart()
+	{
+		UIFLOW = UIFlow.CharacterSelect;
+		RootScript.StartRootCoroutine(Coroutine_CharacterSelectStart());
+	}
+
+	IEnumerator Coroutine_CharacterSelectStart()
+	{
+		if (ArenaNetManager.instance.Mode == ArenaNetManager.eMode.ArenaNetLeague)
+		{
+			yield return RootScript.StartRootCoroutine(ArenaNetManager.instance.Coroutine_P_ARENA_PVP_LEAGUE_ROUND_START());
+			PanelRoot.Show<UIPanel_BattleArenaNetLeagueReady>();
+		}
+		else
+		{
+			yield return RootScript.StartRootCoroutine(ArenaNetManager.instance.Coroutine_P_ARENA_PVP_ROUND_START());
+			PanelRoot.Show<UIPanel_BattleArenaNetReady>();
+		}
+		if (PanelRoot.Contains<UIPanel_Message_Wating>())
+			PanelRoot.Hide<UIPanel_Message_Wating>();
+	}
+
+	/// <summary>
+	/// Both sides picked: the round's picks are reported (the enemy's game number came with its
+	/// picks), and the battle starts after the ready screen's countdown.
+	/// </summary>
+	public void OnCharacterSelectComplete()
+	{
+		RootScript.StartRootCoroutine(ArenaNetManager.instance.Mode == ArenaNetManager.eMode.ArenaNetLeague
+			? ArenaNetManager.instance.Coroutine_P_ARENA_PVP_LEAGUE_ROUND_START_U() : ArenaNetManager.instance.Coroutine_P_ARENA_PVP_ROUND_START_U());
+		ArenaNetManager.instance.PACKET_ACK_BATTLE_ARENA_NET_START();
+	}
+
+	/// <summary>
+	/// The server's result, which ends the round (win flag 1 a win, 2 a loss, 3 a draw); the level
+	/// reports the round's end itself only when no result came.
+	/// </summary>
+	public void OnGameResult(GameResultState result, byte winFlag)
+	{
+		GAME_RESULT_STATE = result;
+		RootScript.StartRootCoroutine(ArenaNetManager.instance.Coroutine_ArenaPvPEnd(winFlag, (int)StartLevel_Info.realPlayingTime));
 	}
 
 	public void OnBroadcast(Reader reader)

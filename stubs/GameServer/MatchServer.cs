@@ -16,9 +16,9 @@ namespace GameServer
     /// this same server as the play server, naming the room and the opponent. The play server's
     /// room holds the match's two users: what one enters, selects or broadcasts goes to both (the
     /// earlier entries to a newcomer first), and each battle step starts once both reached it
-    /// (character select once both entered, its end once both sent their heroes, the motion once
-    /// both loaded, the battle once both saw it). A user's loss is the other's win; when time runs
-    /// out the higher damage total wins. Raid packets go to RaidRoom.
+    /// (character select once both entered, its end and the loading once both sent their heroes,
+    /// the motion once both loaded, the battle once both saw it). A user's loss is the other's win;
+    /// when time runs out the higher damage total wins. Raid packets go to RaidRoom.
     /// </summary>
     public class MatchServer : IDisposable
     {
@@ -228,7 +228,10 @@ namespace GameServer
                 case Code.Play.NN_CharacterInfos:
                     room.SendAll(Echo(code, packet));
                     if (Reached(room, room.Selected, userNo))
+                    {
                         room.SendAll(new Writer(Code.Play.SN_CharacterSelectComplete));
+                        room.SendAll(new Writer(Code.Play.SN_LoadingStart));
+                    }
                     break;
                 case Code.Play.CN_Loading:
                     int percent;
