@@ -186,8 +186,8 @@ public class LevelArenaNetReceiver_Swift
 	}
 
 	/// <summary>
-	/// The server's result, which ends the round (win flag 1 a win, 2 a loss, 3 a draw); the level
-	/// reports the round's end itself only when no result came.
+	/// The server's win or loss, which ends the round (win flag 1 a win, 2 a loss, as the level
+	/// sends them); the level reports the round's end itself only when no result came.
 	/// </summary>
 	public void OnGameResult(GameResultState result, byte winFlag)
 	{

@@ -55,7 +55,7 @@ namespace SwiftProxy.Command.Play
 		public static ICommand<LevelArenaNetReceiver_Swift> SN_Paused = new PlayCommand(Code.Play.SN_Paused, (l, r) => l.OnPaused(r, true));
 		public static ICommand<LevelArenaNetReceiver_Swift> SN_Resumed = new PlayCommand(Code.Play.SN_Resumed, (l, r) => l.OnPaused(r, false));
 		public static ICommand<LevelArenaNetReceiver_Swift> SN_Win = new PlayCommand(Code.Play.SN_Win, (l, r) => l.OnGameResult(LevelArenaNetReceiver_Swift.GameResultState.Win, 1));
-		public static ICommand<LevelArenaNetReceiver_Swift> SN_Draw = new PlayCommand(Code.Play.SN_Draw, (l, r) => l.OnGameResult(LevelArenaNetReceiver_Swift.GameResultState.Draw, 3));
+		public static ICommand<LevelArenaNetReceiver_Swift> SN_Draw = new PlayCommand(Code.Play.SN_Draw, (l, r) => l.GAME_RESULT_STATE = LevelArenaNetReceiver_Swift.GameResultState.Draw);
 		public static ICommand<LevelArenaNetReceiver_Swift> SN_Lose = new PlayCommand(Code.Play.SN_Lose, (l, r) => l.OnGameResult(LevelArenaNetReceiver_Swift.GameResultState.Lose, 2));
 		public static ICommand<LevelArenaNetReceiver_Swift> SN_GameEndDamage = new PlayCommand(Code.Play.SN_GameEndDamage, (l, r) => l.OnGameEndDamage(r));
 	}
