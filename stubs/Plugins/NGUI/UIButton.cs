@@ -66,8 +66,8 @@ public class UIButtonScale : MonoBehaviour
 }
 
 /// <summary>
-/// A box that a click toggles. A change calls onStateChange and sends functionName to
-/// eventReceiver, with UICheckbox.current set to the box meanwhile.
+/// A box that a click toggles. A change (the starting state included) calls onStateChange and
+/// sends functionName to eventReceiver, with UICheckbox.current set to the box meanwhile.
 /// </summary>
 public class UICheckbox : MonoBehaviour
 {
@@ -90,13 +90,14 @@ public class UICheckbox : MonoBehaviour
 		set { Set(value); }
 	}
 
+	// The starting state is set as a change, so its receivers hear it.
 	void Start()
 	{
 		if (!mStarted)
 		{
-			mChecked = startsChecked;
-			if (checkSprite != null) checkSprite.alpha = mChecked ? 1f : 0f;
+			mChecked = !startsChecked;
 			mStarted = true;
+			Set(startsChecked);
 		}
 	}
 
