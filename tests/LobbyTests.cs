@@ -142,6 +142,30 @@ public class LobbyTests
         }
     }
 
+    [Fact]
+    public void HeroInfoEquipmentListsTheBagsWeaponWhoseTapShowsItsInfoToEquip()
+    {
+        using (var world = new BootWorld("lobbyequip"))
+        {
+            // A weapon (item 1) in the bag, with its one effect (attackpower_add, 7).
+            EnterLobby(world, ",\"item_info_list\":[{\"item_no\":88,\"item_index\":1,\"ability_list\":[{\"t\":7,\"v\":15}]}]");
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_TeamSetting");
+            BootWorld.Run(600, () => HeroItem() != null);
+            Tap(HeroItem().gameObject, "OnClickItem");
+            BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_HeroInfo_Popup>());
+            Tap(PanelRoot.Get<UIPanel_HeroInfo_Popup>().gameObject, "OnClick_Button_EquipItemSetting");
+            BootWorld.Run(600, () => EquipItem() != null);
+            UIItem_EquipItem item = EquipItem();
+            Assert.Equal(item.equipItemInfo.Name, item.label_Name.text);
+
+            Tap(item.gameObject, "OnClickItem");
+            BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_EquipItemInfo_Popup>());
+            UIPanel_EquipItemInfo_Popup info = PanelRoot.Get<UIPanel_EquipItemInfo_Popup>();
+            Assert.Same(item.equipItemInfo, info.equipItemInfo);
+            Assert.True(info.button_Equip.activeSelf);
+        }
+    }
+
     /// <summary>
     /// Logs in with an account past the battle tutorial, one hero leading its party, and enters the
     /// lobby, running frames until its entry notices end.
@@ -174,6 +198,15 @@ public class LobbyTests
     {
         foreach (UIItem item in UnityEngine.Object.FindObjectsOfType<UIItem>())
             if (item.heroInfo != null && item.heroInfo.char_no == 501)
+                return item;
+        return null;
+    }
+
+    /// <summary>The equipment inventory's item showing the bag's weapon, null until the list shows it.</summary>
+    static UIItem_EquipItem EquipItem()
+    {
+        foreach (UIItem_EquipItem item in UnityEngine.Object.FindObjectsOfType<UIItem_EquipItem>())
+            if (item.equipItemInfo != null && item.equipItemInfo.item_no == 88)
                 return item;
         return null;
     }

@@ -239,7 +239,35 @@ public class LobbySceneInitializer : RootScript.ISceneInitializer
 		WireList(heroInfo.FireFXPreabs, heroInfo.transform, "FireFX_", ClassEffects);
 		WireList(heroInfo.ElectricFXPreabs, heroInfo.transform, "ElectricFX_", ClassEffects);
 		WireList(heroInfo.EarthFXPreabs, heroInfo.transform, "EarthFX_", ClassEffects);
-		ListItem<UIItem_Detail>(ScreenPrefab<UIPanel_EquipItemSetting>().Panel_Detail_Left.DragPanel);
+		WireEquipItemScreens();
+	}
+
+	/// <summary>
+	/// A hero's equipment setting, a slot for each kind of item, with the list of the hero's
+	/// details beside them; and the equipment inventory's list, whose sort tabs (weapons, armour,
+	/// accessories, manufacture) fill it from the first, checked at the start.
+	/// </summary>
+	static void WireEquipItemScreens()
+	{
+		UIPanel_EquipItemSetting setting = ScreenPrefab<UIPanel_EquipItemSetting>();
+		WireList(setting.m_EquipItemSlotInfoList, setting.transform, "EquipItemSlot_", (int)Record_EquipItem_Info.eType.Necklace);
+		for (int slot = 0; slot < setting.m_EquipItemSlotInfoList.Count; slot++)
+		{
+			setting.m_EquipItemSlotInfoList[slot].eEquipItemType = (Record_EquipItem_Info.eType)(slot + 1);
+		}
+		ListItem<UIItem_Detail>(setting.Panel_Detail_Left.DragPanel);
+
+		UIPanel_EquipItemInventory inventory = ScreenPrefab<UIPanel_EquipItemInventory>();
+		ListItem<UIItem_EquipItem>(inventory.DragPanel);
+		UIPanel_EquipItemInvenSort sort = inventory.panel_EquipItemInvenSort;
+		string[] tabs = { "OnClick_Radio_Weapon", "OnClick_Radio_Defensive", "OnClick_Radio_Accessory", "OnClick_Radio_Manufacture" };
+		for (int tab = 0; tab < tabs.Length; tab++)
+		{
+			UICheckbox sortTab = sort.transform.Find("Radio_" + tab).GetComponent<UICheckbox>();
+			sortTab.eventReceiver = sort.gameObject;
+			sortTab.functionName = tabs[tab];
+			sortTab.startsChecked = tab == 0;
+		}
 	}
 
 	/// <summary>
