@@ -143,7 +143,7 @@ public class LobbyTests
     }
 
     [Fact]
-    public void HeroInfoEquipmentListsTheBagsWeaponWhoseTapShowsItsInfoToEquip()
+    public void HeroInfoEquipmentListsTheBagsWeaponWhoseEquipPutsItOnTheHero()
     {
         using (var world = new BootWorld("lobbyequip"))
         {
@@ -163,6 +163,11 @@ public class LobbyTests
             UIPanel_EquipItemInfo_Popup info = PanelRoot.Get<UIPanel_EquipItemInfo_Popup>();
             Assert.Same(item.equipItemInfo, info.equipItemInfo);
             Assert.True(info.button_Equip.activeSelf);
+
+            // The server's equip call, then the hero holds the weapon and the bag no longer.
+            Tap(info.gameObject, "OnClick_Equip");
+            BootWorld.Run(600, () => Leader().FindEquipItemInfo((sbyte)Record_EquipItem_Info.eType.Weapon) != null);
+            Assert.Null(Player_Info.instance.FindEquipItem(88));
         }
     }
 
