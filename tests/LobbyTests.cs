@@ -171,6 +171,35 @@ public class LobbyTests
         }
     }
 
+    [Fact]
+    public void GuildOfAJoinedUserOpensOnItsOwnTabShowingTheGuildTheServerKeeps()
+    {
+        using (var world = new BootWorld("lobbyguild"))
+        {
+            // The user (1000001) is the master of guild 9, Lions, its one member, who has attended
+            // today (so the screen makes no attendance call, which holds the taps for its reward).
+            string today = DateTime.Now.Date.AddHours(12).ToString("s");
+            EnterLobby(world, ",\"clan_joined\":1,\"clanner_grade\":1,\"clan_no\":9,\"clan_name\":\"Lions\","
+                + "\"clanners\":[{\"user_no\":1000001,\"nick_name\":\"Local\",\"clanner_grade\":1,\"attend_date\":\"" + today + "\"}]");
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Guild");
+            BootWorld.Run(900, () => UIGuild_MyGuild_Renewal.current != null && Label("Lions") != null);
+            Assert.True(UIGuild_MyGuild_Renewal.current.gameObject.activeSelf);
+        }
+    }
+
+    [Fact]
+    public void StoreOpensOnItsHeroTabListingTheShopTablesHeroGoods()
+    {
+        using (var world = new BootWorld("lobbystore"))
+        {
+            EnterLobby(world);
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Store");
+            BootWorld.Run(900, () => UnityEngine.Object.FindObjectOfType<UIGachaHero_ShopItem>() != null);
+            UIGachaHero_ShopItem item = UnityEngine.Object.FindObjectOfType<UIGachaHero_ShopItem>();
+            Assert.Equal(ShopItem.eType.HighHero, item.shopItemInfo.recordShopItem.Type);
+        }
+    }
+
     /// <summary>
     /// Logs in with an account past the battle tutorial, one hero leading its party, and enters the
     /// lobby, running frames until its entry notices end.
@@ -213,6 +242,15 @@ public class LobbyTests
         foreach (UIItem_EquipItem item in UnityEngine.Object.FindObjectsOfType<UIItem_EquipItem>())
             if (item.equipItemInfo != null && item.equipItemInfo.item_no == 88)
                 return item;
+        return null;
+    }
+
+    /// <summary>A shown label with the text, null while there is none.</summary>
+    static UILabel Label(string text)
+    {
+        foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>())
+            if (label.text == text)
+                return label;
         return null;
     }
 

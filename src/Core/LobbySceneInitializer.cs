@@ -24,6 +24,8 @@ public class LobbySceneInitializer : RootScript.ISceneInitializer
 	const int SlotsOfAColour = 3;
 	const int ArenaBuffs = 3;
 	const int CompetitionModes = 10;
+	// The guild's contents its own tab shows: tower, giant boss, fortress, guild battle.
+	const int GuildContents = 4;
 
 	public void InitializeScene()
 	{
@@ -154,6 +156,7 @@ public class LobbySceneInitializer : RootScript.ISceneInitializer
 			sortTab.functionName = sorts[tab];
 			guildJoin.m_Tab_Recommend[tab] = sortTab;
 		}
+		WireGuildInfo(ScreenPrefab<UIPanel_Guild_Info>());
 		// A button for each arena buff: attack, defence, attribute resistance.
 		UIPanel_BattleArena arena = ScreenPrefab<UIPanel_BattleArena>();
 		arena.Button_Buff = new GameObject[ArenaBuffs];
@@ -165,6 +168,64 @@ public class LobbySceneInitializer : RootScript.ISceneInitializer
 		UIPanel_CompetitionMode_Popup competition = ScreenPrefab<UIPanel_CompetitionMode_Popup>();
 		WireList(competition.m_textureList, competition.transform, "Texture_", CompetitionModes);
 		WireArenaNetReady(ScreenPrefab<UIPanel_BattleArenaNetReady>());
+		WireStore(ScreenPrefab<UIPanel_Store>());
+	}
+
+	/// <summary>
+	/// A member's guild screen: its tabs (its own guild, the guild shop, the search, the members and
+	/// the management), each sending its choice to the screen, which checks the first once shown,
+	/// and each tab's part, hidden until its tab shows it; the own guild's tab with its content
+	/// buttons' pictures (tower, giant boss, fortress, guild battle) and its board's tabs (all, the
+	/// users' board, the guild's activity).
+	/// </summary>
+	static void WireGuildInfo(UIPanel_Guild_Info guild)
+	{
+		string[] choices = { "OnCheck_MyGuild", "OnCheck_Store", "OnCheck_Search", "OnCheck_Member", "OnCheck_Manager" };
+		System.Type[] parts = { typeof(UIGuild_MyGuild_Renewal), typeof(UIGuild_Shop_Renewal), typeof(UIGuild_Search_Renewal), typeof(UIGuild_Member_Renewal), typeof(UIGuild_Manager_Renewal) };
+		UICheckbox[] tabs = new UICheckbox[choices.Length];
+		UIPanel_Guild_Info.GuildTabFunction[] tabParts = new UIPanel_Guild_Info.GuildTabFunction[parts.Length];
+		for (int tab = 0; tab < choices.Length; tab++)
+		{
+			tabs[tab] = guild.transform.Find("Tab_" + tab).GetComponent<UICheckbox>();
+			tabs[tab].eventReceiver = guild.gameObject;
+			tabs[tab].functionName = choices[tab];
+			tabs[tab].startsChecked = false;
+			tabParts[tab] = (UIPanel_Guild_Info.GuildTabFunction)guild.transform.Find(parts[tab].Name).GetComponent(parts[tab]);
+			tabParts[tab].gameObject.SetActive(false);
+		}
+		// Private serialized fields, which the scene's serializer fills.
+		typeof(UIPanel_Guild_Info).GetField("m_tabs", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(guild, tabs);
+		typeof(UIPanel_Guild_Info).GetField("m_tab_funcs", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(guild, tabParts);
+
+		UIGuild_MyGuild_Renewal myGuild = (UIGuild_MyGuild_Renewal)tabParts[(int)UIPanel_Guild_Info.eTAB_INDEX.MyGuild];
+		WireList(myGuild.m_textureList, myGuild.transform, "Texture_", GuildContents);
+		string[] boards = { "OnRadio_All", "OnRadio_UserBoard", "OnRadio_GuildActivity" };
+		UICheckbox[] boardTabs = new UICheckbox[boards.Length];
+		for (int board = 0; board < boards.Length; board++)
+		{
+			boardTabs[board] = myGuild.transform.Find("Radio_GuildBoard_" + board).GetComponent<UICheckbox>();
+			boardTabs[board].eventReceiver = myGuild.gameObject;
+			boardTabs[board].functionName = boards[board];
+			boardTabs[board].startsChecked = false;
+		}
+		typeof(UIGuild_MyGuild_Renewal).GetField("m_Radio_GuildBoards", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(myGuild, boardTabs);
+	}
+
+	/// <summary>
+	/// The store's tabs, each sending its choice to the store (which checks the tab it opens on at
+	/// its start), and the item the hero tab's list is made from.
+	/// </summary>
+	static void WireStore(UIPanel_Store store)
+	{
+		UICheckbox[] tabs = { store.Radio_Premium, store.Radio_Hero, store.Radio_Function, store.Radio_Gold, store.Radio_Gem, store.Radio_Rune, store.Radio_SoulStone, store.Radio_Dimension };
+		string[] choices = { "OnClick_Radio_Premium", "OnClick_Radio_Hero", "OnClick_Radio_Function", "OnClick_Radio_Gold", "OnClick_Radio_Gem", "OnClick_Radio_Rune", "OnClick_Radio_SoulStone", "OnClick_Radio_Dimension" };
+		for (int tab = 0; tab < tabs.Length; tab++)
+		{
+			tabs[tab].eventReceiver = store.gameObject;
+			tabs[tab].functionName = choices[tab];
+			tabs[tab].startsChecked = false;
+		}
+		store.Shop_Hero_Prefab = (GameObject)Resources.Load("Prefabs/UI/Item/" + typeof(UIGachaHero_ShopItem).Name, typeof(GameObject));
 	}
 
 	/// <summary>
