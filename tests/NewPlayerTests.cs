@@ -6,7 +6,7 @@ using Xunit;
 public class NewPlayerTests
 {
     [Fact]
-    public void FirstLaunchAcceptsTheTermsTakesANicknameAndCreatesTheMemberUpToTheStartButton()
+    public void FirstLaunchAcceptsTheTermsTakesANicknameAndCreatesTheMemberUpToTheIntro()
     {
         using (var world = new BootWorld("newplayertest"))
         {
@@ -32,6 +32,12 @@ public class NewPlayerTests
             Assert.Equal("Newcomer", Player_Info.instance.NicName);
             // The server keeps the name: the next launch's login finds it and asks for none.
             Assert.Equal("Newcomer", ((o_user_login_v20)world.Server.State.Answer(typeof(o_user_login_v20))).o_user_login_info.nick_name);
+
+            // Start: the new member's friend login finds the member (the same row) and the reads go on to the intro.
+            Tap("btn_Start");
+            BootWorld.Run(6000, () => Application.loadedLevelName == "IntroMovie");
+            Assert.True(CommunityManager.instance.isLogined);
+            Assert.Equal("Newcomer", CommunityManager.instance.UserCountInfo.nick_name);
         }
     }
 

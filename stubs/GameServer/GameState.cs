@@ -88,16 +88,20 @@ namespace GameServer
                 kept[key] = value;
         }
 
-        /// <summary>Keeps a one-row array made from what is kept (a new member's row), unless the key is kept already.</summary>
-        public void KeepNewRow(string key, Type rowType)
+        /// <summary>
+        /// Keeps a one-row array made from what is kept (a new member's row), as JSON so that every
+        /// service's row type reads it, unless the key is kept already; tells whether it made one.
+        /// </summary>
+        public bool KeepNewRow(string key, Type rowType)
         {
             lock (gate)
             {
                 if (kept.ContainsKey(key))
-                    return;
+                    return false;
                 Array rows = Array.CreateInstance(rowType, 1);
                 rows.SetValue(Make(rowType, 1), 0);
-                kept[key] = rows;
+                kept[key] = JsonMapper.ToObject(JsonMapper.ToJson(rows));
+                return true;
             }
         }
 

@@ -22,6 +22,8 @@ namespace GameServer
     public class SoapService
     {
         const string SoapNs = "http://schemas.xmlsoap.org/soap/envelope/";
+        const string NewMemberHeroes = "{\"character_info_list\": [{\"char_no\": 1, \"char_index\": 1001, \"char_level\": 1}],"
+            + " \"char_party\": [{\"char_no\": 1, \"group_no\": 0, \"slot_no\": 0}]}";
 
         class Operation
         {
@@ -123,9 +125,11 @@ namespace GameServer
             if ((long)open[4] == 0)
                 state.Keep("session_no", System.Threading.Interlocked.Increment(ref lastSession));
             state.Store(request);
-            // The member login of a new user (a nickname and no row yet) makes the member's row.
-            if (methodName == "P_MEMBER_LOGIN")
-                state.KeepNewRow("user_info", op.Method.ReturnType.GetProperty("o_user_info").PropertyType.GetElementType());
+            // The member login of a new user (a nickname and no row yet) makes the member's row,
+            // and the member starts with one hero leading the first party.
+            if (methodName == "P_MEMBER_LOGIN"
+                && state.KeepNewRow("user_info", op.Method.ReturnType.GetProperty("o_user_info").PropertyType.GetElementType()))
+                state.Load(NewMemberHeroes);
             Console.WriteLine("[soap] raw " + methodName);
             return (byte[])sealAnswer.Invoke(null, new object[] { state.Answer(op.Method.ReturnType), open[3] });
         }
