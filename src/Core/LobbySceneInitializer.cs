@@ -12,7 +12,7 @@ using UnityEngine;
 /// hold, wired on those prefabs before they are shown.
 /// </summary>
 [SceneInitializer(LobbySceneInitializer.SceneName)]
-public class LobbySceneInitializer : RootScript.ISceneInitializer
+public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 {
 	public const string SceneName = "Character_select";
 
@@ -169,7 +169,19 @@ public class LobbySceneInitializer : RootScript.ISceneInitializer
 		WireList(competition.m_textureList, competition.transform, "Texture_", CompetitionModes);
 		WireArenaNetReady(ScreenPrefab<UIPanel_BattleArenaNetReady>());
 		WireStore(ScreenPrefab<UIPanel_Store>());
+		WireModeScreens();
+		WireHeroParts();
+		WireArenaAndStoreScreens();
+		WireSocialScreens();
+		WireOptionScreens();
 	}
+
+	// The parts of each group of screens, wired in a file of their own.
+	static partial void WireModeScreens();
+	static partial void WireHeroParts();
+	static partial void WireArenaAndStoreScreens();
+	static partial void WireSocialScreens();
+	static partial void WireOptionScreens();
 
 	/// <summary>
 	/// A member's guild screen: its tabs (its own guild, the guild shop, the search, the members and
