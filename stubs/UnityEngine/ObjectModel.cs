@@ -1,5 +1,6 @@
 // Stand-in of Unity's engine: component lookup, activation (Awake/OnEnable/OnDisable), cloning,
-// destruction and the placeholder rule for objects made from missing prefabs.
+// destruction and the placeholder rule for objects made from missing prefabs (with the UI plug-in's
+// buttons for a screen's handlers).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -104,7 +105,8 @@ namespace UnityEngine
 
         // Fills a placeholder component's serialized fields the way a prefab would have wired them:
         // object references with blank children, lists and arrays empty, strings "", serializable
-        // classes (an AnimationCurve, ...) as new ones.
+        // classes (an AnimationCurve, ...) as new ones; a game component's button handlers get their
+        // buttons (see WireUi).
         static void FillPlaceholder(Component c)
         {
             Type type = c.GetType();
@@ -133,6 +135,24 @@ namespace UnityEngine
                     }
                 }
             }
+            WireUi(c);
+        }
+
+        // The UI plug-in's part of a prefab's wiring (a screen's buttons for its handlers), found by
+        // name so that the engine builds without the plug-in.
+        static Action<Component> s_uiWiring;
+        static bool s_uiWiringLooked;
+
+        static void WireUi(Component c)
+        {
+            if (!s_uiWiringLooked)
+            {
+                s_uiWiringLooked = true;
+                Type wiring = Type.GetType("UIHandlerButtons, Plugins");
+                MethodInfo wire = wiring != null ? wiring.GetMethod("Wire", BindingFlags.Public | BindingFlags.Static) : null;
+                if (wire != null) s_uiWiring = (Action<Component>)Delegate.CreateDelegate(typeof(Action<Component>), wire);
+            }
+            if (s_uiWiring != null) s_uiWiring(c);
         }
 
         internal static bool IsSerialized(FieldInfo f)

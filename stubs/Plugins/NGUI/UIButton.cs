@@ -67,7 +67,9 @@ public class UIButtonScale : MonoBehaviour
 
 /// <summary>
 /// A box that a click toggles. A change (the starting state included) calls onStateChange and
-/// sends functionName to eventReceiver, with UICheckbox.current set to the box meanwhile.
+/// sends functionName to eventReceiver, with UICheckbox.current set to the box meanwhile. Boxes
+/// sharing a radioButtonRoot are one choice: checking one unchecks the others under that root,
+/// and a click does not uncheck the checked one.
 /// </summary>
 public class UICheckbox : MonoBehaviour
 {
@@ -79,6 +81,7 @@ public class UICheckbox : MonoBehaviour
 	public bool startsChecked = true;
 	public GameObject eventReceiver;
 	public string functionName = "OnActivate";
+	public Transform radioButtonRoot;
 	public OnStateChange onStateChange;
 
 	bool mChecked = true;
@@ -87,7 +90,7 @@ public class UICheckbox : MonoBehaviour
 	public bool isChecked
 	{
 		get { return mStarted ? mChecked : startsChecked; }
-		set { Set(value); }
+		set { if (radioButtonRoot == null || value || !mStarted) Set(value); }
 	}
 
 	// The starting state is set as a change, so its receivers hear it.
@@ -116,6 +119,9 @@ public class UICheckbox : MonoBehaviour
 			return;
 		}
 		if (mChecked == state) return;
+		if (radioButtonRoot != null && state)
+			foreach (UICheckbox other in radioButtonRoot.GetComponentsInChildren<UICheckbox>(true))
+				if (other != this && other.radioButtonRoot == radioButtonRoot) other.Set(false);
 		mChecked = state;
 		if (checkSprite != null) checkSprite.alpha = state ? 1f : 0f;
 		UICheckbox previous = current;
