@@ -1,21 +1,31 @@
 // Stand-in of Unity's player (the host): sets up the engine stand-in, makes the first scene's start
 // object holding RootScript and runs frames until the game quits or the frame limit is reached.
-// The user's taps named with --tap are played through NGUI's event path, each once its object shows.
+// The user's taps (--tap) and typing (--type) are played in turn, each once its object shows, taps
+// through NGUI's event path; in place of a screen it prints the screens that come up and their texts.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Text;
 using System.Threading;
 using UnityEngine;
 
 static class Program
 {
-    const string Usage = "usage: Player [--frames N] [--fast] [--platform WindowsEditor|Android|IPhonePlayer|...] [--data DIR] [--tap OBJECT]...";
+    const string Usage = "usage: Player [--frames N] [--fast] [--platform WindowsEditor|Android|IPhonePlayer|...] [--data DIR] [--tap OBJECT[#N]]... [--type INPUT=TEXT]...";
+    // A user's pace: the next tap or typing waits until no screen has come or gone for this many
+    // frames and seconds (and as long after the last step).
+    const int SettleFrames = 30;
+    const double SettleSeconds = 1.0;
+    // A screen's texts are printed once it has shown for this many frames.
+    const int ShowFrames = 10;
+    const int MostTextChars = 300;
 
     static int Main(string[] args)
     {
         int frames = int.MaxValue;
         bool fast = false;
-        List<string> taps = new List<string>();
+        // Each the user's step in turn: a tap ("NAME" or "NAME#N") or typing ("=NAME=TEXT").
+        List<string> steps = new List<string>();
         for (int i = 0; i < args.Length; i++)
         {
             string next = i + 1 < args.Length ? args[i + 1] : null;
@@ -25,7 +35,10 @@ static class Program
                 case "--fast": fast = true; break;
                 case "--platform": EngineLoop.Platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), next); i++; break;
                 case "--data": EngineLoop.PersistentDataPath = next; i++; break;
-                case "--tap": taps.Add(next); i++; break;
+                case "--tap": steps.Add(next); i++; break;
+                case "--type":
+                    if (next == null || next.IndexOf('=') <= 0) { Console.Error.WriteLine(Usage); return 2; }
+                    steps.Add("=" + next); i++; break;
                 default: Console.Error.WriteLine(Usage); return 2;
             }
         }
@@ -43,17 +56,28 @@ static class Program
         MakeStartObject(rootType);
 
         Stopwatch clock = Stopwatch.StartNew();
+        Screens screens = new Screens();
+        int lastStepFrame = -SettleFrames;
+        GameObject stepped = null;
         for (int frame = 0; frame < frames && !EngineLoop.QuitRequested; frame++)
         {
             EngineLoop.Step();
-            if (taps.Count > 0)
+            screens.Look(frame, clock.Elapsed.TotalSeconds);
+            if (stepped != null && frame - lastStepFrame >= SettleFrames)
             {
-                GameObject shown = GameObject.Find(taps[0]);
-                if (shown != null)
+                // A step that brought no screen shows the screen it was made on again.
+                if (!screens.PrintedSince(lastStepFrame)) screens.PrintHolder(stepped);
+                stepped = null;
+            }
+            if (steps.Count > 0 && frame - lastStepFrame >= SettleFrames && screens.Settled(frame, clock.Elapsed.TotalSeconds))
+            {
+                GameObject done = Play(steps[0]);
+                if (done != null)
                 {
-                    Console.WriteLine("Player: tap " + taps[0]);
-                    taps.RemoveAt(0);
-                    UICamera.Click(shown);
+                    steps.RemoveAt(0);
+                    stepped = done;
+                    lastStepFrame = frame;
+                    screens.Changed(frame, clock.Elapsed.TotalSeconds);
                 }
             }
             if (!fast)
@@ -75,5 +99,159 @@ static class Program
     {
         if (UnityEngine.Object.FindObjectOfType(rootType) != null) return;
         new GameObject(rootType.Name).AddComponent(rootType);
+    }
+
+    /// <summary>Plays the step if its object shows; returns that object, null while it does not.</summary>
+    static GameObject Play(string step)
+    {
+        if (step.StartsWith("="))
+        {
+            int eq = step.IndexOf('=', 1);
+            string name = step.Substring(1, eq - 1), text = step.Substring(eq + 1);
+            foreach (GameObject go in Shown())
+            {
+                UIInput[] inputs = go.name == name ? go.GetComponents<UIInput>() : new UIInput[0];
+                if (inputs.Length == 0) continue;
+                UIInput input = inputs[0];
+                Console.WriteLine("Player: type " + name + "=" + text);
+                input.text = text;
+                return go;
+            }
+            return null;
+        }
+        int hash = step.LastIndexOf('#');
+        int nth = 1;
+        string tapName = step;
+        if (hash > 0 && int.TryParse(step.Substring(hash + 1), out nth)) tapName = step.Substring(0, hash);
+        else nth = 1;
+        List<GameObject> found = Tappable(tapName);
+        if (found.Count < nth) return null;
+        Console.WriteLine("Player: tap " + step);
+        UICamera.Click(found[nth - 1]);
+        return found[nth - 1];
+    }
+
+    /// <summary>The shown objects of that name, else the shown buttons and checkboxes sending that handler.</summary>
+    static List<GameObject> Tappable(string name)
+    {
+        List<GameObject> named = new List<GameObject>(), sending = new List<GameObject>();
+        foreach (GameObject go in Shown())
+        {
+            if (go.name == name) named.Add(go);
+            foreach (UIButtonMessage message in go.GetComponents<UIButtonMessage>())
+                if (message.functionName == name) { sending.Add(go); break; }
+            foreach (UICheckbox box in go.GetComponents<UICheckbox>())
+                if (box.functionName == name) { sending.Add(go); break; }
+        }
+        return named.Count > 0 ? named : sending;
+    }
+
+    /// <summary>Every shown object, in hierarchy order (each root as it was made, then its children in order).</summary>
+    static List<GameObject> Shown()
+    {
+        List<GameObject> shown = new List<GameObject>();
+        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+            if (t.parent == null) AddShown(t, shown);
+        return shown;
+    }
+
+    static void AddShown(Transform t, List<GameObject> into)
+    {
+        if (!t.gameObject.activeInHierarchy) return;
+        into.Add(t.gameObject);
+        for (int i = 0; i < t.childCount; i++) AddShown(t.GetChild(i), into);
+    }
+
+    /// <summary>
+    /// What a user sees: the shown screens (objects holding a panel, a game screen opened from its
+    /// prefab path, or a game's UIPanel_ class), each printed with its shown labels' texts once it
+    /// has settled, and again whenever it comes up anew.
+    /// </summary>
+    sealed class Screens
+    {
+        readonly Dictionary<GameObject, int> shownSince = new Dictionary<GameObject, int>();
+        readonly HashSet<GameObject> printed = new HashSet<GameObject>();
+        int lastPrint = -1, lastChange;
+        double lastChangeTime;
+
+        public void Changed(int frame, double time)
+        {
+            lastChange = frame;
+            lastChangeTime = time;
+        }
+
+        public bool Settled(int frame, double time)
+        {
+            return frame - lastChange >= SettleFrames && time - lastChangeTime >= SettleSeconds;
+        }
+
+        public void Look(int frame, double time)
+        {
+            HashSet<GameObject> now = new HashSet<GameObject>();
+            foreach (GameObject go in Shown())
+                if (IsScreen(go)) now.Add(go);
+            foreach (GameObject go in new List<GameObject>(shownSince.Keys))
+                if (!now.Contains(go)) { shownSince.Remove(go); printed.Remove(go); Changed(frame, time); }
+            foreach (GameObject go in now)
+            {
+                if (!shownSince.ContainsKey(go)) { shownSince[go] = frame; Changed(frame, time); }
+                else if (!printed.Contains(go) && frame - shownSince[go] >= ShowFrames)
+                {
+                    printed.Add(go);
+                    Print(go);
+                    lastPrint = frame;
+                }
+            }
+        }
+
+        public bool PrintedSince(int frame) { return lastPrint >= frame; }
+
+        public void PrintHolder(GameObject go)
+        {
+            for (Transform t = go != null ? go.transform : null; t != null; t = t.parent)
+                if (t.gameObject.activeInHierarchy && IsScreen(t.gameObject)) { Print(t.gameObject); return; }
+        }
+
+        // A game's screen, or a panel that is no part of one.
+        static bool IsScreen(GameObject go)
+        {
+            if (IsGameScreen(go)) return true;
+            if (go.GetComponents<UIPanel>().Length == 0) return false;
+            for (Transform t = go.transform.parent; t != null; t = t.parent)
+                if (IsGameScreen(t.gameObject)) return false;
+            return true;
+        }
+
+        static bool IsGameScreen(GameObject go)
+        {
+            foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>())
+            {
+                if (b.GetType().Name.StartsWith("UIPanel_")) return true;
+                foreach (object a in b.GetType().GetCustomAttributes(true))
+                    if (a.GetType().Name == "UIPanelPrefabAttribute") return true;
+            }
+            return false;
+        }
+
+        static void Print(GameObject screen)
+        {
+            StringBuilder texts = new StringBuilder();
+            AddTexts(screen.transform, screen.transform, texts);
+            string line = texts.Length > MostTextChars ? texts.ToString(0, MostTextChars) + " ..." : texts.ToString();
+            Console.WriteLine("Player: shows " + screen.name + (line.Length > 0 ? ": " + line : ""));
+        }
+
+        // The shown labels' texts, less those of the screens within it (printed as their own).
+        static void AddTexts(Transform t, Transform screen, StringBuilder into)
+        {
+            if (!t.gameObject.activeInHierarchy || (t != screen && IsScreen(t.gameObject))) return;
+            foreach (UILabel label in t.GetComponents<UILabel>())
+            {
+                if (string.IsNullOrEmpty(label.text) || !label.enabled) continue;
+                if (into.Length > 0) into.Append(" | ");
+                into.Append(label.text.Replace("\n", " "));
+            }
+            for (int i = 0; i < t.childCount; i++) AddTexts(t.GetChild(i), screen, into);
+        }
     }
 }
