@@ -16,7 +16,9 @@ static class Program
     // frames and seconds (and as long after the last step).
     const int SettleFrames = 30;
     const double SettleSeconds = 1.0;
-    // A screen's texts are printed once it has shown for this many frames.
+    // The screens are looked at every few frames; a screen's texts are printed once it has shown
+    // for this many frames.
+    const int LookEvery = 5;
     const int ShowFrames = 10;
     const int MostTextChars = 300;
 
@@ -62,7 +64,7 @@ static class Program
         for (int frame = 0; frame < frames && !EngineLoop.QuitRequested; frame++)
         {
             EngineLoop.Step();
-            screens.Look(frame, clock.Elapsed.TotalSeconds);
+            if (frame % LookEvery == 0) screens.Look(frame, clock.Elapsed.TotalSeconds);
             if (stepped != null && frame - lastStepFrame >= SettleFrames)
             {
                 // A step that brought no screen shows the screen it was made on again.
@@ -188,8 +190,8 @@ static class Program
         public void Look(int frame, double time)
         {
             HashSet<GameObject> now = new HashSet<GameObject>();
-            foreach (GameObject go in Shown())
-                if (IsScreen(go)) now.Add(go);
+            foreach (MonoBehaviour b in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
+                if (IsScreenType(b.GetType()) || (b is UIPanel && IsScreen(b.gameObject))) now.Add(b.gameObject);
             foreach (GameObject go in new List<GameObject>(shownSince.Keys))
                 if (!now.Contains(go)) { shownSince.Remove(go); printed.Remove(go); Changed(frame, time); }
             foreach (GameObject go in now)
@@ -222,15 +224,26 @@ static class Program
             return true;
         }
 
+        static readonly Dictionary<Type, bool> screenTypes = new Dictionary<Type, bool>();
+
         static bool IsGameScreen(GameObject go)
         {
             foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>())
-            {
-                if (b.GetType().Name.StartsWith("UIPanel_")) return true;
-                foreach (object a in b.GetType().GetCustomAttributes(true))
-                    if (a.GetType().Name == "UIPanelPrefabAttribute") return true;
-            }
+                if (IsScreenType(b.GetType())) return true;
             return false;
+        }
+
+        static bool IsScreenType(Type type)
+        {
+            bool screen;
+            if (!screenTypes.TryGetValue(type, out screen))
+            {
+                screen = type.Name.StartsWith("UIPanel_");
+                foreach (object a in type.GetCustomAttributes(true))
+                    if (a.GetType().Name == "UIPanelPrefabAttribute") screen = true;
+                screenTypes[type] = screen;
+            }
+            return screen;
         }
 
         static void Print(GameObject screen)
