@@ -8,6 +8,8 @@ using Code = SwiftProxy.Protocol.Code;
 
 public class RealTimeLevelTests
 {
+    const long OpponentUserNo = 2000001;
+
     [Fact]
     public void ArenaMatchPlaysTheArenaLevelWithBothSidesWhichTheOpponentsLossEndsWonBackToTheLobby()
     {
@@ -22,13 +24,14 @@ public class RealTimeLevelTests
             BootWorld.Run(6000, () => Application.loadedLevelName == "Character_select" && LobbyStarted());
 
             // The exhibition match's screens as the lobby opens them, and the screen's ready: the
-            // match server matches the user, whose client enters the play server's room; the
-            // opponent the match names enters it too.
+            // match server pairs the user with the opponent asking the same match, and both enter
+            // the play server's room the match names.
             ArenaNetManager.instance.Mode = ArenaNetManager.eMode.ArenaNet;
             PanelRoot.Show<UIPanel_BattleArenaNetReward>();
             PanelRoot.Show<UIPanel_BattleArenaNet>().OnReady();
             using (var opponent = new Opponent(world.Server.MatchPort))
             {
+                opponent.Send(Code.Match.CQ_MatchStartNormal, w => { });
                 opponent.Send(Code.Play.NN_EnterRoom, w => { w.Write(GameServer.MatchServer.RoomIndex); w.Write((byte)1); w.Write(1u); w.Write("Rival");
                     w.Write(0); w.Write(0); w.Write((byte)0); });
                 // The character select the room starts: the round starts and the ready screen opens,
@@ -50,7 +53,7 @@ public class RealTimeLevelTests
                 Assert.Equal(16001, (int)SceneState_Level.instance.stageInfo.Index);
                 Assert.Equal(501L, AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.char_no);
                 Avatar_NetUnit enemy = (Avatar_NetUnit)AvatarManager.instance.avatarEnemyLeader;
-                Assert.Equal(GameServer.MatchServer.OpponentUserNo, (long)enemy.user_no);
+                Assert.Equal(OpponentUserNo, (long)enemy.user_no);
                 Assert.Equal(601L, enemy.formula.currentStatus.playHeroInfo.char_no);
 
                 // The battle goes on until a side loses: the opponent's loss is the user's win, whose
@@ -125,7 +128,7 @@ public class RealTimeLevelTests
         public void Send(uint code, Action<Writer> body)
         {
             var writer = new Writer(code);
-            writer.Write(GameServer.MatchServer.OpponentUserNo);
+            writer.Write(OpponentUserNo);
             body(writer);
             byte[] bytes = writer.ToArray();
             client.GetStream().Write(bytes, 0, bytes.Length);

@@ -1,12 +1,14 @@
 using System.Diagnostics;
+using System.Net.Sockets;
+using Swift.Infra.Network.Packet;
 using Xunit;
 
 public class SwiftMatchTests
 {
-    static void RunUntil(System.Func<bool> done)
+    static void RunUntil(System.Func<bool> done, int milliseconds = 5000)
     {
         var clock = Stopwatch.StartNew();
-        while (!done() && clock.ElapsedMilliseconds < 5000)
+        while (!done() && clock.ElapsedMilliseconds < milliseconds)
         {
             Swift.Infra.Manager.INSTANCE.Update();
             System.Threading.Thread.Sleep(5);
@@ -14,7 +16,7 @@ public class SwiftMatchTests
     }
 
     [Fact]
-    public void MatchRequestIsAnsweredAndCompletedThroughTheReceiver()
+    public void MatchRequestWaitsForASecondUserAndCompletesNamingItAsTheOpponent()
     {
         using (var server = new GameServer.MatchServer(0))
         {
@@ -23,12 +25,25 @@ public class SwiftMatchTests
             manager.Start("127.0.0.1", (ushort)server.Port, 1000001UL, SwiftProxy.Protocol.Code.Match.CQ_MatchStartNormal);
             RunUntil(() => manager.Entity.Logic.UIFLOW == LevelArenaNetReceiver_Swift.UIFlow.Online);
 
+            // Alone, the user waits: no match completes.
             manager.Entity.SendMatchStart();
-            RunUntil(() => manager.Entity.Logic.UIFLOW == LevelArenaNetReceiver_Swift.UIFlow.MatchComplete);
+            RunUntil(() => false, 300);
+            Assert.NotEqual(LevelArenaNetReceiver_Swift.UIFlow.MatchComplete, manager.Entity.Logic.UIFLOW);
+
+            // A second user asks the same match: both are paired in the server's first room.
+            using (var other = new TcpClient("127.0.0.1", server.Port))
+            {
+                var start = new Writer(SwiftProxy.Protocol.Code.Match.CQ_MatchStartNormal);
+                start.Write(2000001L);
+                byte[] bytes = start.ToArray();
+                other.GetStream().Write(bytes, 0, bytes.Length);
+                RunUntil(() => manager.Entity.Logic.UIFLOW == LevelArenaNetReceiver_Swift.UIFlow.MatchComplete);
+            }
 
             Assert.Equal(LevelArenaNetReceiver_Swift.UIFlow.MatchComplete, manager.Entity.Logic.UIFLOW);
             Assert.Equal(server.Port, ArenaNetManager.instance.PlayServerPort);
             Assert.Equal(GameServer.MatchServer.RoomIndex, ArenaNetManager.instance.RoomIndex);
+            Assert.Equal(2000001L, ArenaNetManager.instance.EnemyUserID);
             manager.ShutDown();
         }
     }

@@ -38,10 +38,9 @@ namespace GameServer
             public int Clan;
         }
 
-        /// <summary>The account the SOAP requests stored, read back through GameState's answer by field name.</summary>
+        /// <summary>An account's nickname that the SOAP requests stored, read back through GameState's answer by field name.</summary>
         public class Account
         {
-            public long user_no { get; set; }
             public string nick_name { get; set; }
         }
 
@@ -298,11 +297,11 @@ namespace GameServer
             return JsonMapper.ToJson(new ChattingManager.chat_msg.plain_text_body { u_no = from.UserNo, u_name = NameOf(from.UserNo), text = text, index = index });
         }
 
-        /// <summary>The nickname of the account this server holds; empty for another user.</summary>
+        /// <summary>The nickname of the user's account; empty for a user the server does not hold.</summary>
         string NameOf(long userNo)
         {
-            Account account = (Account)state.Answer(typeof(Account));
-            return account.user_no == userNo ? account.nick_name : string.Empty;
+            GameState account = state.OfUser(userNo);
+            return account == null ? string.Empty : ((Account)account.Answer(typeof(Account))).nick_name;
         }
 
         void SendToGroup(Func<Member, bool> inGroup, string type, string body, int groupNo)

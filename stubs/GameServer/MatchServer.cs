@@ -12,8 +12,9 @@ using Code = SwiftProxy.Protocol.Code;
 namespace GameServer
 {
     /// <summary>
-    /// Speaks the project's packet frame. A match request is answered, synced and completed with
-    /// this same server as the play server, naming the room and the opponent. The play server's
+    /// Speaks the project's packet frame. A match request is answered and waits for another user's
+    /// request of the same kind; the two are synced and each completed with this same server as the
+    /// play server, naming their new room and the other as the opponent. The play server's
     /// room holds the match's two users: what one enters, selects or broadcasts goes to both (the
     /// earlier entries to a newcomer first), and each battle step starts once both reached it
     /// (character select once both entered, its end and the loading once both sent their heroes,
@@ -22,8 +23,8 @@ namespace GameServer
     /// </summary>
     public class MatchServer : IDisposable
     {
+        /// <summary>The room of the server's first match; each later match has the next number.</summary>
         public const uint RoomIndex = 1;
-        public const long OpponentUserNo = 2000001;
         const int RoomSize = 2;
 
         /// <summary>One connection: packets to it go out whole, one at a time; a packet to a closed one is dropped.</summary>
@@ -32,6 +33,9 @@ namespace GameServer
             readonly Stream stream;
             public PlayRoom Room;
             public long UserNo;
+            /// <summary>The match's room and opponent, once the match paired this user.</summary>
+            public uint MatchRoom;
+            public long Opponent;
 
             public Client(Stream stream)
             {
@@ -80,6 +84,9 @@ namespace GameServer
 
         readonly TcpListener listener;
         readonly Dictionary<uint, PlayRoom> rooms = new Dictionary<uint, PlayRoom>();
+        /// <summary>The user waiting for a match, by the kind of match it asked.</summary>
+        readonly Dictionary<uint, Client> waiting = new Dictionary<uint, Client>();
+        uint lastRoom = RoomIndex - 1;
         RaidRoom raid;
         public int Port { get; private set; }
 
@@ -158,17 +165,20 @@ namespace GameServer
                 case Code.Match.CQ_MatchStartFriend:
                 case Code.Match.CQ_MatchStartRanking:
                     yield return new Writer(code + 1);
-                    yield return new Writer(Code.Match.SN_MatchCompleteSyn);
+                    Match(from, code, packet);
                     break;
                 case Code.Match.CN_MatchCompleteAck:
+                    if (from.MatchRoom == 0)
+                        break;
                     Writer complete = new Writer(Code.Match.SN_MatchComplete);
                     complete.Write("127.0.0.1");
                     complete.Write((ushort)Port);
-                    complete.Write(RoomIndex);
-                    complete.Write(OpponentUserNo);
+                    complete.Write(from.MatchRoom);
+                    complete.Write(from.Opponent);
                     yield return complete;
                     break;
                 case Code.Match.CQ_MatchCancel:
+                    StopWaiting(from);
                     yield return new Writer(Code.Match.SA_MatchCancel);
                     break;
                 case Code.Play.NN_EnterRoom:
@@ -184,6 +194,41 @@ namespace GameServer
                             yield return w;
                     break;
             }
+        }
+
+        /// <summary>
+        /// A user asks a match: with another user waiting for the same kind, both get a new room and
+        /// each the other as its opponent, and are synced; else it waits.
+        /// </summary>
+        void Match(Client from, uint kind, byte[] packet)
+        {
+            long userNo;
+            new Reader(packet).Read(out userNo);
+            Client other;
+            lock (waiting)
+            {
+                from.UserNo = userNo;
+                if (!waiting.TryGetValue(kind, out other) || other == from)
+                {
+                    waiting[kind] = from;
+                    return;
+                }
+                waiting.Remove(kind);
+                from.MatchRoom = other.MatchRoom = ++lastRoom;
+                from.Opponent = other.UserNo;
+                other.Opponent = userNo;
+            }
+            Console.WriteLine("[match] users " + other.UserNo + " and " + userNo + " matched in room " + from.MatchRoom);
+            other.Send(new Writer(Code.Match.SN_MatchCompleteSyn));
+            from.Send(new Writer(Code.Match.SN_MatchCompleteSyn));
+        }
+
+        /// <summary>A user who cancels or goes waits no more.</summary>
+        void StopWaiting(Client client)
+        {
+            lock (waiting)
+                foreach (uint kind in waiting.Where(w => w.Value == client).Select(w => w.Key).ToList())
+                    waiting.Remove(kind);
         }
 
         /// <summary>
@@ -294,6 +339,7 @@ namespace GameServer
         /// <summary>A closed connection leaves its rooms.</summary>
         void Leave(Client client)
         {
+            StopWaiting(client);
             raid.Leave(client);
             PlayRoom room = client.Room;
             if (room != null)

@@ -59,7 +59,7 @@ namespace GameServer
             // The chat server takes the port after it; the client finds it through GAME_CHAT_URL.
             chat = new ChatServer(port + 2, State);
             soap = new SoapService(Assembly.Load("Assembly-CSharp"), State);
-            pages = new WebPages(BaseUrl);
+            pages = new WebPages(BaseUrl, State);
         }
 
         public int OperationCount { get { return soap.OperationCount; } }

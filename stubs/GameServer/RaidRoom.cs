@@ -11,9 +11,14 @@ namespace GameServer
 {
     /// <summary>
     /// Answers each raid request (CQ_x) with its SA_x carrying result 0 and each client notice
-    /// (CN_x) with the SN_x of the same body, by the names of Code.NetRaidCode. Creating, matching
-    /// or entering a room gives the room of this one user, its master; starting names this same
-    /// server as the battle server. The battle room holds the users who logged in to it: each
+    /// (CN_x) with the SN_x of the same body, by the names of Code.NetRaidCode. A created room has
+    /// its maker as master and the next room number; a user enters one by its number (an invite
+    /// names it) or by matching, which enters a room of the raid whose master searches for users
+    /// (else creates one). Whoever enters hears the room, its users and its master, and the others
+    /// hear the newcomer; one who leaves is told to the rest, and the next user is master when the
+    /// master left. The master's start names this same server as the battle server to all the
+    /// room's users, with their count. The battle room of that number holds the users who logged
+    /// in to it: each
     /// hears the others' user info and the raid's boss, loading starts once all the room's users
     /// entered (the first is master) and the game once all loaded. What a user's hero or the boss
     /// does goes to the others; hits go to everyone with the hit points left, which the room keeps
@@ -23,7 +28,10 @@ namespace GameServer
     /// </summary>
     public class RaidRoom
     {
+        /// <summary>The number of the server's first raid room; each later room has the next.</summary>
         const uint RoomKey = 1;
+        // The client's result codes: a room number no room has, a start by another than the master.
+        const int NotFindRoom = 0x70010, NotMaster = 0x70013;
         // The raid's boss as the battle server's data holds it: its number in the room, the hero
         // table's monster it is, its level and hit points; and the seconds a raid lasts.
         const uint BossNo = 1;
@@ -40,12 +48,22 @@ namespace GameServer
         /// <summary>A user of the battle room: its login (the user info it sent), its heroes' hit points and its damage to the boss.</summary>
         class Fighter
         {
+            public Battle Room;
             public MatchServer.Client Client;
             public long UserNo;
             public byte[] Login;
             public readonly Dictionary<long, int> Hp = new Dictionary<long, int>(), MaxHp = new Dictionary<long, int>();
             public uint Damage;
             public bool Loaded;
+        }
+
+        /// <summary>A room of the raid's match: its users in the order they entered (the first is master), their logins.</summary>
+        class MatchRoom
+        {
+            public uint Key;
+            public ushort RaidIndex;
+            public bool Searching;
+            public readonly List<MatchServer.Client> Users = new List<MatchServer.Client>();
         }
 
         /// <summary>The battle room of one raid: its users in the order they entered and the boss's hit points.</summary>
@@ -73,10 +91,12 @@ namespace GameServer
         }
 
         readonly int port;
-        byte[] user;
-        long userId;
-        ushort raidIndex;
-        Battle battle = new Battle();
+        /// <summary>Each match user's login (its user info) and room; the match rooms and battle rooms by number.</summary>
+        readonly Dictionary<MatchServer.Client, byte[]> logins = new Dictionary<MatchServer.Client, byte[]>();
+        readonly Dictionary<MatchServer.Client, MatchRoom> roomOf = new Dictionary<MatchServer.Client, MatchRoom>();
+        readonly Dictionary<uint, MatchRoom> rooms = new Dictionary<uint, MatchRoom>();
+        readonly Dictionary<uint, Battle> battles = new Dictionary<uint, Battle>();
+        uint lastKey = RoomKey - 1;
         readonly Dictionary<MatchServer.Client, Fighter> fighters = new Dictionary<MatchServer.Client, Fighter>();
 
         public RaidRoom(int port)
@@ -99,6 +119,14 @@ namespace GameServer
             if (played)
                 yield break;
             Reader reader = new Reader(packet);
+            if (code == Code.NetRaidCode.RaidMatch_CN_Chat)
+            {
+                string text;
+                reader.Read(out text);
+                lock (fighters)
+                    Chat(from, text);
+                yield break;
+            }
             if (name.Contains("_CN_"))
             {
                 uint notice;
@@ -109,31 +137,16 @@ namespace GameServer
             uint answer;
             if (!name.Contains("_CQ_") || !codes.TryGetValue(name.Replace("_CQ_", "_SA_"), out answer))
                 yield break;
-            yield return Result(answer, 0);
+            var after = new List<Writer>();
+            int result = 0;
+            if (name.StartsWith("RaidMatch_", StringComparison.Ordinal))
+                lock (fighters)
+                    result = Match(from, code, reader, packet, after);
+            yield return Result(answer, result);
+            foreach (Writer w in after)
+                yield return w;
             switch (code)
             {
-                case Code.NetRaidCode.RaidMatch_CQ_Login:
-                    userId = ReadUser(packet, null);
-                    user = packet;
-                    break;
-                case Code.NetRaidCode.RaidMatch_CQ_Matching:
-                case Code.NetRaidCode.RaidMatch_CQ_RoomCreate:
-                    reader.Read(out raidIndex);
-                    foreach (Writer w in Room())
-                        yield return w;
-                    break;
-                case Code.NetRaidCode.RaidMatch_CQ_RoomEnter:
-                    foreach (Writer w in Room())
-                        yield return w;
-                    break;
-                case Code.NetRaidCode.RaidMatch_CQ_Start:
-                    Writer start = new Writer(Code.NetRaidCode.RaidMatch_SN_Start);
-                    start.Write("127.0.0.1");
-                    start.Write((ushort)port);
-                    start.Write(RoomKey);
-                    start.Write((byte)1);
-                    yield return start;
-                    break;
                 case Code.NetRaidCode.RaidBattle_CQ_Login:
                     fighter = new Fighter { Client = from, Login = packet };
                     fighter.UserNo = ReadUser(packet, fighter);
@@ -152,7 +165,7 @@ namespace GameServer
                     yield return room;
                     if (fighter != null)
                         lock (fighters)
-                            Enter(fighter, size);
+                            Enter(fighter, key, size);
                     break;
             }
         }
@@ -161,10 +174,12 @@ namespace GameServer
         /// A logged-in user enters the battle room: it hears the others and the boss, they hear it,
         /// and the last of the room's users starts the loading with the first as master.
         /// </summary>
-        void Enter(Fighter fighter, byte size)
+        void Enter(Fighter fighter, uint key, byte size)
         {
-            if (battle.Ended || (battle.Size > 0 && battle.Users.Count == battle.Size))
-                battle = new Battle();
+            Battle battle;
+            if (!battles.TryGetValue(key, out battle) || battle.Ended || (battle.Size > 0 && battle.Users.Count == battle.Size))
+                battles[key] = battle = new Battle();
+            fighter.Room = battle;
             foreach (Fighter other in battle.Users)
             {
                 fighter.Client.Send(MatchServer.Echo(Code.NetRaidCode.RaidBattle_SN_UserInfo, other.Login));
@@ -192,8 +207,8 @@ namespace GameServer
         /// <summary>A battle packet of a user in the room; false when it is not one the room plays.</summary>
         bool Play(Fighter from, uint code, byte[] packet)
         {
-            Battle room = battle;
-            if (!room.Users.Contains(from))
+            Battle room = from.Room;
+            if (room == null || !room.Users.Contains(from))
                 return false;
             Reader reader = new Reader(packet);
             switch (code)
@@ -354,9 +369,11 @@ namespace GameServer
             lock (fighters)
             {
                 Fighter fighter;
-                if (fighters.TryGetValue(client, out fighter))
-                    battle.Users.Remove(fighter);
+                if (fighters.TryGetValue(client, out fighter) && fighter.Room != null)
+                    fighter.Room.Users.Remove(fighter);
                 fighters.Remove(client);
+                LeaveRoom(client);
+                logins.Remove(client);
             }
         }
 
@@ -419,21 +436,144 @@ namespace GameServer
             return userNo;
         }
 
-        IEnumerable<Writer> Room()
+        /// <summary>A request of the raid's match: its result; the packets to the sender go to after, the others' are sent.</summary>
+        int Match(MatchServer.Client from, uint code, Reader reader, byte[] packet, List<Writer> after)
         {
+            MatchRoom room;
+            roomOf.TryGetValue(from, out room);
+            ushort raidIndex;
+            switch (code)
+            {
+                case Code.NetRaidCode.RaidMatch_CQ_Login:
+                    from.UserNo = ReadUser(packet, null);
+                    logins[from] = packet;
+                    break;
+                case Code.NetRaidCode.RaidMatch_CQ_RoomCreate:
+                case Code.NetRaidCode.RaidMatch_CQ_Matching:
+                    reader.Read(out raidIndex);
+                    LeaveRoom(from);
+                    room = code == Code.NetRaidCode.RaidMatch_CQ_Matching
+                        ? rooms.Values.FirstOrDefault(r => r.Searching && r.RaidIndex == raidIndex) : null;
+                    if (room == null)
+                        rooms[++lastKey] = room = new MatchRoom { Key = lastKey, RaidIndex = raidIndex };
+                    Join(room, from, after);
+                    break;
+                case Code.NetRaidCode.RaidMatch_CQ_RoomEnter:
+                    uint key;
+                    reader.Read(out key);
+                    if (!rooms.TryGetValue(key, out room))
+                        return NotFindRoom;
+                    LeaveRoom(from);
+                    Join(room, from, after);
+                    break;
+                case Code.NetRaidCode.RaidMatch_CQ_MatchingCancel:
+                case Code.NetRaidCode.RaidMatch_CQ_LeaveUser:
+                    LeaveRoom(from);
+                    break;
+                case Code.NetRaidCode.RaidMatch_CQ_MatchingUserSearchStart:
+                case Code.NetRaidCode.RaidMatch_CQ_MatchingUserSearchStop:
+                    if (room == null || room.Users[0] != from)
+                        return NotMaster;
+                    room.Searching = code == Code.NetRaidCode.RaidMatch_CQ_MatchingUserSearchStart;
+                    ToRoom(room, from, new Writer(codes[names[code].Replace("_CQ_", "_SN_")]), after);
+                    break;
+                case Code.NetRaidCode.RaidMatch_CQ_UserKick:
+                    long kicked;
+                    reader.Read(out kicked);
+                    if (room == null || room.Users[0] != from)
+                        return NotMaster;
+                    ToRoom(room, from, WithUser(Code.NetRaidCode.RaidMatch_SN_UserKick, kicked), after);
+                    foreach (MatchServer.Client user in room.Users.Where(u => u.UserNo == kicked).ToList())
+                        LeaveRoom(user);
+                    break;
+                case Code.NetRaidCode.RaidMatch_CQ_Start:
+                    if (room == null || room.Users[0] != from)
+                        return NotMaster;
+                    Writer start = new Writer(Code.NetRaidCode.RaidMatch_SN_Start);
+                    start.Write("127.0.0.1");
+                    start.Write((ushort)port);
+                    start.Write(room.Key);
+                    start.Write((byte)room.Users.Count);
+                    ToRoom(room, from, start, after);
+                    // A started room takes no one more.
+                    rooms.Remove(room.Key);
+                    break;
+            }
+            return 0;
+        }
+
+        /// <summary>A user enters a room: it hears the room, its users and master; the others hear it.</summary>
+        void Join(MatchRoom room, MatchServer.Client from, List<Writer> after)
+        {
+            room.Users.Add(from);
+            roomOf[from] = room;
             Writer info = new Writer(Code.NetRaidCode.RaidMatch_SN_RoomInfo);
-            info.Write(raidIndex);
-            info.Write(RoomKey);
-            info.Write((byte)0);
-            yield return info;
-            if (user != null)
-                yield return MatchServer.Echo(Code.NetRaidCode.RaidMatch_SN_UserInfo, user);
-            Writer master = new Writer(Code.NetRaidCode.RaidMatch_SN_UserMasterInfo);
-            master.Write(userId);
+            info.Write(room.RaidIndex);
+            info.Write(room.Key);
+            info.Write(room.Searching ? (byte)1 : (byte)0);
+            after.Add(info);
+            foreach (MatchServer.Client user in room.Users)
+            {
+                byte[] login;
+                if (logins.TryGetValue(user, out login))
+                    after.Add(MatchServer.Echo(Code.NetRaidCode.RaidMatch_SN_UserInfo, login));
+            }
+            after.Add(MasterInfo(room));
+            after.Add(new Writer(Code.NetRaidCode.RaidMatch_SN_UserInfoEnd));
+            byte[] mine;
+            if (logins.TryGetValue(from, out mine))
+                foreach (MatchServer.Client user in room.Users.Where(u => u != from))
+                    user.Send(MatchServer.Echo(Code.NetRaidCode.RaidMatch_SN_UserInfo, mine));
+        }
+
+        /// <summary>A user leaves its room: the others hear it, and the next user is master when the master left.</summary>
+        void LeaveRoom(MatchServer.Client client)
+        {
+            MatchRoom room;
+            if (!roomOf.TryGetValue(client, out room))
+                return;
+            roomOf.Remove(client);
+            bool master = room.Users[0] == client;
+            room.Users.Remove(client);
+            if (room.Users.Count == 0)
+            {
+                rooms.Remove(room.Key);
+                return;
+            }
+            foreach (MatchServer.Client user in room.Users)
+            {
+                user.Send(WithUser(Code.NetRaidCode.RaidMatch_SN_LeaveUser, client.UserNo));
+                if (master)
+                    user.Send(MasterInfo(room));
+            }
+        }
+
+        /// <summary>A match room's chat: the sender and the text to all its users.</summary>
+        void Chat(MatchServer.Client from, string text)
+        {
+            MatchRoom room;
+            if (!roomOf.TryGetValue(from, out room))
+                return;
+            Writer chat = WithUser(Code.NetRaidCode.RaidMatch_SN_Chat, from.UserNo);
+            chat.Write(text);
+            foreach (MatchServer.Client user in room.Users)
+                user.Send(chat);
+        }
+
+        static Writer MasterInfo(MatchRoom room)
+        {
+            Writer master = WithUser(Code.NetRaidCode.RaidMatch_SN_UserMasterInfo, room.Users[0].UserNo);
             master.Write((byte)1);
             master.Write(0u);
-            yield return master;
-            yield return new Writer(Code.NetRaidCode.RaidMatch_SN_UserInfoEnd);
+            return master;
+        }
+
+        /// <summary>A notice to all of a room's users, the sender's after its answer.</summary>
+        static void ToRoom(MatchRoom room, MatchServer.Client from, Writer notice, List<Writer> after)
+        {
+            after.Add(notice);
+            foreach (MatchServer.Client user in room.Users.Where(u => u != from))
+                user.Send(notice);
         }
 
         static Writer WithUser(uint code, long userNo)

@@ -38,7 +38,6 @@ namespace GameServer
         readonly GameState state;
         readonly RSACryptoServiceProvider serverKey = new RSACryptoServiceProvider(1024);
         readonly MethodInfo openRequest, sealAnswer;
-        long lastSession;
 
         public SoapService(Assembly gameAssembly, GameState state)
         {
@@ -108,10 +107,21 @@ namespace GameServer
                 return serverKey.ToXmlString(false);
             foreach (object a in args)
                 state.Store(a);
-            return returnType == typeof(void) ? null : state.Answer(returnType);
+            if (returnType == typeof(void))
+                return null;
+            // What the state keeps for the operation with its one plain argument ("ReadShopTable Gold"),
+            // else for the operation ("ReadTableSoulStoneHeroList"), answers it whole.
+            object kept = null;
+            if (args.Length == 1 && args[0] is IConvertible)
+                kept = state.Get(name + " " + Convert.ToString(args[0], System.Globalization.CultureInfo.InvariantCulture), returnType);
+            return kept ?? state.Get(name, returnType) ?? state.Answer(returnType);
         }
 
-        /// <summary>The encrypted path: the plain operation named by methodName, its request and answer carried by CryptoFacade.</summary>
+        /// <summary>
+        /// The encrypted path: the plain operation named by methodName, its request and answer carried
+        /// by CryptoFacade. The login (a request with no session yet) signs its user in and opens a
+        /// session; a later request is its session's account's.
+        /// </summary>
         byte[] RawCall(string service, byte[] input, string methodName)
         {
             Operation op;
@@ -121,17 +131,37 @@ namespace GameServer
             // CryptoFacade.OpenRequest(request, inputType, serverKey, out key, out sessionNo)
             object[] open = { input, requestType, serverKey, null, 0L };
             object request = openRequest.Invoke(null, open);
-            // A key sent with no session yet (the login) opens one; the answer names it (session_no).
+            GameState account;
             if ((long)open[4] == 0)
-                state.Keep("session_no", System.Threading.Interlocked.Increment(ref lastSession));
-            state.Store(request);
+            {
+                account = state.SignIn(Convert.ToString(Field(request, "i_platform_user_id")));
+                account.OpenSession();
+            }
+            else
+                account = state.OfSession((long)open[4]);
+            account.Store(request);
             // The member login of a new user (a nickname and no row yet) makes the member's row,
             // and the member starts with one hero leading the first party.
             if (methodName == "P_MEMBER_LOGIN"
-                && state.KeepNewRow("user_info", op.Method.ReturnType.GetProperty("o_user_info").PropertyType.GetElementType()))
-                state.Load(NewMemberHeroes);
+                && account.KeepNewRow("user_info", op.Method.ReturnType.GetProperty("o_user_info").PropertyType.GetElementType()))
+                account.Load(NewMemberHeroes);
+            // A request about another user (i_target_user_no) is answered with that user's account.
+            object targetNo = Field(request, "i_target_user_no");
+            GameState target = targetNo is long ? state.OfUser((long)targetNo) : null;
+            object answer = account.Answer(op.Method.ReturnType, target);
+            if (methodName.StartsWith("P_MAILBOX_", StringComparison.Ordinal) && methodName.EndsWith("_REWARD_D", StringComparison.Ordinal))
+                Mails.Claim(account, (long)Field(request, "i_mail_no"));
+            else if (methodName == "FTT_MAILBOX_COUPON_REWARD")
+                Mails.Coupon(account, (string)Field(request, "coupon_num"), answer);
             Console.WriteLine("[soap] raw " + methodName);
-            return (byte[])sealAnswer.Invoke(null, new object[] { state.Answer(op.Method.ReturnType), open[3] });
+            return (byte[])sealAnswer.Invoke(null, new object[] { answer, open[3] });
+        }
+
+        /// <summary>A request's field by name; null when it has none.</summary>
+        static object Field(object request, string name)
+        {
+            PropertyInfo p = request.GetType().GetProperty(name);
+            return p == null ? null : p.GetValue(request, null);
         }
 
         static object Read(Type type, string name, string ns, XmlElement el)

@@ -9,10 +9,12 @@ namespace GameServer
     {
         readonly string baseUrl;
         readonly Patches patches = new Patches();
+        readonly GameState state;
 
-        public WebPages(string baseUrl)
+        public WebPages(string baseUrl, GameState state)
         {
             this.baseUrl = baseUrl;
+            this.state = state;
         }
 
         public string Get(string path)
@@ -32,7 +34,9 @@ namespace GameServer
                 case "Terms":
                     return JsonMapper.ToJson(new { Terms = baseUrl + "page/terms", Privacy = baseUrl + "page/privacy" });
                 case "EventAndNotice":
-                    return "{\"Event\":{\"List\":[]},\"Notice\":{\"List\":[]}}";
+                    // What the state keeps under EventAndNotice ({"Event": {"List": [{"URL", "Link"}]}, "Notice": {...}}), else no event and no notice.
+                    JsonData kept = state.Get("EventAndNotice") as JsonData;
+                    return kept != null ? kept.ToJson() : "{\"Event\":{\"List\":[]},\"Notice\":{\"List\":[]}}";
                 case "PPI":
                 case "PPIReward":
                     // Plain text: "0" is done (the client then sends it no more).
