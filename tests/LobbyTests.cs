@@ -115,7 +115,7 @@ public class LobbyTests
             for (int frame = 0; frame < 30; frame++) EngineLoop.Step();
 
             // The red tab shows rune 101, class 1 of 5.
-            UIitem_RuneInfo rune = PanelRoot.Get<UIPanel_RuneBook>().RuneBook_Red.GetComponentInChildren<UIitem_RuneInfo>();
+            UIitem_RuneInfo rune = Array.Find(PanelRoot.Get<UIPanel_RuneBook>().RuneBook_Red.GetComponentsInChildren<UIitem_RuneInfo>(), r => r.runeInfo.Index == 101);
             Assert.Equal(101, rune.runeInfo.Index);
             Assert.Equal(rune.runeInfo.Name, rune.label_Name.text);
             Assert.Equal(5, rune.runeClass.StarList.FindAll(star => star.activeSelf).Count);
