@@ -1,0 +1,110 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The hero, rune and equipment screens from the lobby, with the account of
+/// stubs/GameServer/accounts/heroes.json (six heroes of two kinds, runes of two colours, two swords).
+/// </summary>
+public class HeroScreenTests
+{
+	[Fact]
+	public void ASecondHeroGoesIntoThePartyAndOutAgainButNotASecondOfOneKind()
+	{
+		using (var world = new BootWorld("heroparty"))
+		{
+			EnterLobby(world);
+			OpenTeamSetting();
+			UIPanel_TeamSetting teamSetting = PanelRoot.Get<UIPanel_TeamSetting>();
+
+			// Hero 502 (another kind than the leader's) picked from its info, then its slot tapped.
+			OpenInfo(502);
+			Tap(PanelRoot.Get<UIPanel_HeroInfo_Popup>().gameObject, "OnClick_Button_PartyEnter");
+			Assert.True(teamSetting.m_PartySlotInfoList[1].allow.activeSelf);
+			Tap(teamSetting.m_PartySlotInfoList[1].partySlot.gameObject, "OnClickItem");
+			BootWorld.Run(600, () => Party(Player_Info.ePartySlot.eParty_1) != null);
+			Assert.Equal(502, Party(Player_Info.ePartySlot.eParty_1).char_no);
+			BootWorld.Run(300, () => teamSetting.m_PartySlotInfoList[1].partySlot.heroInfo != null);
+
+			// Hero 503 is of the leader's kind: refused.
+			OpenInfo(503);
+			Tap(PanelRoot.Get<UIPanel_HeroInfo_Popup>().gameObject, "OnClick_Button_PartyEnter");
+			Tap(teamSetting.m_PartySlotInfoList[2].partySlot.gameObject, "OnClickItem");
+			BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_Message_Confirm>());
+			Assert.Null(Party(Player_Info.ePartySlot.eParty_2));
+
+			// Out again from its info, which the party slot's tap opens.
+			Tap(teamSetting.m_PartySlotInfoList[1].partySlot.gameObject, "OnClickItem");
+			BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_HeroInfo_Popup>() && PanelRoot.Get<UIPanel_HeroInfo_Popup>().heroInfo.char_no == 502);
+			Tap(PanelRoot.Get<UIPanel_HeroInfo_Popup>().gameObject, "OnClick_Button_PartyExit");
+			BootWorld.Run(600, () => Party(Player_Info.ePartySlot.eParty_1) == null && teamSetting.m_PartySlotInfoList[1].partySlot.IsEmpty);
+			Assert.False(teamSetting.IsSelectMode);
+		}
+	}
+
+	static string Account()
+	{
+		string dir = AppDomain.CurrentDomain.BaseDirectory;
+		while (!File.Exists(Path.Combine(dir, "Game.sln")))
+			dir = Path.GetDirectoryName(dir);
+		return File.ReadAllText(Path.Combine(dir, "stubs/GameServer/accounts/heroes.json"));
+	}
+
+	/// <summary>Logs in with the heroes account (and more kept values) and enters the lobby.</summary>
+	static void EnterLobby(BootWorld world, params string[] more)
+	{
+		string[] states = new string[more.Length + 1];
+		states[0] = Account();
+		more.CopyTo(states, 1);
+		world.Login(states).OnStartGame();
+		BootWorld.Run(6000, () => LobbyState("isAfterNoticeEnded"));
+	}
+
+	static void OpenTeamSetting()
+	{
+		Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_TeamSetting");
+		BootWorld.Run(600, () => HeroItem(502) != null);
+	}
+
+	/// <summary>Taps the team setting's item of a hero, which shows its info.</summary>
+	static UIPanel_HeroInfo_Popup OpenInfo(long charNo)
+	{
+		if (PanelRoot.Contains<UIPanel_HeroInfo_Popup>())
+			PanelRoot.Hide<UIPanel_HeroInfo_Popup>();
+		Tap(HeroItem(charNo).gameObject, "OnClickItem");
+		BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_HeroInfo_Popup>() && PanelRoot.Get<UIPanel_HeroInfo_Popup>().heroInfo.char_no == charNo);
+		return PanelRoot.Get<UIPanel_HeroInfo_Popup>();
+	}
+
+	static HeroInfo Party(Player_Info.ePartySlot slot)
+	{
+		return Player_Info.instance.FindParty(Player_Info.ePartyGroup.eGroup_1, slot);
+	}
+
+	/// <summary>
+	/// A tap on a button, which sends its message to the object; the tap lock of earlier frames is
+	/// let go first.
+	/// </summary>
+	static void Tap(GameObject receiver, string message)
+	{
+		UITouchBlocker.Unlock();
+		receiver.SendMessage(message, SendMessageOptions.RequireReceiver);
+	}
+
+	/// <summary>A shown list item of a hero, null until a list shows it.</summary>
+	static UIItem HeroItem(long charNo)
+	{
+		foreach (UIItem item in UnityEngine.Object.FindObjectsOfType<UIItem>())
+			if (item.heroInfo != null && item.heroInfo.char_no == charNo && item.gameObject.activeInHierarchy)
+				return item;
+		return null;
+	}
+
+	static bool LobbyState(string flag)
+	{
+		Type type = typeof(RootScript).Assembly.GetType("SceneState_SelectChar");
+		UnityEngine.Object state = UnityEngine.Object.FindObjectOfType(type);
+		return state != null && (bool)type.GetProperty(flag).GetValue(state, null);
+	}
+}
