@@ -43,6 +43,30 @@ public class HeroScreenTests
 		}
 	}
 
+	[Fact]
+	public void AHeroIsFedAHeroOfItsKindWhichTheServerUsesUp()
+	{
+		using (var world = new BootWorld("herofeed"))
+		{
+			// The server's answer: enchant level 1, 90000 gold left.
+			EnterLobby(world, "{\"enchant_level_e\":1,\"current_money\":90000}");
+			OpenTeamSetting();
+			Tap(OpenInfo(501).gameObject, "OnClick_Button_Strengthen");
+			BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Strengthen>() && HeroItem(503) != null);
+			Tap(HeroItem(503).gameObject, "OnClickItem");
+			Assert.True(HeroItem(503).heroInfo.selected);
+
+			Tap(PanelRoot.Get<UIPanel_Strengthen>().gameObject, "OnClick_Button_Strengthen");
+			BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Strengthen_Result_Popup>() && PanelRoot.Contains<UIPanel_StrengthenEvent>());
+			UIPanel_Strengthen_Result_Popup result = PanelRoot.Get<UIPanel_Strengthen_Result_Popup>();
+			Assert.Equal("+0", result.label_Before_Strengthen_Value.text);
+			Assert.Equal("+1", result.label_Strengthen_Value.text);
+			Assert.Equal(1, (int)Player_Info.instance.FindHero(501).enchant_lv);
+			Assert.Null(Player_Info.instance.FindHero(503));
+			Assert.Equal(90000, (long)Player_Info.instance.Gold);
+		}
+	}
+
 	static string Account()
 	{
 		string dir = AppDomain.CurrentDomain.BaseDirectory;

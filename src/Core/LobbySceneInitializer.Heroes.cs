@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 
 /// <summary>
@@ -16,6 +17,76 @@ public partial class LobbySceneInitializer
 		WireTeamSetting(ScreenPrefab<UIPanel_TeamSetting>());
 		UIPanel_Inventory inventory = ScreenPrefab<UIPanel_Inventory>();
 		ListRows(inventory.DragPanel, inventory.Grid.gameObject);
+		WireSkillPreviews(ScreenPrefab<UIPanel_HeroInfo_Popup>().SkillPreviewList, ScreenPrefab<UIPanel_HeroInfo_Popup>().transform);
+		WireLevelUp();
+		WireEvolution();
+
+		// The class stars of the result popups, of the sell popup and of the hero book's preview.
+		WireStars(ScreenPrefab<UIPanel_Evolution_Result_Popup>().classIcon);
+		WireStars(ScreenPrefab<UIPanel_Transcend_Result_Popup>().classIcon);
+		WireStars(ScreenPrefab<UIPanel_Strengthen_Result_Popup>().classIcon);
+		WireStars(ScreenPrefab<UIPanel_HeroSell_Popup>().classIcon);
+		UIPanel_HeroBook_Preview preview = ScreenPrefab<UIPanel_HeroBook_Preview>();
+		WireHeroIcon(preview.typeIcon.gameObject, preview.classIcon.gameObject);
+		WireSkillPreviews(preview.SkillPreviewList, preview.transform);
+		UIPanel_HeroBook heroBook = ScreenPrefab<UIPanel_HeroBook>();
+		ListRows(heroBook.DragPanel, heroBook.Grid);
+	}
+
+	/// <summary>
+	/// The skill icons a hero's info previews, each over its background.
+	/// </summary>
+	static void WireSkillPreviews(System.Collections.Generic.List<SkillPreview> previews, Transform holder)
+	{
+		previews.Clear();
+		for (int skill = 0; skill < SkillPreviews; skill++)
+		{
+			Transform icon = holder.Find("Skill_" + skill);
+			SkillPreview preview = new SkillPreview();
+			preview.sprite_Skill = icon.GetComponent<UITextureFromAssetBundle>();
+			preview.sprite_Skill_BG = icon.Find("BG").GetComponent<UITextureFromAssetBundle>();
+			previews.Add(preview);
+		}
+	}
+
+	/// <summary>
+	/// The hero's level-up screens: the strengthen screen's material list (its item is the hero
+	/// list's), and the growth pocket's buttons, each with its pocket's kind.
+	/// </summary>
+	static void WireLevelUp()
+	{
+		UIPanel_MaterialInventory materials = ScreenPrefab<UIPanel_MaterialInventory>();
+		ListItem<UIItem>(materials.DragPanel);
+		ListRows(materials.DragPanel, materials.Grid);
+
+		UIPanel_GrowthPocket growthPocket = ScreenPrefab<UIPanel_GrowthPocket>();
+		ListRows(growthPocket.DragPanel, growthPocket.Grid.gameObject);
+		UIButton_GrowthPocket[] buttons = { growthPocket.button_Crystal, growthPocket.button_Normal, growthPocket.button_Rare, growthPocket.button_Unique, growthPocket.button_Highest, growthPocket.button_Big_Crystal };
+		FieldInfo index = typeof(UIButton_GrowthPocket).GetField("index", BindingFlags.Instance | BindingFlags.NonPublic);
+		for (int button = 0; button < buttons.Length; button++)
+		{
+			// A private serialized field, which the scene's serializer fills.
+			index.SetValue(buttons[button], (int)Player_Info.eGrowthPocketIndex.eCrystal + button);
+		}
+	}
+
+	/// <summary>
+	/// The slots of the evolution and transcend screens (the target, its material, evolution's
+	/// result), each with its hero's type icon and class stars, and transcend's picture of each
+	/// essence it may take.
+	/// </summary>
+	static void WireEvolution()
+	{
+		UIPanel_Evolution evolution = ScreenPrefab<UIPanel_Evolution>();
+		foreach (UIItem_PartySlot slot in new[] { evolution.targetHeroSlot, evolution.MateriaHeroSlot, evolution.ResultHeroSlot })
+			WireHeroIcon(slot.TypeIcon, slot.ClassIcon);
+		WireStars(evolution.ResultClass);
+
+		UIPanel_Transcend transcend = ScreenPrefab<UIPanel_Transcend>();
+		foreach (UIItem_PartySlot slot in new[] { transcend.targetHeroSlot, transcend.MateriaHeroSlot })
+			WireHeroIcon(slot.TypeIcon, slot.ClassIcon);
+		for (int essence = 0; essence < transcend.sprite_Essence.Length; essence++)
+			transcend.sprite_Essence[essence] = transcend.transform.Find("sprite_Essence_" + essence).gameObject;
 	}
 
 	/// <summary>
