@@ -67,6 +67,50 @@ public class HeroScreenTests
 		}
 	}
 
+	[Fact]
+	public void AHeroAtItsHighestLevelIsEvolvedWithAMaterialOfItsClassIntoTheHeroTheServerNames()
+	{
+		using (var world = new BootWorld("heroevolve"))
+		{
+			// The server's answer: the target (504) is now hero 1002 again at level 1, 90000 gold left.
+			EnterLobby(world, "{\"char_no\":504,\"char_index\":1002,\"current_money\":90000}");
+			OpenTeamSetting();
+			Tap(OpenInfo(504).gameObject, "OnClick_Button_Evolution");
+			BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Evolution>() && HeroItem(506) != null);
+			UIPanel_Evolution evolution = PanelRoot.Get<UIPanel_Evolution>();
+			BootWorld.Run(300, () => evolution.targetHeroSlot.heroInfo == Player_Info.instance.FindHero(504));
+			BootWorld.Run(300, () => HeroItem(506) != null);
+			Tap(HeroItem(506).gameObject, "OnClickItem");
+			Assert.Same(Player_Info.instance.FindHero(506), evolution.MaterialHeroInfo);
+			Assert.Equal("10,000", evolution.Label_Evolution_Gold.text);
+
+			Tap(evolution.gameObject, "OnClick_Evolution");
+			BootWorld.Run(900, () => PanelRoot.Contains<UIPanel_Evolution_Result_Popup>());
+			Assert.Same(Player_Info.instance.FindHero(504), PanelRoot.Get<UIPanel_Evolution_Result_Popup>().heroInfo);
+			Assert.Equal(1, (int)Player_Info.instance.FindHero(504).lv);
+			Assert.Null(Player_Info.instance.FindHero(506));
+			Assert.Equal(90000, (long)Player_Info.instance.Gold);
+		}
+	}
+
+	[Fact]
+	public void ASoldHerosPopupShowsItsPriceAndTheSaleTakesTheServersGold()
+	{
+		using (var world = new BootWorld("herosell"))
+		{
+			EnterLobby(world, "{\"current_money\":100300}");
+			OpenTeamSetting();
+			Tap(OpenInfo(505).gameObject, "OnClick_Button_Sell");
+			BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_HeroSell_Popup>());
+			UIPanel_HeroSell_Popup sell = PanelRoot.Get<UIPanel_HeroSell_Popup>();
+			Assert.Equal("300", sell.label_HeroSellPrice.text);
+
+			Tap(sell.gameObject, "OnClick_Button_Sell");
+			BootWorld.Run(600, () => Player_Info.instance.FindHero(505) == null);
+			Assert.Equal(100300, (long)Player_Info.instance.Gold);
+		}
+	}
+
 	static string Account()
 	{
 		string dir = AppDomain.CurrentDomain.BaseDirectory;
