@@ -111,6 +111,52 @@ public class HeroScreenTests
 		}
 	}
 
+	[Fact]
+	public void ARuneGoesIntoASlotOfItsColourAndOutAgain()
+	{
+		using (var world = new BootWorld("herorune"))
+		{
+			// The server's answers: two red runes left after one is put in, three after it comes
+			// out for 100 gold.
+			EnterLobby(world, "{\"cur_rune_count\":2,\"extract_rune_index\":101,\"extract_rune_count\":3,\"cur_money\":99900}");
+			OpenTeamSetting();
+			Tap(OpenInfo(501).gameObject, "OnClick_Button_RuneSetting");
+			BootWorld.Run(600, () => RuneItem(101) != null);
+			UIPanel_RuneSetting runeSetting = PanelRoot.Get<UIPanel_RuneSetting>();
+			Tap(RuneItem(101).gameObject, "OnClick_Equip");
+			// Only the red slots (the first three) take it.
+			Assert.Equal(new[] { true, true, true, false, false, false }, runeSetting.m_RuneSlotInfoList.GetRange(0, 6).ConvertAll(slot => slot.Button_RuneEmpty.activeSelf).ToArray());
+
+			Click(runeSetting.m_RuneSlotInfoList[0].Button_RuneEmpty);
+			BootWorld.Run(600, () => Player_Info.instance.FindHero(501).FindRuneInfo(0) != null);
+			Assert.Equal(2, (int)Player_Info.instance.RuneList[101].count);
+			BootWorld.Run(300, () => runeSetting.m_RuneSlotInfoList[0].Button_Rune.activeSelf);
+
+			Click(runeSetting.m_RuneSlotInfoList[0].Button_Rune);
+			BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_RuneInfo_Popup>());
+			Tap(PanelRoot.Get<UIPanel_RuneInfo_Popup>().gameObject, "OnClick_Release");
+			Tap(PanelRoot.Get<UIPanel_Message_YesNo>().gameObject, "OnClick_Yes");
+			BootWorld.Run(600, () => Player_Info.instance.FindHero(501).FindRuneInfo(0) == null);
+			Assert.Equal(3, (int)Player_Info.instance.RuneList[101].count);
+			Assert.Equal(99900, (long)Player_Info.instance.Gold);
+		}
+	}
+
+	static UIItem_Rune RuneItem(int index)
+	{
+		foreach (UIItem_Rune item in UnityEngine.Object.FindObjectsOfType<UIItem_Rune>())
+			if (item.runeInfo != null && item.runeInfo.Index == index && item.gameObject.activeInHierarchy)
+				return item;
+		return null;
+	}
+
+	/// <summary>A tap on a button a prefab's part holds, through NGUI's event path.</summary>
+	static void Click(GameObject button)
+	{
+		UITouchBlocker.Unlock();
+		UICamera.Click(button);
+	}
+
 	static string Account()
 	{
 		string dir = AppDomain.CurrentDomain.BaseDirectory;

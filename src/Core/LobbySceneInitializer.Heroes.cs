@@ -11,6 +11,10 @@ public partial class LobbySceneInitializer
 	const int Supporters = (int)Player_Info.ePartySlot.eMax - (int)Player_Info.ePartySlot.eSupporters_1;
 	// The skills the hero info previews.
 	const int SkillPreviews = 4;
+	// The runes a compose takes, the materials of a rune evolution, the runes one sale takes.
+	const int ComposeRunes = 3;
+	const int EvolutionRunes = 2;
+	const int SoldRunes = 5;
 
 	static partial void WireHeroParts()
 	{
@@ -137,5 +141,82 @@ public partial class LobbySceneInitializer
 		arrow.GetComponent<TweenPosition>();
 		arrow.SetActive(false);
 		return arrow;
+	}
+
+	/// <summary>
+	/// The stars of each rune class icon given.
+	/// </summary>
+	static void WireRuneStars(params UIClassIcon_Rune[] classIcons)
+	{
+		foreach (UIClassIcon_Rune classIcon in classIcons)
+			WireList(classIcon.StarList, classIcon.transform, "Star_", RuneStars);
+	}
+
+	/// <summary>
+	/// The rune convert screen: its tabs (compose, evolution, convert, sell), each sending its
+	/// choice to the screen, which checks the first at its start; and each tab's slots on its part:
+	/// compose's runes and result, evolution's target, materials and result, convert's target and
+	/// result, sell's runes, each slot with its index and stars.
+	/// </summary>
+	static void WireRuneConvert(UIPanel_RuneConvert convert)
+	{
+		UICheckbox[] tabs = { convert.Radio_Compose, convert.Radio_Evolution, convert.Radio_Convert, convert.Radio_Sell };
+		string[] choices = { "OnClick_Radio_Compose", "OnClick_Radio_Evolution", "OnClick_Radio_Convert", "OnClick_Radio_Sell" };
+		for (int tab = 0; tab < tabs.Length; tab++)
+		{
+			tabs[tab].eventReceiver = convert.gameObject;
+			tabs[tab].functionName = choices[tab];
+			tabs[tab].startsChecked = false;
+		}
+
+		UIRune_Compose compose = convert.GetComponent<UIRune_Compose>();
+		WireRuneSlots(compose.m_runeSlotList, convert.Compose.transform, ComposeRunes);
+		compose.runeResult = WireRuneResult(convert.Compose.transform);
+
+		UIRune_Evolution evolution = convert.GetComponent<UIRune_Evolution>();
+		evolution.runeTarget = WireRuneTarget(convert.Evolution.transform);
+		WireRuneSlots(evolution.m_runeSlotList, convert.Evolution.transform, EvolutionRunes);
+		evolution.runeResult = WireRuneResult(convert.Evolution.transform);
+
+		UIRune_Convert runeConvert = convert.GetComponent<UIRune_Convert>();
+		runeConvert.runeTarget = WireRuneTarget(convert.Convert.transform);
+		runeConvert.runeResult = WireRuneResult(convert.Convert.transform);
+
+		WireRuneSlots(convert.GetComponent<UIRune_Sell>().m_runeSlotList, convert.Sell.transform, SoldRunes);
+	}
+
+	static void WireRuneSlots(System.Collections.Generic.List<UIItem_RuneConvertSlot> slots, Transform tab, int count)
+	{
+		WireList(slots, tab, "RuneSlot_", count);
+		for (int slot = 0; slot < count; slot++)
+		{
+			slots[slot].index = slot;
+			WireRuneStars(slots[slot].runeClass, slots[slot].runeClass_Big);
+		}
+	}
+
+	static UIItem_RuneConvertSlot WireRuneTarget(Transform tab)
+	{
+		UIItem_RuneConvertSlot target = tab.Find("RuneTarget").GetComponent<UIItem_RuneConvertSlot>();
+		target.IsTagertRune = true;
+		WireRuneStars(target.runeClass, target.runeClass_Big);
+		return target;
+	}
+
+	static UIItem_RuneConvertSlot_Resurt WireRuneResult(Transform tab)
+	{
+		UIItem_RuneConvertSlot_Resurt result = tab.Find("RuneResult").GetComponent<UIItem_RuneConvertSlot_Resurt>();
+		WireRuneStars(result.runeClass, result.runeClass_Big);
+		return result;
+	}
+
+	/// <summary>
+	/// A button of a prefab's part sending its message to the part.
+	/// </summary>
+	static void WireButton(GameObject button, GameObject receiver, string message)
+	{
+		UIButtonMessage sender = button.GetComponent<UIButtonMessage>();
+		sender.target = receiver;
+		sender.functionName = message;
 	}
 }

@@ -356,11 +356,30 @@ public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 			WireList(rune.runeClass_big.StarList, rune.runeClass_big.transform, "Star_", RuneStars);
 		}
 		WireRuneSetting(ScreenPrefab<UIPanel_RuneSetting>());
+		WireRuneConvert(ScreenPrefab<UIPanel_RuneConvert>());
+
+		// The rune lists beside the rune setting and the rune convert screen, and the popups that
+		// show a rune with its stars.
+		UIPanel_RuneInventory inventory = ScreenPrefab<UIPanel_RuneInventory>();
+		UIItem_Rune item = ListItem<UIItem_Rune>(inventory.DragPanel);
+		WireRuneStars(item.runeClass, item.runeClass_big);
+		ListRows(inventory.DragPanel, inventory.Grid);
+		UIPanel_RuneConvertInventory convertInventory = ScreenPrefab<UIPanel_RuneConvertInventory>();
+		UIItem_RuneConvert convertItem = ListItem<UIItem_RuneConvert>(convertInventory.DragPanel);
+		WireRuneStars(convertItem.runeClass, convertItem.runeClass_big);
+		ListRows(convertInventory.DragPanel, convertInventory.Grid);
+		UIPanel_RuneInfo_Popup info = ScreenPrefab<UIPanel_RuneInfo_Popup>();
+		WireRuneStars(info.runeClass, info.runeClass_big);
+		UIPanel_Rooting_Item_Popup rooting = ScreenPrefab<UIPanel_Rooting_Item_Popup>();
+		WireRuneStars(rooting.runeClass, rooting.runeClass_big);
+		UIPanel_RuneConvertInfo_Popup convertInfo = ScreenPrefab<UIPanel_RuneConvertInfo_Popup>();
+		WireRuneStars(convertInfo.runeClass, convertInfo.runeClass_big);
 	}
 
 	/// <summary>
 	/// A hero's rune slots, three of each colour (red, green, blue, then gold), numbered in that
-	/// order, each with its lock's picture, and the list of the hero's details beside them.
+	/// order, each with its lock's picture and its buttons, and the list of the hero's details
+	/// beside them.
 	/// </summary>
 	static void WireRuneSetting(UIPanel_RuneSetting runeSetting)
 	{
@@ -374,6 +393,10 @@ public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 			runeSlot.eType = colours[slot / SlotsOfAColour];
 			WireList(runeSlot.runeClass.StarList, runeSlot.runeClass.transform, "Star_", RuneStars);
 			runeSetting.m_textureList.Add(runeSlot.RuneLock.GetComponent<UITextureFromAssetBundle>());
+			// The slot's rune button, and its empty button shown while a rune of its colour is
+			// being placed.
+			WireButton(runeSlot.Button_Rune, runeSlot.gameObject, "OnClick_RuneSlot");
+			WireButton(runeSlot.Button_RuneEmpty, runeSlot.gameObject, "OnClick_RuneSlotEmpty");
 		}
 		ListItem<UIItem_Detail>(runeSetting.Panel_Detail_Left.DragPanel);
 	}
