@@ -142,6 +142,76 @@ public class HeroScreenTests
 		}
 	}
 
+	[Fact]
+	public void RunesAreComposedEvolvedConvertedAndSoldOnTheRuneConvertScreensTabs()
+	{
+		using (var world = new BootWorld("heroruneconvert"))
+		{
+			// The server's answer to the compose: three runes 102 now, 4500 honour and 90 karma left.
+			EnterLobby(world, "{\"made_rune_index\":102,\"made_rune_cnt\":3,\"cur_honor_point\":4500,\"cur_karma\":90}");
+			Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_RuneSetting");
+			BootWorld.Run(600, () => ConvertItem(101) != null);
+			UIPanel_RuneConvert convert = PanelRoot.Get<UIPanel_RuneConvert>();
+			Assert.Equal(UIPanel_RuneConvert.eTabState.eCompose, convert.CurrentTabState);
+
+			// Three red runes of class 1 make one of class 2.
+			for (int rune = 0; rune < 3; rune++)
+				Tap(ConvertItem(101).gameObject, "OnClick_Select");
+			UIRune_Compose compose = convert.GetComponent<UIRune_Compose>();
+			Assert.True(compose.addKarmaButton_Compose.isEnabled);
+			Tap(convert.gameObject, "OnClick_AddKarmaCompose");
+			BootWorld.Run(900, () => PanelRoot.Contains<UIPanel_Rooting_Item_Popup>());
+			Assert.Equal(102, PanelRoot.Get<UIPanel_Rooting_Item_Popup>().runeInfo.Index);
+			Assert.Equal(2, (int)Player_Info.instance.RuneList[101].count);
+			Assert.Equal(4500, (int)Player_Info.instance.Honor_point);
+			Tap(PanelRoot.Get<UIPanel_Rooting_Item_Popup>().gameObject, "OnClick_Button_Close");
+
+			// A class 1 rune evolves with two of class 2 into rune 102.
+			world.Server.State.Keep("made_rune_cnt", 2);
+			Click(convert.Radio_Evolution.gameObject);
+			Assert.Equal(UIPanel_RuneConvert.eTabState.eEvolution, convert.CurrentTabState);
+			BootWorld.Run(300, () => ConvertItem(101) != null);
+			Tap(ConvertItem(101).gameObject, "OnClick_Select");
+			BootWorld.Run(300, () => ConvertItem(102) != null);
+			Tap(ConvertItem(102).gameObject, "OnClick_Select");
+			Tap(ConvertItem(102).gameObject, "OnClick_Select");
+			Tap(convert.gameObject, "OnClick_AddKarmaEvolution");
+			BootWorld.Run(900, () => PanelRoot.Contains<UIPanel_Rooting_Item_Popup>() && Player_Info.instance.RuneList[101].count == 1);
+			Tap(PanelRoot.Get<UIPanel_Rooting_Item_Popup>().gameObject, "OnClick_Button_Close");
+
+			// The last red rune of class 1 is converted for gold into a gold rune.
+			world.Server.State.Keep("made_rune_index", 401);
+			world.Server.State.Keep("made_rune_cnt", 2);
+			world.Server.State.Keep("cur_money", 99000L);
+			Click(convert.Radio_Convert.gameObject);
+			BootWorld.Run(300, () => ConvertItem(101) != null);
+			Tap(ConvertItem(101).gameObject, "OnClick_Select");
+			Tap(convert.gameObject, "OnClick_Convert_Gold");
+			BootWorld.Run(900, () => PanelRoot.Contains<UIPanel_RuneConvertInfo_Popup>());
+			Assert.False(Player_Info.instance.RuneList.ContainsKey(101));
+			Assert.Equal(2, (int)Player_Info.instance.RuneList[401].count);
+			Assert.Equal(99000, (long)Player_Info.instance.Gold);
+			Tap(PanelRoot.Get<UIPanel_RuneConvertInfo_Popup>().gameObject, "OnClick_Button_OK");
+
+			// A gold rune sold.
+			world.Server.State.Keep("cur_money", 99150L);
+			Click(convert.Radio_Sell.gameObject);
+			BootWorld.Run(300, () => ConvertItem(401) != null);
+			Tap(ConvertItem(401).gameObject, "OnClick_Select");
+			Tap(convert.gameObject, "OnClick_Sell");
+			BootWorld.Run(600, () => Player_Info.instance.Gold == 99150);
+			Assert.Equal(1, (int)Player_Info.instance.RuneList[401].count);
+		}
+	}
+
+	static UIItem_RuneConvert ConvertItem(int index)
+	{
+		foreach (UIItem_RuneConvert item in UnityEngine.Object.FindObjectsOfType<UIItem_RuneConvert>())
+			if (item.runeInfo != null && item.runeInfo.Index == index && item.gameObject.activeInHierarchy)
+				return item;
+		return null;
+	}
+
 	static UIItem_Rune RuneItem(int index)
 	{
 		foreach (UIItem_Rune item in UnityEngine.Object.FindObjectsOfType<UIItem_Rune>())
