@@ -94,6 +94,28 @@ public class HeroScreenTests
 	}
 
 	[Fact]
+	public void AHeroOfClassSixIsTranscendedWithAHeroOfItsKindToTheServersStep()
+	{
+		using (var world = new BootWorld("herotranscend"))
+		{
+			// The server's answer: step 1, 50000 gold left.
+			EnterLobby(world, "{\"enchant_level2_e\":1,\"current_money\":50000}");
+			OpenTeamSetting();
+			Tap(OpenInfo(507).gameObject, "OnClick_Button_Transcend");
+			BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Transcend>() && HeroItem(508) != null);
+			UIPanel_Transcend transcend = PanelRoot.Get<UIPanel_Transcend>();
+			BootWorld.Run(300, () => transcend.targetHeroSlot.heroInfo == Player_Info.instance.FindHero(507) && HeroItem(508) != null);
+			Tap(HeroItem(508).gameObject, "OnClickItem");
+			Assert.Same(Player_Info.instance.FindHero(508), transcend.MaterialHeroInfo);
+
+			Tap(transcend.gameObject, "OnClick_Transcend");
+			BootWorld.Run(900, () => PanelRoot.Contains<UIPanel_Transcend_Result_Popup>() && Player_Info.instance.FindHero(508) == null);
+			Assert.Equal(1, (int)Player_Info.instance.FindHero(507).transcend_Step);
+			Assert.Equal(50000, (long)Player_Info.instance.Gold);
+		}
+	}
+
+	[Fact]
 	public void ASoldHerosPopupShowsItsPriceAndTheSaleTakesTheServersGold()
 	{
 		using (var world = new BootWorld("herosell"))
