@@ -1,0 +1,130 @@
+using UnityEngine;
+
+/// <summary>
+/// The parts of the arena, ranking, raid and store screens that their prefabs hold: the arena's
+/// opponents with their heroes, the rankings' tabs and list items, the raid room's party slots, the
+/// real-time entry's pictures, the store's goods and the stars of its draws' results.
+/// </summary>
+public partial class LobbySceneInitializer
+{
+	// The opponents the arena's ready screen shows, and the heroes each shows.
+	const int ArenaOpponents = 3;
+	const int OpponentHeroes = 3;
+	// The real-time entry's pictures: the friendly match, then the ranked match.
+	const int RealTimeModes = 2;
+	// The gold store's pictures of its piles, and the gem store's, by quantity.
+	const int GoldPiles = 6;
+	const int GemPiles = 5;
+
+	static partial void WireArenaAndStoreScreens()
+	{
+		WireArenaReady(ScreenPrefab<UIPanel_BattleArenaReady_RW>());
+		WireArenaRanking(ScreenPrefab<UIPanel_BattleRanking>());
+		ListItem<UIItem_Revenge>(ScreenPrefab<UIPanel_Revenge>().DragPanel);
+		WireRaidRanking(ScreenPrefab<UIPanel_NetPlayRanking>());
+		WireRaidWaitRoom(ScreenPrefab<UIPanel_NetPlayWaitRoom>());
+		UIPanel_RealTimePVPEnter realTime = ScreenPrefab<UIPanel_RealTimePVPEnter>();
+		WireList(realTime.m_textureList, realTime.transform, "Texture_", RealTimeModes);
+		WireStoreGoods(ScreenPrefab<UIPanel_Store>());
+	}
+
+	/// <summary>
+	/// The arena's ready screen: an item for each opponent it offers, each with its heroes' icons.
+	/// </summary>
+	static void WireArenaReady(UIPanel_BattleArenaReady_RW ready)
+	{
+		WireList(ready.m_EnemiesList, ready.transform, "Enemy_", ArenaOpponents);
+		foreach (UIItem_ArenaReady opponent in ready.m_EnemiesList)
+		{
+			WireList(opponent.m_PartySlotInfoList, opponent.transform, "PartySlot_", OpponentHeroes);
+			foreach (UIHero_Icon_Sub hero in opponent.m_PartySlotInfoList)
+			{
+				WireHeroIcon(hero.TypeIcon, hero.ClassIcon);
+			}
+		}
+	}
+
+	/// <summary>
+	/// The arena ranking's tabs (all users, friends, the season's rewards), each sending its choice
+	/// to the screen, which checks the first once shown, and the items of their lists.
+	/// </summary>
+	static void WireArenaRanking(UIPanel_BattleRanking ranking)
+	{
+		WireTabs(ranking, new[] { ranking.Radio_TotalRankingList, ranking.Radio_FriendRankingList, ranking.Radio_RewardList },
+			new[] { "OnClick_Radio_TotalRankingList", "OnClick_Radio_FriendRankingList", "OnClick_Radio_RewardList" });
+		ListItem<UIItem_ArenaRanking>(ranking.TotalRankingDragPanel);
+		ListItem<UIItem_ArenaRanking>(ranking.FriendsRankingDragPanel);
+		ListItem<UIItem_TotalRanking_Reward>(ranking.RewardListDragPanel);
+	}
+
+	/// <summary>
+	/// The raid screen's tabs (the raids, all users, friends, the week's rewards), each sending its
+	/// choice to the screen, which checks the raids' tab once shown, and the items of their lists.
+	/// </summary>
+	static void WireRaidRanking(UIPanel_NetPlayRanking raid)
+	{
+		WireTabs(raid, new[] { raid.Radio_BossRaideList, raid.Radio_TotalRankingList, raid.Radio_FriendRankingList, raid.Radio_RewardList },
+			new[] { "OnClick_Radio_BossRaidList", "OnClick_Radio_TotalRankingList", "OnClick_Radio_FriendRankingList", "OnClick_Radio_RewardList" });
+		ListItem<UIItem_BossRaid>(raid.BossRaideDragPanel);
+		ListItem<UIItem_TotalRanking>(raid.TotalRankingDragPanel);
+		ListItem<UIItem_TotalRanking>(raid.FriendsRankingDragPanel);
+		ListItem<UIItem_Raid_TotalRanking_Reward>(raid.RewardListDragPanel);
+	}
+
+	/// <summary>
+	/// The raid's wait room: the slot each member of the room is shown in, a prefab of its own,
+	/// with the icons of the member's leader and two heroes.
+	/// </summary>
+	static void WireRaidWaitRoom(UIPanel_NetPlayWaitRoom room)
+	{
+		room.BossRaidPartSlot_Prefab = (GameObject)Resources.Load("Prefabs/UI/Item/" + typeof(UIItem_BossRaidPartySlot).Name, typeof(GameObject));
+		UIItem_BossRaidPartySlot slot = room.BossRaidPartSlot_Prefab.GetComponent<UIItem_BossRaidPartySlot>();
+		WireHeroIcon(slot.m_PartyLeader.TypeIcon, slot.m_PartyLeader.ClassIcon);
+		WireHeroIcon(slot.m_PartyMember1.TypeIcon, slot.m_PartyMember1.ClassIcon);
+		WireHeroIcon(slot.m_PartyMember2.TypeIcon, slot.m_PartyMember2.ClassIcon);
+	}
+
+	/// <summary>
+	/// Tabs that send their choice to the screen, none checked until the screen checks one.
+	/// </summary>
+	static void WireTabs(MonoBehaviour screen, UICheckbox[] tabs, string[] choices)
+	{
+		for (int tab = 0; tab < tabs.Length; tab++)
+		{
+			tabs[tab].eventReceiver = screen.gameObject;
+			tabs[tab].functionName = choices[tab];
+			tabs[tab].startsChecked = false;
+		}
+	}
+
+	/// <summary>
+	/// The store's goods, each a prefab of its own: the gold and gem piles' pictures, the soul stone
+	/// heroes' stars, the soul stone draw's hero list; and the stars of the draws' results.
+	/// </summary>
+	static void WireStoreGoods(UIPanel_Store store)
+	{
+		store.Shop_Gold_Prefab = ItemPrefab<UIGold_ShopItem>();
+		UIGold_ShopItem gold = store.Shop_Gold_Prefab.GetComponent<UIGold_ShopItem>();
+		WireList(gold.sprite_GoldList, gold.transform, "Gold_", GoldPiles);
+		store.Shop_Gem_Prefab = ItemPrefab<UIGem_ShopItem>();
+		UIGem_ShopItem gem = store.Shop_Gem_Prefab.GetComponent<UIGem_ShopItem>();
+		WireList(gem.sprite_GemList, gem.transform, "Gem_", GemPiles);
+		store.Shop_SoulStone_Prefab = ItemPrefab<UIItem_SoulStoneShop>();
+		WireStars(store.Shop_SoulStone_Prefab.GetComponent<UIItem_SoulStoneShop>().classIcon);
+		UIItem hero = ListItem<UIItem>(ScreenPrefab<UIPanel_SoulStoneSelectGacha>().DragPanel);
+		WireHeroIcon(hero.typeIcon.gameObject, hero.classIcon.gameObject);
+
+		WireStars(ScreenPrefab<UIPanel_Rooting_Hero_Popup>().classIcon);
+		UIPanel_Rooting_Item_Popup item = ScreenPrefab<UIPanel_Rooting_Item_Popup>();
+		WireList(item.runeClass.StarList, item.runeClass.transform, "Star_", RuneStars);
+		WireList(item.runeClass_big.StarList, item.runeClass_big.transform, "Star_", RuneStars);
+	}
+
+	/// <summary>
+	/// The item a store tab's list is made from, a prefab of its own.
+	/// </summary>
+	static GameObject ItemPrefab<T>() where T : Component
+	{
+		return (GameObject)Resources.Load("Prefabs/UI/Item/" + typeof(T).Name, typeof(GameObject));
+	}
+}
