@@ -2916,7 +2916,7 @@ public class CommunityManager
         string s;
         try
         {
-            s = System.Text.RegularExpressions.Regex.Replace(text, "/[\\u1F601-\\u1F64F]|[\\u2702-\\u27B0]|[\\u1F680-\\u1F6C0]|[\\u1F170-\\u1F251]|[\\u1F600-\\u1F636]{\\u1F30D-\\u1F567]|[\\u1F300-\\u1F5FF]|[\\u1F600-\\u1F64F]|[\\u1F680-\\u1F6FF]|[\\u2600-\\u26FF]|[\\u2700-\\u27BF]", string.Empty);
+            s = System.Text.RegularExpressions.Regex.Replace(text, "\\uD83C[\\uDD70-\\uDE51\\uDF00-\\uDFFF]|\\uD83D[\\uDC00-\\uDEFF]|[\\u2600-\\u27BF]", string.Empty);
         }
         catch
         {

@@ -26,6 +26,8 @@ public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 	const int CompetitionModes = 10;
 	// The guild's contents its own tab shows: tower, giant boss, fortress, guild battle.
 	const int GuildContents = 4;
+	// The visit's bottom menu's places: the hero, the friend request and the guild.
+	const int VisitButtons = 3;
 
 	public void InitializeScene()
 	{
@@ -42,6 +44,15 @@ public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 		PatchSceneInitializer.MakeSceneObject(SceneName, typeof(UIPanel_TopMenu));
 		PatchSceneInitializer.MakeSceneObject(SceneName, typeof(UIPanel_BottomMenu));
 		PatchSceneInitializer.MakeSceneObject(SceneName, typeof(UIPanel_Story));
+		// The visit's top and bottom menus, hidden until a visit shows them.
+		UIPanel_BottomMenu_Visit visitMenu = (UIPanel_BottomMenu_Visit)PatchSceneInitializer.ScenePrefab(SceneName, typeof(UIPanel_BottomMenu_Visit));
+		visitMenu.button_positions = new Transform[VisitButtons];
+		for (int position = 0; position < VisitButtons; position++)
+		{
+			visitMenu.button_positions[position] = visitMenu.transform.Find("Position_" + position);
+		}
+		PatchSceneInitializer.MakeSceneObject(SceneName, typeof(UIPanel_TopMenu_Visit)).gameObject.SetActive(false);
+		PatchSceneInitializer.MakeSceneObject(SceneName, typeof(UIPanel_BottomMenu_Visit)).gameObject.SetActive(false);
 		PatchSceneInitializer.MakeSceneObject(SceneName, typeof(HeroPreviewCameraControl));
 		// The chat: the listener of its socket and the chat notice line, on one object.
 		PatchSceneInitializer.ScenePrefab(SceneName, typeof(BestHttpChattingListener)).GetComponent<UIChatting>();
@@ -145,8 +156,19 @@ public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 		{
 			ListItem<UIMailInfo>(NGUITools.FindInParents<UIPanel>(grid).gameObject);
 		}
-		// The guild join screen's tabs sorting the recommended guilds: by level, then free to join.
-		UIGuild_Join guildJoin = ScreenPrefab<UIPanel_Guild>().GetComponent<UIGuild_Join>();
+		// The guild screen's tabs (join, foundation), each sending its choice to the screen, which
+		// checks the join tab at its start; the join tab's recommended guilds, each an item of its
+		// own, and its tabs sorting them: by level, then free to join.
+		UIPanel_Guild guildScreen = ScreenPrefab<UIPanel_Guild>();
+		guildScreen.Radio_Guild_Join.eventReceiver = guildScreen.gameObject;
+		guildScreen.Radio_Guild_Join.functionName = "OnClick_Radio_Guild_Join";
+		guildScreen.Radio_Guild_Join.startsChecked = false;
+		guildScreen.Radio_Guild_Foundation.eventReceiver = guildScreen.gameObject;
+		guildScreen.Radio_Guild_Foundation.functionName = "OnClick_Radio_Guild_Foundation";
+		guildScreen.Radio_Guild_Foundation.startsChecked = false;
+		UIGuild_Join guildJoin = guildScreen.GetComponent<UIGuild_Join>();
+		ListItem<UIItem_GuildInfo_Recommend>(guildJoin.m_DraggablePanel_Recommend.gameObject);
+		guildJoin.m_DraggablePanel_Recommend.ItemRoot = guildJoin.m_Grid_Recommend.transform;
 		string[] sorts = { "OnCheck_RecommendGuild_LevelSort", "OnCheck_RecommendGuild_FreeJoinSort" };
 		guildJoin.m_Tab_Recommend = new UICheckbox[sorts.Length];
 		for (int tab = 0; tab < sorts.Length; tab++)

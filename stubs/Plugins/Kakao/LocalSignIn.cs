@@ -54,14 +54,19 @@ internal class LocalSignIn
     }
 
     static LocalSignIn settings;
+    static string settingsPath;
 
-    /// <summary>The settings, read once from the file the variable names.</summary>
+    /// <summary>The settings, read once from the file the variable names (again when it names another).</summary>
     public static LocalSignIn Settings
     {
         get
         {
-            if (settings == null)
-                settings = Read(Environment.GetEnvironmentVariable(SettingVariable));
+            string path = Environment.GetEnvironmentVariable(SettingVariable);
+            if (settings == null || path != settingsPath)
+            {
+                settings = Read(path);
+                settingsPath = path;
+            }
             return settings;
         }
     }

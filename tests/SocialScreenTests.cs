@@ -1,0 +1,99 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The lobby's friends, visit, guild and hall of heroes screens, opened as their buttons do, with
+/// the account of stubs/GameServer/accounts (friends.json: game friends Kim and Han, two requests;
+/// friends-local-user.json: four messenger friends, Kim and Lee in the game).
+/// </summary>
+public class SocialScreenTests
+{
+    [Fact]
+    public void FriendsScreenListsTheFriendsAndAcceptsARequestAndDeletesAFriend()
+    {
+        using (var world = new BootWorld("socialfriends"))
+        using (new LocalUser())
+        {
+            EnterLobby(world, "friends.json");
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Community");
+            // It opens on the messenger friends in the game: Kim and Lee.
+            BootWorld.Run(900, () => Rows<UIButton_kakao_Friend>().Length == 2);
+            Assert.Equal(new[] { "Kim(Kim)", "Lee(Lee)" }, Rows<UIButton_kakao_Friend>().Select(row => row.label_Name.text).OrderBy(name => name));
+
+            UIPanel_Community community = PanelRoot.Get<UIPanel_Community>();
+            Tap(community.Button_kakaoFriendsInvite.gameObject, "OnClick");
+            BootWorld.Run(300, () => Rows<UIButton_Kakao_Invite>().Length == 2);
+            Assert.Equal(new[] { "Choi", "Park" }, Rows<UIButton_Kakao_Invite>().Select(row => row.label_Name.text).OrderBy(name => name));
+
+            Tap(community.Button_GameFriendsRequest.gameObject, "OnClick");
+            BootWorld.Run(300, () => Rows<UIButtonFriendWaitAcceptEvent>().Length == 2);
+            UIButtonFriendWaitAcceptEvent request = Rows<UIButtonFriendWaitAcceptEvent>().First(row => row.friend.NickName == "Jung");
+            Tap(request.gameObject, "OnPress_Button_Reward");
+            BootWorld.Run(600, () => Rows<UIButtonFriendWaitAcceptEvent>().Length == 1);
+            Assert.Equal("Yoon", Rows<UIButtonFriendWaitAcceptEvent>()[0].friend.NickName);
+
+            Tap(community.Button_GameFriends.gameObject, "OnClick");
+            BootWorld.Run(300, () => Rows<UIButtonGameFriendEvent>().Any(row => row.friendInfo != null && row.friendInfo.NicName == "Han"));
+            Tap(Rows<UIButtonGameFriendEvent>().First(row => row.friendInfo.NicName == "Han").gameObject, "OnPress_Button_Delete");
+            Tap(PanelRoot.Get<UIPanel_Message_YesNo>().gameObject, "OnClick_Yes");
+            BootWorld.Run(600, () => CommunityManager.instance.FindFriendInfo(2000004) == null);
+        }
+    }
+
+    /// <summary>Shown rows of a list.</summary>
+    static T[] Rows<T>() where T : Component
+    {
+        return UnityEngine.Object.FindObjectsOfType<T>();
+    }
+
+    /// <summary>
+    /// Logs in with an account of stubs/GameServer/accounts and enters the lobby, running frames
+    /// until its entry notices end.
+    /// </summary>
+    static void EnterLobby(BootWorld world, string account, string more = "")
+    {
+        world.Login(File.ReadAllText(FindUp("stubs/GameServer/accounts/" + account)), "{" + more + "}").OnStartGame();
+        BootWorld.Run(6000, () => LobbyState("isAfterNoticeEnded"));
+    }
+
+    /// <summary>A tap on a button, which sends its message to the object, the earlier tap's lock let go.</summary>
+    static void Tap(GameObject receiver, string message)
+    {
+        UITouchBlocker.Unlock();
+        receiver.SendMessage(message, SendMessageOptions.RequireReceiver);
+    }
+
+    static bool LobbyState(string flag)
+    {
+        Type type = typeof(RootScript).Assembly.GetType("SceneState_SelectChar");
+        UnityEngine.Object state = UnityEngine.Object.FindObjectOfType(type);
+        return state != null && (bool)type.GetProperty(flag).GetValue(state, null);
+    }
+
+    static string FindUp(string relative)
+    {
+        for (string dir = AppDomain.CurrentDomain.BaseDirectory; !string.IsNullOrEmpty(dir); dir = Path.GetDirectoryName(dir))
+            if (File.Exists(Path.Combine(dir, relative)))
+                return Path.Combine(dir, relative);
+        throw new FileNotFoundException(relative);
+    }
+
+    /// <summary>The signed-in user and messenger friends of friends-local-user.json, while it lives.</summary>
+    sealed class LocalUser : IDisposable
+    {
+        readonly string old = Environment.GetEnvironmentVariable("GAME_LOCAL_USER");
+
+        public LocalUser()
+        {
+            Environment.SetEnvironmentVariable("GAME_LOCAL_USER", FindUp("stubs/GameServer/accounts/friends-local-user.json"));
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("GAME_LOCAL_USER", old);
+        }
+    }
+}
