@@ -43,6 +43,60 @@ public class SocialScreenTests
         }
     }
 
+    [Fact]
+    public void FriendsScreenSearchesATypedNameAndAsksItInvitesAMessengerFriendAndSendsStamina()
+    {
+        using (var world = new BootWorld("socialsearch"))
+        using (new LocalUser())
+        {
+            EnterLobby(world, "friends.json");
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Community");
+            BootWorld.Run(900, () => Rows<UIButton_kakao_Friend>().Length == 2);
+            UIPanel_Community community = PanelRoot.Get<UIPanel_Community>();
+
+            // Stamina to Kim, from the messenger friends' list.
+            Tap(Rows<UIButton_kakao_Friend>().First(row => row.friendInfo.NicName == "Kim").gameObject, "OnButton_SendStamina");
+            Tap(PanelRoot.Get<UIPanel_Message_YesNo>().gameObject, "OnClick_Yes");
+            BootWorld.Run(600, () => CommunityManager.instance.FindFriendTagInfo(2000002, CommunityManager.E_TagType.key) != null);
+
+            Tap(community.Button_kakaoFriendsInvite.gameObject, "OnClick");
+            BootWorld.Run(300, () => Rows<UIButton_Kakao_Invite>().Length == 2);
+            Tap(Rows<UIButton_Kakao_Invite>().First(row => row.kakaoFriend.nickname == "Park").gameObject, "OnButton_SendKakaoMessage");
+            Tap(PanelRoot.Get<UIPanel_Message_YesNo>().gameObject, "OnClick_Yes");
+            BootWorld.Run(600, () => CommunityManager.instance.FindInviteID("k-park") != null);
+
+            Tap(community.Button_GameFriendsRequest.gameObject, "OnClick");
+            UIGrid_FriendRequest requests = community.GameFriendsRequest.GetComponent<UIGrid_FriendRequest>();
+            requests.Serch_Name.GetComponent<UIInput>().text = "Seo";
+            Tap(requests.gameObject, "On_Button_Regster");
+            // The found user (Seo) is offered; the ask names the user and sends, then its success shows.
+            BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Message_YesNo>());
+            Tap(PanelRoot.Get<UIPanel_Message_YesNo>().gameObject, "OnClick_Yes");
+            BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Message_Confirm>());
+        }
+    }
+
+    [Fact]
+    public void VisitOfAGameFriendShowsTheVisitsMenusAndItsExitBringsTheLobbyBack()
+    {
+        using (var world = new BootWorld("socialvisit"))
+        using (new LocalUser())
+        {
+            EnterLobby(world, "friends.json");
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Community");
+            UIPanel_Community community = null;
+            BootWorld.Run(900, () => (community = PanelRoot.Get<UIPanel_Community>()) != null);
+            Tap(community.Button_GameFriends.gameObject, "OnClick");
+            BootWorld.Run(600, () => Rows<UIButtonGameFriendEvent>().Any(row => row.friendInfo != null && row.friendInfo.NicName == "Han"));
+            Tap(Rows<UIButtonGameFriendEvent>().First(row => row.friendInfo.NicName == "Han").gameObject, "OnPress_Button_Visit");
+            BootWorld.Run(900, () => PanelRoot.Get<UIPanel_TopMenu_Visit>().gameObject.activeSelf && !PanelRoot.Get<UIPanel_BottomMenu>().gameObject.activeSelf);
+            for (int frame = 0; frame < 60; frame++) EngineLoop.Step();
+
+            Tap(PanelRoot.Get<UIPanel_BottomMenu_Visit>().gameObject, "OnClick_Button_Close");
+            BootWorld.Run(900, () => !PanelRoot.Get<UIPanel_TopMenu_Visit>().gameObject.activeSelf && PanelRoot.Get<UIPanel_BottomMenu>().gameObject.activeSelf);
+        }
+    }
+
     /// <summary>Shown rows of a list.</summary>
     static T[] Rows<T>() where T : Component
     {
