@@ -97,6 +97,33 @@ public class SocialScreenTests
         }
     }
 
+    [Fact]
+    public void GuildMasterListsTheMembersMakesOneSubMasterAndListsTheGuildShop()
+    {
+        using (var world = new BootWorld("socialguild"))
+        {
+            // Every member has attended today, so the screen makes no attendance call.
+            string today = DateTime.Now.Date.AddHours(12).ToString("s");
+            EnterLobby(world, "guild.json", "\"clanners\":[" + string.Join(",", new[] { "1000001,\"Local\",1", "2000002,\"Kim\",0", "2000003,\"Lee\",0" }.Select(member =>
+                "{\"user_no\":" + member.Split(',')[0] + ",\"nick_name\":" + member.Split(',')[1] + ",\"clanner_grade\":" + member.Split(',')[2] + ",\"char_index\":1001,\"attend_date\":\"" + today + "\"}")) + "]");
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Guild");
+            BootWorld.Run(900, () => UIGuild_MyGuild_Renewal.current != null && UIGuild_MyGuild_Renewal.current.gameObject.activeSelf);
+            Transform guild = PanelRoot.Get<UIPanel_Guild_Info>().transform;
+
+            Tap(guild.Find("Tab_3").gameObject, "OnClick");
+            // By contribution, the user's own row on top, then the three members.
+            BootWorld.Run(600, () => Rows<UIItem_GuildInfo_User>().Length == 4);
+            UIItem_GuildInfo_User kim = Rows<UIItem_GuildInfo_User>().First(row => row.GuildUserinfo.user_no == 2000002);
+            Assert.Equal("Kim", kim.Label_UserName.text);
+            Tap(kim.gameObject, "OnBtnClick_SubMasterSetting");
+            BootWorld.Run(600, () => GuildManager.instance.FindGuildUser(2000002).IsGuildSubMaster);
+            Assert.True(kim.Button_SubMasterRelease.activeSelf);
+
+            Tap(guild.Find("Tab_1").gameObject, "OnClick");
+            BootWorld.Run(600, () => Rows<UIItem_GuildShop>().Length > 0);
+        }
+    }
+
     /// <summary>Shown rows of a list.</summary>
     static T[] Rows<T>() where T : Component
     {
