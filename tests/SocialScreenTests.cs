@@ -124,6 +124,45 @@ public class SocialScreenTests
         }
     }
 
+    [Fact]
+    public void GuildsOwnTabOpensItsDungeonGiantBossGuildBattleAndSiegeScreens()
+    {
+        using (var world = new BootWorld("socialguildcontents"))
+        {
+            string today = DateTime.Now.Date.AddHours(12).ToString("s");
+            EnterLobby(world, "guild.json", "\"clanners\":[{\"user_no\":1000001,\"nick_name\":\"Local\",\"clanner_grade\":1,\"char_index\":1001,\"attend_date\":\"" + today + "\"}]");
+            OpenContent("OnBtnClick_GuildTower", () => Screen("UIPanel_GuildDungeonFloors") != null && Screen("UIPanel_GuildDungeonMenu") != null);
+            Tap(Screen("UIPanel_GuildDungeonMenu").gameObject, "OnClick_TowerExit");
+            BootWorld.Run(600, () => Screen("UIPanel_GuildDungeonFloors") == null);
+
+            OpenContent("OnBtnClick_BigBoss", () => PanelRoot.Contains<UIPanel_GuildGiantBoss>());
+            Tap(PanelRoot.Get<UIPanel_GuildGiantBoss>().gameObject, "OnClick_Close");
+            BootWorld.Run(600, () => !PanelRoot.Contains<UIPanel_GuildGiantBoss>());
+
+            OpenContent("OnBtnClick_GuildBattle", () => PanelRoot.Contains<UIPanel_GuildBattle>());
+            Tap(PanelRoot.Get<UIPanel_GuildBattle>().gameObject, "OnClick_Close");
+            BootWorld.Run(600, () => !PanelRoot.Contains<UIPanel_GuildBattle>());
+
+            OpenContent("OnBtnClick_Siege", () => PanelRoot.Contains<UIPanel_Guild_SelectCastle>());
+        }
+    }
+
+    /// <summary>Opens the guild from the lobby's menu and taps a content of its own tab, until its screen shows.</summary>
+    static void OpenContent(string content, Func<bool> shown)
+    {
+        BootWorld.Run(600, () => PanelRoot.Get<UIPanel_BottomMenu>().gameObject.activeSelf);
+        Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Guild");
+        BootWorld.Run(900, () => PanelRoot.Contains<UIPanel_Guild_Info>() && UIGuild_MyGuild_Renewal.current != null && UIGuild_MyGuild_Renewal.current.gameObject.activeInHierarchy);
+        Tap(UIGuild_MyGuild_Renewal.current.gameObject, content);
+        BootWorld.Run(900, shown);
+    }
+
+    /// <summary>The shown screen of a class of the game's (internal), null while there is none.</summary>
+    static Component Screen(string name)
+    {
+        return (Component)UnityEngine.Object.FindObjectOfType(typeof(RootScript).Assembly.GetType(name));
+    }
+
     /// <summary>Shown rows of a list.</summary>
     static T[] Rows<T>() where T : Component
     {
