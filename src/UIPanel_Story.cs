@@ -83,6 +83,8 @@ public class UIPanel_Story : MonoBehaviour
 		UIPanel_Story panel = PanelRoot.Show<UIPanel_Story>();
 		
 		yield return panel.StartCoroutine(panel.Coroutine_StartStory(i_stringTutorialIndex));
+		// Put away once its routine has ended: switching it off inside would stop that routine.
+		panel.gameObject.SetActive(false);
 	}
 
 	public IEnumerator Coroutine_StartStory(string i_stringTutorialIndex)
@@ -107,7 +109,6 @@ public class UIPanel_Story : MonoBehaviour
 
 		graySprite.gameObject.SetActive(false);
 		storyWindow.gameObject.SetActive(false);
-		gameObject.SetActive(false);
 
 		Time.timeScale		= m_fOldTimeScale ;
 		m_dictionaryStory.Remove(i_stringTutorialIndex);

@@ -87,35 +87,56 @@ public class SocialJobTests
     }
 
     [Fact]
-    public void ClanTextOfAnotherMemberReachesTheGuildHistoryThroughTheChatServer()
+    public void TypedChatLinesComeBackAndAreDrawnADoubledLineWarnsAndAChannelChangeMovesTheUser()
     {
         ChattingManager chat = ChattingManager.instance;
-        chat.Initialize();
         string chatUrl = Environment.GetEnvironmentVariable(WebSocketClient.UrlVariable);
         try
         {
-            using (var world = new GameWorld())
-            using (var other = new ClientWebSocket())
+            using (var world = new BootWorld("chat"))
             {
+                Patcher patcher = world.Login(OptionsTests.Account + "}");
                 Environment.SetEnvironmentVariable(WebSocketClient.UrlVariable, world.Server.ChatUrl);
-                // The other member is the account the server holds (user 1000001).
-                world.Server.State.Keep("nick_name", "Kim");
-                Player_Info.instance.User_no = 5;
-                GameObject lobby = new GameObject("Chat");
-                lobby.AddComponent<UIChatting>();
-                BestHttpChattingListener listener = lobby.AddComponent<BestHttpChattingListener>();
-                Assert.True(GameWorld.RunFrames(2000, () => chat.pushMessage.Count > 0));
-                listener.EnterClanChannel(9);
-                Assert.True(GameWorld.RunFrames(2000, () => chat.guildMessage.Count > 0));
+                OptionsTests.EnterLobby(patcher);
+                BootWorld.Run(2000, () => chat.room_no == ChatServer.FirstRoom);
+                OptionsTests.Tap(PanelRoot.Get<UIPanel_TopMenu>().gameObject, "OnClick_Chatting");
+                BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Chatting>());
+                UIPanel_Chatting panel = PanelRoot.Get<UIPanel_Chatting>();
+                UIInput input = panel.GetComponentsInChildren<UIInput>()[0];
+                OptionsTests.Frames(30);
 
-                Task sent = other.ConnectAsync(new Uri(world.Server.ChatUrl + "?user_no=1000001"), CancellationToken.None);
-                foreach (string json in new[] { "{\"type\":\"EnterClan\",\"text\":\"9\"}", "{\"type\":\"Clan\",\"text\":\"hi\"}" })
-                    sent = sent.ContinueWith(_ => other.SendAsync(new ArraySegment<byte>(Encoding.UTF8.GetBytes(json)), WebSocketMessageType.Text, true, CancellationToken.None)).Unwrap();
-                Assert.True(GameWorld.RunFrames(2000, () => chat.TimeStamp == 1));
+                foreach (string line in new[] { "hello", "again" })
+                {
+                    input.text = line;
+                    input.Submit();
+                    BootWorld.Run(600, () => OptionsTests.Shows(panel.Grid.transform, line));
+                }
+                // An empty line is not sent.
+                int lines = chat.pushMessage.Count;
+                input.text = string.Empty;
+                input.Submit();
+                OptionsTests.Frames(60);
+                Assert.Equal(lines, chat.pushMessage.Count);
 
-                Assert.Equal(ChatServer.FirstRoom, chat.room_no);
-                Assert.Equal(new[] { "EnterClan", "ClanEnter", "ClanText" }, chat.guildMessage.Select(m => m.type));
-                Assert.Equal("Kim : hi", chat.LastMessage);
+                // The same line at once again gives the game's own warning, and the list goes on
+                // drawing the lines after it.
+                input.text = "twice";
+                input.Submit();
+                BootWorld.Run(600, () => OptionsTests.Shows(panel.Grid.transform, "twice"));
+                input.text = "twice";
+                input.Submit();
+                BootWorld.Run(600, () => OptionsTests.Shows(panel.Grid.transform, LocaleString.Find("Lobby.Chatting.Frequently")
+                    .Replace("{0}", Player_Info.instance.User_no.ToString()).Replace("{1}", "Local").Replace("{2}", "3")));
+                OptionsTests.Frames(200);
+                input.text = "next";
+                input.Submit();
+                BootWorld.Run(600, () => OptionsTests.Shows(panel.Grid.transform, "next"));
+
+                // A channel chosen from the channel list moves the user to its room.
+                OptionsTests.Tap(panel.gameObject, "OnButton_Click_Channel");
+                BootWorld.Run(600, () => UnityEngine.Object.FindObjectsOfType<UIChannelRow>().Any(row => row.Channel == 2));
+                OptionsTests.Tap(UnityEngine.Object.FindObjectsOfType<UIChannelRow>().First(row => row.Channel == 2).gameObject, "OnButton_Click_Channel");
+                BootWorld.Run(600, () => chat.room_no == 2);
             }
         }
         finally

@@ -32,8 +32,8 @@ public class ChattingManager
 	}
 
 	/// <summary>
-	/// What the chat server sends: type names the kind, body holds its JSON (or plain text for the
-	/// game's own notices), group_no the room entered.
+	/// What the chat server sends: type names the kind, body holds its JSON (the game's own notices
+	/// are put in the same form as they are added), group_no the room entered.
 	/// </summary>
 	public class chat_msg
 	{
@@ -193,7 +193,10 @@ public class ChattingManager
 			messages.RemoveAt(0);
 
 		if (msg.type == "PlainText" || msg.type == "ClanText")
-			LastMessage = TextOf(msg.body);
+		{
+			chat_msg.plain_text_body plain = PlainBodyOf(msg);
+			LastMessage = string.IsNullOrEmpty(plain.u_name) ? plain.text : plain.u_name + " : " + plain.text;
+		}
 		else if (msg.type == "NetPlay")
 			LastMessage = msg.body;
 
@@ -201,19 +204,22 @@ public class ChattingManager
 	}
 
 	/// <summary>
-	/// A user message's body is a plain_text_body; the game's own notices put plain text there.
+	/// A user message's body is a plain_text_body, which the chat rows read; a notice of the game's
+	/// own comes as plain text and is put in one with no sender.
 	/// </summary>
-	static string TextOf(string body)
+	static chat_msg.plain_text_body PlainBodyOf(chat_msg msg)
 	{
 		try
 		{
-			chat_msg.plain_text_body plain = JsonMapper.ToObject<chat_msg.plain_text_body>(body);
+			chat_msg.plain_text_body plain = JsonMapper.ToObject<chat_msg.plain_text_body>(msg.body);
 			if (plain != null)
-				return plain.u_name + " : " + plain.text;
+				return plain;
 		}
 		catch (JsonException)
 		{
 		}
-		return body;
+		chat_msg.plain_text_body notice = new chat_msg.plain_text_body { u_name = string.Empty, text = msg.body ?? string.Empty };
+		msg.body = JsonMapper.ToJson(notice);
+		return notice;
 	}
 }

@@ -1,0 +1,106 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>
+/// The parts of the lobby's chat, settings and help screens that their prefabs hold.
+/// </summary>
+public partial class LobbySceneInitializer
+{
+	static partial void WireOptionScreens()
+	{
+		WireChatting(ScreenPrefab<UIPanel_Chatting>());
+		WireChannels(ScreenPrefab<UIPanel_SelectChannel>());
+		WireSetting(ScreenPrefab<UIPanel_Setting>());
+		WireHelp(ScreenPrefab<UIPanel_Help>());
+	}
+
+	/// <summary>
+	/// The chat: its rows made from a prefab of their own, the text field handing its line to the
+	/// screen on submit, and its channel boxes (public, guild, raid), one of them checked at a time,
+	/// each sending its choice to the screen.
+	/// </summary>
+	static void WireChatting(UIPanel_Chatting chatting)
+	{
+		chatting.ChattingPrefab = (GameObject)Resources.Load("Prefabs/UI/Item/" + typeof(UIChattingNewRow).Name, typeof(GameObject));
+		UIInput input = (UIInput)typeof(UIPanel_Chatting).GetField("input_Message", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(chatting);
+		input.eventReceiver = chatting.gameObject;
+		Transform channels = chatting.transform.Find("Channels");
+		UICheckbox[] boxes = { chatting.Checkbox_Public, chatting.Checkbox_Guild, chatting.Checkbox_Raid };
+		string[] choices = { "OnClick_CheckBox_Public", "OnClick_CheckBox_Guild", "OnClick_CheckBox_Raid" };
+		for (int box = 0; box < boxes.Length; box++)
+		{
+			WireChoice(boxes[box], channels, chatting.gameObject, choices[box]);
+		}
+	}
+
+	/// <summary>
+	/// The channel choice: the item of its list of channel groups and of its list of channels.
+	/// </summary>
+	static void WireChannels(UIPanel_SelectChannel select)
+	{
+		ListItem<UIChannelGrouptRow>(NGUITools.FindInParents<UIPanel>(select.ChannelGroupGrid).gameObject);
+		ListItem<UIChannelRow>(NGUITools.FindInParents<UIPanel>(select.ChannelGrid).gameObject);
+	}
+
+	/// <summary>
+	/// The settings: each option's boxes (on/off, or high/middle/low) under a part of their own, so
+	/// that choosing one clears the others; the screen checks the one the saved option says and then
+	/// gives each box its handler.
+	/// </summary>
+	static void WireSetting(UIPanel_Setting setting)
+	{
+		UICheckbox[][] options =
+		{
+			new[] { setting.bgmOnCheckBox, setting.bgmOffCheckBox },
+			new[] { setting.fxSoundOnCheckBox, setting.fxSoundOffCheckBox },
+			new[] { setting.qualityHighCheckBox, setting.qualityMidCheckBox, setting.qualityLowCheckBox },
+			new[] { setting.fpsHighCheckBox, setting.fpsMidCheckBox, setting.fpsLowCheckBox },
+			new[] { setting.cameraNearCheckBox, setting.cameraFarCheckBox },
+			new[] { setting.messageOnCheckBox, setting.messageOffCheckBox },
+			new[] { setting.kakaoPrifileOnCheckBox, setting.kakaoPrifileOffCheckBox },
+			new[] { setting.PushAlarmOnCheckBox, setting.PushAlarmOffCheckBox },
+			new[] { setting.vibrateNotifyOnCheckBox, setting.vibrateNotifyOffCheckBox },
+			new[] { setting.vibrateBattleOnCheckBox, setting.vibrateBattleOffCheckBox },
+			new[] { setting.shadowOnCheckBox, setting.shadowOffCheckBox },
+			new[] { setting.gameHUDOnCheckBox, setting.gameHUDOffCheckBox },
+			new[] { setting.NightMessageOnCheckBox, setting.NightMessageOffCheckBox },
+			new[] { setting.LocalPushOnCheckBox, setting.LocalPushOffCheckBox },
+		};
+		for (int option = 0; option < options.Length; option++)
+		{
+			Transform group = setting.transform.Find("Option_" + option);
+			foreach (UICheckbox box in options[option])
+			{
+				WireChoice(box, group, null, null);
+			}
+		}
+	}
+
+	/// <summary>
+	/// A box of a choice: unchecked until the screen checks it, under the part holding the
+	/// choice's boxes, and sending its state to the receiver, when it has one.
+	/// </summary>
+	static void WireChoice(UICheckbox box, Transform group, GameObject receiver, string choice)
+	{
+		box.startsChecked = false;
+		box.transform.parent = group;
+		//RADIO box.radioButtonRoot = group;
+		box.eventReceiver = receiver;
+		box.functionName = choice;
+	}
+
+	/// <summary>
+	/// The help: an item in its list for each topic, which tells the screen it is chosen.
+	/// </summary>
+	static void WireHelp(UIPanel_Help help)
+	{
+		GameObject grid = (GameObject)typeof(UIPanel_Help).GetField("m_Grid", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(help);
+		foreach (UIPanel_Help.eHelpType topic in Enum.GetValues(typeof(UIPanel_Help.eHelpType)))
+		{
+			UIPanel_HelpItem item = grid.transform.Find("HelpItem_" + topic).GetComponent<UIPanel_HelpItem>();
+			item.m_Parent = help;
+			item.m_HelpType = topic;
+		}
+	}
+}

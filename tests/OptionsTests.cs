@@ -1,0 +1,55 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class OptionsTests
+{
+    // An account past the battle tutorial (event key 1), with one hero leading its party.
+    internal const string Account = "{\"nick_name\":\"Local\",\"user_info\":[{\"nick_name\":\"Local\",\"user_level\":1,\"max_char_slot\":20,"
+        + "\"max_item_slot\":50,\"history_flags\":\"Ag==\"}],\"character_info_list\":[{\"char_no\":501,\"char_index\":1001,\"char_level\":3}],"
+        + "\"char_party\":[{\"char_no\":501,\"group_no\":0,\"slot_no\":0}]";
+
+    /// <summary>The Start tap after the login, then frames until the lobby waits for the user.</summary>
+    internal static void EnterLobby(Patcher patcher)
+    {
+        patcher.OnStartGame();
+        BootWorld.Run(6000, () => LobbyState("isAfterNoticeEnded"));
+    }
+
+    /// <summary>
+    /// A tap on a button, which sends its message to the object; the tap lock of an earlier
+    /// test's frames is let go first.
+    /// </summary>
+    internal static void Tap(GameObject receiver, string message)
+    {
+        UITouchBlocker.Unlock();
+        receiver.SendMessage(message, SendMessageOptions.RequireReceiver);
+    }
+
+    /// <summary>A tap on an object a screen holds, through NGUI's event path.</summary>
+    internal static void Click(Component target)
+    {
+        UITouchBlocker.Unlock();
+        UICamera.Click(target.gameObject);
+    }
+
+    internal static void Frames(int count)
+    {
+        for (int frame = 0; frame < count; frame++) EngineLoop.Step();
+    }
+
+    /// <summary>Whether a shown label under the object reads the text.</summary>
+    internal static bool Shows(Component holder, string text)
+    {
+        return holder.GetComponentsInChildren<UILabel>().Any(label => label.text == text);
+    }
+
+    /// <summary>A flag of the lobby's scene state (an internal class of the game), false while there is none.</summary>
+    internal static bool LobbyState(string flag)
+    {
+        Type type = typeof(RootScript).Assembly.GetType("SceneState_SelectChar");
+        UnityEngine.Object state = UnityEngine.Object.FindObjectOfType(type);
+        return state != null && (bool)type.GetProperty(flag).GetValue(state, null);
+    }
+}
