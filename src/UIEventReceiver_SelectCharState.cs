@@ -385,36 +385,30 @@ internal class UIEventReceiver_SelectCharState : MonoBehaviour
 				var stage = WorldMapManager.instance.FindStageInfoClearInfo( 1, 4 );
 				if(stage != null && stage.isClear == false)
 				{
+					// The question is open only while it is shown (a hidden one is gone).
 					var panel = PanelRoot.Get<UIPanel_Message_YesNo>();
-					var animation = panel.GetComponent<UIShowHidePanelAlphaScale>();
+					var animation = panel != null ? panel.GetComponent<UIShowHidePanelAlphaScale>() : null;
 
-					if(animation != null)
+					if(animation == null || animation.NowShowState != UIShowHidePanelAlphaScale.ShowState.Showing)
 					{
-						if(animation.NowShowState != UIShowHidePanelAlphaScale.ShowState.Showing)
-						{
-							if(panel != null)
-							{
-								string strMessage = string.Empty;
-								// The message differs once the rune-setting step of the tutorial
-								// has been passed.
-								if(eventManager.HasHistory("EndRuneSetting") == true)
-									strMessage = LocaleString.Find("Tutorial.Exit.Message_End");
-								else
-									strMessage = LocaleString.Find("Tutorial.Exit.Message");
-								PanelRoot.Show<UIPanel_Message_YesNo>().ShowMessage(strMessage, exitTutorial, null, LocaleString.Find("Tutorial.Exit.Button.Yes"), LocaleString.Find("Tutorial.Exit.Button.No"));
-							}
-						}
+						string strMessage = string.Empty;
+						// The message differs once the rune-setting step of the tutorial
+						// has been passed.
+						if(eventManager.HasHistory("EndRuneSetting") == true)
+							strMessage = LocaleString.Find("Tutorial.Exit.Message_End");
 						else
-						{
-							PanelRoot.Hide<UIPanel_Message_YesNo>();
-
-							if(PanelRoot.Contains<UIPanel_TutorialDialog>() == true)
-								PanelRoot.Get<UIPanel_TutorialDialog>().continueTutorial();
-						}
+							strMessage = LocaleString.Find("Tutorial.Exit.Message");
+						PanelRoot.Show<UIPanel_Message_YesNo>().ShowMessage(strMessage, exitTutorial, null, LocaleString.Find("Tutorial.Exit.Button.Yes"), LocaleString.Find("Tutorial.Exit.Button.No"));
 					}
-					// This returns even when the panel has no alpha-scale animation. While the
-					// tutorial condition holds, the back key never falls through to the exit
-					// dialog.
+					else
+					{
+						PanelRoot.Hide<UIPanel_Message_YesNo>();
+
+						if(PanelRoot.Contains<UIPanel_TutorialDialog>() == true)
+							PanelRoot.Get<UIPanel_TutorialDialog>().continueTutorial();
+					}
+					// While the tutorial condition holds, the back key never falls through to the
+					// exit dialog.
 					return;
 				}
 			}

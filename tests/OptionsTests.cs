@@ -10,6 +10,42 @@ public class OptionsTests
         + "\"max_item_slot\":50,\"history_flags\":\"Ag==\"}],\"character_info_list\":[{\"char_no\":501,\"char_index\":1001,\"char_level\":3}],"
         + "\"char_party\":[{\"char_no\":501,\"group_no\":0,\"slot_no\":0}]";
 
+    [Fact]
+    public void ANewPlayerIsWalkedThroughTheLobbyTutorialAndTheBackKeyLeavesIt()
+    {
+        using (var world = new BootWorld("tutorial"))
+        {
+            // The account has played the battle tutorial only.
+            EnterLobby(world.Login(Account + "}"));
+            BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_TutorialDialog>() && PanelRoot.Get<UIPanel_TutorialDialog>().Dialog.activeSelf);
+            UIPanel_TutorialDialog dialog = PanelRoot.Get<UIPanel_TutorialDialog>();
+            Assert.Equal(LocaleString.Find("Tutorial.Lobby.Welcome"), dialog.Label_Dialog.text);
+            Click(dialog);
+            BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_PointerCover>());
+            Assert.Equal(LocaleString.Find("Tutorial.Lobby.Adventure"), PanelRoot.Get<UIPanel_PointerCover>().Label_Text.text);
+
+            // The back key closes what the lobby opened, then asks whether to leave the tutorial.
+            BackKeyUntil(() => PanelRoot.Contains<UIPanel_Message_YesNo>());
+            Assert.Equal(LocaleString.Find("Tutorial.Exit.Message"), PanelRoot.Get<UIPanel_Message_YesNo>().Label_messageTxt.text);
+            Tap(PanelRoot.Get<UIPanel_Message_YesNo>().gameObject, "OnClick_Yes");
+            BootWorld.Run(300, () => !PanelRoot.Contains<UIPanel_PointerCover>() && !PanelRoot.Contains<UIPanel_Message_YesNo>());
+            // Out of the tutorial, the back key asks whether to leave the game.
+            BackKeyUntil(() => PanelRoot.Contains<UIPanel_GameExit>());
+        }
+    }
+
+    /// <summary>The back key, pressed (as a tap, once the tap lock lets go) until the condition holds.</summary>
+    static void BackKeyUntil(Func<bool> until)
+    {
+        for (int press = 0; press < 3 && !until(); press++)
+        {
+            UITouchBlocker.Unlock();
+            UndoRoot.Undo();
+            Frames(30);
+        }
+        Assert.True(until());
+    }
+
     /// <summary>The Start tap after the login, then frames until the lobby waits for the user.</summary>
     internal static void EnterLobby(Patcher patcher)
     {
