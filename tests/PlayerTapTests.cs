@@ -26,11 +26,11 @@ public class PlayerTapTests
             UIPanel_Quest quests = PanelRoot.Get<UIPanel_Quest>();
             Tap("OnClick_Button_Quest_Daily");
             Assert.True(quests.Daily.activeSelf);
-            Tap("OnClick_Button_Close");
+            Tap(quests.transform.Find("OnClick_Button_Close").gameObject);
             BootWorld.Run(300, () => !PanelRoot.Contains<UIPanel_Quest>());
 
             // The bottom menu's button named after its handler opens the team setting.
-            UICamera.Click(PanelRoot.Get<UIPanel_BottomMenu>().transform.Find("OnCkick_Button_TeamSetting").gameObject);
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().transform.Find("OnCkick_Button_TeamSetting").gameObject);
             BootWorld.Run(600, () => Senders("OnClickItem").Count > 0);
             Tap("OnClickItem");
             BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_HeroInfo_Popup>());
@@ -48,9 +48,14 @@ public class PlayerTapTests
     {
         List<GameObject> senders = Senders(handler);
         Assert.NotEmpty(senders);
+        Tap(senders[0]);
+    }
+
+    static void Tap(GameObject button)
+    {
         // The game's lock against repeated taps holds for real time, which the test's frames outrun.
         UITouchBlocker.Unlock();
-        UICamera.Click(senders[0]);
+        UICamera.Click(button);
         for (int frame = 0; frame < 10; frame++) EngineLoop.Step();
     }
 
