@@ -11,7 +11,7 @@ using UnityEngine;
 
 static class Program
 {
-    const string Usage = "usage: Player [--frames N] [--fast] [--platform WindowsEditor|Android|IPhonePlayer|...] [--data DIR] [--tap OBJECT[#N]]... [--type INPUT=TEXT]...";
+    const string Usage = "usage: Player [--frames N] [--fast] [--platform WindowsEditor|Android|IPhonePlayer|...] [--data DIR] [--tap [SCREEN/]OBJECT[#N]]... [--type INPUT=TEXT]...";
     // A user's pace: the next tap or typing waits until no screen has come or gone for this many
     // frames and seconds (and as long after the last step).
     const int SettleFrames = 30;
@@ -126,7 +126,18 @@ static class Program
         string tapName = step;
         if (hash > 0 && int.TryParse(step.Substring(hash + 1), out nth)) tapName = step.Substring(0, hash);
         else nth = 1;
-        List<GameObject> found = Tappable(tapName);
+        // "SCREEN/NAME": within the first shown object named SCREEN.
+        List<GameObject> within = Shown();
+        int slash = tapName.LastIndexOf('/');
+        if (slash > 0)
+        {
+            GameObject scope = within.Find(go => go.name == tapName.Substring(0, slash));
+            if (scope == null) return null;
+            within = new List<GameObject>();
+            AddShown(scope.transform, within);
+            tapName = tapName.Substring(slash + 1);
+        }
+        List<GameObject> found = Tappable(tapName, within);
         if (found.Count < nth) return null;
         Console.WriteLine("Player: tap " + step);
         UICamera.Click(found[nth - 1]);
@@ -134,10 +145,10 @@ static class Program
     }
 
     /// <summary>The shown objects of that name, else the shown buttons and checkboxes sending that handler.</summary>
-    static List<GameObject> Tappable(string name)
+    static List<GameObject> Tappable(string name, List<GameObject> within)
     {
         List<GameObject> named = new List<GameObject>(), sending = new List<GameObject>();
-        foreach (GameObject go in Shown())
+        foreach (GameObject go in within)
         {
             if (go.name == name) named.Add(go);
             foreach (UIButtonMessage message in go.GetComponents<UIButtonMessage>())
@@ -260,9 +271,11 @@ static class Program
             if (!t.gameObject.activeInHierarchy || (t != screen && IsScreen(t.gameObject))) return;
             foreach (UILabel label in t.GetComponents<UILabel>())
             {
-                if (string.IsNullOrEmpty(label.text) || !label.enabled) continue;
+                // As drawn: without NGUI's colour codes, on one line.
+                string text = label.enabled && label.text != null ? NGUITools.StripSymbols(label.text).Replace("\n", " ").Trim() : "";
+                if (text.Length == 0) continue;
                 if (into.Length > 0) into.Append(" | ");
-                into.Append(label.text.Replace("\n", " "));
+                into.Append(text);
             }
             for (int i = 0; i < t.childCount; i++) AddTexts(t.GetChild(i), screen, into);
         }
