@@ -13,9 +13,11 @@ static class Program
 {
     const string Usage = "usage: Player [--frames N] [--fast] [--platform WindowsEditor|Android|IPhonePlayer|...] [--data DIR] [--tap [SCREEN/]OBJECT[#N]]... [--type INPUT=TEXT]...";
     // A user's pace: the next tap or typing waits until no screen has come or gone for this many
-    // frames and seconds (and as long after the last step).
+    // frames and seconds (and as long after the last step), or at most the longer wait below.
     const int SettleFrames = 30;
     const double SettleSeconds = 1.0;
+    const int MostWaitFrames = 300;
+    const double MostWaitSeconds = 10.0;
     // The screens are looked at every few frames; a screen's texts are printed once it has shown
     // for this many frames.
     const int LookEvery = 5;
@@ -60,6 +62,7 @@ static class Program
         Stopwatch clock = Stopwatch.StartNew();
         Screens screens = new Screens();
         int lastStepFrame = -SettleFrames;
+        double lastStepTime = 0;
         GameObject stepped = null;
         for (int frame = 0; frame < frames && !EngineLoop.QuitRequested; frame++)
         {
@@ -71,7 +74,9 @@ static class Program
                 if (!screens.PrintedSince(lastStepFrame)) screens.PrintHolder(stepped);
                 stepped = null;
             }
-            if (steps.Count > 0 && frame - lastStepFrame >= SettleFrames && screens.Settled(frame, clock.Elapsed.TotalSeconds))
+            double now = clock.Elapsed.TotalSeconds;
+            bool waitedLong = frame - lastStepFrame >= MostWaitFrames && now - lastStepTime >= MostWaitSeconds;
+            if (steps.Count > 0 && frame - lastStepFrame >= SettleFrames && (screens.Settled(frame, now) || waitedLong))
             {
                 GameObject done = Play(steps[0]);
                 if (done != null)
@@ -79,7 +84,8 @@ static class Program
                     steps.RemoveAt(0);
                     stepped = done;
                     lastStepFrame = frame;
-                    screens.Changed(frame, clock.Elapsed.TotalSeconds);
+                    lastStepTime = now;
+                    screens.Changed(frame, now);
                 }
             }
             if (!fast)
