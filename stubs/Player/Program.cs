@@ -183,8 +183,8 @@ static class Program
 
     /// <summary>
     /// What a user sees: the shown screens (objects holding a panel, a game screen opened from its
-    /// prefab path, or a game's UIPanel_ class), each printed with its shown labels' texts once it
-    /// has settled, and again whenever it comes up anew.
+    /// prefab path, or a game's UIPanel_ class), each printed with its shown labels' texts and
+    /// checked boxes once it has settled, and again whenever it comes up anew.
     /// </summary>
     sealed class Screens
     {
@@ -271,7 +271,7 @@ static class Program
             Console.WriteLine("Player: shows " + screen.name + (line.Length > 0 ? ": " + line : ""));
         }
 
-        // The shown labels' texts, less those of the screens within it (printed as their own).
+        // The shown labels' texts and checked boxes, less those of the screens within it (printed as their own).
         static void AddTexts(Transform t, Transform screen, StringBuilder into)
         {
             if (!t.gameObject.activeInHierarchy || (t != screen && IsScreen(t.gameObject))) return;
@@ -282,6 +282,13 @@ static class Program
                 if (text.Length == 0) continue;
                 if (into.Length > 0) into.Append(" | ");
                 into.Append(text);
+            }
+            // A checked box shows its check: named by its object.
+            foreach (UICheckbox box in t.GetComponents<UICheckbox>())
+            {
+                if (!box.isChecked) continue;
+                if (into.Length > 0) into.Append(" | ");
+                into.Append("[x] " + t.name);
             }
             for (int i = 0; i < t.childCount; i++) AddTexts(t.GetChild(i), screen, into);
         }
