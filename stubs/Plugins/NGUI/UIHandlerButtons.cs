@@ -7,7 +7,7 @@ using UnityEngine;
 
 /// <summary>
 /// A game component on a placeholder object gets a tappable object for each of its button handlers
-/// (its own methods named OnClick..., OnCkick..., OnPress..., OnBtn..., OnButton..., OnCheck...,
+/// (the methods its game classes declare, named OnClick..., OnCkick..., OnPress..., OnBtn..., OnButton..., OnCheck...,
 /// OnRadio..., OnTab..., OnSubmit..., taking nothing or the pressed object), sending the handler to
 /// the component's object through a UIButtonMessage; a handler taking a bool gets a checkbox,
 /// starting unchecked, sending its state. The object is the component's field of the handler's
@@ -33,7 +33,7 @@ public static class UIHandlerButtons
 		Type type = c.GetType();
 		if (!(c is MonoBehaviour) || type.Assembly == typeof(UIButton).Assembly || type.Assembly == typeof(GameObject).Assembly) return;
 		HashSet<string> seen = new HashSet<string>();
-		for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+		for (Type t = type; t != null && t.Assembly == type.Assembly; t = t.BaseType)
 		{
 			foreach (MethodInfo m in t.GetMethods(Flags))
 			{
@@ -66,7 +66,7 @@ public static class UIHandlerButtons
 	/// <summary>The object the component's field of that name holds, null where it holds none.</summary>
 	static GameObject FieldObject(Component c, string key, string kindKey)
 	{
-		for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+		for (Type t = c.GetType(); t != null && t.Assembly == c.GetType().Assembly; t = t.BaseType)
 		{
 			foreach (FieldInfo f in t.GetFields(Flags))
 			{
