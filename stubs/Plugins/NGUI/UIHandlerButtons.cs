@@ -7,12 +7,13 @@ using UnityEngine;
 
 /// <summary>
 /// A game component on a placeholder object gets a tappable object for each of its button handlers
-/// (the methods its game classes declare, named OnClick..., OnCkick..., OnPress..., OnBtn..., OnButton..., OnCheck...,
-/// OnRadio..., OnTab..., OnSubmit..., taking nothing or the pressed object), sending the handler to
-/// the component's object through a UIButtonMessage; a handler taking a bool gets a checkbox,
-/// starting unchecked, sending its state. The object is the component's field of the handler's
-/// name less its prefix (ignoring case and underscores) where it holds one, else a child named
-/// after the handler. A button or checkbox already sending a message is left as it is.
+/// (the methods its game classes declare named OnClick..., OnCkick..., OnPress..., OnBtn...,
+/// OnButton..., OnCheck..., OnRadio..., OnTab..., OnSubmit..., taking nothing or the pressed
+/// object), sending the handler to the component's object through a UIButtonMessage; a handler
+/// taking a bool gets a checkbox, starting unchecked, sending its state. The object is the
+/// component's field of the handler's name less its prefix (ignoring case and underscores) where it
+/// holds one, else a child named after the handler. A button or checkbox already sending a message
+/// is left as it is.
 /// </summary>
 public static class UIHandlerButtons
 {
