@@ -16,15 +16,16 @@ namespace GameServer
         public static int Main(string[] args)
         {
             int port = DefaultPort;
-            string stateFile = null;
+            var stateFiles = new System.Collections.Generic.List<string>();
             for (int i = 0; i + 1 < args.Length; i++)
                 if (args[i] == "--port")
                     port = int.Parse(args[i + 1]);
                 else if (args[i] == "--state")
-                    stateFile = args[i + 1];
+                    stateFiles.Add(args[i + 1]);
             using (var server = new Server(port))
             {
-                if (stateFile != null)
+                // Each --state file in turn, as if requests had stored it.
+                foreach (string stateFile in stateFiles)
                     server.State.Load(File.ReadAllText(stateFile));
                 server.Start();
                 Console.WriteLine("GameServer listening on " + server.BaseUrl + " (" + server.OperationCount + " SOAP operations), match server on port " + server.MatchPort + ", chat on " + server.ChatUrl);
