@@ -14,8 +14,8 @@ namespace GameServer
     /// nested records made the same way; a date not kept is the server's time (now) for the
     /// server's time fields and the zero date for the others.
     /// The top level keeps what every user reads; each signed-in user has an account of its own,
-    /// read first, that requests of its session store into. Without a "users" member the top level
-    /// is itself the account of the first user who signs in (the single-account state file).
+    /// read first, that requests of its session store into. The first user who signs in and is not
+    /// kept under "users" has the top level itself as its account (the single-account state file).
     /// </summary>
     public class GameState
     {
@@ -26,8 +26,8 @@ namespace GameServer
         readonly object gate;
         /// <summary>The top level an account reads what it does not hold from; null for the top level.</summary>
         readonly GameState shared;
-        // The top level's: the accounts by the sign-in's user id and by session, and whether the
-        // top level is no one's account or taken already.
+        // The top level's: the accounts by the sign-in's user id and by session, and whether a user
+        // has the top level as its account.
         readonly Dictionary<string, GameState> users;
         readonly Dictionary<long, GameState> sessions;
         bool topTaken;
@@ -133,8 +133,7 @@ namespace GameServer
         /// Keeps the members of a JSON object as if requests had sent them (an existing account):
         /// {"nick_name": "Local", "user_info": [{"user_level": 1}]} answers o_nick_name and the rows of o_user_info.
         /// A member "users" holds accounts by the user id their sign-in gives:
-        /// {"users": {"local-user": {"user_no": 1000001, ...}, "friend-user": {"user_no": 1000002, ...}}};
-        /// the top level then is no one's account, only what every user reads.
+        /// {"users": {"local-user": {"user_no": 1000001, ...}, "friend-user": {"user_no": 1000002, ...}}}.
         /// </summary>
         public void Load(string json)
         {
@@ -145,7 +144,6 @@ namespace GameServer
                 {
                     lock (gate)
                     {
-                        topTaken = true;
                         foreach (string id in data[key].Keys)
                         {
                             GameState account;
@@ -175,8 +173,8 @@ namespace GameServer
 
         /// <summary>
         /// The account of the user the sign-in names: the one kept for it, else the top level for the
-        /// first such user of a single-account state, else a new account, made as a new member is
-        /// (a user number of its own and no nickname yet).
+        /// first user not kept (with a number no kept user has), else a new account, made as a new
+        /// member is (a user number of its own and no nickname yet).
         /// </summary>
         public GameState SignIn(string userId)
         {
@@ -189,6 +187,9 @@ namespace GameServer
                 if (!top.topTaken)
                 {
                     top.topTaken = true;
+                    long userNo = Convert.ToInt64(top.kept["user_no"]);
+                    if (top.users.Values.Any(a => Convert.ToInt64(a.kept["user_no"]) == userNo))
+                        top.kept["user_no"] = top.Accounts().Select(a => Convert.ToInt64(a.kept["user_no"])).Max() + 1;
                     return top.users[userId ?? string.Empty] = top;
                 }
                 account = top.NewAccount();
@@ -206,9 +207,10 @@ namespace GameServer
             return account;
         }
 
+        /// <summary>The kept accounts, then the top level.</summary>
         IEnumerable<GameState> Accounts()
         {
-            return new[] { this }.Concat(users.Values).Distinct();
+            return users.Values.Concat(new[] { this }).Distinct();
         }
 
         /// <summary>Opens a new session for this account: its number is kept as session_no, and later requests name it.</summary>
