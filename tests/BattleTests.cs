@@ -20,17 +20,6 @@ public class BattleTests
         Assert.True(GameDatabase.ExecuteLoader(tableName, Resources.Load<TextAsset>("GameDatabase/" + tableName).bytes));
     }
 
-    // A unit prefab as a level would ship it: the unit avatar with its idle and skill states.
-    static void RegisterUnitPrefab(string prefabName)
-    {
-        GameObject prefab = new GameObject(prefabName);
-        prefab.AddComponent<Avatar_Unit>();
-        prefab.AddComponent(typeof(Avatar).Assembly.GetType("AvatarState_Unit_Idle", true));
-        prefab.AddComponent<AvatarState_Unit_Skill>();
-        ResourceManager.instance.UnregisterStaticPrefab(prefabName);
-        ResourceManager.instance.RegisterStaticPrefab(prefabName, prefab);
-    }
-
     // The level scene's state object, wired as the scene wires it but not loading a level (its
     // Start does not run while disabled): its comment manager hears of hits, the notice panel
     // shows no boss but the player's criticals, and the main camera (a prefab's, with its
@@ -85,8 +74,8 @@ public class BattleTests
                 Resources.Load<TextAsset>("GameDatabase/Table_UserLv_Extension_Info").bytes);
         SetUpLevelScene();
         AvatarManager.instance.InitializeAvatarManager();
-        RegisterUnitPrefab("Knight");
-        RegisterUnitPrefab("Priest");
+        // The heroes' units, as the level scene makes them.
+        LevelSceneInitializer.WireUnits();
         // The mana a kill drops, from the Fx bundle that the patch would have brought.
         GameObject mana = new GameObject("Mana_Trace01");
         mana.AddComponent<MpSoul>();

@@ -37,9 +37,6 @@ public class RealTimeLevelTests
                 opponent.Send(Code.Play.NN_CharacterInfos, w => { w.Write(0); w.Write(1); w.Write(0L); w.Write(0);
                     w.Write(0); w.Write(601L); w.Write(1002); w.Write(3); w.Write(0); w.Write(0); w.Write(""); w.Write(0); w.Write(0); w.Write(0); });
                 BootWorld.Run(3000, () => Application.loadedLevelName == "Level");
-                // The net unit prefabs of the level's bundles.
-                RegisterUnitPrefab("Prefabs/Avatar/Units/NetPlayer", typeof(Avatar_NetPlayer));
-                RegisterUnitPrefab("Prefabs/Avatar/Units/NetUnit", typeof(Avatar_NetUnit));
 
                 // Both sides loaded and saw the intro: the battle runs with the user's party
                 // against the opponent's.
@@ -87,8 +84,6 @@ public class RealTimeLevelTests
             Run(game.Coroutine_CreateRoom(1));
             Run(game.BossRaidStart());
             BootWorld.Run(3000, () => Application.loadedLevelName == "Level");
-            // The net unit prefab of the level's bundles.
-            RegisterUnitPrefab("Prefabs/Avatar/Units/NetUnitRaid", typeof(Avatar_NetRaid));
             BootWorld.Run(3000, () => Level.instance != null && Level.instance.state == Level.eState.InLevel);
             Assert.IsType<Level_NetworkPlay_Raid>(Level.instance);
             Assert.Equal(100001, (int)SceneState_Level.instance.stageInfo.Index);
@@ -143,16 +138,6 @@ public class RealTimeLevelTests
         Type type = typeof(RootScript).Assembly.GetType("SceneState_SelectChar");
         UnityEngine.Object state = UnityEngine.Object.FindObjectOfType(type);
         return state != null && (bool)type.GetProperty("isStarted").GetValue(state, null);
-    }
-
-    // A unit prefab as the game ships it: the unit avatar with its idle and skill states.
-    static void RegisterUnitPrefab(string prefabName, Type avatar)
-    {
-        GameObject prefab = Resources.Load<GameObject>(prefabName);
-        prefab.AddComponent(avatar);
-        prefab.AddComponent(typeof(Avatar).Assembly.GetType("AvatarState_Unit_Idle", true));
-        prefab.AddComponent<AvatarState_Unit_Skill>();
-        ResourceManager.instance.RegisterStaticPrefab(prefabName, prefab);
     }
 
     // Runs a coroutine of the game on the root object until it ends.

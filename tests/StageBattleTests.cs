@@ -17,24 +17,15 @@ public class StageBattleTests
             patcher.OnStartGame();
             BootWorld.Run(6000, () => Application.loadedLevelName == "Character_select");
 
-            // Scene data of the first stage's scene: its level design holds a spawner of one priest.
-            GameObject level = Resources.Load<GameObject>("Scenes/Forest_01/Level_Annihilation");
-            LevelObject_AvatarSpawner spawner = level.transform.Find("LevelDesignManager/Level_Forest_01/Spawner_0")
-                .GetComponent<LevelObject_AvatarSpawner>();
-            spawner.heroIndex = 1002;
-
             // The first stage, picked on the world map and started from its info screen.
             Player_Info.instance.CurrentLevelInfo.StageID = 1;
             PanelRoot.Show<UIPanel_StageInfo>().OnStartGame(false);
             BootWorld.Run(3000, () => Application.loadedLevelName == "Level");
-            // The unit prefabs of the level's bundles (a level load ends the objects of the lobby).
-            RegisterUnitPrefab("Prefabs/Avatar/Units/Player");
-            RegisterUnitPrefab("Priest");
             BootWorld.Run(3000, () => SceneState_Level.instance != null && SceneState_Level.instance.isLevelStart);
             BootWorld.Run(300, () => Level.instance.state == Level.eState.InLevel);
 
-            // The party's leader is the player, standing at the level's start; the design's priest
-            // is its enemy.
+            // The party's leader is the player, standing at the level's start; the stage's goblin
+            // (its appear table's monster) is its enemy.
             Assert.Equal(Level.eType.Annihilation, Level.instance.type);
             Avatar player = AvatarManager.instance.avatarPlayer;
             Assert.Equal(501L, player.formula.currentStatus.playHeroInfo.char_no);
@@ -47,7 +38,7 @@ public class StageBattleTests
                     Assert.Null(enemy);
                     enemy = avatars.Current.Value;
                 }
-            Assert.Equal(1002, (int)enemy.formula.currentStatus.playHeroInfo.recordHeroInfo.Index);
+            Assert.Equal(9001, (int)enemy.formula.currentStatus.playHeroInfo.recordHeroInfo.Index);
 
             // Frames run the fight: the level stays in play while the enemy lives, and its death
             // clears the design and ends the level as won.
@@ -90,22 +81,15 @@ public class StageBattleTests
             Patcher patcher = world.Login("{\"nick_name\":\"Local\",\"user_info\":[{\"nick_name\":\"Local\",\"user_level\":1,\"max_char_slot\":20,"
                 + "\"max_item_slot\":50}],\"character_info_list\":[{\"char_no\":501,\"char_index\":1001,\"char_level\":3}],"
                 + "\"char_party\":[{\"char_no\":501,\"group_no\":0,\"slot_no\":0}]}");
-            // Scene data of the level scene: the tutorial's own party, one priest; the tutorial stage's
-            // level design holds a spawner of one knight.
-            Resources.Load<GameObject>("Scenes/Level/SceneState_Level").GetComponent<SceneState_Level>()
-                .tutorialHeroList.Add(new Builder_Play_Hero_Info { heroInfoRecordIndex = 1002 });
-            Resources.Load<GameObject>("Scenes/Tutorial/Level_Tutorial").transform.Find("LevelDesignManager/Level_Tutorial/Spawner_0")
-                .GetComponent<LevelObject_AvatarSpawner>().heroIndex = 1001;
             patcher.OnStartGame();
 
             // After the intro the tutorial's stage loads, played by the scene's party, not the account's.
             BootWorld.Run(6000, () => Application.loadedLevelName == "Level");
-            RegisterUnitPrefab("Prefabs/Avatar/Units/Player");
-            RegisterUnitPrefab("Knight");
             BootWorld.Run(3000, () => Level.instance != null && Level.instance.state == Level.eState.InLevel);
             Assert.Equal(100000, (int)SceneState_Level.instance.stageInfo.Index);
             Assert.IsType<Level_Tutorial>(Level.instance);
-            Assert.Equal(1002, (int)AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Index);
+            Assert.Equal(1001, (int)AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Index);
+            Assert.Equal(0L, AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.char_no);
             Avatar enemy = null;
             var avatars = AvatarManager.instance.avatarEnumerator;
             while (avatars.MoveNext())
@@ -140,15 +124,5 @@ public class StageBattleTests
         Type type = typeof(RootScript).Assembly.GetType("SceneState_SelectChar");
         UnityEngine.Object state = UnityEngine.Object.FindObjectOfType(type);
         return state != null && (bool)type.GetProperty("isStarted").GetValue(state, null);
-    }
-
-    // A unit prefab as the game ships it: the unit avatar with its idle and skill states.
-    static void RegisterUnitPrefab(string prefabName)
-    {
-        GameObject prefab = new GameObject(prefabName);
-        prefab.AddComponent<Avatar_Unit>();
-        prefab.AddComponent(typeof(Avatar).Assembly.GetType("AvatarState_Unit_Idle", true));
-        prefab.AddComponent<AvatarState_Unit_Skill>();
-        ResourceManager.instance.RegisterStaticPrefab(prefabName, prefab);
     }
 }

@@ -28,8 +28,14 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 	// The camera presets the levels name (GameOption.cameraMode, GameOptionData.View.CameraMode, ...).
 	const int CameraPresetViews = 4;
 
+	// The battle tutorial's own party, heroes of the shipped hero table: the knight leading, the priest.
+	static readonly int[] TutorialHeroes = { 1001, 1002 };
+	// An appear entry that is a stage's reward, not a monster (UIPanel_StageInfo.SlotType.reward).
+	const int AppearReward = 2;
+
 	public void InitializeScene()
 	{
+		WireUnits();
 		WireLoadingHero(PanelPrefab<UIPanel_Loading>().m_loadingHero);
 		WireRewardPanel(PanelPrefab<UIPanel_Level_Reward>());
 		WireClearResultPanel(PanelPrefab<UIPanel_Level_ClearResult>());
@@ -58,6 +64,13 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 		// The state holds the scene's battle screen, not a copy of its own.
 		DropBlank(state.mainPanel, state);
 		state.mainPanel = mainPanel;
+		if (state.tutorialHeroList.Count == 0)
+		{
+			foreach (int hero in TutorialHeroes)
+			{
+				state.tutorialHeroList.Add(new Builder_Play_Hero_Info { heroInfoRecordIndex = hero });
+			}
+		}
 		PatchSceneInitializer.MakeSceneObject(SceneName, typeof(SceneState_Level));
 
 		Stage_Info stageInfo = StartLevel_Info.recordStageInfo;
@@ -65,7 +78,7 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 		string stageScene = names[names.Length - 1];
 		System.Type levelType = LevelType(stageInfo);
 		Level level = (Level)PatchSceneInitializer.ScenePrefab(stageScene, levelType);
-		WireLevel(level, stageInfo.LevelDesignName);
+		WireLevel(level, stageInfo);
 		PatchSceneInitializer.MakeSceneObject(stageScene, levelType);
 	}
 
@@ -308,12 +321,58 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 	}
 
 	/// <summary>
-	/// The level's designs stand under its level design manager, each named as its stage names it.
+	/// The level's designs stand under its level design manager, each named as its stage names it,
+	/// with a spawner for each monster the stage's appear table lists.
 	/// </summary>
-	static void WireLevel(Level level, string levelDesignName)
+	static void WireLevel(Level level, Stage_Info stageInfo)
 	{
 		Transform designs = level.transform.Find("LevelDesignManager");
 		designs.GetComponent<LevelDesignManager>();
-		designs.Find(levelDesignName).GetComponent<LevelDesign>();
+		Transform design = designs.Find(stageInfo.LevelDesignName);
+		design.GetComponent<LevelDesign>();
+		StageAppearInfo appearInfo = GameKernel.GameDatabase.FindRecord("Table_Stage_Appear_Info", stageInfo.StageAppearInfoIndex) as StageAppearInfo;
+		if (appearInfo == null)
+		{
+			return;
+		}
+		int spawner = 0;
+		foreach (AppearInfo appear in appearInfo.AppearList)
+		{
+			if ((int)appear.AppearType != AppearReward)
+			{
+				design.Find("Spawner_" + spawner++).GetComponent<LevelObject_AvatarSpawner>().heroIndex = (int)appear.Index;
+			}
+		}
+	}
+
+	/// <summary>
+	/// The units the level's bundles hold, each its avatar with its idle and skill states and its
+	/// figure's place (a child the hero's figure replaces): the player's, the arena's, the
+	/// real-time play's (the user's, the other side's and the raid's) and each hero's own unit of
+	/// the hero table. The prefabs are wired once.
+	/// </summary>
+	public static void WireUnits()
+	{
+		WireUnit("Prefabs/Avatar/Units/Player", typeof(Avatar_Unit));
+		WireUnit("Prefabs/Avatar/Units/ArenaUnit", typeof(Avatar_Unit));
+		WireUnit("Prefabs/Avatar/Units/NetPlayer", typeof(Avatar_NetPlayer));
+		WireUnit("Prefabs/Avatar/Units/NetUnit", typeof(Avatar_NetUnit));
+		WireUnit("Prefabs/Avatar/Units/NetUnitRaid", typeof(Avatar_NetRaid));
+		foreach (GameKernel.IRecord record in GameKernel.GameDatabase.FindTable("Table_Hero_Info").Values)
+		{
+			WireUnit(((Record_Hero_Info)record).BasePrefabName, typeof(Avatar_Unit));
+		}
+	}
+
+	static void WireUnit(string prefabName, System.Type avatar)
+	{
+		GameObject prefab = (GameObject)Resources.Load(prefabName, typeof(GameObject));
+		if (prefab.GetComponent(avatar).GetComponents<AvatarState>().Length > 0)
+		{
+			return;
+		}
+		prefab.AddComponent<AvatarState_Unit_Idle>();
+		prefab.AddComponent<AvatarState_Unit_Skill>();
+		prefab.transform.Find("Figure").GetComponent<Figure>();
 	}
 }
