@@ -143,9 +143,6 @@ public class UIWorldMap2D_Flag : MonoBehaviour
 		if ( false == UITouchBlocker.TryLock( 0.4f ) )
 			return;
 		
-		if ( false == PanelRoot.Contains<UIPanel_UIEventBlocker>() )
-			return;
-		
 		StartCoroutine( Coroutine_ButtonClick() );
 	}
 	

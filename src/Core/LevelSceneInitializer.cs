@@ -373,6 +373,7 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 		}
 		prefab.AddComponent<AvatarState_Unit_Idle>();
 		prefab.AddComponent<AvatarState_Unit_Skill>();
+		prefab.AddComponent<AvatarState_Unit_ComboAttack>();
 		prefab.transform.Find("Figure").GetComponent<Figure>();
 	}
 }
