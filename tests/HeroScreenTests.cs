@@ -1,0 +1,316 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The hero, rune and equipment screens from the lobby, with the account of
+/// stubs/GameServer/accounts/heroes.json (six heroes of two kinds, runes of two colours, two swords).
+/// </summary>
+public class HeroScreenTests
+{
+	[Fact]
+	public void ASecondHeroGoesIntoThePartyAndOutAgainButNotASecondOfOneKind()
+	{
+		using (var world = new BootWorld("heroparty"))
+		{
+			EnterLobby(world);
+			OpenTeamSetting();
+			UIPanel_TeamSetting teamSetting = PanelRoot.Get<UIPanel_TeamSetting>();
+
+			// Hero 502 (another kind than the leader's) picked from its info, then its slot tapped.
+			OpenInfo(502);
+			Tap(PanelRoot.Get<UIPanel_HeroInfo_Popup>().gameObject, "OnClick_Button_PartyEnter");
+			Assert.True(teamSetting.m_PartySlotInfoList[1].allow.activeSelf);
+			Tap(teamSetting.m_PartySlotInfoList[1].partySlot.gameObject, "OnClickItem");
+			BootWorld.Run(600, () => Party(Player_Info.ePartySlot.eParty_1) != null);
+			Assert.Equal(502, Party(Player_Info.ePartySlot.eParty_1).char_no);
+			BootWorld.Run(300, () => teamSetting.m_PartySlotInfoList[1].partySlot.heroInfo != null);
+
+			// Hero 503 is of the leader's kind: refused.
+			OpenInfo(503);
+			Tap(PanelRoot.Get<UIPanel_HeroInfo_Popup>().gameObject, "OnClick_Button_PartyEnter");
+			Tap(teamSetting.m_PartySlotInfoList[2].partySlot.gameObject, "OnClickItem");
+			BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_Message_Confirm>());
+			Assert.Null(Party(Player_Info.ePartySlot.eParty_2));
+
+			// Out again from its info, which the party slot's tap opens.
+			Tap(teamSetting.m_PartySlotInfoList[1].partySlot.gameObject, "OnClickItem");
+			BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_HeroInfo_Popup>() && PanelRoot.Get<UIPanel_HeroInfo_Popup>().heroInfo.char_no == 502);
+			Tap(PanelRoot.Get<UIPanel_HeroInfo_Popup>().gameObject, "OnClick_Button_PartyExit");
+			BootWorld.Run(600, () => Party(Player_Info.ePartySlot.eParty_1) == null && teamSetting.m_PartySlotInfoList[1].partySlot.IsEmpty);
+			Assert.False(teamSetting.IsSelectMode);
+		}
+	}
+
+	[Fact]
+	public void AHeroIsFedAHeroOfItsKindWhichTheServerUsesUp()
+	{
+		using (var world = new BootWorld("herofeed"))
+		{
+			// The server's answer: enchant level 1, 90000 gold left.
+			EnterLobby(world, "{\"enchant_level_e\":1,\"current_money\":90000}");
+			OpenTeamSetting();
+			Tap(OpenInfo(501).gameObject, "OnClick_Button_Strengthen");
+			BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Strengthen>() && HeroItem(503) != null);
+			Tap(HeroItem(503).gameObject, "OnClickItem");
+			Assert.True(HeroItem(503).heroInfo.selected);
+
+			Tap(PanelRoot.Get<UIPanel_Strengthen>().gameObject, "OnClick_Button_Strengthen");
+			BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Strengthen_Result_Popup>() && PanelRoot.Contains<UIPanel_StrengthenEvent>());
+			UIPanel_Strengthen_Result_Popup result = PanelRoot.Get<UIPanel_Strengthen_Result_Popup>();
+			Assert.Equal("+0", result.label_Before_Strengthen_Value.text);
+			Assert.Equal("+1", result.label_Strengthen_Value.text);
+			Assert.Equal(1, (int)Player_Info.instance.FindHero(501).enchant_lv);
+			Assert.Null(Player_Info.instance.FindHero(503));
+			Assert.Equal(90000, (long)Player_Info.instance.Gold);
+		}
+	}
+
+	[Fact]
+	public void AHeroAtItsHighestLevelIsEvolvedWithAMaterialOfItsClassIntoTheHeroTheServerNames()
+	{
+		using (var world = new BootWorld("heroevolve"))
+		{
+			// The server's answer: the target (504) is now hero 1002 again at level 1, 90000 gold left.
+			EnterLobby(world, "{\"char_no\":504,\"char_index\":1002,\"current_money\":90000}");
+			OpenTeamSetting();
+			Tap(OpenInfo(504).gameObject, "OnClick_Button_Evolution");
+			BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Evolution>() && HeroItem(506) != null);
+			UIPanel_Evolution evolution = PanelRoot.Get<UIPanel_Evolution>();
+			BootWorld.Run(300, () => evolution.targetHeroSlot.heroInfo == Player_Info.instance.FindHero(504));
+			BootWorld.Run(300, () => HeroItem(506) != null);
+			Tap(HeroItem(506).gameObject, "OnClickItem");
+			Assert.Same(Player_Info.instance.FindHero(506), evolution.MaterialHeroInfo);
+			Assert.Equal("10,000", evolution.Label_Evolution_Gold.text);
+
+			Tap(evolution.gameObject, "OnClick_Evolution");
+			BootWorld.Run(900, () => PanelRoot.Contains<UIPanel_Evolution_Result_Popup>());
+			Assert.Same(Player_Info.instance.FindHero(504), PanelRoot.Get<UIPanel_Evolution_Result_Popup>().heroInfo);
+			Assert.Equal(1, (int)Player_Info.instance.FindHero(504).lv);
+			Assert.Null(Player_Info.instance.FindHero(506));
+			Assert.Equal(90000, (long)Player_Info.instance.Gold);
+		}
+	}
+
+	[Fact]
+	public void AHeroOfClassSixIsTranscendedWithAHeroOfItsKindToTheServersStep()
+	{
+		using (var world = new BootWorld("herotranscend"))
+		{
+			// The server's answer: step 1, 50000 gold left.
+			EnterLobby(world, "{\"enchant_level2_e\":1,\"current_money\":50000}");
+			OpenTeamSetting();
+			Tap(OpenInfo(507).gameObject, "OnClick_Button_Transcend");
+			BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Transcend>() && HeroItem(508) != null);
+			UIPanel_Transcend transcend = PanelRoot.Get<UIPanel_Transcend>();
+			BootWorld.Run(300, () => transcend.targetHeroSlot.heroInfo == Player_Info.instance.FindHero(507) && HeroItem(508) != null);
+			Tap(HeroItem(508).gameObject, "OnClickItem");
+			Assert.Same(Player_Info.instance.FindHero(508), transcend.MaterialHeroInfo);
+
+			Tap(transcend.gameObject, "OnClick_Transcend");
+			BootWorld.Run(900, () => PanelRoot.Contains<UIPanel_Transcend_Result_Popup>() && Player_Info.instance.FindHero(508) == null);
+			Assert.Equal(1, (int)Player_Info.instance.FindHero(507).transcend_Step);
+			Assert.Equal(50000, (long)Player_Info.instance.Gold);
+		}
+	}
+
+	[Fact]
+	public void ASoldHerosPopupShowsItsPriceAndTheSaleTakesTheServersGold()
+	{
+		using (var world = new BootWorld("herosell"))
+		{
+			EnterLobby(world, "{\"current_money\":100300}");
+			OpenTeamSetting();
+			Tap(OpenInfo(505).gameObject, "OnClick_Button_Sell");
+			BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_HeroSell_Popup>());
+			UIPanel_HeroSell_Popup sell = PanelRoot.Get<UIPanel_HeroSell_Popup>();
+			Assert.Equal("300", sell.label_HeroSellPrice.text);
+
+			Tap(sell.gameObject, "OnClick_Button_Sell");
+			BootWorld.Run(600, () => Player_Info.instance.FindHero(505) == null);
+			Assert.Equal(100300, (long)Player_Info.instance.Gold);
+		}
+	}
+
+	[Fact]
+	public void ARuneGoesIntoASlotOfItsColourAndOutAgain()
+	{
+		using (var world = new BootWorld("herorune"))
+		{
+			// The server's answers: two red runes left after one is put in, three after it comes
+			// out for 100 gold.
+			EnterLobby(world, "{\"cur_rune_count\":2,\"extract_rune_index\":101,\"extract_rune_count\":3,\"cur_money\":99900}");
+			OpenTeamSetting();
+			Tap(OpenInfo(501).gameObject, "OnClick_Button_RuneSetting");
+			BootWorld.Run(600, () => RuneItem(101) != null);
+			UIPanel_RuneSetting runeSetting = PanelRoot.Get<UIPanel_RuneSetting>();
+			Tap(RuneItem(101).gameObject, "OnClick_Equip");
+			// Only the red slots (the first three) take it.
+			Assert.Equal(new[] { true, true, true, false, false, false }, runeSetting.m_RuneSlotInfoList.GetRange(0, 6).ConvertAll(slot => slot.Button_RuneEmpty.activeSelf).ToArray());
+
+			Click(runeSetting.m_RuneSlotInfoList[0].Button_RuneEmpty);
+			BootWorld.Run(600, () => Player_Info.instance.FindHero(501).FindRuneInfo(0) != null);
+			Assert.Equal(2, (int)Player_Info.instance.RuneList[101].count);
+			BootWorld.Run(300, () => runeSetting.m_RuneSlotInfoList[0].Button_Rune.activeSelf);
+
+			Click(runeSetting.m_RuneSlotInfoList[0].Button_Rune);
+			BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_RuneInfo_Popup>());
+			Tap(PanelRoot.Get<UIPanel_RuneInfo_Popup>().gameObject, "OnClick_Release");
+			Tap(PanelRoot.Get<UIPanel_Message_YesNo>().gameObject, "OnClick_Yes");
+			BootWorld.Run(600, () => Player_Info.instance.FindHero(501).FindRuneInfo(0) == null);
+			Assert.Equal(3, (int)Player_Info.instance.RuneList[101].count);
+			Assert.Equal(99900, (long)Player_Info.instance.Gold);
+		}
+	}
+
+	[Fact]
+	public void RunesAreComposedEvolvedConvertedAndSoldOnTheRuneConvertScreensTabs()
+	{
+		using (var world = new BootWorld("heroruneconvert"))
+		{
+			// The server's answer to the compose: three runes 102 now, 4500 honour and 90 karma left.
+			EnterLobby(world, "{\"made_rune_index\":102,\"made_rune_cnt\":3,\"cur_honor_point\":4500,\"cur_karma\":90}");
+			Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_RuneSetting");
+			BootWorld.Run(600, () => ConvertItem(101) != null);
+			UIPanel_RuneConvert convert = PanelRoot.Get<UIPanel_RuneConvert>();
+			Assert.Equal(UIPanel_RuneConvert.eTabState.eCompose, convert.CurrentTabState);
+
+			// Three red runes of class 1 make one of class 2.
+			for (int rune = 0; rune < 3; rune++)
+				Tap(ConvertItem(101).gameObject, "OnClick_Select");
+			UIRune_Compose compose = convert.GetComponent<UIRune_Compose>();
+			Assert.True(compose.addKarmaButton_Compose.isEnabled);
+			Tap(convert.gameObject, "OnClick_AddKarmaCompose");
+			BootWorld.Run(900, () => PanelRoot.Contains<UIPanel_Rooting_Item_Popup>());
+			Assert.Equal(102, PanelRoot.Get<UIPanel_Rooting_Item_Popup>().runeInfo.Index);
+			Assert.Equal(2, (int)Player_Info.instance.RuneList[101].count);
+			Assert.Equal(4500, (int)Player_Info.instance.Honor_point);
+			Tap(PanelRoot.Get<UIPanel_Rooting_Item_Popup>().gameObject, "OnClick_Button_Close");
+
+			// A class 1 rune evolves with two of class 2 into rune 102.
+			world.Server.State.Keep("made_rune_cnt", 2);
+			Click(convert.Radio_Evolution.gameObject);
+			Assert.Equal(UIPanel_RuneConvert.eTabState.eEvolution, convert.CurrentTabState);
+			BootWorld.Run(300, () => ConvertItem(101) != null);
+			Tap(ConvertItem(101).gameObject, "OnClick_Select");
+			BootWorld.Run(300, () => ConvertItem(102) != null);
+			Tap(ConvertItem(102).gameObject, "OnClick_Select");
+			Tap(ConvertItem(102).gameObject, "OnClick_Select");
+			Tap(convert.gameObject, "OnClick_AddKarmaEvolution");
+			BootWorld.Run(900, () => PanelRoot.Contains<UIPanel_Rooting_Item_Popup>() && Player_Info.instance.RuneList[101].count == 1);
+			Tap(PanelRoot.Get<UIPanel_Rooting_Item_Popup>().gameObject, "OnClick_Button_Close");
+
+			// The last red rune of class 1 is converted for gold into a gold rune.
+			world.Server.State.Keep("made_rune_index", 401);
+			world.Server.State.Keep("made_rune_cnt", 2);
+			world.Server.State.Keep("cur_money", 99000L);
+			Click(convert.Radio_Convert.gameObject);
+			BootWorld.Run(300, () => ConvertItem(101) != null);
+			Tap(ConvertItem(101).gameObject, "OnClick_Select");
+			Tap(convert.gameObject, "OnClick_Convert_Gold");
+			BootWorld.Run(900, () => PanelRoot.Contains<UIPanel_RuneConvertInfo_Popup>());
+			Assert.False(Player_Info.instance.RuneList.ContainsKey(101));
+			Assert.Equal(2, (int)Player_Info.instance.RuneList[401].count);
+			Assert.Equal(99000, (long)Player_Info.instance.Gold);
+			Tap(PanelRoot.Get<UIPanel_RuneConvertInfo_Popup>().gameObject, "OnClick_Button_OK");
+
+			// A gold rune sold.
+			world.Server.State.Keep("cur_money", 99150L);
+			Click(convert.Radio_Sell.gameObject);
+			BootWorld.Run(300, () => ConvertItem(401) != null);
+			Tap(ConvertItem(401).gameObject, "OnClick_Select");
+			Tap(convert.gameObject, "OnClick_Sell");
+			BootWorld.Run(600, () => Player_Info.instance.Gold == 99150);
+			Assert.Equal(1, (int)Player_Info.instance.RuneList[401].count);
+		}
+	}
+
+	static UIItem_RuneConvert ConvertItem(int index)
+	{
+		foreach (UIItem_RuneConvert item in UnityEngine.Object.FindObjectsOfType<UIItem_RuneConvert>())
+			if (item.runeInfo != null && item.runeInfo.Index == index && item.gameObject.activeInHierarchy)
+				return item;
+		return null;
+	}
+
+	static UIItem_Rune RuneItem(int index)
+	{
+		foreach (UIItem_Rune item in UnityEngine.Object.FindObjectsOfType<UIItem_Rune>())
+			if (item.runeInfo != null && item.runeInfo.Index == index && item.gameObject.activeInHierarchy)
+				return item;
+		return null;
+	}
+
+	/// <summary>A tap on a button a prefab's part holds, through NGUI's event path.</summary>
+	static void Click(GameObject button)
+	{
+		UITouchBlocker.Unlock();
+		UICamera.Click(button);
+	}
+
+	static string Account()
+	{
+		string dir = AppDomain.CurrentDomain.BaseDirectory;
+		while (!File.Exists(Path.Combine(dir, "Game.sln")))
+			dir = Path.GetDirectoryName(dir);
+		return File.ReadAllText(Path.Combine(dir, "stubs/GameServer/accounts/heroes.json"));
+	}
+
+	/// <summary>Logs in with the heroes account (and more kept values) and enters the lobby.</summary>
+	static void EnterLobby(BootWorld world, params string[] more)
+	{
+		string[] states = new string[more.Length + 1];
+		states[0] = Account();
+		more.CopyTo(states, 1);
+		world.Login(states).OnStartGame();
+		BootWorld.Run(6000, () => LobbyState("isAfterNoticeEnded"));
+	}
+
+	static void OpenTeamSetting()
+	{
+		Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_TeamSetting");
+		BootWorld.Run(600, () => HeroItem(502) != null);
+	}
+
+	/// <summary>Taps the team setting's item of a hero, which shows its info.</summary>
+	static UIPanel_HeroInfo_Popup OpenInfo(long charNo)
+	{
+		if (PanelRoot.Contains<UIPanel_HeroInfo_Popup>())
+			PanelRoot.Hide<UIPanel_HeroInfo_Popup>();
+		Tap(HeroItem(charNo).gameObject, "OnClickItem");
+		BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_HeroInfo_Popup>() && PanelRoot.Get<UIPanel_HeroInfo_Popup>().heroInfo.char_no == charNo);
+		return PanelRoot.Get<UIPanel_HeroInfo_Popup>();
+	}
+
+	static HeroInfo Party(Player_Info.ePartySlot slot)
+	{
+		return Player_Info.instance.FindParty(Player_Info.ePartyGroup.eGroup_1, slot);
+	}
+
+	/// <summary>
+	/// A tap on a button, which sends its message to the object; the tap lock of earlier frames is
+	/// let go first.
+	/// </summary>
+	static void Tap(GameObject receiver, string message)
+	{
+		UITouchBlocker.Unlock();
+		receiver.SendMessage(message, SendMessageOptions.RequireReceiver);
+	}
+
+	/// <summary>A shown list item of a hero, null until a list shows it.</summary>
+	static UIItem HeroItem(long charNo)
+	{
+		foreach (UIItem item in UnityEngine.Object.FindObjectsOfType<UIItem>())
+			if (item.heroInfo != null && item.heroInfo.char_no == charNo && item.gameObject.activeInHierarchy)
+				return item;
+		return null;
+	}
+
+	static bool LobbyState(string flag)
+	{
+		Type type = typeof(RootScript).Assembly.GetType("SceneState_SelectChar");
+		UnityEngine.Object state = UnityEngine.Object.FindObjectOfType(type);
+		return state != null && (bool)type.GetProperty(flag).GetValue(state, null);
+	}
+}
