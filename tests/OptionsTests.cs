@@ -16,7 +16,7 @@ public class OptionsTests
         using (var world = new BootWorld("tutorial"))
         {
             // The account has played the battle tutorial only.
-            EnterLobby(world.Login(Account + "}"));
+            Patcher patcher = world.Login(Account + "}"); TableTests.RegisterShippedEventHandlers(); EnterLobby(patcher);
             BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_TutorialDialog>() && PanelRoot.Get<UIPanel_TutorialDialog>().Dialog.activeSelf);
             UIPanel_TutorialDialog dialog = PanelRoot.Get<UIPanel_TutorialDialog>();
             Assert.Equal(LocaleString.Find("Tutorial.Lobby.Welcome"), dialog.Label_Dialog.text);

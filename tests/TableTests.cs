@@ -45,6 +45,15 @@ public class TableTests
         Assert.False(loader.LoadBuffer(good));
     }
 
+    /// <summary>
+    /// Tables load once a process, registering their event handlers with the first start's event
+    /// manager; a later start's manager gets the shipped rows, as a fresh process's load gives them.
+    /// </summary>
+    internal static void RegisterShippedEventHandlers()
+    {
+        Assert.True(MakeLoader("TableLoader_EventHandler", new IntTable()).LoadBuffer(Resources.Load<TextAsset>("GameDatabase/Table_EventHandler").bytes));
+    }
+
     [Fact]
     public void LobbyTutorialWalksAPlayerFromItsWelcomeToTheAdventureButtonAndItsSkipEndsEveryStep()
     {
@@ -54,9 +63,7 @@ public class TableTests
             world.Login("{\"nick_name\":\"Local\",\"user_info\":[{\"nick_name\":\"Local\",\"user_level\":1,\"max_char_slot\":20,"
                 + "\"max_item_slot\":50,\"history_flags\":\"Ag==\"}],\"character_info_list\":[{\"char_no\":501,\"char_index\":1001,\"char_level\":3}],"
                 + "\"char_party\":[{\"char_no\":501,\"group_no\":0,\"slot_no\":0}]}");
-            // Tables load once a process, registering their handlers with the first start's event
-            // manager; this start's manager gets the shipped rows as a fresh process's load gives them.
-            Assert.True(MakeLoader("TableLoader_EventHandler", new IntTable()).LoadBuffer(Resources.Load<TextAsset>("GameDatabase/Table_EventHandler").bytes));
+            RegisterShippedEventHandlers();
             UnityEngine.Object.FindObjectOfType<Patcher>().OnStartGame();
             BootWorld.Run(6000, () => PanelRoot.Contains<UIPanel_TutorialDialog>() && PanelRoot.Get<UIPanel_TutorialDialog>().Dialog.activeSelf);
             Assert.Equal("Welcome to the lobby! Let me show you around.", PanelRoot.Get<UIPanel_TutorialDialog>().Label_Dialog.text);
