@@ -226,6 +226,117 @@ public class HeroScreenTests
 		}
 	}
 
+	[Fact]
+	public void AnItemIsEquippedTakenOffEnchantedAndSoldButNotEnchantedWithTooLittleGold()
+	{
+		using (var world = new BootWorld("heroequip"))
+		{
+			// The server's answer to the enchant: +1, 1500 gold left.
+			EnterLobby(world, "{\"new_enchant_level\":1,\"money\":1500,\"cur_weapon_stone\":9}");
+			OpenTeamSetting();
+			Tap(OpenInfo(501).gameObject, "OnClick_Button_EquipItemSetting");
+			BootWorld.Run(600, () => EquipItem(88) != null);
+			Tap(EquipItem(88).gameObject, "OnClickItem");
+			BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_EquipItemInfo_Popup>());
+			Tap(PanelRoot.Get<UIPanel_EquipItemInfo_Popup>().gameObject, "OnClick_Equip");
+			BootWorld.Run(600, () => Weapon() != null);
+
+			// Off again from its slot's info.
+			UIItem_EquipItemSlot slot = PanelRoot.Get<UIPanel_EquipItemSetting>().m_EquipItemSlotInfoList.Find(weapon => weapon.eEquipItemType == Record_EquipItem_Info.eType.Weapon);
+			BootWorld.Run(300, () => slot.Button_EquipItem.activeInHierarchy);
+			Click(slot.Button_EquipItem);
+			BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_EquipItemInfo_Popup>() && PanelRoot.Get<UIPanel_EquipItemInfo_Popup>().equipItemInfo.item_no == 88);
+			Tap(PanelRoot.Get<UIPanel_EquipItemInfo_Popup>().gameObject, "OnClick_Release");
+			BootWorld.Run(600, () => Weapon() == null && Player_Info.instance.FindEquipItem(88) != null);
+
+			// Enchanted for 1000 gold and the one stone shown; the next level's 2000 is too much.
+			BootWorld.Run(300, () => EquipItem(88) != null);
+			Tap(EquipItem(88).gameObject, "OnClickItem");
+			BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_EquipItemInfo_Popup>());
+			Tap(PanelRoot.Get<UIPanel_EquipItemInfo_Popup>().gameObject, "OnClick_Enchant");
+			BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_EquipItemEnchant>());
+			UIPanel_EquipItemEnchant enchant = PanelRoot.Get<UIPanel_EquipItemEnchant>();
+			BootWorld.Run(300, () => enchant.m_EquipItemMaterialList[0].itemInfo != null);
+			Assert.Equal(MaterialItemInfo.eType.weapon_stone, enchant.m_EquipItemMaterialList[0].itemInfo.Type);
+			Assert.Equal(1, (int)enchant.m_EquipItemMaterialList[0].itemInfo.ItemCount);
+			Tap(enchant.gameObject, "OnClick_GoldEnchant");
+			BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_StrengthenEquipItem_Result_Popup>());
+			Assert.Equal(1, (int)Player_Info.instance.FindEquipItem(88).enchant_lv);
+			Assert.Equal(1500, (long)Player_Info.instance.Gold);
+			BootWorld.Run(600, () => PanelRoot.Get<UIPanel_StrengthenEquipItem_Result_Popup>().eventEnd);
+			for (int frame = 0; frame < 10; frame++) EngineLoop.Step();
+			Tap(PanelRoot.Get<UIPanel_StrengthenEquipItem_Result_Popup>().gameObject, "OnClick_Button_Close");
+			BootWorld.Run(600, () => !PanelRoot.Contains<UIPanel_StrengthenEquipItem_Result_Popup>() && enchant.m_EquipItemMaterialList[0].itemInfo.ItemCount == 2);
+			Tap(enchant.gameObject, "OnClick_GoldEnchant");
+			Assert.True(PanelRoot.Contains<UIPanel_Message_Confirm>());
+			Assert.Equal(1, (int)Player_Info.instance.FindEquipItem(88).enchant_lv);
+		}
+	}
+
+	[Fact]
+	public void AnItemIsSoldAndAGradeFourItemMadeFromOneOfGradeThree()
+	{
+		using (var world = new BootWorld("heromake"))
+		{
+			// The server's answers: the sale's gold total; the made item 1000002, 90000 gold and
+			// 4900 honour left.
+			EnterLobby(world, "{\"cur_money\":100500,\"money\":90000,\"honor_point\":4900,"
+				+ "\"item_info\":{\"item_no\":90,\"item_index\":1000002,\"ability_list\":[{\"t\":7,\"v\":90}]}}");
+			OpenTeamSetting();
+			Tap(OpenInfo(501).gameObject, "OnClick_Button_EquipItemSetting");
+			BootWorld.Run(600, () => EquipItem(89) != null);
+			UIPanel_EquipItemInventory inventory = PanelRoot.Get<UIPanel_EquipItemInventory>();
+			Tap(inventory.gameObject, "OnClick_Select_Sell");
+			// The list is made again for the choice once the sell buttons show.
+			BootWorld.Run(300, () => inventory.Sell_Buttons.activeSelf);
+			for (int frame = 0; frame < 30; frame++) EngineLoop.Step();
+			Tap(EquipItem(89).gameObject, "OnClickItem");
+			Tap(inventory.gameObject, "OnClick_Sell_OK");
+			Tap(PanelRoot.Get<UIPanel_Message_YesNo_Sub>().gameObject, "OnClick_Yes");
+			BootWorld.Run(600, () => Player_Info.instance.FindEquipItem(89) == null);
+			Assert.Equal(100500, (long)Player_Info.instance.Gold);
+
+			// The manufacture tab lists the grade 4 item; its tap opens the manufacture with the
+			// grade 3 sword to make it from.
+			for (int f = 0; f < 60; f++) EngineLoop.Step();
+
+			Click(inventory.panel_EquipItemInvenSort.transform.Find("Radio_3").gameObject);
+			for (int f = 0; f < 60; f++) EngineLoop.Step();
+			BootWorld.Run(600, () => EquipItemOfIndex(1000002) != null);
+			Tap(EquipItemOfIndex(1000002).gameObject, "OnClickItem");
+			BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_EquipItemManufacture>() && EquipItem(90) != null);
+			UIPanel_EquipItemManufacture manufacture = PanelRoot.Get<UIPanel_EquipItemManufacture>();
+			Assert.Equal(MaterialItemInfo.eType.equipitem_piece, manufacture.m_EquipItemMaterialList[2].itemInfo.Type);
+			Tap(EquipItem(90).gameObject, "OnClickItem");
+			Assert.Equal(90, manufacture.targetMaterialEquipItemInfo.item_no);
+			Tap(manufacture.gameObject, "OnClick_Manufacture_OK");
+			BootWorld.Run(900, () => PanelRoot.Contains<UIPanel_Rooting_Item_Popup>());
+			Assert.Equal(1000002, (int)Player_Info.instance.FindEquipItem(90).Index);
+			Assert.Equal(90000, (long)Player_Info.instance.Gold);
+		}
+	}
+
+	static UIItem_EquipItem EquipItemOfIndex(int index)
+	{
+		foreach (UIItem_EquipItem item in UnityEngine.Object.FindObjectsOfType<UIItem_EquipItem>())
+			if (item.equipItemInfo != null && item.equipItemInfo.recordEquipItemInfo != null && item.equipItemInfo.Index == index && item.gameObject.activeInHierarchy)
+				return item;
+		return null;
+	}
+
+	static EquipItemInfo Weapon()
+	{
+		return Player_Info.instance.FindHero(501).FindEquipItemInfo((sbyte)Record_EquipItem_Info.eType.Weapon);
+	}
+
+	static UIItem_EquipItem EquipItem(long itemNo)
+	{
+		foreach (UIItem_EquipItem item in UnityEngine.Object.FindObjectsOfType<UIItem_EquipItem>())
+			if (item.equipItemInfo != null && item.equipItemInfo.item_no == itemNo && item.gameObject.activeInHierarchy)
+				return item;
+		return null;
+	}
+
 	static UIItem_RuneConvert ConvertItem(int index)
 	{
 		foreach (UIItem_RuneConvert item in UnityEngine.Object.FindObjectsOfType<UIItem_RuneConvert>())

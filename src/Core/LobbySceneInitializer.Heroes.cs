@@ -15,6 +15,13 @@ public partial class LobbySceneInitializer
 	const int ComposeRunes = 3;
 	const int EvolutionRunes = 2;
 	const int SoldRunes = 5;
+	// The materials an equipment enchant needs (its stone, its pieces) and a manufacture (gold,
+	// honour, pieces).
+	const int EnchantMaterials = 2;
+	const int ManufactureMaterials = 3;
+	// The essences and the enchant stones a material item may show.
+	const int Essences = 4;
+	const int Stones = 3;
 
 	static partial void WireHeroParts()
 	{
@@ -218,5 +225,51 @@ public partial class LobbySceneInitializer
 		UIButtonMessage sender = button.GetComponent<UIButtonMessage>();
 		sender.target = receiver;
 		sender.functionName = message;
+	}
+
+	/// <summary>
+	/// The equipment enchant screen's materials and the bag beside it, its result popup's items
+	/// (which compare with nothing), and the manufacture screen's materials and the list of the
+	/// items it may be made from.
+	/// </summary>
+	static void WireEquipItemEnchant()
+	{
+		UIPanel_EquipItemEnchant enchant = ScreenPrefab<UIPanel_EquipItemEnchant>();
+		WireMaterials(enchant.m_EquipItemMaterialList, enchant.transform, EnchantMaterials);
+		UIPanel_ItemInventory bag = ScreenPrefab<UIPanel_ItemInventory>();
+		WireMaterial(ListItem<UIItem_Material>(bag.DragPanel));
+		ListRows(bag.DragPanel, bag.Grid);
+		UIPanel_StrengthenEquipItem_Result_Popup result = ScreenPrefab<UIPanel_StrengthenEquipItem_Result_Popup>();
+		result.item_EquipItem.compareLabel = null;
+		result.Item_EquipItem_after.compareLabel = null;
+
+		UIPanel_EquipItemManufacture manufacture = ScreenPrefab<UIPanel_EquipItemManufacture>();
+		WireMaterials(manufacture.m_EquipItemMaterialList, manufacture.transform, ManufactureMaterials);
+		UIPanel_EquipItemManufactureInventory sources = ScreenPrefab<UIPanel_EquipItemManufactureInventory>();
+		ListItem<UIItem_EquipItem>(sources.DragPanel);
+		ListRows(sources.DragPanel, sources.Grid);
+		UIPanel_Rooting_Item_Popup rooting = ScreenPrefab<UIPanel_Rooting_Item_Popup>();
+		rooting.item_EquipItem.compareLabel = null;
+		WireMaterial(rooting.item_Material);
+	}
+
+	static void WireMaterials(System.Collections.Generic.List<UIItem_Material> materials, Transform holder, int count)
+	{
+		WireList(materials, holder, "Material_", count);
+		foreach (UIItem_Material material in materials)
+			WireMaterial(material);
+	}
+
+	/// <summary>
+	/// A material item's picture of each essence and of each enchant stone.
+	/// </summary>
+	static void WireMaterial(UIItem_Material material)
+	{
+		material.sprite_Essence = new GameObject[Essences];
+		for (int essence = 0; essence < Essences; essence++)
+			material.sprite_Essence[essence] = material.transform.Find("sprite_Essence_" + essence).gameObject;
+		material.sprite_Stone = new GameObject[Stones];
+		for (int stone = 0; stone < Stones; stone++)
+			material.sprite_Stone[stone] = material.transform.Find("sprite_Stone_" + stone).gameObject;
 	}
 }

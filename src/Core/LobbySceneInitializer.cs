@@ -316,9 +316,10 @@ public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 	}
 
 	/// <summary>
-	/// A hero's equipment setting, a slot for each kind of item, with the list of the hero's
-	/// details beside them; and the equipment inventory's list, whose sort tabs (weapons, armour,
-	/// accessories, manufacture) fill it from the first, checked at the start.
+	/// A hero's equipment setting, a slot for each kind of item (its button sending the slot's tap),
+	/// with the list of the hero's details beside them; and the equipment inventory's list, whose
+	/// sort tabs (weapons, armour, accessories, manufacture) fill it from the first, checked at the
+	/// start; then the enchant and manufacture screens.
 	/// </summary>
 	static void WireEquipItemScreens()
 	{
@@ -330,8 +331,12 @@ public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 		}
 		ListItem<UIItem_Detail>(setting.Panel_Detail_Left.DragPanel);
 
+		foreach (UIItem_EquipItemSlot slot in setting.m_EquipItemSlotInfoList)
+			WireButton(slot.Button_EquipItem, slot.gameObject, "OnClick_EquipItemSlot");
+
 		UIPanel_EquipItemInventory inventory = ScreenPrefab<UIPanel_EquipItemInventory>();
 		ListItem<UIItem_EquipItem>(inventory.DragPanel);
+		ListRows(inventory.DragPanel, inventory.Grid);
 		UIPanel_EquipItemInvenSort sort = inventory.panel_EquipItemInvenSort;
 		string[] tabs = { "OnClick_Radio_Weapon", "OnClick_Radio_Defensive", "OnClick_Radio_Accessory", "OnClick_Radio_Manufacture" };
 		for (int tab = 0; tab < tabs.Length; tab++)
@@ -341,6 +346,7 @@ public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 			sortTab.functionName = tabs[tab];
 			sortTab.startsChecked = tab == 0;
 		}
+		WireEquipItemEnchant();
 	}
 
 	/// <summary>
