@@ -1,0 +1,219 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The lobby's friends, visit, guild and hall of heroes screens, opened as their buttons do, with
+/// the account of stubs/GameServer/accounts (friends.json: game friends Kim and Han, two requests;
+/// friends-local-user.json: four messenger friends, Kim and Lee in the game).
+/// </summary>
+public class SocialScreenTests
+{
+    [Fact]
+    public void FriendsScreenListsTheFriendsAndAcceptsARequestAndDeletesAFriend()
+    {
+        using (var world = new BootWorld("socialfriends"))
+        using (new LocalUser())
+        {
+            EnterLobby(world, "friends.json");
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Community");
+            // It opens on the messenger friends in the game: Kim and Lee.
+            BootWorld.Run(900, () => Rows<UIButton_kakao_Friend>().Length == 2);
+            Assert.Equal(new[] { "Kim(Kim)", "Lee(Lee)" }, Rows<UIButton_kakao_Friend>().Select(row => row.label_Name.text).OrderBy(name => name));
+
+            UIPanel_Community community = PanelRoot.Get<UIPanel_Community>();
+            Tap(community.Button_kakaoFriendsInvite.gameObject, "OnClick");
+            BootWorld.Run(300, () => Rows<UIButton_Kakao_Invite>().Length == 2);
+            Assert.Equal(new[] { "Choi", "Park" }, Rows<UIButton_Kakao_Invite>().Select(row => row.label_Name.text).OrderBy(name => name));
+
+            Tap(community.Button_GameFriendsRequest.gameObject, "OnClick");
+            BootWorld.Run(300, () => Rows<UIButtonFriendWaitAcceptEvent>().Length == 2);
+            UIButtonFriendWaitAcceptEvent request = Rows<UIButtonFriendWaitAcceptEvent>().First(row => row.friend.NickName == "Jung");
+            Tap(request.gameObject, "OnPress_Button_Reward");
+            BootWorld.Run(600, () => Rows<UIButtonFriendWaitAcceptEvent>().Length == 1);
+            Assert.Equal("Yoon", Rows<UIButtonFriendWaitAcceptEvent>()[0].friend.NickName);
+
+            Tap(community.Button_GameFriends.gameObject, "OnClick");
+            BootWorld.Run(300, () => Rows<UIButtonGameFriendEvent>().Any(row => row.friendInfo != null && row.friendInfo.NicName == "Han"));
+            Tap(Rows<UIButtonGameFriendEvent>().First(row => row.friendInfo.NicName == "Han").gameObject, "OnPress_Button_Delete");
+            Tap(PanelRoot.Get<UIPanel_Message_YesNo>().gameObject, "OnClick_Yes");
+            BootWorld.Run(600, () => CommunityManager.instance.FindFriendInfo(2000004) == null);
+        }
+    }
+
+    [Fact]
+    public void FriendsScreenSearchesATypedNameAndAsksItInvitesAMessengerFriendAndSendsStamina()
+    {
+        using (var world = new BootWorld("socialsearch"))
+        using (new LocalUser())
+        {
+            EnterLobby(world, "friends.json");
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Community");
+            BootWorld.Run(900, () => Rows<UIButton_kakao_Friend>().Length == 2);
+            UIPanel_Community community = PanelRoot.Get<UIPanel_Community>();
+
+            // Stamina to Kim, from the messenger friends' list.
+            Tap(Rows<UIButton_kakao_Friend>().First(row => row.friendInfo.NicName == "Kim").gameObject, "OnButton_SendStamina");
+            Tap(PanelRoot.Get<UIPanel_Message_YesNo>().gameObject, "OnClick_Yes");
+            BootWorld.Run(600, () => CommunityManager.instance.FindFriendTagInfo(2000002, CommunityManager.E_TagType.key) != null);
+
+            Tap(community.Button_kakaoFriendsInvite.gameObject, "OnClick");
+            BootWorld.Run(300, () => Rows<UIButton_Kakao_Invite>().Length == 2);
+            Tap(Rows<UIButton_Kakao_Invite>().First(row => row.kakaoFriend.nickname == "Park").gameObject, "OnButton_SendKakaoMessage");
+            Tap(PanelRoot.Get<UIPanel_Message_YesNo>().gameObject, "OnClick_Yes");
+            BootWorld.Run(600, () => CommunityManager.instance.FindInviteID("k-park") != null);
+
+            Tap(community.Button_GameFriendsRequest.gameObject, "OnClick");
+            UIGrid_FriendRequest requests = community.GameFriendsRequest.GetComponent<UIGrid_FriendRequest>();
+            requests.Serch_Name.GetComponent<UIInput>().text = "Seo";
+            Tap(requests.gameObject, "On_Button_Regster");
+            // The found user (Seo) is offered; the ask names the user and sends, then its success shows.
+            BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Message_YesNo>());
+            Tap(PanelRoot.Get<UIPanel_Message_YesNo>().gameObject, "OnClick_Yes");
+            BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Message_Confirm>());
+        }
+    }
+
+    [Fact]
+    public void VisitOfAGameFriendShowsTheVisitsMenusAndItsExitBringsTheLobbyBack()
+    {
+        using (var world = new BootWorld("socialvisit"))
+        using (new LocalUser())
+        {
+            EnterLobby(world, "friends.json");
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Community");
+            UIPanel_Community community = null;
+            BootWorld.Run(900, () => (community = PanelRoot.Get<UIPanel_Community>()) != null);
+            Tap(community.Button_GameFriends.gameObject, "OnClick");
+            BootWorld.Run(600, () => Rows<UIButtonGameFriendEvent>().Any(row => row.friendInfo != null && row.friendInfo.NicName == "Han"));
+            Tap(Rows<UIButtonGameFriendEvent>().First(row => row.friendInfo.NicName == "Han").gameObject, "OnPress_Button_Visit");
+            BootWorld.Run(900, () => PanelRoot.Get<UIPanel_TopMenu_Visit>().gameObject.activeSelf && !PanelRoot.Get<UIPanel_BottomMenu>().gameObject.activeSelf);
+            for (int frame = 0; frame < 60; frame++) EngineLoop.Step();
+
+            Tap(PanelRoot.Get<UIPanel_BottomMenu_Visit>().gameObject, "OnClick_Button_Close");
+            BootWorld.Run(900, () => !PanelRoot.Get<UIPanel_TopMenu_Visit>().gameObject.activeSelf && PanelRoot.Get<UIPanel_BottomMenu>().gameObject.activeSelf);
+        }
+    }
+
+    [Fact]
+    public void GuildMasterListsTheMembersMakesOneSubMasterAndListsTheGuildShop()
+    {
+        using (var world = new BootWorld("socialguild"))
+        {
+            // Every member has attended today, so the screen makes no attendance call.
+            string today = DateTime.Now.Date.AddHours(12).ToString("s");
+            EnterLobby(world, "guild.json", "\"clanners\":[" + string.Join(",", new[] { "1000001,\"Local\",1", "2000002,\"Kim\",0", "2000003,\"Lee\",0" }.Select(member =>
+                "{\"user_no\":" + member.Split(',')[0] + ",\"nick_name\":" + member.Split(',')[1] + ",\"clanner_grade\":" + member.Split(',')[2] + ",\"char_index\":1001,\"attend_date\":\"" + today + "\"}")) + "]");
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Guild");
+            BootWorld.Run(900, () => UIGuild_MyGuild_Renewal.current != null && UIGuild_MyGuild_Renewal.current.gameObject.activeSelf);
+            Transform guild = PanelRoot.Get<UIPanel_Guild_Info>().transform;
+
+            Tap(guild.Find("Tab_3").gameObject, "OnClick");
+            // By contribution, the user's own row on top, then the three members.
+            BootWorld.Run(600, () => Rows<UIItem_GuildInfo_User>().Length == 4);
+            UIItem_GuildInfo_User kim = Rows<UIItem_GuildInfo_User>().First(row => row.GuildUserinfo.user_no == 2000002);
+            Assert.Equal("Kim", kim.Label_UserName.text);
+            Tap(kim.gameObject, "OnBtnClick_SubMasterSetting");
+            BootWorld.Run(600, () => GuildManager.instance.FindGuildUser(2000002).IsGuildSubMaster);
+            Assert.True(kim.Button_SubMasterRelease.activeSelf);
+
+            Tap(guild.Find("Tab_1").gameObject, "OnClick");
+            BootWorld.Run(600, () => Rows<UIItem_GuildShop>().Length > 0);
+        }
+    }
+
+    [Fact]
+    public void GuildsOwnTabOpensItsDungeonGiantBossGuildBattleAndSiegeScreens()
+    {
+        using (var world = new BootWorld("socialguildcontents"))
+        {
+            string today = DateTime.Now.Date.AddHours(12).ToString("s");
+            EnterLobby(world, "guild.json", "\"clanners\":[{\"user_no\":1000001,\"nick_name\":\"Local\",\"clanner_grade\":1,\"char_index\":1001,\"attend_date\":\"" + today + "\"}]");
+            OpenContent("OnBtnClick_GuildTower", () => Screen("UIPanel_GuildDungeonFloors") != null && Screen("UIPanel_GuildDungeonMenu") != null);
+            Tap(Screen("UIPanel_GuildDungeonMenu").gameObject, "OnClick_TowerExit");
+            BootWorld.Run(600, () => Screen("UIPanel_GuildDungeonFloors") == null);
+
+            OpenContent("OnBtnClick_BigBoss", () => PanelRoot.Contains<UIPanel_GuildGiantBoss>());
+            Tap(PanelRoot.Get<UIPanel_GuildGiantBoss>().gameObject, "OnClick_Close");
+            BootWorld.Run(600, () => !PanelRoot.Contains<UIPanel_GuildGiantBoss>());
+
+            OpenContent("OnBtnClick_GuildBattle", () => PanelRoot.Contains<UIPanel_GuildBattle>());
+            Tap(PanelRoot.Get<UIPanel_GuildBattle>().gameObject, "OnClick_Close");
+            BootWorld.Run(600, () => !PanelRoot.Contains<UIPanel_GuildBattle>());
+
+            OpenContent("OnBtnClick_Siege", () => PanelRoot.Contains<UIPanel_Guild_SelectCastle>());
+        }
+    }
+
+    /// <summary>Opens the guild from the lobby's menu and taps a content of its own tab, until its screen shows.</summary>
+    static void OpenContent(string content, Func<bool> shown)
+    {
+        BootWorld.Run(600, () => PanelRoot.Get<UIPanel_BottomMenu>().gameObject.activeSelf);
+        Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Guild");
+        BootWorld.Run(900, () => PanelRoot.Contains<UIPanel_Guild_Info>() && UIGuild_MyGuild_Renewal.current != null && UIGuild_MyGuild_Renewal.current.gameObject.activeInHierarchy);
+        Tap(UIGuild_MyGuild_Renewal.current.gameObject, content);
+        BootWorld.Run(900, shown);
+    }
+
+    /// <summary>The shown screen of a class of the game's (internal), null while there is none.</summary>
+    static Component Screen(string name)
+    {
+        return (Component)UnityEngine.Object.FindObjectOfType(typeof(RootScript).Assembly.GetType(name));
+    }
+
+    /// <summary>Shown rows of a list.</summary>
+    static T[] Rows<T>() where T : Component
+    {
+        return UnityEngine.Object.FindObjectsOfType<T>();
+    }
+
+    /// <summary>
+    /// Logs in with an account of stubs/GameServer/accounts and enters the lobby, running frames
+    /// until its entry notices end.
+    /// </summary>
+    static void EnterLobby(BootWorld world, string account, string more = "")
+    {
+        world.Login(File.ReadAllText(FindUp("stubs/GameServer/accounts/" + account)), "{" + more + "}").OnStartGame();
+        BootWorld.Run(6000, () => LobbyState("isAfterNoticeEnded"));
+    }
+
+    /// <summary>A tap on a button, which sends its message to the object, the earlier tap's lock let go.</summary>
+    static void Tap(GameObject receiver, string message)
+    {
+        UITouchBlocker.Unlock();
+        receiver.SendMessage(message, SendMessageOptions.RequireReceiver);
+    }
+
+    static bool LobbyState(string flag)
+    {
+        Type type = typeof(RootScript).Assembly.GetType("SceneState_SelectChar");
+        UnityEngine.Object state = UnityEngine.Object.FindObjectOfType(type);
+        return state != null && (bool)type.GetProperty(flag).GetValue(state, null);
+    }
+
+    static string FindUp(string relative)
+    {
+        for (string dir = AppDomain.CurrentDomain.BaseDirectory; !string.IsNullOrEmpty(dir); dir = Path.GetDirectoryName(dir))
+            if (File.Exists(Path.Combine(dir, relative)))
+                return Path.Combine(dir, relative);
+        throw new FileNotFoundException(relative);
+    }
+
+    /// <summary>The signed-in user and messenger friends of friends-local-user.json, while it lives.</summary>
+    sealed class LocalUser : IDisposable
+    {
+        readonly string old = Environment.GetEnvironmentVariable("GAME_LOCAL_USER");
+
+        public LocalUser()
+        {
+            Environment.SetEnvironmentVariable("GAME_LOCAL_USER", FindUp("stubs/GameServer/accounts/friends-local-user.json"));
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("GAME_LOCAL_USER", old);
+        }
+    }
+}
