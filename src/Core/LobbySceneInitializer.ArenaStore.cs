@@ -20,7 +20,8 @@ public partial class LobbySceneInitializer
 	{
 		WireArenaReady(ScreenPrefab<UIPanel_BattleArenaReady_RW>());
 		WireArenaRanking(ScreenPrefab<UIPanel_BattleRanking>());
-		ListItem<UIItem_Revenge>(ScreenPrefab<UIPanel_Revenge>().DragPanel);
+		UIPanel_Revenge revenge = ScreenPrefab<UIPanel_Revenge>();
+		GridItem<UIItem_Revenge>(revenge.DragPanel, revenge.Grid);
 		WireRaidRanking(ScreenPrefab<UIPanel_NetPlayRanking>());
 		WireRaidWaitRoom(ScreenPrefab<UIPanel_NetPlayWaitRoom>());
 		UIPanel_RealTimePVPEnter realTime = ScreenPrefab<UIPanel_RealTimePVPEnter>();
@@ -52,9 +53,9 @@ public partial class LobbySceneInitializer
 	{
 		WireTabs(ranking, new[] { ranking.Radio_TotalRankingList, ranking.Radio_FriendRankingList, ranking.Radio_RewardList },
 			new[] { "OnClick_Radio_TotalRankingList", "OnClick_Radio_FriendRankingList", "OnClick_Radio_RewardList" });
-		ListItem<UIItem_ArenaRanking>(ranking.TotalRankingDragPanel);
-		ListItem<UIItem_ArenaRanking>(ranking.FriendsRankingDragPanel);
-		ListItem<UIItem_TotalRanking_Reward>(ranking.RewardListDragPanel);
+		GridItem<UIItem_ArenaRanking>(ranking.TotalRankingDragPanel, ranking.TotalRankingGrid);
+		GridItem<UIItem_ArenaRanking>(ranking.FriendsRankingDragPanel, ranking.FriendsRankingGrid);
+		GridItem<UIItem_TotalRanking_Reward>(ranking.RewardListDragPanel, ranking.RewardListGrid);
 	}
 
 	/// <summary>
@@ -65,10 +66,10 @@ public partial class LobbySceneInitializer
 	{
 		WireTabs(raid, new[] { raid.Radio_BossRaideList, raid.Radio_TotalRankingList, raid.Radio_FriendRankingList, raid.Radio_RewardList },
 			new[] { "OnClick_Radio_BossRaidList", "OnClick_Radio_TotalRankingList", "OnClick_Radio_FriendRankingList", "OnClick_Radio_RewardList" });
-		ListItem<UIItem_BossRaid>(raid.BossRaideDragPanel);
-		ListItem<UIItem_TotalRanking>(raid.TotalRankingDragPanel);
-		ListItem<UIItem_TotalRanking>(raid.FriendsRankingDragPanel);
-		ListItem<UIItem_Raid_TotalRanking_Reward>(raid.RewardListDragPanel);
+		GridItem<UIItem_BossRaid>(raid.BossRaideDragPanel, raid.BossRaidGrid);
+		GridItem<UIItem_TotalRanking>(raid.TotalRankingDragPanel, raid.TotalRankingListGrid);
+		GridItem<UIItem_TotalRanking>(raid.FriendsRankingDragPanel, raid.FriendsRankingGrid);
+		GridItem<UIItem_Raid_TotalRanking_Reward>(raid.RewardListDragPanel, raid.RewardListGrid);
 	}
 
 	/// <summary>
@@ -82,6 +83,16 @@ public partial class LobbySceneInitializer
 		WireHeroIcon(slot.m_PartyLeader.TypeIcon, slot.m_PartyLeader.ClassIcon);
 		WireHeroIcon(slot.m_PartyMember1.TypeIcon, slot.m_PartyMember1.ClassIcon);
 		WireHeroIcon(slot.m_PartyMember2.TypeIcon, slot.m_PartyMember2.ClassIcon);
+	}
+
+	/// <summary>
+	/// The item of a list whose rows are laid out on the screen's grid, which its code reads them
+	/// from.
+	/// </summary>
+	static T GridItem<T>(GameObject dragPanel, GameObject grid) where T : Component
+	{
+		dragPanel.GetComponent<UIDraggablePanel2>().ItemRoot = grid.transform;
+		return ListItem<T>(dragPanel);
 	}
 
 	/// <summary>
@@ -99,7 +110,8 @@ public partial class LobbySceneInitializer
 
 	/// <summary>
 	/// The store's goods, each a prefab of its own: the gold and gem piles' pictures, the soul stone
-	/// heroes' stars, the soul stone draw's hero list; and the stars of the draws' results.
+	/// heroes' stars, the soul stone draw's hero list; and the stars of the draws' results (a hero, a
+	/// rune, a soul stone hero and its draw again).
 	/// </summary>
 	static void WireStoreGoods(UIPanel_Store store)
 	{
@@ -111,8 +123,11 @@ public partial class LobbySceneInitializer
 		WireList(gem.sprite_GemList, gem.transform, "Gem_", GemPiles);
 		store.Shop_SoulStone_Prefab = ItemPrefab<UIItem_SoulStoneShop>();
 		WireStars(store.Shop_SoulStone_Prefab.GetComponent<UIItem_SoulStoneShop>().classIcon);
-		UIItem hero = ListItem<UIItem>(ScreenPrefab<UIPanel_SoulStoneSelectGacha>().DragPanel);
+		UIPanel_SoulStoneSelectGacha soulStoneDraw = ScreenPrefab<UIPanel_SoulStoneSelectGacha>();
+		UIItem hero = GridItem<UIItem>(soulStoneDraw.DragPanel, soulStoneDraw.Grid);
 		WireHeroIcon(hero.typeIcon.gameObject, hero.classIcon.gameObject);
+		WireStars(ScreenPrefab<UIPanel_SoulStone_Result_Popup>().classIcon);
+		WireStars(ScreenPrefab<UIPanel_SoulStone_Result_Select_Popup>().classIcon);
 
 		WireStars(ScreenPrefab<UIPanel_Rooting_Hero_Popup>().classIcon);
 		UIPanel_Rooting_Item_Popup item = ScreenPrefab<UIPanel_Rooting_Item_Popup>();

@@ -1,0 +1,143 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The arena, its ranking and revenge lists, the raid list and its room, from the lobby of an
+/// account at rank 40 with two opponents offered and one raid (stubs/GameServer/accounts/arena.json);
+/// each screen opened as its button does, its tabs and list items tapped as the screen holds them.
+/// </summary>
+public class ArenaScreenTests
+{
+    [Fact]
+    public void ArenaListsItsOpponentsWithTheirHeroesAndATapOnOneFightsItInTheArenaLevel()
+    {
+        using (var world = new BootWorld("arenaready"))
+        {
+            EnterLobby(world, "arena");
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Arena");
+            BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_BattleArena>());
+            Tap(PanelRoot.Get<UIPanel_BattleArena>().gameObject, "OnClick_BattleStart");
+            BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_BattleArenaReady_RW>());
+            var opponents = PanelRoot.Get<UIPanel_BattleArenaReady_RW>().m_EnemiesList;
+            BootWorld.Run(30, () => !string.IsNullOrEmpty(opponents[0].EnemyInfo.public_data));
+            Assert.Equal(new[] { "Rival", "Other", "" }, opponents.ConvertAll(o => o.gameObject.activeSelf ? o.label_NickName.text : "").ToArray());
+            UIHero_Icon_Sub hero = opponents[0].m_PartySlotInfoList[0];
+            Assert.Equal(1001, (int)hero.heroInfo.index);
+            Assert.Equal("character_frame_icon_f", hero.TypeIcon.GetComponent<UITypeIcon>().TypeIcon.spriteName);
+
+            Tap(opponents[0].gameObject, "OnClick_Fight");
+            BootWorld.Run(1200, () => Application.loadedLevelName == "Level");
+            Assert.True(StartLevel_Info.arenaMode);
+            Assert.Equal(9000, (int)StartLevel_Info.recordStageInfo.Index);
+            Assert.NotEmpty(StartLevel_Info.enemyList);
+        }
+    }
+
+    [Fact]
+    public void ArenaRankingListsTheKeptRanksOnItsFirstTabAndTheRevengeListShowsTheRecords()
+    {
+        using (var world = new BootWorld("arenaranking"))
+        {
+            EnterLobby(world, "arena");
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Arena");
+            BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_BattleRanking>());
+            UIPanel_BattleRanking ranking = PanelRoot.Get<UIPanel_BattleRanking>();
+            BootWorld.Run(600, () => Ranks(ranking.TotalRankingGrid).Length == 2);
+            Assert.True(ranking.Radio_TotalRankingList.isChecked);
+            Assert.Equal(new long[] { 2000001, 1000001 }, Array.ConvertAll(Ranks(ranking.TotalRankingGrid), rank => rank.ArenaUserInfo.user_no));
+            Assert.Equal(40, ranking.MyRanking_ReNew.ArenaUserInfo.rank);
+
+            // The reward tab shows the season's rewards in place of the ranks.
+            UICamera.Click(ranking.Radio_RewardList.gameObject);
+            Assert.True(ranking.RewardList.activeSelf);
+            Assert.False(ranking.TotalRanking.activeSelf);
+
+            Tap(ranking.gameObject, "OnClick_Revenge");
+            BootWorld.Run(300, () => UnityEngine.Object.FindObjectOfType<UIItem_Revenge>() != null);
+            UIItem_Revenge revenge = UnityEngine.Object.FindObjectOfType<UIItem_Revenge>();
+            Assert.Equal("Rival", revenge.Label_UserNick.text);
+            Assert.Equal("5", revenge.Label_Rank_m.text);
+            Assert.True(revenge.sprite_ResultDown.activeSelf);
+        }
+    }
+
+    [Fact]
+    public void RaidListShowsTheRaidWhoseRoomTheUserMakesAndMastersWithItsPartyShown()
+    {
+        using (var world = new BootWorld("raidroom"))
+        {
+            EnterLobby(world, "arena");
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnClick_Button_Challenge");
+            BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_CompetitionMode_Popup>());
+            UIPanel_CompetitionMode_Popup modes = PanelRoot.Get<UIPanel_CompetitionMode_Popup>();
+            // The real-time entry names the friendly and the ranked match's pictures (blank here:
+            // a picture whose bundle is missing is hidden).
+            Tap(modes.gameObject, "OnClick_Button_Enter_RealTimeArana");
+            Assert.Equal(new[] { false, false }, PanelRoot.Get<UIPanel_RealTimePVPEnter>().m_textureList.ConvertAll(t => t.enabled).ToArray());
+            PanelRoot.Hide<UIPanel_RealTimePVPEnter>();
+
+            Tap(modes.gameObject, "OnClick_Button_Enter_Raid");
+            BootWorld.Run(600, () => UnityEngine.Object.FindObjectOfType<UIItem_BossRaid>() != null);
+            UIItem_BossRaid raid = UnityEngine.Object.FindObjectOfType<UIItem_BossRaid>();
+            Assert.Equal(100001, (int)raid.StageInfo.Index);
+            Assert.True(PanelRoot.Get<UIPanel_NetPlayRanking>().Radio_BossRaideList.isChecked);
+
+            Tap(raid.gameObject, "OnClick_Button_CreatRoom");
+            BootWorld.Run(60, () => PanelRoot.Contains<UIPanel_Message_YesNo>());
+            Tap(PanelRoot.Get<UIPanel_Message_YesNo>().gameObject, "OnClick_Yes");
+            BootWorld.Run(1200, () => UnityEngine.Object.FindObjectOfType<UIItem_BossRaidPartySlot>() != null);
+            Assert.True(PanelRoot.Contains<UIPanel_NetPlayWaitRoom>());
+            Assert.True(NetGameMode.GetGameModet<NetGameMode>().IsMaster());
+            UIItem_BossRaidPartySlot slot = UnityEngine.Object.FindObjectOfType<UIItem_BossRaidPartySlot>();
+            Assert.True(slot.master_sprite.activeSelf);
+            Assert.Equal(501L, slot.m_PartyLeader.heroInfo.char_no);
+            Assert.Equal("character_frame_icon_f", slot.m_PartyLeader.TypeIcon.GetComponent<UITypeIcon>().TypeIcon.spriteName);
+        }
+    }
+
+    /// <summary>The rank rows a ranking tab shows.</summary>
+    static UIItem_ArenaRanking[] Ranks(GameObject tab)
+    {
+        return Array.FindAll(tab.GetComponentsInChildren<UIItem_ArenaRanking>(), rank => rank.ArenaUserInfo != null);
+    }
+
+    /// <summary>
+    /// Logs in with an account of stubs/GameServer/accounts and enters the lobby, running frames
+    /// until its entry notices end.
+    /// </summary>
+    internal static void EnterLobby(BootWorld world, string account)
+    {
+        world.Login(File.ReadAllText(AccountFile(account))).OnStartGame();
+        BootWorld.Run(6000, () => LobbyState("isAfterNoticeEnded"));
+    }
+
+    static string AccountFile(string name)
+    {
+        for (DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
+        {
+            string file = Path.Combine(dir.FullName, "stubs/GameServer/accounts/" + name + ".json");
+            if (File.Exists(file))
+                return file;
+        }
+        throw new FileNotFoundException(name);
+    }
+
+    static bool LobbyState(string flag)
+    {
+        Type type = typeof(RootScript).Assembly.GetType("SceneState_SelectChar");
+        UnityEngine.Object state = UnityEngine.Object.FindObjectOfType(type);
+        return state != null && (bool)type.GetProperty(flag).GetValue(state, null);
+    }
+
+    /// <summary>
+    /// A tap on a button, which sends its message to the object; the tap lock of an earlier tap is
+    /// let go first.
+    /// </summary>
+    internal static void Tap(GameObject receiver, string message)
+    {
+        UITouchBlocker.Unlock();
+        receiver.SendMessage(message, SendMessageOptions.RequireReceiver);
+    }
+}
