@@ -24,14 +24,16 @@ public class ArenaScreenTests
             BootWorld.Run(30, () => !string.IsNullOrEmpty(opponents[0].EnemyInfo.public_data));
             Assert.Equal(new[] { "Rival", "Other", "" }, opponents.ConvertAll(o => o.gameObject.activeSelf ? o.label_NickName.text : "").ToArray());
             UIHero_Icon_Sub hero = opponents[0].m_PartySlotInfoList[0];
-            Assert.Equal(1001, (int)hero.heroInfo.index);
-            Assert.Equal("character_frame_icon_f", hero.TypeIcon.GetComponent<UITypeIcon>().TypeIcon.spriteName);
+            Assert.Equal(1002, (int)hero.heroInfo.index);
+            Assert.Equal("character_frame_icon_c", hero.TypeIcon.GetComponent<UITypeIcon>().TypeIcon.spriteName);
 
             Tap(opponents[0].gameObject, "OnClick_Fight");
             BootWorld.Run(1200, () => Application.loadedLevelName == "Level");
             Assert.True(StartLevel_Info.arenaMode);
             Assert.Equal(9000, (int)StartLevel_Info.recordStageInfo.Index);
-            Assert.NotEmpty(StartLevel_Info.enemyList);
+            // The opponent fights with the heroes its account holds.
+            Assert.Equal("Rival", StartLevel_Info.enemyNickName);
+            Assert.Equal(1002, (int)Assert.Single(StartLevel_Info.enemyList).recordHeroInfo.Index);
         }
     }
 
