@@ -19,8 +19,10 @@ public partial class LobbySceneInitializer
 		{
 			page.startsChecked = false;
 		}
-		// The hall of heroes' rankers, each row with its vote ranking badge.
-		ListItem<UIItem_HallOfHeroes_Ranking>(ScreenPrefab<UIPanel_HallOfHeroes>().DragPanel_Ranking.gameObject);
+		// The hall of heroes' rankers, each row with its vote ranking badge, and the user's own rank.
+		UIPanel_HallOfHeroes hallOfHeroes = ScreenPrefab<UIPanel_HallOfHeroes>();
+		ListItem<UIItem_HallOfHeroes_Ranking>(hallOfHeroes.DragPanel_Ranking.gameObject);
+		hallOfHeroes.MyRanking.IsMyRank = true;
 	}
 
 	/// <summary>
