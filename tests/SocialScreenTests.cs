@@ -49,15 +49,18 @@ public class SocialScreenTests
         using (var world = new BootWorld("socialsearch"))
         using (new LocalUser())
         {
-            EnterLobby(world, "friends.json");
+            // The next stamina to a friend an hour after one is sent; a sending earns friendship points.
+            EnterLobby(world, "friends.json", "\"remain_sec\":3600,\"cur_friendship_point\":10");
             Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Community");
             BootWorld.Run(900, () => Rows<UIButton_kakao_Friend>().Length == 2);
             UIPanel_Community community = PanelRoot.Get<UIPanel_Community>();
 
-            // Stamina to Kim, from the messenger friends' list.
-            Tap(Rows<UIButton_kakao_Friend>().First(row => row.friendInfo.NicName == "Kim").gameObject, "OnButton_SendStamina");
+            // Stamina to Kim, from the messenger friends' list: its row's button waits then.
+            UIButton_kakao_Friend kim = Rows<UIButton_kakao_Friend>().First(row => row.friendInfo.NicName == "Kim");
+            Tap(kim.gameObject, "OnButton_SendStamina");
             Tap(PanelRoot.Get<UIPanel_Message_YesNo>().gameObject, "OnClick_Yes");
-            BootWorld.Run(600, () => CommunityManager.instance.FindFriendTagInfo(2000002, CommunityManager.E_TagType.key) != null);
+            BootWorld.Run(600, () => (int)Player_Info.instance.Friendship_point == 10);
+            Assert.True(kim.keyButtonDisable_Sprite.activeSelf);
 
             Tap(community.Button_kakaoFriendsInvite.gameObject, "OnClick");
             BootWorld.Run(300, () => Rows<UIButton_Kakao_Invite>().Length == 2);

@@ -60,8 +60,15 @@ public partial class LobbySceneInitializer
 		WireSmallHeroIcon(requests.AcceptPrefab.GetComponent<UIButtonFriendWaitAcceptEvent>().heroIcon);
 		requests.RecommandPrefab = (GameObject)Resources.Load("Prefabs/UI/Item/" + typeof(UIButtonFriendRecommandEvent).Name, typeof(GameObject));
 		WireSmallHeroIcon(requests.RecommandPrefab.GetComponent<UIButtonFriendRecommandEvent>().heroIcon);
-		// The search's name field: typing goes to the label the search reads.
+		// The search's name field: typing goes to the label the search reads; its buttons: the
+		// search, the sent requests and the recommended users' refresh.
 		requests.Serch_Name.GetComponent<UIInput>().label = requests.Serch_Name;
+		foreach (string handler in new[] { "On_Button_Regster", "On_Button_SendedRequest", "On_Button_Recommand_Refresh" })
+		{
+			UIButtonMessage button = requests.transform.Find(handler).GetComponent<UIButtonMessage>();
+			button.target = requests.gameObject;
+			button.functionName = handler;
+		}
 	}
 
 	/// <summary>
@@ -71,7 +78,13 @@ public partial class LobbySceneInitializer
 	static T FriendList<T>(GameObject grid) where T : Component
 	{
 		T item = ListItem<T>(NGUITools.FindInParents<UIPanel>(grid).gameObject);
-		grid.GetComponent<UIDraggablePanel2>().ItemRoot = grid.transform;
+		// The rows are the grid's only children (the list's updates go through them all).
+		UIDraggablePanel2 list = grid.GetComponent<UIDraggablePanel2>();
+		if (list.ItemRoot != grid.transform)
+		{
+			Object.DestroyImmediate(list.ItemRoot.gameObject, true);
+			list.ItemRoot = grid.transform;
+		}
 		return item;
 	}
 
