@@ -101,6 +101,25 @@ public class SocialScreenTests
     }
 
     [Fact]
+    public void GuildJoinListsTheRecommendedGuildWhoseFreeJoinMakesTheUserAMember()
+    {
+        using (var world = new BootWorld("socialguildjoin"))
+        {
+            EnterLobby(world, "guild-join.json");
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Guild");
+            BootWorld.Run(900, () => Rows<UIItem_GuildInfo_Recommend>().Any(row => row.RecommendGuildInfo != null));
+            UIItem_GuildInfo_Recommend lions = Rows<UIItem_GuildInfo_Recommend>().Single(row => row.RecommendGuildInfo != null);
+            Assert.Equal("Lions", lions.RecommendGuildInfo.guild_name);
+
+            Tap(lions.gameObject, "OnClick_Request");
+            Tap(PanelRoot.Get<UIPanel_Message_YesNo>().gameObject, "OnClick_Yes");
+            BootWorld.Run(900, () => PanelRoot.Contains<UIPanel_Guild_Info>() && !PanelRoot.Contains<UIPanel_Guild>());
+            Assert.True(GuildManager.instance.guildBaseInfo.joined_Guild);
+            Assert.Equal(new[] { "Kim", "Lee", "Local" }, GuildManager.instance.GuildUserinfoList.Select(member => member.nick_name).OrderBy(name => name));
+        }
+    }
+
+    [Fact]
     public void GuildMasterListsTheMembersMakesOneSubMasterAndListsTheGuildShop()
     {
         using (var world = new BootWorld("socialguild"))

@@ -153,6 +153,8 @@ namespace GameServer
                 Mails.Claim(account, (long)Field(request, "i_mail_no"));
             else if (methodName == "FTT_MAILBOX_COUPON_REWARD")
                 Mails.Coupon(account, (string)Field(request, "coupon_num"), answer);
+            else if (methodName == "P_CLAN_APPLICATION_SUBMIT_OR_JOIN")
+                Clans.Apply(account, (int)Field(request, "i_clan_no"), answer);
             Console.WriteLine("[soap] raw " + methodName);
             return (byte[])sealAnswer.Invoke(null, new object[] { answer, open[3] });
         }
