@@ -34,6 +34,39 @@ public class OptionsTests
         }
     }
 
+    [Fact]
+    public void TheDaysAttendanceOpensAtTheLobbysEntryWithTheEventsTableAndThenTheMonthsDays()
+    {
+        using (var world = new BootWorld("attend"))
+        {
+            // The login paid the second day of the attendance event (key 5) and today's daily
+            // reward, the third of the month.
+            string today = DateTime.Now.ToString("yyyy-MM-dd");
+            world.Server.State.Keep("ServerDateTime", DateTime.Now);
+            Patcher patcher = world.Login("{\"nick_name\":\"Local\",\"user_info\":[{\"nick_name\":\"Local\",\"user_level\":1,\"max_char_slot\":20,"
+                + "\"max_item_slot\":50,\"history_flags\":\"Aw==\",\"attend_count\":2,\"attend_reward_date\":" + DateTime.Now.ToString("yyyyMMdd") + "}],"
+                + "\"character_info_list\":[{\"char_no\":501,\"char_index\":1001,\"char_level\":3}],\"char_party\":[{\"char_no\":501,\"group_no\":0,\"slot_no\":0}],"
+                + "\"rewarded\":[{\"reward_type\":\"DD\",\"reward_value\":5,\"reward_value2\":2,\"upt_time\":\"" + today + "\"}],"
+                + "\"attend_event\":{\"title\":\"Spring\",\"body\":\"Come every day\",\"attend_infos\":["
+                + "{\"attend_no\":1,\"attach_item_string\":\"{\\\"type\\\":1,\\\"amount\\\":100}\"},"
+                + "{\"attend_no\":2,\"attach_item_string\":\"{\\\"type\\\":2,\\\"amount\\\":5}\"}]}}");
+            patcher.OnStartGame();
+            BootWorld.Run(6000, () => PanelRoot.Contains<UIPanel_AttendEventReward>());
+            UIPanel_AttendEventReward attend = PanelRoot.Get<UIPanel_AttendEventReward>();
+            Frames(5);
+            Assert.True(Shows(attend, "Spring") && Shows(attend, "Come every day"));
+            UIAttendEventRewardInfo[] days = attend.GetComponentsInChildren<UIAttendEventRewardInfo>();
+            Assert.Equal(new[] { 1, 2 }, days.Select(day => day.attendNo));
+            Assert.Equal(100, days[0].ItemInfo.amount);
+
+            Tap(attend.gameObject, "OnBtnClick_Close");
+            BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_AttendRewardLoginEvent>());
+            UIPanel_AttendRewardLoginEvent month = PanelRoot.Get<UIPanel_AttendRewardLoginEvent>();
+            Frames(5);
+            Assert.Equal(AttendRewardManager.DAYS_OF_MONTH, month.Grid.GetComponentsInChildren<UIAttendRewardInfo>().Length);
+        }
+    }
+
     /// <summary>The back key, pressed (as a tap, once the tap lock lets go) until the condition holds.</summary>
     static void BackKeyUntil(Func<bool> until)
     {

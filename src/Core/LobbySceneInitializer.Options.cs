@@ -3,16 +3,21 @@ using System.Reflection;
 using UnityEngine;
 
 /// <summary>
-/// The parts of the lobby's chat, settings and help screens that their prefabs hold.
+/// The parts of the lobby's chat, settings, help and attendance screens that their prefabs hold.
 /// </summary>
 public partial class LobbySceneInitializer
 {
+	// The days the attendance events' reward panels lay out: the new users' event has nine.
+	const int EventAttendDays = 7;
+	const int NewUserAttendDays = 9;
+
 	static partial void WireOptionScreens()
 	{
 		WireChatting(ScreenPrefab<UIPanel_Chatting>());
 		WireChannels(ScreenPrefab<UIPanel_SelectChannel>());
 		WireSetting(ScreenPrefab<UIPanel_Setting>());
 		WireHelp(ScreenPrefab<UIPanel_Help>());
+		WireAttendRewards();
 	}
 
 	/// <summary>
@@ -102,5 +107,17 @@ public partial class LobbySceneInitializer
 			item.m_Parent = help;
 			item.m_HelpType = topic;
 		}
+	}
+
+	/// <summary>
+	/// The attendance events' reward panels, a day's reward in each of their slots, and the item
+	/// the daily attendance's month is laid out with.
+	/// </summary>
+	static void WireAttendRewards()
+	{
+		WireIcons<UIAttendEventRewardInfo>(ScreenPrefab<UIPanel_AttendEventReward>(), "m_rewardItems", EventAttendDays);
+		WireIcons<UIAttendEventRewardInfo>(ScreenPrefab<UIPanel_SpecialAttendEventReward>(), "m_rewardItems", EventAttendDays);
+		WireIcons<UIAttendEventRewardInfo>(ScreenPrefab<UIPanel_NewUserAttendEventReward>(), "m_rewardItems", NewUserAttendDays);
+		ScreenPrefab<UIPanel_AttendRewardLoginEvent>().AttendRewardPrefab = (GameObject)Resources.Load("Prefabs/UI/Item/" + typeof(UIAttendRewardInfo).Name, typeof(GameObject));
 	}
 }

@@ -181,7 +181,7 @@ public class AttendRewardManager
 	}
 
 	/// <summary>
-	/// Reads the attendance events' tables.
+	/// Reads the attendance events' tables and keeps them beside the events' state.
 	/// </summary>
 	public IEnumerator Coroutine_ReadAttendEventTable ()
 	{
@@ -190,13 +190,21 @@ public class AttendRewardManager
 
 		IAsyncResult arEvent = webFacade.Service.BeginReadAttendEventTable (null, null);
 		yield return RootScript.WaitWebService (arEvent);
-		if (webFacade.Service.EndReadAttendEventTable (arEvent) == null)
+		o_ReadAttendEventInfo events = webFacade.Service.EndReadAttendEventTable (arEvent);
+		if (events == null)
 			Debug.LogError ("ReadAttendEventTable null");
+		else
+			m_EventAttendInfo [(int)eAttendEvent.eAttendEvent_DD].AttendElem = events.o_attend_event;
 
 		IAsyncResult arSpecial = webFacade.Service.BeginReadSpecialAttendEventTable (null, null);
 		yield return RootScript.WaitWebService (arSpecial);
-		if (webFacade.Service.EndReadSpecialAttendEventTable (arSpecial) == null)
+		o_ReadSpecialAttendEventInfo special = webFacade.Service.EndReadSpecialAttendEventTable (arSpecial);
+		if (special == null)
 			Debug.LogError ("ReadSpecialAttendEventTable null");
+		else {
+			m_EventAttendInfo [(int)eAttendEvent.eAttendEvent_RA].AttendElem = special.o_special_attend_event;
+			m_EventAttendInfo [(int)eAttendEvent.eAttendEvent_RN].AttendElem = special.o_new_user_attend_event;
+		}
 	}
 
 	/// <summary>

@@ -8,7 +8,12 @@ System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.examp
 [System.SerializableAttribute()]
 public class o_ReadAttendEventInfo {
     
+    private AttendRewardManager.AttendEventElem o_attend_eventField;
+
     public o_ReadAttendEventInfo() {
     }
+
+    /// <summary>The attendance event's table (DD): title, text and a reward per day.</summary>
+    public AttendRewardManager.AttendEventElem o_attend_event { get { return this.o_attend_eventField; } set { this.o_attend_eventField = value; } }
     
 }

@@ -8,7 +8,15 @@ System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.gameserver.examp
 [System.SerializableAttribute()]
 public class o_ReadSpecialAttendEventInfo {
     
+    private AttendRewardManager.AttendEventElem o_special_attend_eventField;
+    private AttendRewardManager.AttendEventElem o_new_user_attend_eventField;
+
     public o_ReadSpecialAttendEventInfo() {
     }
+
+    /// <summary>The special attendance event's table (RA).</summary>
+    public AttendRewardManager.AttendEventElem o_special_attend_event { get { return this.o_special_attend_eventField; } set { this.o_special_attend_eventField = value; } }
+    /// <summary>The new users' attendance event's table (RN).</summary>
+    public AttendRewardManager.AttendEventElem o_new_user_attend_event { get { return this.o_new_user_attend_eventField; } set { this.o_new_user_attend_eventField = value; } }
     
 }
