@@ -10,6 +10,8 @@ public partial class LobbySceneInitializer
 	// The days the attendance events' reward panels lay out: the new users' event has nine.
 	const int EventAttendDays = 7;
 	const int NewUserAttendDays = 9;
+	// The stages whose clear plays a story.
+	static readonly int[] StoryStages = { 1, 2 };
 
 	static partial void WireOptionScreens()
 	{
@@ -120,4 +122,33 @@ public partial class LobbySceneInitializer
 		WireIcons<UIAttendEventRewardInfo>(ScreenPrefab<UIPanel_NewUserAttendEventReward>(), "m_rewardItems", NewUserAttendDays);
 		ScreenPrefab<UIPanel_AttendRewardLoginEvent>().AttendRewardPrefab = (GameObject)Resources.Load("Prefabs/UI/Item/" + typeof(UIAttendRewardInfo).Name, typeof(GameObject));
 	}
+
+	/// <summary>
+	/// The story panel's prefab holds a story for each stage that has one (Story_Level_ and the
+	/// stage), each a comment at a time over a grey background, read at the login.
+	/// </summary>
+	public static void WireStories()
+	{
+		// Loaded as the story manager loads it (the engine stand-in keeps a load with no type apart).
+		Transform stories = ((GameObject)Resources.Load("Prefabs/UI/Story/Panel_Story")).transform;
+		foreach (int stage in StoryStages)
+		{
+			Story story = stories.Find("Story_Level_" + stage).GetComponent<Story>();
+			story.storyActionList.Clear();
+			story.storyActionList.Add(new StoryAction { commentIndex = "Story.Level_" + stage });
+		}
+	}
 }
+
+/// <summary>
+/// The patch scene's part of the lobby's stories: the story prefab is read at the login.
+/// </summary>
+[SceneInitializer(RootScript.FirstSceneName)]
+class StorySceneInitializer : RootScript.ISceneInitializer
+{
+	public void InitializeScene()
+	{
+		LobbySceneInitializer.WireStories();
+	}
+}
+
