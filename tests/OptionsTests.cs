@@ -67,6 +67,27 @@ public class OptionsTests
         }
     }
 
+    [Fact]
+    public void AHelpTopicChosenInTheHelpsListOpensItsGuide()
+    {
+        using (var world = new BootWorld("help"))
+        {
+            EnterLobby(world.Login(Account.Replace("Ag==", "Aw==") + "}"));
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_TeamSetting");
+            BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_TeamSetting>());
+            Tap(PanelRoot.Get<UIPanel_TeamSetting>().gameObject, "OnBtnClick_Help");
+            BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_Help>());
+            UIPanel_Help help = PanelRoot.Get<UIPanel_Help>();
+            UIPanel_HelpItem[] topics = help.GetComponentsInChildren<UIPanel_HelpItem>();
+            Assert.Equal(Enum.GetValues(typeof(UIPanel_Help.eHelpType)).Length, topics.Length);
+
+            UIPanel_HelpItem rune = topics.Single(topic => topic.m_HelpType == UIPanel_Help.eHelpType.Rune);
+            Click(rune);
+            Assert.Equal("s2_btn_default_r", rune.m_Background.spriteName);
+            Assert.All(topics.Where(topic => topic != rune), topic => Assert.Equal("s2_btn_default_g", topic.m_Background.spriteName));
+        }
+    }
+
     /// <summary>The back key, pressed (as a tap, once the tap lock lets go) until the condition holds.</summary>
     static void BackKeyUntil(Func<bool> until)
     {

@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using UnityEngine;
+using Object = UnityEngine.Object;
 
 /// <summary>
 /// The parts of the lobby's chat, settings, help and attendance screens that their prefabs hold.
@@ -106,7 +107,12 @@ public partial class LobbySceneInitializer
 		foreach (UIPanel_Help.eHelpType topic in Enum.GetValues(typeof(UIPanel_Help.eHelpType)))
 		{
 			UIPanel_HelpItem item = grid.transform.Find("HelpItem_" + topic).GetComponent<UIPanel_HelpItem>();
-			item.m_Parent = help;
+			if (item.m_Parent != help)
+			{
+				// In place of the blank part the placeholder made for it.
+				Object.DestroyImmediate(item.m_Parent.gameObject, true);
+				item.m_Parent = help;
+			}
 			item.m_HelpType = topic;
 		}
 	}
