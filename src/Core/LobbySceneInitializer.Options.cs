@@ -1,18 +1,26 @@
 using System;
 using System.Reflection;
 using UnityEngine;
+using Object = UnityEngine.Object;
 
 /// <summary>
-/// The parts of the lobby's chat, settings and help screens that their prefabs hold.
+/// The parts of the lobby's chat, settings, help and attendance screens that their prefabs hold.
 /// </summary>
 public partial class LobbySceneInitializer
 {
+	// The days the attendance events' reward panels lay out: the new users' event has nine.
+	const int EventAttendDays = 7;
+	const int NewUserAttendDays = 9;
+	// The stages whose clear plays a story.
+	static readonly int[] StoryStages = { 1, 2 };
+
 	static partial void WireOptionScreens()
 	{
 		WireChatting(ScreenPrefab<UIPanel_Chatting>());
 		WireChannels(ScreenPrefab<UIPanel_SelectChannel>());
 		WireSetting(ScreenPrefab<UIPanel_Setting>());
 		WireHelp(ScreenPrefab<UIPanel_Help>());
+		WireAttendRewards();
 	}
 
 	/// <summary>
@@ -99,8 +107,54 @@ public partial class LobbySceneInitializer
 		foreach (UIPanel_Help.eHelpType topic in Enum.GetValues(typeof(UIPanel_Help.eHelpType)))
 		{
 			UIPanel_HelpItem item = grid.transform.Find("HelpItem_" + topic).GetComponent<UIPanel_HelpItem>();
-			item.m_Parent = help;
+			if (item.m_Parent != help)
+			{
+				// In place of the blank part the placeholder made for it.
+				Object.DestroyImmediate(item.m_Parent.gameObject, true);
+				item.m_Parent = help;
+			}
 			item.m_HelpType = topic;
 		}
 	}
+
+	/// <summary>
+	/// The attendance events' reward panels, a day's reward in each of their slots, and the item
+	/// the daily attendance's month is laid out with.
+	/// </summary>
+	static void WireAttendRewards()
+	{
+		WireIcons<UIAttendEventRewardInfo>(ScreenPrefab<UIPanel_AttendEventReward>(), "m_rewardItems", EventAttendDays);
+		WireIcons<UIAttendEventRewardInfo>(ScreenPrefab<UIPanel_SpecialAttendEventReward>(), "m_rewardItems", EventAttendDays);
+		WireIcons<UIAttendEventRewardInfo>(ScreenPrefab<UIPanel_NewUserAttendEventReward>(), "m_rewardItems", NewUserAttendDays);
+		ScreenPrefab<UIPanel_AttendRewardLoginEvent>().AttendRewardPrefab = (GameObject)Resources.Load("Prefabs/UI/Item/" + typeof(UIAttendRewardInfo).Name, typeof(GameObject));
+	}
+
+	/// <summary>
+	/// The story panel's prefab holds a story for each stage that has one (Story_Level_ and the
+	/// stage), each a comment at a time over a grey background, read at the login.
+	/// </summary>
+	public static void WireStories()
+	{
+		// Loaded as the story manager loads it (the engine stand-in keeps a load with no type apart).
+		Transform stories = ((GameObject)Resources.Load("Prefabs/UI/Story/Panel_Story")).transform;
+		foreach (int stage in StoryStages)
+		{
+			Story story = stories.Find("Story_Level_" + stage).GetComponent<Story>();
+			story.storyActionList.Clear();
+			story.storyActionList.Add(new StoryAction { commentIndex = "Story.Level_" + stage });
+		}
+	}
 }
+
+/// <summary>
+/// The patch scene's part of the lobby's stories: the story prefab is read at the login.
+/// </summary>
+[SceneInitializer(RootScript.FirstSceneName)]
+class StorySceneInitializer : RootScript.ISceneInitializer
+{
+	public void InitializeScene()
+	{
+		LobbySceneInitializer.WireStories();
+	}
+}
+
