@@ -94,27 +94,36 @@ namespace GameServer
                 if (el != null)
                     args[i] = Read(ps[i].ParameterType, ps[i].Name, op.Namespace, el);
             }
-            object result = Answer(service, op.Name, args, op.Method.ReturnType);
+            object result = Answer(service, op.Name, ps, args, op.Method.ReturnType);
             Console.WriteLine("[soap] " + op.Method.DeclaringType.Name + "." + op.Name);
             return Envelope(op, result);
         }
 
-        object Answer(string service, string name, object[] args, Type returnType)
+        object Answer(string service, string name, ParameterInfo[] parameters, object[] args, Type returnType)
         {
             if (name.StartsWith("SP_CALL_RAW", StringComparison.Ordinal) && args.Length == 2)
                 return RawCall(service, (byte[])args[0], (string)args[1]);
             if (name == "PUB_KEY")
                 return serverKey.ToXmlString(false);
+            // A plain request naming its user (i_user_no) is that user's account's; another, the top level's.
+            GameState account = null;
+            for (int i = 0; i < args.Length && account == null; i++)
+            {
+                object userNo = parameters[i].Name == "i_user_no" ? args[i] : args[i] == null ? null : Field(args[i], "i_user_no");
+                if (userNo is long)
+                    account = state.OfUser((long)userNo);
+            }
+            account = account ?? state;
             foreach (object a in args)
-                state.Store(a);
+                account.Store(a);
             if (returnType == typeof(void))
                 return null;
             // What the state keeps for the operation with its one plain argument ("ReadShopTable Gold"),
             // else for the operation ("ReadTableSoulStoneHeroList"), answers it whole.
             object kept = null;
             if (args.Length == 1 && args[0] is IConvertible)
-                kept = state.Get(name + " " + Convert.ToString(args[0], System.Globalization.CultureInfo.InvariantCulture), returnType);
-            return kept ?? state.Get(name, returnType) ?? state.Answer(returnType);
+                kept = account.Get(name + " " + Convert.ToString(args[0], System.Globalization.CultureInfo.InvariantCulture), returnType);
+            return kept ?? account.Get(name, returnType) ?? account.Answer(returnType);
         }
 
         /// <summary>
