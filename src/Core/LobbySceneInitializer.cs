@@ -26,6 +26,8 @@ public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 	const int CompetitionModes = 10;
 	// The guild's contents its own tab shows: tower, giant boss, fortress, guild battle.
 	const int GuildContents = 4;
+	// The visit's bottom menu's places: the hero, the friend request and the guild.
+	const int VisitButtons = 3;
 
 	public void InitializeScene()
 	{
@@ -42,6 +44,15 @@ public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 		PatchSceneInitializer.MakeSceneObject(SceneName, typeof(UIPanel_TopMenu));
 		PatchSceneInitializer.MakeSceneObject(SceneName, typeof(UIPanel_BottomMenu));
 		PatchSceneInitializer.MakeSceneObject(SceneName, typeof(UIPanel_Story));
+		// The visit's top and bottom menus, hidden until a visit shows them.
+		UIPanel_BottomMenu_Visit visitMenu = (UIPanel_BottomMenu_Visit)PatchSceneInitializer.ScenePrefab(SceneName, typeof(UIPanel_BottomMenu_Visit));
+		visitMenu.button_positions = new Transform[VisitButtons];
+		for (int position = 0; position < VisitButtons; position++)
+		{
+			visitMenu.button_positions[position] = visitMenu.transform.Find("Position_" + position);
+		}
+		PatchSceneInitializer.MakeSceneObject(SceneName, typeof(UIPanel_TopMenu_Visit)).gameObject.SetActive(false);
+		PatchSceneInitializer.MakeSceneObject(SceneName, typeof(UIPanel_BottomMenu_Visit)).gameObject.SetActive(false);
 		PatchSceneInitializer.MakeSceneObject(SceneName, typeof(HeroPreviewCameraControl));
 		// The chat: the listener of its socket and the chat notice line, on one object.
 		PatchSceneInitializer.ScenePrefab(SceneName, typeof(BestHttpChattingListener)).GetComponent<UIChatting>();
@@ -145,8 +156,19 @@ public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 		{
 			ListItem<UIMailInfo>(NGUITools.FindInParents<UIPanel>(grid).gameObject);
 		}
-		// The guild join screen's tabs sorting the recommended guilds: by level, then free to join.
-		UIGuild_Join guildJoin = ScreenPrefab<UIPanel_Guild>().GetComponent<UIGuild_Join>();
+		// The guild screen's tabs (join, foundation), each sending its choice to the screen, which
+		// checks the join tab at its start; the join tab's recommended guilds, each an item of its
+		// own, and its tabs sorting them: by level, then free to join.
+		UIPanel_Guild guildScreen = ScreenPrefab<UIPanel_Guild>();
+		guildScreen.Radio_Guild_Join.eventReceiver = guildScreen.gameObject;
+		guildScreen.Radio_Guild_Join.functionName = "OnClick_Radio_Guild_Join";
+		guildScreen.Radio_Guild_Join.startsChecked = false;
+		guildScreen.Radio_Guild_Foundation.eventReceiver = guildScreen.gameObject;
+		guildScreen.Radio_Guild_Foundation.functionName = "OnClick_Radio_Guild_Foundation";
+		guildScreen.Radio_Guild_Foundation.startsChecked = false;
+		UIGuild_Join guildJoin = guildScreen.GetComponent<UIGuild_Join>();
+		ListItem<UIItem_GuildInfo_Recommend>(guildJoin.m_DraggablePanel_Recommend.gameObject);
+		guildJoin.m_DraggablePanel_Recommend.ItemRoot = guildJoin.m_Grid_Recommend.transform;
 		string[] sorts = { "OnCheck_RecommendGuild_LevelSort", "OnCheck_RecommendGuild_FreeJoinSort" };
 		guildJoin.m_Tab_Recommend = new UICheckbox[sorts.Length];
 		for (int tab = 0; tab < sorts.Length; tab++)
@@ -316,9 +338,10 @@ public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 	}
 
 	/// <summary>
-	/// A hero's equipment setting, a slot for each kind of item, with the list of the hero's
-	/// details beside them; and the equipment inventory's list, whose sort tabs (weapons, armour,
-	/// accessories, manufacture) fill it from the first, checked at the start.
+	/// A hero's equipment setting, a slot for each kind of item (its button sending the slot's tap),
+	/// with the list of the hero's details beside them; and the equipment inventory's list, whose
+	/// sort tabs (weapons, armour, accessories, manufacture) fill it from the first, checked at the
+	/// start; then the enchant and manufacture screens.
 	/// </summary>
 	static void WireEquipItemScreens()
 	{
@@ -330,8 +353,12 @@ public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 		}
 		ListItem<UIItem_Detail>(setting.Panel_Detail_Left.DragPanel);
 
+		foreach (UIItem_EquipItemSlot slot in setting.m_EquipItemSlotInfoList)
+			WireButton(slot.Button_EquipItem, slot.gameObject, "OnClick_EquipItemSlot");
+
 		UIPanel_EquipItemInventory inventory = ScreenPrefab<UIPanel_EquipItemInventory>();
 		ListItem<UIItem_EquipItem>(inventory.DragPanel);
+		ListRows(inventory.DragPanel, inventory.Grid);
 		UIPanel_EquipItemInvenSort sort = inventory.panel_EquipItemInvenSort;
 		string[] tabs = { "OnClick_Radio_Weapon", "OnClick_Radio_Defensive", "OnClick_Radio_Accessory", "OnClick_Radio_Manufacture" };
 		for (int tab = 0; tab < tabs.Length; tab++)
@@ -341,6 +368,7 @@ public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 			sortTab.functionName = tabs[tab];
 			sortTab.startsChecked = tab == 0;
 		}
+		WireEquipItemEnchant();
 	}
 
 	/// <summary>
@@ -356,11 +384,30 @@ public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 			WireList(rune.runeClass_big.StarList, rune.runeClass_big.transform, "Star_", RuneStars);
 		}
 		WireRuneSetting(ScreenPrefab<UIPanel_RuneSetting>());
+		WireRuneConvert(ScreenPrefab<UIPanel_RuneConvert>());
+
+		// The rune lists beside the rune setting and the rune convert screen, and the popups that
+		// show a rune with its stars.
+		UIPanel_RuneInventory inventory = ScreenPrefab<UIPanel_RuneInventory>();
+		UIItem_Rune item = ListItem<UIItem_Rune>(inventory.DragPanel);
+		WireRuneStars(item.runeClass, item.runeClass_big);
+		ListRows(inventory.DragPanel, inventory.Grid);
+		UIPanel_RuneConvertInventory convertInventory = ScreenPrefab<UIPanel_RuneConvertInventory>();
+		UIItem_RuneConvert convertItem = ListItem<UIItem_RuneConvert>(convertInventory.DragPanel);
+		WireRuneStars(convertItem.runeClass, convertItem.runeClass_big);
+		ListRows(convertInventory.DragPanel, convertInventory.Grid);
+		UIPanel_RuneInfo_Popup info = ScreenPrefab<UIPanel_RuneInfo_Popup>();
+		WireRuneStars(info.runeClass, info.runeClass_big);
+		UIPanel_Rooting_Item_Popup rooting = ScreenPrefab<UIPanel_Rooting_Item_Popup>();
+		WireRuneStars(rooting.runeClass, rooting.runeClass_big);
+		UIPanel_RuneConvertInfo_Popup convertInfo = ScreenPrefab<UIPanel_RuneConvertInfo_Popup>();
+		WireRuneStars(convertInfo.runeClass, convertInfo.runeClass_big);
 	}
 
 	/// <summary>
 	/// A hero's rune slots, three of each colour (red, green, blue, then gold), numbered in that
-	/// order, each with its lock's picture, and the list of the hero's details beside them.
+	/// order, each with its lock's picture and its buttons, and the list of the hero's details
+	/// beside them.
 	/// </summary>
 	static void WireRuneSetting(UIPanel_RuneSetting runeSetting)
 	{
@@ -374,6 +421,10 @@ public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 			runeSlot.eType = colours[slot / SlotsOfAColour];
 			WireList(runeSlot.runeClass.StarList, runeSlot.runeClass.transform, "Star_", RuneStars);
 			runeSetting.m_textureList.Add(runeSlot.RuneLock.GetComponent<UITextureFromAssetBundle>());
+			// The slot's rune button, and its empty button shown while a rune of its colour is
+			// being placed.
+			WireButton(runeSlot.Button_Rune, runeSlot.gameObject, "OnClick_RuneSlot");
+			WireButton(runeSlot.Button_RuneEmpty, runeSlot.gameObject, "OnClick_RuneSlotEmpty");
 		}
 		ListItem<UIItem_Detail>(runeSetting.Panel_Detail_Left.DragPanel);
 	}
