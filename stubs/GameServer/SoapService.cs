@@ -104,7 +104,8 @@ namespace GameServer
             if (name.StartsWith("SP_CALL_RAW", StringComparison.Ordinal) && args.Length == 2)
                 return RawCall(service, (byte[])args[0], (string)args[1]);
             if (name == "PUB_KEY")
-                return serverKey.ToXmlString(false);
+                lock (serverKey)
+                    return serverKey.ToXmlString(false);
             // A plain request naming its user (i_user_no) is that user's account's; another, the top level's.
             GameState account = null;
             for (int i = 0; i < args.Length && account == null; i++)
@@ -139,7 +140,10 @@ namespace GameServer
             Type requestType = op.Method.GetParameters()[0].ParameterType;
             // CryptoFacade.OpenRequest(request, inputType, serverKey, out key, out sessionNo)
             object[] open = { input, requestType, serverKey, null, 0L };
-            object request = openRequest.Invoke(null, open);
+            object request;
+            // The server's key opens one request at a time (two Players log in at once).
+            lock (serverKey)
+                request = openRequest.Invoke(null, open);
             GameState account;
             if ((long)open[4] == 0)
             {
