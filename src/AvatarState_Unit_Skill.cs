@@ -23,6 +23,8 @@ public class AvatarState_Unit_Skill : AvatarState
     public override void OnEnterState(params object[] i_listParams)
     {
         base.OnEnterState(i_listParams);
+        // The base hands on to the parameterless entry, which finishes a skill given none.
+        m_isComplete = false;
 
         ParamReader pr = new ParamReader(i_listParams);
         // A missing or non-int parameter 0 falls back to index 0, so the lookup can still fail and

@@ -24,18 +24,20 @@ public class ModeTests
             Click(GameObject.Find("Stage_1"));
             BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_StageInfo>());
             Assert.Equal(1, Player_Info.instance.CurrentLevelInfo.StageID);
-            PanelRoot.Get<UIPanel_StageInfo>().SendMessage("OnClick_Button_Start");
-            BootWorld.Run(3000, () => Level.instance != null && Level.instance.state == Level.eState.InLevel);
-            bool ended = GameWorld.RunFrames(3000, () => Level.instance.state == Level.eState.EndLevel);
-            var av = AvatarManager.instance.avatarEnumerator;
-            while (av.MoveNext()) Console.WriteLine("DBG avatar " + av.Current.Value.Group + " " + av.Current.Value.transform.position + " hp " + av.Current.Value.formula.currentStatus.hp + " ctl " + av.Current.Value.avatarController + " " + av.Current.Value.avatarController.stateCurrent + " pause " + av.Current.Value.pause + " cpause " + av.Current.Value.avatarController.Pause + " active " + av.Current.Value.gameObject.activeInHierarchy + " en " + av.Current.Value.enabled);
-            var pl = AvatarManager.instance.avatarPlayer;
-            Console.WriteLine("DBG target " + pl.SelectAvatar(2f, Action_Info.eGroup.enemy) + " skills " + pl.formula.currentStatus.playHeroInfo.recordHeroInfo.ComboAttackList.Length + " ai " + pl.formula.currentStatus.playHeroInfo.recordHeroInfo.AIInfo);
-            pl.avatarController.Update();
-            Console.WriteLine("DBG after update " + pl.avatarController.stateCurrent + " " + pl.stateCurrent);
-            EngineLoop.Step();
-            Console.WriteLine("DBG after step " + pl.avatarController.stateCurrent + " " + pl.stateCurrent);
-            Console.WriteLine("DBG ended " + ended + " enemyleader " + AvatarManager.instance.avatarEnemyLeader + " player " + AvatarManager.instance.avatarPlayer.stateCurrent + " result " + Level.instance.result);
+            // Its start takes the stamina and plays the stage with the party: the party's leader
+            // fights the stage's goblin by itself to the level's win, whose reward shows; the
+            // reward's exit and the clear result's go back to the lobby with the stage cleared.
+            Tap(PanelRoot.Get<UIPanel_StageInfo>().gameObject, "OnClick_Button_Start");
+            BootWorld.Run(3000, () => Application.loadedLevelName == "Level");
+            BootWorld.Run(6000, () => PanelRoot.Get<UIPanel_Level_Reward>() != null);
+            Assert.Equal(Level.eResult.Success, Level.instance.result);
+            UIPanel_Level_Reward reward = PanelRoot.Get<UIPanel_Level_Reward>();
+            BootWorld.Run(3000, () => { Click(reward.m_RewardCardList[0].gameObject); return reward.buttons.activeSelf; });
+            Click(reward.buttons.transform.Find("Button_Exit").gameObject);
+            BootWorld.Run(3000, () => PanelRoot.Get<UIPanel_Level_ClearResult>() != null);
+            Click(PanelRoot.Get<UIPanel_Level_ClearResult>().buttons.transform.Find("Button_Exit").gameObject);
+            BootWorld.Run(3000, () => Application.loadedLevelName == "Character_select" && LobbyState("isStarted"));
+            Assert.True(StageManager.instance.FinedStageAllGroup(1).isClear);
         }
     }
 

@@ -194,8 +194,8 @@ public class Avatar : MonoBehaviour
 	//------------------------------------------------------------------------------------------
 	public virtual void Update()
 	{
-		if (m_isPause) return;
-
+		// The running actions play on while the avatar is paused (a level's start casts the
+		// leader's skill with its avatars paused and waits for it); the controller does not.
 		if (m_dictionaryCurrentActions.Count > 0)
 		{
 			m_listActionTick.Clear();
@@ -212,6 +212,8 @@ public class Avatar : MonoBehaviour
 				}
 			}
 		}
+
+		if (m_isPause) return;
 
 		if (null != m_avatarController)
 		{

@@ -30,6 +30,8 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 
 	// The battle tutorial's own party, heroes of the shipped hero table: the knight leading, the priest.
 	static readonly int[] TutorialHeroes = { 1001, 1002 };
+	// A figure's clip of an action that names no exit time.
+	const float FigureClipLength = 0.5f;
 	// An appear entry that is a stage's reward, not a monster (UIPanel_StageInfo.SlotType.reward).
 	const int AppearReward = 2;
 
@@ -361,6 +363,54 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 		foreach (GameKernel.IRecord record in GameKernel.GameDatabase.FindTable("Table_Hero_Info").Values)
 		{
 			WireUnit(((Record_Hero_Info)record).BasePrefabName, typeof(Avatar_Unit));
+			WireFigure((Record_Hero_Info)record);
+		}
+	}
+
+	/// <summary>
+	/// A hero's figure with a clip for each animation its skills' actions play, as long as the
+	/// action runs (its exit time), whose event half way hands the figure the action's hit
+	/// ("activate"). The prefab is wired once.
+	/// </summary>
+	static void WireFigure(Record_Hero_Info hero)
+	{
+		if (string.IsNullOrEmpty(hero.FigurePrefabName))
+		{
+			return;
+		}
+		GameObject prefab = (GameObject)Resources.Load(hero.FigurePrefabName, typeof(GameObject));
+		if (prefab.GetComponents<Figure>().Length > 0)
+		{
+			return;
+		}
+		prefab.GetComponent<Figure>();
+		Animation animation = prefab.GetComponent<Animation>();
+		System.Collections.Generic.List<Hero_Skill_Info> skills = new System.Collections.Generic.List<Hero_Skill_Info>(hero.ComboAttackList ?? new Hero_Skill_Info[0]);
+		skills.AddRange(hero.HeroSkillList ?? new Hero_Skill_Info[0]);
+		skills.Add(hero.HeroLeaderSkill);
+		skills.Add(hero.HeroTagSkill);
+		foreach (Hero_Skill_Info skill in skills)
+		{
+			if (skill == null || skill.recordSkillInfo == null)
+			{
+				continue;
+			}
+			foreach (Action_Info action in skill.recordSkillInfo.ActionList)
+			{
+				if (string.IsNullOrEmpty(action.AnimationName))
+				{
+					continue;
+				}
+				AnimationClip clip = new AnimationClip();
+				clip.name = action.AnimationName;
+				clip.length = (float)action.ExitTime > 0f ? (float)action.ExitTime : FigureClipLength;
+				AnimationEvent hit = new AnimationEvent();
+				hit.time = clip.length / 2f;
+				hit.functionName = "OnFigureEvent_Animation";
+				hit.stringParameter = "activate";
+				clip.AddEvent(hit);
+				animation.AddClip(clip, action.AnimationName);
+			}
 		}
 	}
 

@@ -17,13 +17,13 @@ public partial class LobbySceneInitializer
 	}
 
 	/// <summary>
-	/// A page of the world map (its prefab, loaded by its name as the map loads it) holding a flag
+	/// A page of the world map (its prefab, named by the world map table) holding a flag
 	/// for each stage of its world (the stage group of its difficulty) within its stage range, named
 	/// by the stage; a flag is its own button, whose tap selects its stage. The prefab is wired once.
 	/// </summary>
 	static void WireWorldPart(Record_WorldPart part)
 	{
-		GameObject page = (GameObject)Resources.Load(part.PrefabName, typeof(Object));
+		GameObject page = (GameObject)Resources.Load(part.PrefabName, typeof(GameObject));
 		Transform flags = page.GetComponent<UINode_WorldMapPart>().GetFlagObject().transform;
 		Record_Level_Info world = GameKernel.GameDatabase.FindRecord("Table_Level_Info", (int)part.Difficulty) as Record_Level_Info;
 		if (world == null || flags.childCount > 0)

@@ -1,5 +1,6 @@
-// Stand-in of Unity's engine: Animation, AnimationState, AnimationClip, AnimationCurve. Clips are
-// missing art: a state plays over its clip's length on the frame loop; a blank clip is 0 s long.
+// Stand-in of Unity's engine: Animation, AnimationState, AnimationClip, AnimationEvent, AnimationCurve.
+// Clips are missing art: a state plays over its clip's length on the frame loop, sending the clip's
+// events as it passes them; a blank clip is 0 s long.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -9,8 +10,19 @@ namespace UnityEngine
     public sealed class AnimationClip : Object
     {
         float m_length;
+        readonly List<AnimationEvent> m_events = new List<AnimationEvent>();
         public float length { get { return m_length; } set { m_length = value; } }
         public WrapMode wrapMode { get; set; }
+        public AnimationEvent[] events { get { return m_events.ToArray(); } }
+        public void AddEvent(AnimationEvent evt) { m_events.Add(evt); }
+    }
+
+    /// <summary>A clip's event: at its time the playing animation sends the function, with the string, to its object.</summary>
+    public sealed class AnimationEvent
+    {
+        public float time { get; set; }
+        public string functionName { get; set; }
+        public string stringParameter { get; set; }
     }
 
     public sealed class AnimationState
@@ -19,6 +31,8 @@ namespace UnityEngine
         internal readonly AnimationClip m_clip;
         internal float m_startTime;
         internal bool m_playing;
+        // How far into the clip its events have been sent (below 0 until its first frame).
+        internal float m_eventsSentTo = -1f;
 
         internal AnimationState(Animation owner, string name, AnimationClip clip)
         {
@@ -81,7 +95,12 @@ namespace UnityEngine
         AnimationState State(string name)
         {
             AnimationState s;
-            if (!m_states.TryGetValue(name, out s) && gameObject != null && gameObject.m_placeholder)
+            if (!m_states.TryGetValue(name, out s))
+            {
+                AnimationClip added = m_clips.Find(c => c.name == name);
+                if (added != null) m_states[name] = s = new AnimationState(this, name, added);
+            }
+            if (s == null && gameObject != null && gameObject.m_placeholder)
             {
                 AnimationClip blank = new AnimationClip();
                 blank.name = name;
@@ -108,7 +127,30 @@ namespace UnityEngine
                 if (other != s && (mode == PlayMode.StopAll || other.layer == s.layer)) other.m_playing = false;
             s.m_playing = true;
             s.m_startTime = Time.time;
+            s.m_eventsSentTo = -1f;
             return true;
+        }
+        // The clips added to the animation, kept (and copied with it) as Unity serializes them.
+        readonly List<AnimationClip> m_clips = new List<AnimationClip>();
+        public void AddClip(AnimationClip clip, string newName)
+        {
+            clip.name = newName;
+            m_clips.Add(clip);
+            m_states[newName] = new AnimationState(this, newName, clip);
+        }
+        // Each frame (the engine loop's update) a playing clip sends the events it has passed since
+        // the last, up to its end.
+        internal void SendEvents()
+        {
+            foreach (AnimationState s in new List<AnimationState>(m_states.Values))
+            {
+                if (!s.m_playing) continue;
+                float to = Math.Min(s.time, s.length);
+                foreach (AnimationEvent evt in s.m_clip.events)
+                    if (s.m_playing && evt.time > s.m_eventsSentTo && evt.time <= to)
+                        gameObject.SendMessage(evt.functionName, evt.stringParameter, SendMessageOptions.DontRequireReceiver);
+                s.m_eventsSentTo = to;
+            }
         }
 
         public void CrossFade(string animation) { Play(animation); }

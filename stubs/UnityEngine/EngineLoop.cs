@@ -152,7 +152,11 @@ namespace UnityEngine
         static void Broadcast(string message, bool startedOnly)
         {
             foreach (Behaviour b in Behaviours(startedOnly))
-                if (b.m_onEnableCalled && !b.m_destroyed) Messages.Call(b, message);
+            {
+                if (!b.m_onEnableCalled || b.m_destroyed) continue;
+                if (b is Animation && message == "Update") ((Animation)b).SendEvents();
+                else Messages.Call(b, message);
+            }
         }
 
         // ---- Destroy ----
