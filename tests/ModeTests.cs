@@ -41,6 +41,23 @@ public class ModeTests
         }
     }
 
+    [Fact]
+    public void TowerListsAFloorPerTowerStageWhoseTapSelectsIt()
+    {
+        using (var world = new BootWorld("modetower"))
+        {
+            EnterLobby(world, Account);
+            Tap(LobbyStateObject(), "OnOpenTower");
+            BootWorld.Run(900, () => GameObject.Find("TowerFloor_002") != null);
+            Assert.NotNull(GameObject.Find("TowerFloor_001"));
+
+            // The first floor is the one to play: its tap selects it.
+            GameObject floor = GameObject.Find("TowerFloor_001");
+            Type node = typeof(RootScript).Assembly.GetType("UINode_TowerFloor");
+            BootWorld.Run(300, () => { Click(floor.transform.Find("OnButtonClick").gameObject); return (bool)node.GetProperty("isSelected").GetValue(floor.GetComponent(node), null); });
+        }
+    }
+
     static string FindUp(string relative)
     {
         for (string dir = AppDomain.CurrentDomain.BaseDirectory; !string.IsNullOrEmpty(dir); dir = Path.GetDirectoryName(dir))
@@ -65,6 +82,11 @@ public class ModeTests
     {
         UITouchBlocker.Unlock();
         receiver.SendMessage(message, SendMessageOptions.RequireReceiver);
+    }
+
+    static GameObject LobbyStateObject()
+    {
+        return ((Component)UnityEngine.Object.FindObjectOfType(typeof(RootScript).Assembly.GetType("SceneState_SelectChar"))).gameObject;
     }
 
     static bool LobbyState(string flag)

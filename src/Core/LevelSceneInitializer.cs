@@ -30,6 +30,8 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 
 	// The battle tutorial's own party, heroes of the shipped hero table: the knight leading, the priest.
 	static readonly int[] TutorialHeroes = { 1001, 1002 };
+	// The wave level's tables of waves, by difficulty.
+	static readonly string[] WaveTables = { "Table_InfiniteWave_Info_Normal", "Table_InfiniteWave_Info_Hard", "Table_InfiniteWave_Info_VeryHard", "Table_InfiniteWave_Info_FinalityHard" };
 	// A figure's clip of an action that names no exit time.
 	const float FigureClipLength = 0.5f;
 	// An appear entry that is a stage's reward, not a monster (UIPanel_StageInfo.SlotType.reward).
@@ -81,12 +83,17 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 		System.Type levelType = LevelType(stageInfo);
 		Level level = (Level)PatchSceneInitializer.ScenePrefab(stageScene, levelType);
 		WireLevel(level, stageInfo);
+		if (level is Level_InfiniteWave)
+		{
+			WireWaves(level);
+		}
 		PatchSceneInitializer.MakeSceneObject(stageScene, levelType);
 	}
 
 	/// <summary>
 	/// The level a stage's scene holds: the battle tutorial's stage, a mode's stage (as the screen
-	/// that started it marked the mode), a net raid's stage (100000 plus the raid's index), else a
+	/// that started it marked the mode; the siege's under dungeon is the siege mode opened on its
+	/// dungeon), a net raid's stage (100000 plus the raid's index), else a
 	/// world map stage.
 	/// </summary>
 	static System.Type LevelType(Stage_Info stageInfo)
@@ -97,6 +104,7 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 		if (StartLevel_Info.monsterArenaMode) return typeof(Level_MonsterArena);
 		if (StartLevel_Info.friendMatchMode) return typeof(Level_FriendMatch);
 		if (StartLevel_Info.guildBattleMode) return typeof(Level_GuildBattle);
+		if (StartLevel_Info.guildSiegeBattleMode && StartLevel_Info.guildUnderDungeonOpen) return typeof(Level_UnderDungeon);
 		if (StartLevel_Info.guildSiegeBattleMode) return typeof(Level_SiegeBattle);
 		if (StartLevel_Info.totalBattleMode) return typeof(Level_TotalBattle);
 		if (StartLevel_Info.towerMode) return typeof(Level_Tower);
@@ -343,6 +351,32 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 			if ((int)appear.AppearType != AppearReward)
 			{
 				design.Find("Spawner_" + spawner++).GetComponent<LevelObject_AvatarSpawner>().heroIndex = (int)appear.Index;
+			}
+		}
+	}
+
+	/// <summary>
+	/// The wave level's designs, one a wave (Design_1, Design_2, ...) for each wave the wave tables
+	/// list, with a spawner of each hero the wave loads.
+	/// </summary>
+	static void WireWaves(Level level)
+	{
+		Transform designs = level.transform.Find("LevelDesignManager");
+		foreach (string table in WaveTables)
+		{
+			foreach (GameKernel.IRecord record in GameKernel.GameDatabase.FindTable(table).Values)
+			{
+				Record_InfiniteWave_info wave = (Record_InfiniteWave_info)record;
+				Transform design = designs.Find("Design_" + wave.Index);
+				design.GetComponent<LevelDesign>();
+				if (design.GetComponentsInChildren<LevelObject_AvatarSpawner>(true).Length > 0 || wave.loadHeros == null)
+				{
+					continue;
+				}
+				for (int spawner = 0; spawner < wave.loadHeros.Length; spawner++)
+				{
+					design.Find("Spawner_" + spawner).GetComponent<LevelObject_AvatarSpawner>().heroIndex = wave.loadHeros[spawner].Index;
+				}
 			}
 		}
 	}

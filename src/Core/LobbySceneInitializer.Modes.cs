@@ -2,9 +2,8 @@ using System.Reflection;
 using UnityEngine;
 
 /// <summary>
-/// The lobby's mode screens: the world map's pages with their stage flags, and the parts of the
-/// other modes' screens (tower, wave, daily mission, attribute dungeon, total battle) that their
-/// prefabs hold.
+/// The lobby's mode screens: the world map's pages with their stage flags and the tower's floors,
+/// as their prefabs hold them.
 /// </summary>
 public partial class LobbySceneInitializer
 {
@@ -13,6 +12,47 @@ public partial class LobbySceneInitializer
 		foreach (GameKernel.IRecord record in GameKernel.GameDatabase.FindTable("Table_WorldMap").Values)
 		{
 			WireWorldPart((Record_WorldPart)record);
+		}
+		WireTowerFloors(ScreenPrefab<UIPanel_TowerFloors>());
+	}
+
+	/// <summary>
+	/// The tower's floors: a floor is a prefab of its own (in place of the blank part the screen's
+	/// prefab made for it), made in the floors' grid, whose reward icon is drawn from an atlas holding each reward icon the
+	/// tower reward table names. The prefab is wired once.
+	/// </summary>
+	static void WireTowerFloors(UIPanel_TowerFloors floors)
+	{
+		FieldInfo prefabField = typeof(UIPanel_TowerFloors).GetField("prefabFloor", BindingFlags.Instance | BindingFlags.NonPublic);
+		GameObject floor = (GameObject)prefabField.GetValue(floors);
+		if (floor.transform.parent == null)
+		{
+			return;
+		}
+		Object.DestroyImmediate(floor, true);
+		// The floors' grid holds only the floors made in it (the screen looks each floor up there
+		// by its name before it makes it).
+		FieldInfo gridField = typeof(UIPanel_TowerFloors).GetField("gridFloors", BindingFlags.Instance | BindingFlags.NonPublic);
+		UIGrid blankGrid = (UIGrid)gridField.GetValue(floors);
+		GameObject grid = new GameObject(blankGrid.name);
+		grid.transform.parent = blankGrid.transform.parent;
+		Object.DestroyImmediate(blankGrid.gameObject, true);
+		gridField.SetValue(floors, grid.AddComponent<UIGrid>());
+		floor = (GameObject)Resources.Load("Prefabs/UI/Item/" + typeof(UINode_TowerFloor).Name, typeof(GameObject));
+		prefabField.SetValue(floors, floor);
+		UISprite rewardIcon = (UISprite)typeof(UINode_TowerFloor).GetField("spriteRewardIcon", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(floor.GetComponent<UINode_TowerFloor>());
+		rewardIcon.atlas = ((GameObject)Resources.Load("Prefabs/UI/Atlas/TowerReward", typeof(GameObject))).GetComponent<UIAtlas>();
+		foreach (GameKernel.IRecord record in GameKernel.GameDatabase.FindTable("Table_TowerReward").Values)
+		{
+			foreach (TowerReward_Group group in ((Record_TowerReward_Info)record).TowerRewardGroup)
+			{
+				if (rewardIcon.atlas.GetSprite(group.RewardIcon) == null)
+				{
+					UIAtlas.Sprite sprite = new UIAtlas.Sprite();
+					sprite.name = group.RewardIcon;
+					rewardIcon.atlas.spriteList.Add(sprite);
+				}
+			}
 		}
 	}
 
