@@ -180,8 +180,8 @@ public class CommerceJobTests
     }
 
     // The store from the lobby of an account with 100 gems and 1,000 gold
-    // (stubs/GameServer/accounts/store.json), opened as its button does; what the server answers a
-    // purchase with (the totals after it, the drawn hero or rune) is kept before the tap.
+    // (stubs/GameServer/accounts/store.json), opened as its button does; the account keeps what the
+    // server answers a purchase with (the totals after it, the drawn hero or rune).
 
     [Fact]
     public void StoreHeroAndRuneDrawsShowTheirResultAndTheNextTapWorks()
@@ -189,7 +189,8 @@ public class CommerceJobTests
         using (var world = new BootWorld("storedraws"))
         {
             UIPanel_Store store = OpenStore(world);
-            world.Server.State.Load("{\"cur_gem\": 70, \"char_no\": 502, \"char_index\": 1002}");
+            // The hero the server draws (the lobby's requests keep other heroes' numbers).
+            world.Server.State.Load("{\"char_no\": 502, \"char_index\": 1002}");
             ArenaScreenTests.Tap(UnityEngine.Object.FindObjectOfType<UIGachaHero_ShopItem>().gameObject, "OnClick_GachaHero");
             Accept<UIPanel_Message_YesNo_UseGem>();
             BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Rooting_Hero_Popup>() && Player_Info.instance.IsUseTouch());
@@ -200,7 +201,6 @@ public class CommerceJobTests
 
             UICamera.Click(store.Radio_Rune.gameObject);
             BootWorld.Run(300, () => Goods<UIGachaRune_ShopItem>(ShopItem.eType.HighRGBRune) != null);
-            world.Server.State.Load("{\"cur_gemstone\": 50, \"rune_index\": 101, \"cur_rune_count\": 1}");
             ArenaScreenTests.Tap(Goods<UIGachaRune_ShopItem>(ShopItem.eType.HighRGBRune).gameObject, "OnClick_GachaRune");
             Accept<UIPanel_Message_YesNo_UseGem>();
             BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Rooting_Item_Popup>() && Player_Info.instance.IsUseTouch());
@@ -218,26 +218,23 @@ public class CommerceJobTests
             UICamera.Click(store.Radio_Gold.gameObject);
             BootWorld.Run(300, () => Goods<UIGold_ShopItem>() != null);
             // A pile of 10,000 gold shows the smallest pile's picture.
-            Assert.True(Goods<UIGold_ShopItem>().sprite_GoldList[0].activeSelf);
-            world.Server.State.Load("{\"cur_money\": 11000, \"cur_gem_stone\": 90}");
-            ArenaScreenTests.Tap(Goods<UIGold_ShopItem>().gameObject, "OnClick_BuyGold");
+            Assert.True(GoldPile(10).sprite_GoldList[0].activeSelf);
+            ArenaScreenTests.Tap(GoldPile(10).gameObject, "OnClick_BuyGold");
             Accept<UIPanel_Message_YesNo_UseGem>();
             BootWorld.Run(300, () => Player_Info.instance.Gold == 11000);
-            Assert.Equal(90u, Player_Info.instance.Gem);
+            Assert.Equal(40u, Player_Info.instance.Gem);
 
             UICamera.Click(store.Radio_Function.gameObject);
             BootWorld.Run(300, () => Goods<UIFunction_ShopItem>(ShopItem.eType.Stamina) != null);
-            world.Server.State.Load("{\"cur_play_coin\": 20, \"cur_gem_stone\": 85}");
             ArenaScreenTests.Tap(Goods<UIFunction_ShopItem>(ShopItem.eType.Stamina).gameObject, "OnClick_BuyFunction");
             Accept<UIPanel_Store_StaminaRecovery>();
             BootWorld.Run(300, () => Player_Info.instance.GetPlayCoin(PlayCoin.PlayCoinType.Mission).Current == 20);
-            Assert.Equal(85u, Player_Info.instance.Gem);
+            Assert.Equal(40u, Player_Info.instance.Gem);
             PanelRoot.Hide<UIPanel_Message_Notice>();
 
-            // Too few gems: the gold pile is refused with the offer of the gem store, and nothing is asked of the server.
-            Player_Info.instance.Gem = 5;
+            // Too few gems for the big pile (60 of the 40 left): refused with the offer of the gem store.
             UICamera.Click(store.Radio_Gold.gameObject);
-            ArenaScreenTests.Tap(Goods<UIGold_ShopItem>().gameObject, "OnClick_BuyGold");
+            ArenaScreenTests.Tap(GoldPile(60).gameObject, "OnClick_BuyGold");
             Assert.True(PanelRoot.Contains<UIPanel_Message_YesNo>());
             Assert.False(PanelRoot.Contains<UIPanel_Message_YesNo_UseGem>() && PanelRoot.Get<UIPanel_Message_YesNo_UseGem>().gameObject.activeSelf);
             PanelRoot.Hide<UIPanel_Message_YesNo>();
@@ -247,7 +244,7 @@ public class CommerceJobTests
             BootWorld.Run(300, () => Goods<UIGem_ShopItem>() != null);
             ArenaScreenTests.Tap(Goods<UIGem_ShopItem>().gameObject, "OnClick_BuyGem");
             BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Message_Confirm>());
-            Assert.Equal(5u, Player_Info.instance.Gem);
+            Assert.Equal(40u, Player_Info.instance.Gem);
         }
     }
 
@@ -265,12 +262,11 @@ public class CommerceJobTests
             Assert.Equal(1002, (int)choice.heroInfo.index);
             ArenaScreenTests.Tap(choice.gameObject, "OnClickItem");
             Assert.False(PanelRoot.Get<UIPanel_SoulStoneSelectGacha>().IsHeroSelectedEmpty);
-
-            world.Server.State.Load("{\"current_soul_stone\": 90, \"char_no\": 503, \"char_index\": 1002}");
+            world.Server.State.Load("{\"char_no\": 502, \"char_index\": 1002}");
             ArenaScreenTests.Tap(PanelRoot.Get<UIPanel_SoulStoneSelectGacha>().gameObject, "OnClick_Gacha");
             BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_SoulStone_Result_Popup>() && Player_Info.instance.IsUseTouch());
             Assert.StartsWith("[ffff00]Lv.1[-] ", PanelRoot.Get<UIPanel_SoulStone_Result_Popup>().label_LvnName.text);
-            Assert.Equal(1002, (int)Player_Info.instance.FindHero(503).index);
+            Assert.Equal(1002, (int)Player_Info.instance.FindHero(502).index);
             Assert.Equal(90u, Player_Info.instance.SoulStone);
         }
     }
@@ -289,6 +285,11 @@ public class CommerceJobTests
     {
         BootWorld.Run(60, () => PanelRoot.Contains<T>());
         ArenaScreenTests.Tap(PanelRoot.Get<T>().gameObject, "OnClick_Accept");
+    }
+
+    static UIGold_ShopItem GoldPile(int price)
+    {
+        return Array.Find(UnityEngine.Object.FindObjectsOfType<UIGold_ShopItem>(), row => row.shopItemInfo.Price == price);
     }
 
     /// <summary>A row of the store's shown goods (of the kind, if one is named); null until it shows.</summary>
