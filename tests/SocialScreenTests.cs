@@ -172,11 +172,10 @@ public class SocialScreenTests
     [Fact]
     public void HallOfHeroesListsTheRankersTheRankServiceKeeps()
     {
-        // The season a day from its end, and the story mode's rankers Kim and Han.
         using (var world = new BootWorld("socialhall"))
         {
-            EnterLobby(world, "friends.json", "\"remain_sec\":86400,\"Data\":[{\"rank\":1,\"userIdx\":2000002,\"score\":30,\"opt\":\"1|1001|12|Kim\"},"
-                + "{\"rank\":2,\"userIdx\":2000004,\"score\":20,\"opt\":\"1|1002|20|Han\"}]");
+            // The account's season is a week from its end, its story mode's rankers Kim and Han.
+            EnterLobby(world, "friends.json");
             Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnClick_Button_HallOfHeroes");
             // A row for each ranker, beside the user's own rank.
             Func<UIItem_HallOfHeroes_Ranking[]> rankers = () => Rows<UIItem_HallOfHeroes_Ranking>().Where(row => !row.IsMyRank && row.UserRankingInfo != null).ToArray();

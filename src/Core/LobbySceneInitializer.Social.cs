@@ -41,6 +41,7 @@ public partial class LobbySceneInitializer
 			tabs[tab].eventReceiver = community.gameObject;
 			tabs[tab].functionName = choices[tab];
 			tabs[tab].startsChecked = false;
+			tabs[tab].radioButtonRoot = community.transform;
 		}
 		foreach (GameObject content in new[] { community.KakaoFriends, community.KakaoFriendsInvite, community.GameFriends, community.GameFriendsRequest, community.KakaoFriendsLinkInvite })
 		{
@@ -117,18 +118,19 @@ public partial class LobbySceneInitializer
 	}
 
 	/// <summary>
-	/// A part's private array of tabs (which the scene's serializer fills), each a child named by
-	/// the array and its place, sending its choice to the part.
+	/// A part's private array of tabs (which the scene's serializer fills), one choice, each the
+	/// child named by its handler, sending its choice to the part.
 	/// </summary>
 	static void WireTabs(MonoBehaviour part, string field, string[] choices)
 	{
 		UICheckbox[] tabs = new UICheckbox[choices.Length];
 		for (int tab = 0; tab < choices.Length; tab++)
 		{
-			tabs[tab] = part.transform.Find(field + "_" + tab).GetComponent<UICheckbox>();
+			tabs[tab] = part.transform.Find(choices[tab]).GetComponent<UICheckbox>();
 			tabs[tab].eventReceiver = part.gameObject;
 			tabs[tab].functionName = choices[tab];
 			tabs[tab].startsChecked = false;
+			tabs[tab].radioButtonRoot = part.transform;
 		}
 		part.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(part, tabs);
 	}

@@ -163,9 +163,11 @@ public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 		guildScreen.Radio_Guild_Join.eventReceiver = guildScreen.gameObject;
 		guildScreen.Radio_Guild_Join.functionName = "OnClick_Radio_Guild_Join";
 		guildScreen.Radio_Guild_Join.startsChecked = false;
+		guildScreen.Radio_Guild_Join.radioButtonRoot = guildScreen.transform;
 		guildScreen.Radio_Guild_Foundation.eventReceiver = guildScreen.gameObject;
 		guildScreen.Radio_Guild_Foundation.functionName = "OnClick_Radio_Guild_Foundation";
 		guildScreen.Radio_Guild_Foundation.startsChecked = false;
+		guildScreen.Radio_Guild_Foundation.radioButtonRoot = guildScreen.transform;
 		UIGuild_Join guildJoin = guildScreen.GetComponent<UIGuild_Join>();
 		ListItem<UIItem_GuildInfo_Recommend>(guildJoin.m_DraggablePanel_Recommend.gameObject);
 		guildJoin.m_DraggablePanel_Recommend.ItemRoot = guildJoin.m_Grid_Recommend.transform;
@@ -207,7 +209,7 @@ public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 
 	/// <summary>
 	/// A member's guild screen: its tabs (its own guild, the guild shop, the search, the members and
-	/// the management), each sending its choice to the screen, which checks the first once shown,
+	/// the management), one choice, each sending its choice to the screen, which checks the first once shown,
 	/// and each tab's part, hidden until its tab shows it; the own guild's tab with its content
 	/// buttons' pictures (tower, giant boss, fortress, guild battle) and its board's tabs (all, the
 	/// users' board, the guild's activity).
@@ -224,6 +226,7 @@ public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 			tabs[tab].eventReceiver = guild.gameObject;
 			tabs[tab].functionName = choices[tab];
 			tabs[tab].startsChecked = false;
+			tabs[tab].radioButtonRoot = guild.transform;
 			tabParts[tab] = (UIPanel_Guild_Info.GuildTabFunction)guild.transform.Find(parts[tab].Name).GetComponent(parts[tab]);
 			tabParts[tab].gameObject.SetActive(false);
 		}
