@@ -165,7 +165,10 @@ public class SocialScreenTests
             Tap(PanelRoot.Get<UIPanel_GuildBattle>().gameObject, "OnClick_Close");
             BootWorld.Run(600, () => !PanelRoot.Contains<UIPanel_GuildBattle>());
 
+            // The castle choice loads its first page's map, marking that page.
             OpenContent("OnBtnClick_Siege", () => PanelRoot.Contains<UIPanel_Guild_SelectCastle>());
+            UIPanel_Guild_SelectCastle castles = PanelRoot.Get<UIPanel_Guild_SelectCastle>();
+            BootWorld.Run(600, () => !castles.IsLoading && castles.m_Sprite_PageButton_Activate[0].activeSelf);
         }
     }
 
@@ -187,8 +190,10 @@ public class SocialScreenTests
     /// <summary>Opens the guild from the lobby's menu and taps a content of its own tab, until its screen shows.</summary>
     static void OpenContent(string content, Func<bool> shown)
     {
-        BootWorld.Run(600, () => PanelRoot.Get<UIPanel_BottomMenu>().gameObject.activeSelf);
-        Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Guild");
+        // A content's close brings the guild back; else the lobby's menu opens it.
+        BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Guild_Info>() || PanelRoot.Get<UIPanel_BottomMenu>().gameObject.activeSelf);
+        if (!PanelRoot.Contains<UIPanel_Guild_Info>())
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Guild");
         BootWorld.Run(900, () => PanelRoot.Contains<UIPanel_Guild_Info>() && UIGuild_MyGuild_Renewal.current != null && UIGuild_MyGuild_Renewal.current.gameObject.activeInHierarchy);
         Tap(UIGuild_MyGuild_Renewal.current.gameObject, content);
         BootWorld.Run(900, shown);

@@ -13,11 +13,19 @@ public partial class LobbySceneInitializer
 	{
 		WireCommunity(ScreenPrefab<UIPanel_Community>());
 		WireGuildMember(ScreenPrefab<UIPanel_Guild_Info>());
+		// The siege's castle choice: a checkbox for each page, sending its page's choice, and the
+		// picture of the page shown.
 		UIPanel_Guild_SelectCastle castles = ScreenPrefab<UIPanel_Guild_SelectCastle>();
-		WireList(castles.m_List_checkbox_Page, castles.transform, "Checkbox_Page_", CastlePages);
-		foreach (UICheckbox page in castles.m_List_checkbox_Page)
+		castles.m_List_checkbox_Page.Clear();
+		for (int page = 0; page < CastlePages; page++)
 		{
-			page.startsChecked = false;
+			string choice = "OnClick_Button_Page_" + (page + 1);
+			UICheckbox pageBox = castles.transform.Find(choice).GetComponent<UICheckbox>();
+			pageBox.eventReceiver = castles.gameObject;
+			pageBox.functionName = choice;
+			pageBox.startsChecked = false;
+			castles.m_List_checkbox_Page.Add(pageBox);
+			castles.m_Sprite_PageButton_Activate[page] = castles.transform.Find("Sprite_PageButton_Activate_" + page).gameObject;
 		}
 		// The hall of heroes' rankers, each row with its vote ranking badge, and the user's own rank.
 		UIPanel_HallOfHeroes hallOfHeroes = ScreenPrefab<UIPanel_HallOfHeroes>();
