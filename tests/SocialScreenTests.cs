@@ -153,7 +153,9 @@ public class SocialScreenTests
         {
             string today = DateTime.Now.Date.AddHours(12).ToString("s");
             EnterLobby(world, "guild.json", "\"clanners\":[{\"user_no\":1000001,\"nick_name\":\"Local\",\"clanner_grade\":1,\"char_index\":1001,\"attend_date\":\"" + today + "\"}]");
-            OpenContent("OnBtnClick_GuildTower", () => Screen("UIPanel_GuildDungeonFloors") != null && Screen("UIPanel_GuildDungeonMenu") != null);
+            // The dungeon's floors, one for each stage of its tower (two).
+            OpenContent("OnBtnClick_GuildTower", () => Screen("UIPanel_GuildDungeonMenu") != null
+                && UnityEngine.Object.FindObjectsOfType(typeof(RootScript).Assembly.GetType("UINode_GuildDungeonFloor")).Length == 2);
             Tap(Screen("UIPanel_GuildDungeonMenu").gameObject, "OnClick_TowerExit");
             BootWorld.Run(600, () => Screen("UIPanel_GuildDungeonFloors") == null);
 

@@ -27,6 +27,14 @@ public partial class LobbySceneInitializer
 			castles.m_List_checkbox_Page.Add(pageBox);
 			castles.m_Sprite_PageButton_Activate[page] = castles.transform.Find("Sprite_PageButton_Activate_" + page).gameObject;
 		}
+		// The guild dungeon's floor, a part of its own, which the floors' list is made from; the
+		// floors' show is a fade and scale, which ends after the floors are made.
+		Component floors = PatchSceneInitializer.PanelPrefab(typeof(UIPanel_GuildDungeonFloors));
+		floors.GetComponent<UIShowHidePanelAlphaScale>();
+		System.Type floorType = typeof(UIPanel_GuildDungeonFloors).Assembly.GetType("UINode_GuildDungeonFloor");
+		GameObject floor = (GameObject)Resources.Load("Prefabs/UI/Item/" + floorType.Name, typeof(GameObject));
+		floor.GetComponent(floorType);
+		typeof(UIPanel_GuildDungeonFloors).GetField("prefabFloor", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(floors, floor);
 		// The hall of heroes' rankers, each row with its vote ranking badge, and the user's own rank.
 		UIPanel_HallOfHeroes hallOfHeroes = ScreenPrefab<UIPanel_HallOfHeroes>();
 		ListItem<UIItem_HallOfHeroes_Ranking>(hallOfHeroes.DragPanel_Ranking.gameObject);
