@@ -16,7 +16,7 @@ public class OptionsTests
         using (var world = new BootWorld("tutorial"))
         {
             // The account has played the battle tutorial only.
-            EnterLobby(world.Login(Account + "}"));
+            Patcher patcher = world.Login(Account + "}"); TableTests.RegisterShippedEventHandlers(); EnterLobby(patcher);
             BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_TutorialDialog>() && PanelRoot.Get<UIPanel_TutorialDialog>().Dialog.activeSelf);
             UIPanel_TutorialDialog dialog = PanelRoot.Get<UIPanel_TutorialDialog>();
             Assert.Equal(LocaleString.Find("Tutorial.Lobby.Welcome"), dialog.Label_Dialog.text);
@@ -31,6 +31,60 @@ public class OptionsTests
             BootWorld.Run(300, () => !PanelRoot.Contains<UIPanel_PointerCover>() && !PanelRoot.Contains<UIPanel_Message_YesNo>());
             // Out of the tutorial, the back key asks whether to leave the game.
             BackKeyUntil(() => PanelRoot.Contains<UIPanel_GameExit>());
+        }
+    }
+
+    [Fact]
+    public void TheDaysAttendanceOpensAtTheLobbysEntryWithTheEventsTableAndThenTheMonthsDays()
+    {
+        using (var world = new BootWorld("attend"))
+        {
+            // The login paid the second day of the attendance event (key 5) and today's daily
+            // reward, the third of the month.
+            string today = DateTime.Now.ToString("yyyy-MM-dd");
+            world.Server.State.Keep("ServerDateTime", DateTime.Now);
+            Patcher patcher = world.Login("{\"nick_name\":\"Local\",\"user_info\":[{\"nick_name\":\"Local\",\"user_level\":1,\"max_char_slot\":20,"
+                + "\"max_item_slot\":50,\"history_flags\":\"Aw==\",\"attend_count\":2,\"attend_reward_date\":" + DateTime.Now.ToString("yyyyMMdd") + "}],"
+                + "\"character_info_list\":[{\"char_no\":501,\"char_index\":1001,\"char_level\":3}],\"char_party\":[{\"char_no\":501,\"group_no\":0,\"slot_no\":0}],"
+                + "\"rewarded\":[{\"reward_type\":\"DD\",\"reward_value\":5,\"reward_value2\":2,\"upt_time\":\"" + today + "\"}],"
+                + "\"attend_event\":{\"title\":\"Spring\",\"body\":\"Come every day\",\"attend_infos\":["
+                + "{\"attend_no\":1,\"attach_item_string\":\"{\\\"type\\\":1,\\\"amount\\\":100}\"},"
+                + "{\"attend_no\":2,\"attach_item_string\":\"{\\\"type\\\":2,\\\"amount\\\":5}\"}]}}");
+            patcher.OnStartGame();
+            BootWorld.Run(6000, () => PanelRoot.Contains<UIPanel_AttendEventReward>());
+            UIPanel_AttendEventReward attend = PanelRoot.Get<UIPanel_AttendEventReward>();
+            Frames(5);
+            Assert.True(Shows(attend, "Spring") && Shows(attend, "Come every day"));
+            UIAttendEventRewardInfo[] days = attend.GetComponentsInChildren<UIAttendEventRewardInfo>();
+            Assert.Equal(new[] { 1, 2 }, days.Select(day => day.attendNo));
+            Assert.Equal(100, days[0].ItemInfo.amount);
+
+            Tap(attend.gameObject, "OnBtnClick_Close");
+            BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_AttendRewardLoginEvent>());
+            UIPanel_AttendRewardLoginEvent month = PanelRoot.Get<UIPanel_AttendRewardLoginEvent>();
+            Frames(5);
+            Assert.Equal(AttendRewardManager.DAYS_OF_MONTH, month.Grid.GetComponentsInChildren<UIAttendRewardInfo>().Length);
+        }
+    }
+
+    [Fact]
+    public void AHelpTopicChosenInTheHelpsListOpensItsGuide()
+    {
+        using (var world = new BootWorld("help"))
+        {
+            EnterLobby(world.Login(Account.Replace("Ag==", "Aw==") + "}"));
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_TeamSetting");
+            BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_TeamSetting>());
+            Tap(PanelRoot.Get<UIPanel_TeamSetting>().gameObject, "OnBtnClick_Help");
+            BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_Help>());
+            UIPanel_Help help = PanelRoot.Get<UIPanel_Help>();
+            UIPanel_HelpItem[] topics = help.GetComponentsInChildren<UIPanel_HelpItem>();
+            Assert.Equal(Enum.GetValues(typeof(UIPanel_Help.eHelpType)).Length, topics.Length);
+
+            UIPanel_HelpItem rune = topics.Single(topic => topic.m_HelpType == UIPanel_Help.eHelpType.Rune);
+            Click(rune);
+            Assert.Equal("s2_btn_default_r", rune.m_Background.spriteName);
+            Assert.All(topics.Where(topic => topic != rune), topic => Assert.Equal("s2_btn_default_g", topic.m_Background.spriteName));
         }
     }
 
