@@ -153,7 +153,9 @@ public class SocialScreenTests
         {
             string today = DateTime.Now.Date.AddHours(12).ToString("s");
             EnterLobby(world, "guild.json", "\"clanners\":[{\"user_no\":1000001,\"nick_name\":\"Local\",\"clanner_grade\":1,\"char_index\":1001,\"attend_date\":\"" + today + "\"}]");
-            OpenContent("OnBtnClick_GuildTower", () => Screen("UIPanel_GuildDungeonFloors") != null && Screen("UIPanel_GuildDungeonMenu") != null);
+            // The dungeon's floors, one for each stage of its tower (two).
+            OpenContent("OnBtnClick_GuildTower", () => Screen("UIPanel_GuildDungeonMenu") != null
+                && UnityEngine.Object.FindObjectsOfType(typeof(RootScript).Assembly.GetType("UINode_GuildDungeonFloor")).Length == 2);
             Tap(Screen("UIPanel_GuildDungeonMenu").gameObject, "OnClick_TowerExit");
             BootWorld.Run(600, () => Screen("UIPanel_GuildDungeonFloors") == null);
 
@@ -165,18 +167,20 @@ public class SocialScreenTests
             Tap(PanelRoot.Get<UIPanel_GuildBattle>().gameObject, "OnClick_Close");
             BootWorld.Run(600, () => !PanelRoot.Contains<UIPanel_GuildBattle>());
 
+            // The castle choice loads its first page's map, marking that page.
             OpenContent("OnBtnClick_Siege", () => PanelRoot.Contains<UIPanel_Guild_SelectCastle>());
+            UIPanel_Guild_SelectCastle castles = PanelRoot.Get<UIPanel_Guild_SelectCastle>();
+            BootWorld.Run(600, () => !castles.IsLoading && castles.m_Sprite_PageButton_Activate[0].activeSelf);
         }
     }
 
     [Fact]
     public void HallOfHeroesListsTheRankersTheRankServiceKeeps()
     {
-        // The season a day from its end, and the story mode's rankers Kim and Han.
         using (var world = new BootWorld("socialhall"))
         {
-            EnterLobby(world, "friends.json", "\"remain_sec\":86400,\"Data\":[{\"rank\":1,\"userIdx\":2000002,\"score\":30,\"opt\":\"1|1001|12|Kim\"},"
-                + "{\"rank\":2,\"userIdx\":2000004,\"score\":20,\"opt\":\"1|1002|20|Han\"}]");
+            // The account's season is a week from its end, its story mode's rankers Kim and Han.
+            EnterLobby(world, "friends.json");
             Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnClick_Button_HallOfHeroes");
             // A row for each ranker, beside the user's own rank.
             Func<UIItem_HallOfHeroes_Ranking[]> rankers = () => Rows<UIItem_HallOfHeroes_Ranking>().Where(row => !row.IsMyRank && row.UserRankingInfo != null).ToArray();
@@ -188,8 +192,10 @@ public class SocialScreenTests
     /// <summary>Opens the guild from the lobby's menu and taps a content of its own tab, until its screen shows.</summary>
     static void OpenContent(string content, Func<bool> shown)
     {
-        BootWorld.Run(600, () => PanelRoot.Get<UIPanel_BottomMenu>().gameObject.activeSelf);
-        Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Guild");
+        // A content's close brings the guild back; else the lobby's menu opens it.
+        BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Guild_Info>() || PanelRoot.Get<UIPanel_BottomMenu>().gameObject.activeSelf);
+        if (!PanelRoot.Contains<UIPanel_Guild_Info>())
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Guild");
         BootWorld.Run(900, () => PanelRoot.Contains<UIPanel_Guild_Info>() && UIGuild_MyGuild_Renewal.current != null && UIGuild_MyGuild_Renewal.current.gameObject.activeInHierarchy);
         Tap(UIGuild_MyGuild_Renewal.current.gameObject, content);
         BootWorld.Run(900, shown);
