@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Linq;
+using GameKernel;
 using UnityEngine;
 using Xunit;
 
@@ -16,7 +18,18 @@ public class OptionsTests
         using (var world = new BootWorld("tutorial"))
         {
             // The account has played the battle tutorial only.
-            EnterLobby(world.Login(Account + "}"));
+            bool tablesLoadedBefore = TableLoading.isTableLoaded;
+            Patcher patcher = world.Login(Account + "}");
+            if (tablesLoadedBefore)
+            {
+                // This process loaded its tables for an earlier test, so the event manager of
+                // this start has not had the tutorial's handlers from them: the game's loader
+                // gives them, as the table load of a fresh process does.
+                Type loader = typeof(GameDatabase).Assembly.GetType("GameKernel.TableLoader_EventHandler", true);
+                Assert.True(((ILoader)Activator.CreateInstance(loader, new IntTable()))
+                    .LoadBuffer(Resources.Load<TextAsset>("GameDatabase/Table_EventHandler").bytes));
+            }
+            EnterLobby(patcher);
             BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_TutorialDialog>() && PanelRoot.Get<UIPanel_TutorialDialog>().Dialog.activeSelf);
             UIPanel_TutorialDialog dialog = PanelRoot.Get<UIPanel_TutorialDialog>();
             Assert.Equal(LocaleString.Find("Tutorial.Lobby.Welcome"), dialog.Label_Dialog.text);
@@ -86,6 +99,41 @@ public class OptionsTests
             Assert.Equal("s2_btn_default_r", rune.m_Background.spriteName);
             Assert.All(topics.Where(topic => topic != rune), topic => Assert.Equal("s2_btn_default_g", topic.m_Background.spriteName));
         }
+    }
+
+    [Fact]
+    public void AnOptionSetOffStaysOffAfterTheNextStart()
+    {
+        string prefs;
+        using (var world = new BootWorld("setting"))
+        {
+            EnterLobby(world.Login(Account.Replace("Ag==", "Aw==") + "}"));
+            UIPanel_Setting setting = OpenSetting();
+            Assert.True(setting.shadowOnCheckBox.isChecked);
+            Assert.False(setting.shadowOffCheckBox.isChecked);
+            Click(setting.shadowOffCheckBox);
+            Assert.False(setting.shadowOnCheckBox.isChecked);
+            // The program ends, saving what it keeps.
+            Application.Quit();
+            Frames(2);
+            prefs = File.ReadAllText(Path.Combine(EngineLoop.PersistentDataPath, "PlayerPrefs.txt"));
+        }
+        using (var world = new BootWorld("setting"))
+        {
+            File.WriteAllText(Path.Combine(EngineLoop.PersistentDataPath, "PlayerPrefs.txt"), prefs);
+            EnterLobby(world.Login(Account.Replace("Ag==", "Aw==") + "}"));
+            UIPanel_Setting setting = OpenSetting();
+            Assert.True(setting.shadowOffCheckBox.isChecked);
+            Assert.False(setting.shadowOnCheckBox.isChecked);
+        }
+    }
+
+    static UIPanel_Setting OpenSetting()
+    {
+        Tap(PanelRoot.Get<UIPanel_TopMenu>().gameObject, "OnClick_Button_Setting");
+        BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_Setting>());
+        Frames(10);
+        return PanelRoot.Get<UIPanel_Setting>();
     }
 
     /// <summary>The back key, pressed (as a tap, once the tap lock lets go) until the condition holds.</summary>
