@@ -18,17 +18,8 @@ public class OptionsTests
         using (var world = new BootWorld("tutorial"))
         {
             // The account has played the battle tutorial only.
-            bool tablesLoadedBefore = TableLoading.isTableLoaded;
             Patcher patcher = world.Login(Account + "}");
-            if (tablesLoadedBefore)
-            {
-                // This process loaded its tables for an earlier test, so the event manager of
-                // this start has not had the tutorial's handlers from them: the game's loader
-                // gives them, as the table load of a fresh process does.
-                Type loader = typeof(GameDatabase).Assembly.GetType("GameKernel.TableLoader_EventHandler", true);
-                Assert.True(((ILoader)Activator.CreateInstance(loader, new IntTable()))
-                    .LoadBuffer(Resources.Load<TextAsset>("GameDatabase/Table_EventHandler").bytes));
-            }
+            TableTests.RegisterShippedEventHandlers();
             EnterLobby(patcher);
             BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_TutorialDialog>() && PanelRoot.Get<UIPanel_TutorialDialog>().Dialog.activeSelf);
             UIPanel_TutorialDialog dialog = PanelRoot.Get<UIPanel_TutorialDialog>();

@@ -49,15 +49,18 @@ public class SocialScreenTests
         using (var world = new BootWorld("socialsearch"))
         using (new LocalUser())
         {
-            EnterLobby(world, "friends.json");
+            // The next stamina to a friend an hour after one is sent; a sending earns friendship points.
+            EnterLobby(world, "friends.json", "\"remain_sec\":3600,\"cur_friendship_point\":10");
             Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Community");
             BootWorld.Run(900, () => Rows<UIButton_kakao_Friend>().Length == 2);
             UIPanel_Community community = PanelRoot.Get<UIPanel_Community>();
 
-            // Stamina to Kim, from the messenger friends' list.
-            Tap(Rows<UIButton_kakao_Friend>().First(row => row.friendInfo.NicName == "Kim").gameObject, "OnButton_SendStamina");
+            // Stamina to Kim, from the messenger friends' list: its row's button waits then.
+            UIButton_kakao_Friend kim = Rows<UIButton_kakao_Friend>().First(row => row.friendInfo.NicName == "Kim");
+            Tap(kim.gameObject, "OnButton_SendStamina");
             Tap(PanelRoot.Get<UIPanel_Message_YesNo>().gameObject, "OnClick_Yes");
-            BootWorld.Run(600, () => CommunityManager.instance.FindFriendTagInfo(2000002, CommunityManager.E_TagType.key) != null);
+            BootWorld.Run(600, () => (int)Player_Info.instance.Friendship_point == 10);
+            Assert.True(kim.keyButtonDisable_Sprite.activeSelf);
 
             Tap(community.Button_kakaoFriendsInvite.gameObject, "OnClick");
             BootWorld.Run(300, () => Rows<UIButton_Kakao_Invite>().Length == 2);
@@ -94,6 +97,25 @@ public class SocialScreenTests
 
             Tap(PanelRoot.Get<UIPanel_BottomMenu_Visit>().gameObject, "OnClick_Button_Close");
             BootWorld.Run(900, () => !PanelRoot.Get<UIPanel_TopMenu_Visit>().gameObject.activeSelf && PanelRoot.Get<UIPanel_BottomMenu>().gameObject.activeSelf);
+        }
+    }
+
+    [Fact]
+    public void GuildJoinListsTheRecommendedGuildWhoseFreeJoinMakesTheUserAMember()
+    {
+        using (var world = new BootWorld("socialguildjoin"))
+        {
+            EnterLobby(world, "guild-join.json");
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Guild");
+            BootWorld.Run(900, () => Rows<UIItem_GuildInfo_Recommend>().Any(row => row.RecommendGuildInfo != null));
+            UIItem_GuildInfo_Recommend lions = Rows<UIItem_GuildInfo_Recommend>().Single(row => row.RecommendGuildInfo != null);
+            Assert.Equal("Lions", lions.RecommendGuildInfo.guild_name);
+
+            Tap(lions.gameObject, "OnClick_Request");
+            Tap(PanelRoot.Get<UIPanel_Message_YesNo>().gameObject, "OnClick_Yes");
+            BootWorld.Run(900, () => PanelRoot.Contains<UIPanel_Guild_Info>() && !PanelRoot.Contains<UIPanel_Guild>());
+            Assert.True(GuildManager.instance.guildBaseInfo.joined_Guild);
+            Assert.Equal(new[] { "Kim", "Lee", "Local" }, GuildManager.instance.GuildUserinfoList.Select(member => member.nick_name).OrderBy(name => name));
         }
     }
 
@@ -144,6 +166,22 @@ public class SocialScreenTests
             BootWorld.Run(600, () => !PanelRoot.Contains<UIPanel_GuildBattle>());
 
             OpenContent("OnBtnClick_Siege", () => PanelRoot.Contains<UIPanel_Guild_SelectCastle>());
+        }
+    }
+
+    [Fact]
+    public void HallOfHeroesListsTheRankersTheRankServiceKeeps()
+    {
+        // The season a day from its end, and the story mode's rankers Kim and Han.
+        using (var world = new BootWorld("socialhall"))
+        {
+            EnterLobby(world, "friends.json", "\"remain_sec\":86400,\"Data\":[{\"rank\":1,\"userIdx\":2000002,\"score\":30,\"opt\":\"1|1001|12|Kim\"},"
+                + "{\"rank\":2,\"userIdx\":2000004,\"score\":20,\"opt\":\"1|1002|20|Han\"}]");
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnClick_Button_HallOfHeroes");
+            // A row for each ranker, beside the user's own rank.
+            Func<UIItem_HallOfHeroes_Ranking[]> rankers = () => Rows<UIItem_HallOfHeroes_Ranking>().Where(row => !row.IsMyRank && row.UserRankingInfo != null).ToArray();
+            BootWorld.Run(900, () => rankers().Length == 2);
+            Assert.Equal(new[] { "Han", "Kim" }, rankers().Select(row => row.Label_Nic.text).OrderBy(name => name));
         }
     }
 
