@@ -127,6 +127,35 @@ public class OptionsTests
         return PanelRoot.Get<UIPanel_Setting>();
     }
 
+    [Fact]
+    public void AStagesClearPlaysItsStoryInTheLobbyWhichThenGoesOn()
+    {
+        using (var world = new BootWorld("story"))
+        {
+            // An account past the lobby tutorial (event keys 0 and 1): its first stage, started
+            // from its info screen and won, with no reward kept.
+            EnterLobby(world.Login(Account.Replace("Ag==", "Aw==") + "}"));
+            Player_Info.instance.CurrentLevelInfo.StageID = 1;
+            PanelRoot.Show<UIPanel_StageInfo>().OnStartGame(false);
+            BootWorld.Run(6000, () => Level.instance != null && Level.instance.state == Level.eState.InLevel);
+            var avatars = AvatarManager.instance.avatarEnumerator;
+            while (avatars.MoveNext())
+                if (avatars.Current.Value.Group == Avatar.eGroup.Enemy)
+                    avatars.Current.Value.Kill();
+
+            // Back in the lobby the story of the stage plays, and the lobby waits for it.
+            BootWorld.Run(6000, () => Application.loadedLevelName == "Character_select" && PanelRoot.Contains<UIPanel_Story>()
+                && PanelRoot.Get<UIPanel_Story>().gameObject.activeSelf);
+            UIPanel_Story story = PanelRoot.Get<UIPanel_Story>();
+            BootWorld.Run(300, () => story.storyWindow.commentLabel.text == LocaleString.Find("Story.Level_1"));
+            Frames(60);
+            Assert.False(LobbyState("isAfterNoticeEnded"));
+            // A tap once the comment has shown its while ends the story, and the lobby goes on.
+            BootWorld.Run(3000, () => { Click(story); return !story.gameObject.activeSelf; });
+            BootWorld.Run(600, () => LobbyState("isAfterNoticeEnded"));
+        }
+    }
+
     /// <summary>The back key, pressed (as a tap, once the tap lock lets go) until the condition holds.</summary>
     static void BackKeyUntil(Func<bool> until)
     {
