@@ -1,5 +1,11 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Net.WebSockets;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using GameKernel;
 using UnityEngine;
 using Xunit;
 
@@ -16,7 +22,9 @@ public class OptionsTests
         using (var world = new BootWorld("tutorial"))
         {
             // The account has played the battle tutorial only.
-            Patcher patcher = world.Login(Account + "}"); TableTests.RegisterShippedEventHandlers(); EnterLobby(patcher);
+            Patcher patcher = world.Login(Account + "}");
+            TableTests.RegisterShippedEventHandlers();
+            EnterLobby(patcher);
             BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_TutorialDialog>() && PanelRoot.Get<UIPanel_TutorialDialog>().Dialog.activeSelf);
             UIPanel_TutorialDialog dialog = PanelRoot.Get<UIPanel_TutorialDialog>();
             Assert.Equal(LocaleString.Find("Tutorial.Lobby.Welcome"), dialog.Label_Dialog.text);
@@ -86,6 +94,123 @@ public class OptionsTests
             Assert.Equal("s2_btn_default_r", rune.m_Background.spriteName);
             Assert.All(topics.Where(topic => topic != rune), topic => Assert.Equal("s2_btn_default_g", topic.m_Background.spriteName));
         }
+    }
+
+    [Fact]
+    public void AnOptionSetOffStaysOffAfterTheNextStart()
+    {
+        string prefs;
+        using (var world = new BootWorld("setting"))
+        {
+            EnterLobby(world.Login(Account.Replace("Ag==", "Aw==") + "}"));
+            UIPanel_Setting setting = OpenSetting();
+            Assert.True(setting.shadowOnCheckBox.isChecked);
+            Assert.False(setting.shadowOffCheckBox.isChecked);
+            Click(setting.shadowOffCheckBox);
+            Assert.False(setting.shadowOnCheckBox.isChecked);
+            // The program ends, saving what it keeps.
+            Application.Quit();
+            Frames(2);
+            prefs = File.ReadAllText(Path.Combine(EngineLoop.PersistentDataPath, "PlayerPrefs.txt"));
+        }
+        using (var world = new BootWorld("setting"))
+        {
+            File.WriteAllText(Path.Combine(EngineLoop.PersistentDataPath, "PlayerPrefs.txt"), prefs);
+            EnterLobby(world.Login(Account.Replace("Ag==", "Aw==") + "}"));
+            UIPanel_Setting setting = OpenSetting();
+            Assert.True(setting.shadowOffCheckBox.isChecked);
+            Assert.False(setting.shadowOnCheckBox.isChecked);
+        }
+    }
+
+    static UIPanel_Setting OpenSetting()
+    {
+        Tap(PanelRoot.Get<UIPanel_TopMenu>().gameObject, "OnClick_Button_Setting");
+        BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_Setting>());
+        Frames(10);
+        return PanelRoot.Get<UIPanel_Setting>();
+    }
+
+    [Fact]
+    public void AStagesClearPlaysItsStoryInTheLobbyWhichThenGoesOn()
+    {
+        using (var world = new BootWorld("story"))
+        {
+            // An account past the lobby tutorial (event keys 0 and 1): its first stage, started
+            // from its info screen and won, with no reward kept.
+            EnterLobby(world.Login(Account.Replace("Ag==", "Aw==") + "}"));
+            Player_Info.instance.CurrentLevelInfo.StageID = 1;
+            PanelRoot.Show<UIPanel_StageInfo>().OnStartGame(false);
+            BootWorld.Run(6000, () => Level.instance != null && Level.instance.state == Level.eState.InLevel);
+            var avatars = AvatarManager.instance.avatarEnumerator;
+            while (avatars.MoveNext())
+                if (avatars.Current.Value.Group == Avatar.eGroup.Enemy)
+                    avatars.Current.Value.Kill();
+
+            // Back in the lobby the story of the stage plays, and the lobby waits for it.
+            BootWorld.Run(6000, () => Application.loadedLevelName == "Character_select" && PanelRoot.Contains<UIPanel_Story>()
+                && PanelRoot.Get<UIPanel_Story>().gameObject.activeSelf);
+            UIPanel_Story story = PanelRoot.Get<UIPanel_Story>();
+            BootWorld.Run(300, () => story.storyWindow.commentLabel.text == LocaleString.Find("Story.Level_1"));
+            Frames(60);
+            Assert.False(LobbyState("isAfterNoticeEnded"));
+            // A tap once the comment has shown its while ends the story, and the lobby goes on.
+            BootWorld.Run(3000, () => { Click(story); return !story.gameObject.activeSelf; });
+            BootWorld.Run(600, () => LobbyState("isAfterNoticeEnded"));
+        }
+    }
+
+    [Fact]
+    public void AGuildsMembersClanLinesReachEachOtherInTheGuildChat()
+    {
+        ChattingManager chat = ChattingManager.instance;
+        string chatUrl = Environment.GetEnvironmentVariable(WebSocketClient.UrlVariable);
+        try
+        {
+            using (var world = new BootWorld("clanchat"))
+            using (var kim = new ClientWebSocket())
+            {
+                // The user joins the guild Lions (9), whose member Kim (2000002) is in its chat.
+                string account = AppDomain.CurrentDomain.BaseDirectory;
+                while (!File.Exists(Path.Combine(account, "stubs/GameServer/accounts/guild-join.json")))
+                    account = Path.GetDirectoryName(account);
+                Patcher patcher = world.Login(File.ReadAllText(Path.Combine(account, "stubs/GameServer/accounts/guild-join.json")));
+                Environment.SetEnvironmentVariable(WebSocketClient.UrlVariable, world.Server.ChatUrl);
+                EnterLobby(patcher);
+                Task kimSends = kim.ConnectAsync(new Uri(world.Server.ChatUrl + "?user_no=2000002"), CancellationToken.None)
+                    .ContinueWith(_ => Say(kim, "{\"type\":\"EnterClan\",\"text\":\"9\"}")).Unwrap();
+                Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Guild");
+                BootWorld.Run(900, () => UnityEngine.Object.FindObjectsOfType<UIItem_GuildInfo_Recommend>().Any(row => row.RecommendGuildInfo != null));
+                Tap(UnityEngine.Object.FindObjectsOfType<UIItem_GuildInfo_Recommend>().Single(row => row.RecommendGuildInfo != null).gameObject, "OnClick_Request");
+                Tap(PanelRoot.Get<UIPanel_Message_YesNo>().gameObject, "OnClick_Yes");
+                BootWorld.Run(900, () => chat.guildMessage.Any(line => line.type == "EnterClan"));
+                Assert.True(kimSends.Wait(5000));
+
+                // The guild chat: the user's line comes back to it, and Kim's reaches it.
+                Tap(PanelRoot.Get<UIPanel_TopMenu>().gameObject, "OnClick_Chatting");
+                BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Chatting>());
+                UIPanel_Chatting panel = PanelRoot.Get<UIPanel_Chatting>();
+                Frames(30);
+                Click(panel.Checkbox_Guild);
+                UIInput input = panel.GetComponentsInChildren<UIInput>()[0];
+                input.text = "for the guild";
+                input.Submit();
+                BootWorld.Run(600, () => Shows(panel.Grid.transform, "for the guild"));
+                Assert.True(Say(kim, "{\"type\":\"Clan\",\"text\":\"welcome\"}").Wait(5000));
+                BootWorld.Run(600, () => Shows(panel.Grid.transform, "welcome"));
+            }
+        }
+        finally
+        {
+            WebSocketClient.ReadyToDestroy();
+            Environment.SetEnvironmentVariable(WebSocketClient.UrlVariable, chatUrl);
+            chat.Initialize();
+        }
+    }
+
+    static Task Say(ClientWebSocket socket, string json)
+    {
+        return socket.SendAsync(new ArraySegment<byte>(Encoding.UTF8.GetBytes(json)), WebSocketMessageType.Text, true, CancellationToken.None);
     }
 
     /// <summary>The back key, pressed (as a tap, once the tap lock lets go) until the condition holds.</summary>
