@@ -96,7 +96,8 @@ public partial class LobbySceneInitializer
 	}
 
 	/// <summary>
-	/// Tabs that send their choice to the screen, none checked until the screen checks one.
+	/// Tabs that send their choice to the screen, one group of which one is checked, none until the
+	/// screen checks one.
 	/// </summary>
 	static void WireTabs(MonoBehaviour screen, UICheckbox[] tabs, string[] choices)
 	{
@@ -105,6 +106,7 @@ public partial class LobbySceneInitializer
 			tabs[tab].eventReceiver = screen.gameObject;
 			tabs[tab].functionName = choices[tab];
 			tabs[tab].startsChecked = false;
+			tabs[tab].radioButtonRoot = screen.transform;
 		}
 	}
 

@@ -249,8 +249,8 @@ public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 	}
 
 	/// <summary>
-	/// The store's tabs, each sending its choice to the store (which checks the tab it opens on at
-	/// its start), and the item the hero tab's list is made from.
+	/// The store's tabs, one group each sending its choice to the store (which checks the tab it
+	/// opens on at its start), and the item the hero tab's list is made from.
 	/// </summary>
 	static void WireStore(UIPanel_Store store)
 	{
@@ -261,6 +261,7 @@ public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 			tabs[tab].eventReceiver = store.gameObject;
 			tabs[tab].functionName = choices[tab];
 			tabs[tab].startsChecked = false;
+			tabs[tab].radioButtonRoot = store.transform;
 		}
 		store.Shop_Hero_Prefab = (GameObject)Resources.Load("Prefabs/UI/Item/" + typeof(UIGachaHero_ShopItem).Name, typeof(GameObject));
 	}
