@@ -198,6 +198,7 @@ public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 		WireArenaAndStoreScreens();
 		WireSocialScreens();
 		WireOptionScreens();
+		WireMailAndQuestScreens();
 	}
 
 	// The parts of each group of screens, wired in a file of their own.
@@ -206,6 +207,7 @@ public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 	static partial void WireArenaAndStoreScreens();
 	static partial void WireSocialScreens();
 	static partial void WireOptionScreens();
+	static partial void WireMailAndQuestScreens();
 
 	/// <summary>
 	/// A member's guild screen: its tabs (its own guild, the guild shop, the search, the members and
