@@ -412,7 +412,14 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 		{
 			return;
 		}
-		GameObject prefab = (GameObject)Resources.Load(hero.FigurePrefabName, typeof(GameObject));
+		// The figure as the level's loads take it: as a game object, and as any asset (the
+		// supporters' static prefabs).
+		WireFigure(hero, (GameObject)Resources.Load(hero.FigurePrefabName, typeof(GameObject)));
+		WireFigure(hero, (GameObject)Resources.Load(hero.FigurePrefabName, typeof(Object)));
+	}
+
+	static void WireFigure(Record_Hero_Info hero, GameObject prefab)
+	{
 		if (prefab.GetComponents<Figure>().Length > 0)
 		{
 			return;

@@ -18,8 +18,9 @@ public partial class LobbySceneInitializer
 
 	/// <summary>
 	/// The tower's floors: a floor is a prefab of its own (in place of the blank part the screen's
-	/// prefab made for it), made in the floors' grid, whose reward icon is drawn from an atlas holding each reward icon the
-	/// tower reward table names. The prefab is wired once.
+	/// prefab made for it), made in the floors' grid, whose reward icon (and the tower info's) is
+	/// drawn from an atlas holding each reward icon the tower reward table names. The prefab is
+	/// wired once.
 	/// </summary>
 	static void WireTowerFloors(UIPanel_TowerFloors floors)
 	{
@@ -40,30 +41,44 @@ public partial class LobbySceneInitializer
 		gridField.SetValue(floors, grid.AddComponent<UIGrid>());
 		floor = (GameObject)Resources.Load("Prefabs/UI/Item/" + typeof(UINode_TowerFloor).Name, typeof(GameObject));
 		prefabField.SetValue(floors, floor);
-		UISprite rewardIcon = (UISprite)typeof(UINode_TowerFloor).GetField("spriteRewardIcon", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(floor.GetComponent<UINode_TowerFloor>());
-		rewardIcon.atlas = ((GameObject)Resources.Load("Prefabs/UI/Atlas/TowerReward", typeof(GameObject))).GetComponent<UIAtlas>();
+		// Its show is a fade and scale, which ends after the floors are made at its start.
+		floors.GetComponent<UIShowHidePanelAlphaScale>();
+		UIAtlas atlas = ((GameObject)Resources.Load("Prefabs/UI/Atlas/TowerReward", typeof(GameObject))).GetComponent<UIAtlas>();
 		foreach (GameKernel.IRecord record in GameKernel.GameDatabase.FindTable("Table_TowerReward").Values)
 		{
 			foreach (TowerReward_Group group in ((Record_TowerReward_Info)record).TowerRewardGroup)
 			{
-				if (rewardIcon.atlas.GetSprite(group.RewardIcon) == null)
+				if (atlas.GetSprite(group.RewardIcon) == null)
 				{
 					UIAtlas.Sprite sprite = new UIAtlas.Sprite();
 					sprite.name = group.RewardIcon;
-					rewardIcon.atlas.spriteList.Add(sprite);
+					atlas.spriteList.Add(sprite);
 				}
 			}
 		}
+		SpriteField<UINode_TowerFloor>(floor.GetComponent<UINode_TowerFloor>(), "spriteRewardIcon").atlas = atlas;
+		// The tower info beside the floors shows the chosen floor's rewards from the same atlas.
+		UIPanel_TowerInfo info = ScreenPrefab<UIPanel_TowerInfo>();
+		SpriteField<UIPanel_TowerInfo>(info, "spriteRewardIcon").atlas = atlas;
+		SpriteField<UIPanel_TowerInfo>(info, "spriteRepeatRewardIcon").atlas = atlas;
 	}
 
 	/// <summary>
-	/// A page of the world map (its prefab, named by the world map table) holding a flag
+	/// A screen's private sprite (a serialized field, which the scene's serializer fills).
+	/// </summary>
+	static UISprite SpriteField<T>(T screen, string field)
+	{
+		return (UISprite)typeof(T).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
+	}
+
+	/// <summary>
+	/// A page of the world map (its prefab, which the map loads as any asset) holding a flag
 	/// for each stage of its world (the stage group of its difficulty) within its stage range, named
 	/// by the stage; a flag is its own button, whose tap selects its stage. The prefab is wired once.
 	/// </summary>
 	static void WireWorldPart(Record_WorldPart part)
 	{
-		GameObject page = (GameObject)Resources.Load(part.PrefabName, typeof(GameObject));
+		GameObject page = (GameObject)Resources.Load(part.PrefabName, typeof(Object));
 		Transform flags = page.GetComponent<UINode_WorldMapPart>().GetFlagObject().transform;
 		Record_Level_Info world = GameKernel.GameDatabase.FindRecord("Table_Level_Info", (int)part.Difficulty) as Record_Level_Info;
 		if (world == null || flags.childCount > 0)
