@@ -13,12 +13,28 @@ public partial class LobbySceneInitializer
 	{
 		WireCommunity(ScreenPrefab<UIPanel_Community>());
 		WireGuildMember(ScreenPrefab<UIPanel_Guild_Info>());
+		// The siege's castle choice: a checkbox for each page, sending its page's choice, and the
+		// picture of the page shown.
 		UIPanel_Guild_SelectCastle castles = ScreenPrefab<UIPanel_Guild_SelectCastle>();
-		WireList(castles.m_List_checkbox_Page, castles.transform, "Checkbox_Page_", CastlePages);
-		foreach (UICheckbox page in castles.m_List_checkbox_Page)
+		castles.m_List_checkbox_Page.Clear();
+		for (int page = 0; page < CastlePages; page++)
 		{
-			page.startsChecked = false;
+			string choice = "OnClick_Button_Page_" + (page + 1);
+			UICheckbox pageBox = castles.transform.Find(choice).GetComponent<UICheckbox>();
+			pageBox.eventReceiver = castles.gameObject;
+			pageBox.functionName = choice;
+			pageBox.startsChecked = false;
+			castles.m_List_checkbox_Page.Add(pageBox);
+			castles.m_Sprite_PageButton_Activate[page] = castles.transform.Find("Sprite_PageButton_Activate_" + page).gameObject;
 		}
+		// The guild dungeon's floor, a part of its own, which the floors' list is made from; the
+		// floors' show is a fade and scale, which ends after the floors are made.
+		Component floors = PatchSceneInitializer.PanelPrefab(typeof(UIPanel_GuildDungeonFloors));
+		floors.GetComponent<UIShowHidePanelAlphaScale>();
+		System.Type floorType = typeof(UIPanel_GuildDungeonFloors).Assembly.GetType("UINode_GuildDungeonFloor");
+		GameObject floor = (GameObject)Resources.Load("Prefabs/UI/Item/" + floorType.Name, typeof(GameObject));
+		floor.GetComponent(floorType);
+		typeof(UIPanel_GuildDungeonFloors).GetField("prefabFloor", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(floors, floor);
 		// The hall of heroes' rankers, each row with its vote ranking badge, and the user's own rank.
 		UIPanel_HallOfHeroes hallOfHeroes = ScreenPrefab<UIPanel_HallOfHeroes>();
 		ListItem<UIItem_HallOfHeroes_Ranking>(hallOfHeroes.DragPanel_Ranking.gameObject);
@@ -41,6 +57,7 @@ public partial class LobbySceneInitializer
 			tabs[tab].eventReceiver = community.gameObject;
 			tabs[tab].functionName = choices[tab];
 			tabs[tab].startsChecked = false;
+			tabs[tab].radioButtonRoot = community.transform;
 		}
 		foreach (GameObject content in new[] { community.KakaoFriends, community.KakaoFriendsInvite, community.GameFriends, community.GameFriendsRequest, community.KakaoFriendsLinkInvite })
 		{
@@ -117,18 +134,19 @@ public partial class LobbySceneInitializer
 	}
 
 	/// <summary>
-	/// A part's private array of tabs (which the scene's serializer fills), each a child named by
-	/// the array and its place, sending its choice to the part.
+	/// A part's private array of tabs (which the scene's serializer fills), one choice, each the
+	/// child named by its handler, sending its choice to the part.
 	/// </summary>
 	static void WireTabs(MonoBehaviour part, string field, string[] choices)
 	{
 		UICheckbox[] tabs = new UICheckbox[choices.Length];
 		for (int tab = 0; tab < choices.Length; tab++)
 		{
-			tabs[tab] = part.transform.Find(field + "_" + tab).GetComponent<UICheckbox>();
+			tabs[tab] = part.transform.Find(choices[tab]).GetComponent<UICheckbox>();
 			tabs[tab].eventReceiver = part.gameObject;
 			tabs[tab].functionName = choices[tab];
 			tabs[tab].startsChecked = false;
+			tabs[tab].radioButtonRoot = part.transform;
 		}
 		part.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(part, tabs);
 	}
