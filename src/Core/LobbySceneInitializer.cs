@@ -395,6 +395,8 @@ public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 		UIPanel_RuneConvertInventory convertInventory = ScreenPrefab<UIPanel_RuneConvertInventory>();
 		UIItem_RuneConvert convertItem = ListItem<UIItem_RuneConvert>(convertInventory.DragPanel);
 		WireRuneStars(convertItem.runeClass, convertItem.runeClass_big);
+		// Its select button picks one more of the rune for the open tab.
+		WireButton(convertItem.button_Select, convertItem.gameObject, "OnClick_Select");
 		ListRows(convertInventory.DragPanel, convertInventory.Grid);
 		UIPanel_RuneInfo_Popup info = ScreenPrefab<UIPanel_RuneInfo_Popup>();
 		WireRuneStars(info.runeClass, info.runeClass_big);
