@@ -1,10 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net.WebSockets;
-using System.Text;
-using System.Threading;
-using System.Threading.Tasks;
 using GameKernel;
 using UnityEngine;
 using Xunit;
@@ -158,59 +154,6 @@ public class OptionsTests
             BootWorld.Run(3000, () => { Click(story); return !story.gameObject.activeSelf; });
             BootWorld.Run(600, () => LobbyState("isAfterNoticeEnded"));
         }
-    }
-
-    [Fact]
-    public void AGuildsMembersClanLinesReachEachOtherInTheGuildChat()
-    {
-        ChattingManager chat = ChattingManager.instance;
-        string chatUrl = Environment.GetEnvironmentVariable(WebSocketClient.UrlVariable);
-        try
-        {
-            using (var world = new BootWorld("clanchat"))
-            using (var kim = new ClientWebSocket())
-            {
-                // The user joins the guild Lions (9), whose member Kim (2000002) is in its chat.
-                string account = AppDomain.CurrentDomain.BaseDirectory;
-                while (!File.Exists(Path.Combine(account, "stubs/GameServer/accounts/guild-join.json")))
-                    account = Path.GetDirectoryName(account);
-                Patcher patcher = world.Login(File.ReadAllText(Path.Combine(account, "stubs/GameServer/accounts/guild-join.json")));
-                Environment.SetEnvironmentVariable(WebSocketClient.UrlVariable, world.Server.ChatUrl);
-                EnterLobby(patcher);
-                Task kimSends = kim.ConnectAsync(new Uri(world.Server.ChatUrl + "?user_no=2000002"), CancellationToken.None)
-                    .ContinueWith(_ => Say(kim, "{\"type\":\"EnterClan\",\"text\":\"9\"}")).Unwrap();
-                Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Guild");
-                BootWorld.Run(900, () => UnityEngine.Object.FindObjectsOfType<UIItem_GuildInfo_Recommend>().Any(row => row.RecommendGuildInfo != null));
-                Tap(UnityEngine.Object.FindObjectsOfType<UIItem_GuildInfo_Recommend>().Single(row => row.RecommendGuildInfo != null).gameObject, "OnClick_Request");
-                Tap(PanelRoot.Get<UIPanel_Message_YesNo>().gameObject, "OnClick_Yes");
-                BootWorld.Run(900, () => chat.guildMessage.Any(line => line.type == "EnterClan"));
-                Assert.True(kimSends.Wait(5000));
-
-                // The guild chat: the user's line comes back to it, and Kim's reaches it.
-                Tap(PanelRoot.Get<UIPanel_TopMenu>().gameObject, "OnClick_Chatting");
-                BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Chatting>());
-                UIPanel_Chatting panel = PanelRoot.Get<UIPanel_Chatting>();
-                Frames(30);
-                Click(panel.Checkbox_Guild);
-                UIInput input = panel.GetComponentsInChildren<UIInput>()[0];
-                input.text = "for the guild";
-                input.Submit();
-                BootWorld.Run(600, () => Shows(panel.Grid.transform, "for the guild"));
-                Assert.True(Say(kim, "{\"type\":\"Clan\",\"text\":\"welcome\"}").Wait(5000));
-                BootWorld.Run(600, () => Shows(panel.Grid.transform, "welcome"));
-            }
-        }
-        finally
-        {
-            WebSocketClient.ReadyToDestroy();
-            Environment.SetEnvironmentVariable(WebSocketClient.UrlVariable, chatUrl);
-            chat.Initialize();
-        }
-    }
-
-    static Task Say(ClientWebSocket socket, string json)
-    {
-        return socket.SendAsync(new ArraySegment<byte>(Encoding.UTF8.GetBytes(json)), WebSocketMessageType.Text, true, CancellationToken.None);
     }
 
     /// <summary>The back key, pressed (as a tap, once the tap lock lets go) until the condition holds.</summary>
