@@ -113,7 +113,7 @@ public class PlayJobTests
         Assert.True(WorldMapManager.instance.IsStageClear(1));
         Assert.True(group.stageList[1].isCurrent);
         Assert.Equal(2, WorldMapManager.instance.FindRecordNextStageInfoIndex(1));
-        Assert.Equal(0, WorldMapManager.instance.FindRecordNextStageInfoIndex(2));
+        Assert.Equal(0, WorldMapManager.instance.FindRecordNextStageInfoIndex(4));
     }
 
     [Fact]
