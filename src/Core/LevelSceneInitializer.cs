@@ -30,6 +30,10 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 
 	// The battle tutorial's own party, heroes of the shipped hero table: the knight leading, the priest.
 	static readonly int[] TutorialHeroes = { 1001, 1002 };
+	// The wave level's tables of waves, by difficulty.
+	static readonly string[] WaveTables = { "Table_InfiniteWave_Info_Normal", "Table_InfiniteWave_Info_Hard", "Table_InfiniteWave_Info_VeryHard", "Table_InfiniteWave_Info_FinalityHard" };
+	// A figure's clip of an action that names no exit time.
+	const float FigureClipLength = 0.5f;
 	// An appear entry that is a stage's reward, not a monster (UIPanel_StageInfo.SlotType.reward).
 	const int AppearReward = 2;
 
@@ -79,12 +83,17 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 		System.Type levelType = LevelType(stageInfo);
 		Level level = (Level)PatchSceneInitializer.ScenePrefab(stageScene, levelType);
 		WireLevel(level, stageInfo);
+		if (level is Level_InfiniteWave)
+		{
+			WireWaves(level);
+		}
 		PatchSceneInitializer.MakeSceneObject(stageScene, levelType);
 	}
 
 	/// <summary>
 	/// The level a stage's scene holds: the battle tutorial's stage, a mode's stage (as the screen
-	/// that started it marked the mode), a net raid's stage (100000 plus the raid's index), else a
+	/// that started it marked the mode; the siege's under dungeon is the siege mode opened on its
+	/// dungeon), a net raid's stage (100000 plus the raid's index), else a
 	/// world map stage.
 	/// </summary>
 	static System.Type LevelType(Stage_Info stageInfo)
@@ -95,6 +104,7 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 		if (StartLevel_Info.monsterArenaMode) return typeof(Level_MonsterArena);
 		if (StartLevel_Info.friendMatchMode) return typeof(Level_FriendMatch);
 		if (StartLevel_Info.guildBattleMode) return typeof(Level_GuildBattle);
+		if (StartLevel_Info.guildSiegeBattleMode && StartLevel_Info.guildUnderDungeonOpen) return typeof(Level_UnderDungeon);
 		if (StartLevel_Info.guildSiegeBattleMode) return typeof(Level_SiegeBattle);
 		if (StartLevel_Info.totalBattleMode) return typeof(Level_TotalBattle);
 		if (StartLevel_Info.towerMode) return typeof(Level_Tower);
@@ -346,6 +356,32 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 	}
 
 	/// <summary>
+	/// The wave level's designs, one a wave (Design_1, Design_2, ...) for each wave the wave tables
+	/// list, with a spawner of each hero the wave loads.
+	/// </summary>
+	static void WireWaves(Level level)
+	{
+		Transform designs = level.transform.Find("LevelDesignManager");
+		foreach (string table in WaveTables)
+		{
+			foreach (GameKernel.IRecord record in GameKernel.GameDatabase.FindTable(table).Values)
+			{
+				Record_InfiniteWave_info wave = (Record_InfiniteWave_info)record;
+				Transform design = designs.Find("Design_" + wave.Index);
+				design.GetComponent<LevelDesign>();
+				if (design.GetComponentsInChildren<LevelObject_AvatarSpawner>(true).Length > 0 || wave.loadHeros == null)
+				{
+					continue;
+				}
+				for (int spawner = 0; spawner < wave.loadHeros.Length; spawner++)
+				{
+					design.Find("Spawner_" + spawner).GetComponent<LevelObject_AvatarSpawner>().heroIndex = wave.loadHeros[spawner].Index;
+				}
+			}
+		}
+	}
+
+	/// <summary>
 	/// The units the level's bundles hold, each its avatar with its idle and skill states and its
 	/// figure's place (a child the hero's figure replaces): the player's, the arena's, the
 	/// real-time play's (the user's, the other side's and the raid's) and each hero's own unit of
@@ -361,6 +397,54 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 		foreach (GameKernel.IRecord record in GameKernel.GameDatabase.FindTable("Table_Hero_Info").Values)
 		{
 			WireUnit(((Record_Hero_Info)record).BasePrefabName, typeof(Avatar_Unit));
+			WireFigure((Record_Hero_Info)record);
+		}
+	}
+
+	/// <summary>
+	/// A hero's figure with a clip for each animation its skills' actions play, as long as the
+	/// action runs (its exit time), whose event half way hands the figure the action's hit
+	/// ("activate"). The prefab is wired once.
+	/// </summary>
+	static void WireFigure(Record_Hero_Info hero)
+	{
+		if (string.IsNullOrEmpty(hero.FigurePrefabName))
+		{
+			return;
+		}
+		GameObject prefab = (GameObject)Resources.Load(hero.FigurePrefabName, typeof(GameObject));
+		if (prefab.GetComponents<Figure>().Length > 0)
+		{
+			return;
+		}
+		prefab.GetComponent<Figure>();
+		Animation animation = prefab.GetComponent<Animation>();
+		System.Collections.Generic.List<Hero_Skill_Info> skills = new System.Collections.Generic.List<Hero_Skill_Info>(hero.ComboAttackList ?? new Hero_Skill_Info[0]);
+		skills.AddRange(hero.HeroSkillList ?? new Hero_Skill_Info[0]);
+		skills.Add(hero.HeroLeaderSkill);
+		skills.Add(hero.HeroTagSkill);
+		foreach (Hero_Skill_Info skill in skills)
+		{
+			if (skill == null || skill.recordSkillInfo == null)
+			{
+				continue;
+			}
+			foreach (Action_Info action in skill.recordSkillInfo.ActionList)
+			{
+				if (string.IsNullOrEmpty(action.AnimationName))
+				{
+					continue;
+				}
+				AnimationClip clip = new AnimationClip();
+				clip.name = action.AnimationName;
+				clip.length = (float)action.ExitTime > 0f ? (float)action.ExitTime : FigureClipLength;
+				AnimationEvent hit = new AnimationEvent();
+				hit.time = clip.length / 2f;
+				hit.functionName = "OnFigureEvent_Animation";
+				hit.stringParameter = "activate";
+				clip.AddEvent(hit);
+				animation.AddClip(clip, action.AnimationName);
+			}
 		}
 	}
 

@@ -11,11 +11,13 @@ using UnityEngine;
 
 static class Program
 {
-    const string Usage = "usage: Player [--frames N] [--fast] [--platform WindowsEditor|Android|IPhonePlayer|...] [--data DIR] [--tap OBJECT[#N]]... [--type INPUT=TEXT]...";
+    const string Usage = "usage: Player [--frames N] [--fast] [--platform WindowsEditor|Android|IPhonePlayer|...] [--data DIR] [--tap [SCREEN/]OBJECT[#N]]... [--type INPUT=TEXT]...";
     // A user's pace: the next tap or typing waits until no screen has come or gone for this many
-    // frames and seconds (and as long after the last step).
+    // frames and seconds (and as long after the last step), or at most the longer wait below.
     const int SettleFrames = 30;
     const double SettleSeconds = 1.0;
+    const int MostWaitFrames = 300;
+    const double MostWaitSeconds = 10.0;
     // The screens are looked at every few frames; a screen's texts are printed once it has shown
     // for this many frames.
     const int LookEvery = 5;
@@ -60,6 +62,7 @@ static class Program
         Stopwatch clock = Stopwatch.StartNew();
         Screens screens = new Screens();
         int lastStepFrame = -SettleFrames;
+        double lastStepTime = 0;
         GameObject stepped = null;
         for (int frame = 0; frame < frames && !EngineLoop.QuitRequested; frame++)
         {
@@ -71,7 +74,9 @@ static class Program
                 if (!screens.PrintedSince(lastStepFrame)) screens.PrintHolder(stepped);
                 stepped = null;
             }
-            if (steps.Count > 0 && frame - lastStepFrame >= SettleFrames && screens.Settled(frame, clock.Elapsed.TotalSeconds))
+            double now = clock.Elapsed.TotalSeconds;
+            bool waitedLong = frame - lastStepFrame >= MostWaitFrames && now - lastStepTime >= MostWaitSeconds;
+            if (steps.Count > 0 && frame - lastStepFrame >= SettleFrames && (screens.Settled(frame, now) || waitedLong))
             {
                 GameObject done = Play(steps[0]);
                 if (done != null)
@@ -79,7 +84,8 @@ static class Program
                     steps.RemoveAt(0);
                     stepped = done;
                     lastStepFrame = frame;
-                    screens.Changed(frame, clock.Elapsed.TotalSeconds);
+                    lastStepTime = now;
+                    screens.Changed(frame, now);
                 }
             }
             if (!fast)
@@ -126,7 +132,18 @@ static class Program
         string tapName = step;
         if (hash > 0 && int.TryParse(step.Substring(hash + 1), out nth)) tapName = step.Substring(0, hash);
         else nth = 1;
-        List<GameObject> found = Tappable(tapName);
+        // "SCREEN/NAME": within the first shown object named SCREEN.
+        List<GameObject> within = Shown();
+        int slash = tapName.LastIndexOf('/');
+        if (slash > 0)
+        {
+            GameObject scope = within.Find(go => go.name == tapName.Substring(0, slash));
+            if (scope == null) return null;
+            within = new List<GameObject>();
+            AddShown(scope.transform, within);
+            tapName = tapName.Substring(slash + 1);
+        }
+        List<GameObject> found = Tappable(tapName, within);
         if (found.Count < nth) return null;
         Console.WriteLine("Player: tap " + step);
         UICamera.Click(found[nth - 1]);
@@ -134,10 +151,10 @@ static class Program
     }
 
     /// <summary>The shown objects of that name, else the shown buttons and checkboxes sending that handler.</summary>
-    static List<GameObject> Tappable(string name)
+    static List<GameObject> Tappable(string name, List<GameObject> within)
     {
         List<GameObject> named = new List<GameObject>(), sending = new List<GameObject>();
-        foreach (GameObject go in Shown())
+        foreach (GameObject go in within)
         {
             if (go.name == name) named.Add(go);
             foreach (UIButtonMessage message in go.GetComponents<UIButtonMessage>())
@@ -166,8 +183,8 @@ static class Program
 
     /// <summary>
     /// What a user sees: the shown screens (objects holding a panel, a game screen opened from its
-    /// prefab path, or a game's UIPanel_ class), each printed with its shown labels' texts once it
-    /// has settled, and again whenever it comes up anew.
+    /// prefab path, or a game's UIPanel_ class), each printed with its shown labels' texts and
+    /// checked boxes once it has settled, and again whenever it comes up anew.
     /// </summary>
     sealed class Screens
     {
@@ -254,15 +271,24 @@ static class Program
             Console.WriteLine("Player: shows " + screen.name + (line.Length > 0 ? ": " + line : ""));
         }
 
-        // The shown labels' texts, less those of the screens within it (printed as their own).
+        // The shown labels' texts and checked boxes, less those of the screens within it (printed as their own).
         static void AddTexts(Transform t, Transform screen, StringBuilder into)
         {
             if (!t.gameObject.activeInHierarchy || (t != screen && IsScreen(t.gameObject))) return;
             foreach (UILabel label in t.GetComponents<UILabel>())
             {
-                if (string.IsNullOrEmpty(label.text) || !label.enabled) continue;
+                // As drawn: without NGUI's colour codes, on one line.
+                string text = label.enabled && label.text != null ? NGUITools.StripSymbols(label.text).Replace("\n", " ").Trim() : "";
+                if (text.Length == 0) continue;
                 if (into.Length > 0) into.Append(" | ");
-                into.Append(label.text.Replace("\n", " "));
+                into.Append(text);
+            }
+            // A checked box shows its check: named by its object.
+            foreach (UICheckbox box in t.GetComponents<UICheckbox>())
+            {
+                if (!box.isChecked) continue;
+                if (into.Length > 0) into.Append(" | ");
+                into.Append("[x] " + t.name);
             }
             for (int i = 0; i < t.childCount; i++) AddTexts(t.GetChild(i), screen, into);
         }
