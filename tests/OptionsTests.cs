@@ -171,6 +171,14 @@ public class OptionsTests
     /// <summary>The Start tap after the login, then frames until the lobby waits for the user.</summary>
     internal static void EnterLobby(Patcher patcher)
     {
+        // Taps an earlier test's screens held (its objects ended without their own release) are
+        // let go, as a fresh process starts with none held.
+        for (int held = 0; held < 10 && !UITouchBlocker.TryLock(); held++)
+        {
+            UITouchBlocker.ForcedUnlock();
+            UITouchBlocker.Unlock();
+        }
+        UITouchBlocker.Unlock();
         patcher.OnStartGame();
         BootWorld.Run(6000, () => LobbyState("isAfterNoticeEnded"));
     }
