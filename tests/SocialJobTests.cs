@@ -95,6 +95,8 @@ public class SocialJobTests
         {
             using (var world = new BootWorld("chat"))
             {
+                // A fresh process holds no chat listener of an earlier test's.
+                RootScript.UnRegster<BestHttpChattingListener>();
                 Patcher patcher = world.Login(OptionsTests.Account + "}");
                 Environment.SetEnvironmentVariable(WebSocketClient.UrlVariable, world.Server.ChatUrl);
                 OptionsTests.EnterLobby(patcher);
