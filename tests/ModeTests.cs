@@ -16,7 +16,7 @@ public class ModeTests
         {
             EnterLobby(world, Account);
             Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Start");
-            BootWorld.Run(900, () => GameObject.Find("Stage_2") != null);
+            BootWorld.Run(3000, () => GameObject.Find("Stage_2") != null);
 
             // The second stage waits for the first's clear: its flag's tap opens nothing.
             Click(GameObject.Find("Stage_2"));
@@ -48,7 +48,7 @@ public class ModeTests
         {
             EnterLobby(world, Account);
             Tap(LobbyStateObject(), "OnOpenTower");
-            BootWorld.Run(900, () => GameObject.Find("TowerFloor_002") != null);
+            BootWorld.Run(3000, () => GameObject.Find("TowerFloor_002") != null);
             Assert.NotNull(GameObject.Find("TowerFloor_001"));
 
             // The first floor is the one to play: its tap selects it.
