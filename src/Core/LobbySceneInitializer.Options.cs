@@ -93,7 +93,7 @@ public partial class LobbySceneInitializer
 	{
 		box.startsChecked = false;
 		box.transform.parent = group;
-		//RADIO box.radioButtonRoot = group;
+		box.radioButtonRoot = group;
 		box.eventReceiver = receiver;
 		box.functionName = choice;
 	}

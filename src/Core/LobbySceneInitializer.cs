@@ -198,6 +198,7 @@ public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 		WireArenaAndStoreScreens();
 		WireSocialScreens();
 		WireOptionScreens();
+		WireMailAndQuestScreens();
 	}
 
 	// The parts of each group of screens, wired in a file of their own.
@@ -206,6 +207,7 @@ public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 	static partial void WireArenaAndStoreScreens();
 	static partial void WireSocialScreens();
 	static partial void WireOptionScreens();
+	static partial void WireMailAndQuestScreens();
 
 	/// <summary>
 	/// A member's guild screen: its tabs (its own guild, the guild shop, the search, the members and
@@ -249,8 +251,8 @@ public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 	}
 
 	/// <summary>
-	/// The store's tabs, each sending its choice to the store (which checks the tab it opens on at
-	/// its start), and the item the hero tab's list is made from.
+	/// The store's tabs, one group each sending its choice to the store (which checks the tab it
+	/// opens on at its start), and the item the hero tab's list is made from.
 	/// </summary>
 	static void WireStore(UIPanel_Store store)
 	{
@@ -261,6 +263,7 @@ public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 			tabs[tab].eventReceiver = store.gameObject;
 			tabs[tab].functionName = choices[tab];
 			tabs[tab].startsChecked = false;
+			tabs[tab].radioButtonRoot = store.transform;
 		}
 		store.Shop_Hero_Prefab = (GameObject)Resources.Load("Prefabs/UI/Item/" + typeof(UIGachaHero_ShopItem).Name, typeof(GameObject));
 	}
@@ -398,6 +401,8 @@ public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 		UIPanel_RuneConvertInventory convertInventory = ScreenPrefab<UIPanel_RuneConvertInventory>();
 		UIItem_RuneConvert convertItem = ListItem<UIItem_RuneConvert>(convertInventory.DragPanel);
 		WireRuneStars(convertItem.runeClass, convertItem.runeClass_big);
+		// Its select button picks one more of the rune for the open tab.
+		WireButton(convertItem.button_Select, convertItem.gameObject, "OnClick_Select");
 		ListRows(convertInventory.DragPanel, convertInventory.Grid);
 		UIPanel_RuneInfo_Popup info = ScreenPrefab<UIPanel_RuneInfo_Popup>();
 		WireRuneStars(info.runeClass, info.runeClass_big);
