@@ -32,6 +32,8 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 	static readonly int[] TutorialHeroes = { 1001, 1002 };
 	// The wave level's tables of waves, by difficulty.
 	static readonly string[] WaveTables = { "Table_InfiniteWave_Info_Normal", "Table_InfiniteWave_Info_Hard", "Table_InfiniteWave_Info_VeryHard", "Table_InfiniteWave_Info_FinalityHard" };
+	// The mana a kill drops, as the drop names it (the effect bundle's prefab).
+	const string ManaPrefab = "Fx._Prefabs/Fx/Projectile/Mana_Trace01";
 	// A figure's clip of an action that names no exit time.
 	const float FigureClipLength = 0.5f;
 	// An appear entry that is a stage's reward, not a monster (UIPanel_StageInfo.SlotType.reward).
@@ -40,6 +42,10 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 	public void InitializeScene()
 	{
 		WireUnits();
+		// The mana a kill drops, from the level's effect bundle.
+		GameObject mana = (GameObject)Resources.Load(ManaPrefab.Replace('.', '/'), typeof(GameObject));
+		mana.GetComponent<MpSoul>();
+		ResourceManager.instance.RegisterStaticPrefab(ManaPrefab, mana);
 		WireLoadingHero(PanelPrefab<UIPanel_Loading>().m_loadingHero);
 		WireRewardPanel(PanelPrefab<UIPanel_Level_Reward>());
 		WireClearResultPanel(PanelPrefab<UIPanel_Level_ClearResult>());
