@@ -8,7 +8,10 @@ using UnityEngine;
 /// stage's own scene comes from the stage bundle, which the scene state loads additively; the
 /// level waits for that load (SceneState_Level.isDone) before it starts. The screens the scene
 /// opens by their prefabs (the loading screen, the won round's reward and clear result) are wired
-/// as those prefabs hold their parts.
+/// as those prefabs hold their parts. The level's bundles hold the units (the player's, the
+/// arena's, the real-time play's and each hero's, with their figures) and the mana a kill drops;
+/// the stage's design holds a spawner of each monster its appear table lists (a wave level a
+/// design a wave); the scene holds the battle tutorial's own party.
 /// </summary>
 [SceneInitializer(LevelSceneInitializer.SceneName)]
 public class LevelSceneInitializer : RootScript.ISceneInitializer
