@@ -8,7 +8,10 @@ using UnityEngine;
 /// stage's own scene comes from the stage bundle, which the scene state loads additively; the
 /// level waits for that load (SceneState_Level.isDone) before it starts. The screens the scene
 /// opens by their prefabs (the loading screen, the won round's reward and clear result) are wired
-/// as those prefabs hold their parts.
+/// as those prefabs hold their parts. The level's bundles hold the units (the player's, the
+/// arena's, the real-time play's and each hero's, with their figures) and the mana a kill drops;
+/// the stage's design holds a spawner of each monster its appear table lists (a wave level a
+/// design a wave); the scene holds the battle tutorial's own party.
 /// </summary>
 [SceneInitializer(LevelSceneInitializer.SceneName)]
 public class LevelSceneInitializer : RootScript.ISceneInitializer
@@ -32,6 +35,8 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 	static readonly int[] TutorialHeroes = { 1001, 1002 };
 	// The wave level's tables of waves, by difficulty.
 	static readonly string[] WaveTables = { "Table_InfiniteWave_Info_Normal", "Table_InfiniteWave_Info_Hard", "Table_InfiniteWave_Info_VeryHard", "Table_InfiniteWave_Info_FinalityHard" };
+	// The mana a kill drops, as the drop names it (the effect bundle's prefab).
+	const string ManaPrefab = "Fx._Prefabs/Fx/Projectile/Mana_Trace01";
 	// A figure's clip of an action that names no exit time.
 	const float FigureClipLength = 0.5f;
 	// An appear entry that is a stage's reward, not a monster (UIPanel_StageInfo.SlotType.reward).
@@ -40,6 +45,10 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 	public void InitializeScene()
 	{
 		WireUnits();
+		// The mana a kill drops, from the level's effect bundle.
+		GameObject mana = (GameObject)Resources.Load(ManaPrefab.Replace('.', '/'), typeof(GameObject));
+		mana.GetComponent<MpSoul>();
+		ResourceManager.instance.RegisterStaticPrefab(ManaPrefab, mana);
 		WireLoadingHero(PanelPrefab<UIPanel_Loading>().m_loadingHero);
 		WireRewardPanel(PanelPrefab<UIPanel_Level_Reward>());
 		WireClearResultPanel(PanelPrefab<UIPanel_Level_ClearResult>());
