@@ -14,7 +14,7 @@ namespace GameServer
 {
     /// <summary>
     /// Each connection is a member, known by the user_no of its URL. On connecting it is put in
-    /// public room 1 and told so (Enter, group_no the room); ChangeRoom moves it to another room
+    /// public room 1 and told so (Enter, group_no the room), and a guild's member in its guild's channel; ChangeRoom moves it to another room
     /// and answers Enter again. EnterClan puts it in a clan's channel (answered with EnterClan;
     /// the others there get ClanEnter, and ClanLeave when it goes). A User text goes to everyone
     /// in its room as PlainText, a Clan text to everyone in its clan as ClanText, the sender too
@@ -42,6 +42,8 @@ namespace GameServer
         public class Account
         {
             public string nick_name { get; set; }
+            public int clan_joined { get; set; }
+            public int clan_no { get; set; }
         }
 
         readonly TcpListener listener;
@@ -93,6 +95,11 @@ namespace GameServer
                         members.Add(member);
                     Console.WriteLine("[chat] user " + userNo + " connected");
                     Send(member, "Enter", string.Empty, member.Room);
+                    // A guild's member is in its guild's channel from the start, as the server knows its guild.
+                    GameState account = state.OfUser(userNo);
+                    Account kept = account == null ? null : (Account)account.Answer(typeof(Account));
+                    if (kept != null && kept.clan_joined != 0)
+                        EnterClan(member, kept.clan_no);
                     string text;
                     while ((text = Receive(stream)) != null)
                         Handle(member, text);
