@@ -40,6 +40,11 @@ public partial class LobbySceneInitializer
 		UIPanel_HeroBook_Preview preview = ScreenPrefab<UIPanel_HeroBook_Preview>();
 		WireHeroIcon(preview.typeIcon.gameObject, preview.classIcon.gameObject);
 		WireSkillPreviews(preview.SkillPreviewList, preview.transform);
+		// Its element effect of each class step, as the hero info's.
+		WireList(preview.IceFXPreabs, preview.transform, "IceFX_", ClassEffects);
+		WireList(preview.FireFXPreabs, preview.transform, "FireFX_", ClassEffects);
+		WireList(preview.ElectricFXPreabs, preview.transform, "ElectricFX_", ClassEffects);
+		WireList(preview.EarthFXPreabs, preview.transform, "EarthFX_", ClassEffects);
 		UIPanel_HeroBook heroBook = ScreenPrefab<UIPanel_HeroBook>();
 		ListRows(heroBook.DragPanel, heroBook.Grid);
 	}
