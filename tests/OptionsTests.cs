@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Linq;
+using GameKernel;
 using UnityEngine;
 using Xunit;
 
@@ -16,7 +18,9 @@ public class OptionsTests
         using (var world = new BootWorld("tutorial"))
         {
             // The account has played the battle tutorial only.
-            EnterLobby(world.Login(Account + "}"));
+            Patcher patcher = world.Login(Account + "}");
+            TableTests.RegisterShippedEventHandlers();
+            EnterLobby(patcher);
             BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_TutorialDialog>() && PanelRoot.Get<UIPanel_TutorialDialog>().Dialog.activeSelf);
             UIPanel_TutorialDialog dialog = PanelRoot.Get<UIPanel_TutorialDialog>();
             Assert.Equal(LocaleString.Find("Tutorial.Lobby.Welcome"), dialog.Label_Dialog.text);
@@ -31,6 +35,124 @@ public class OptionsTests
             BootWorld.Run(300, () => !PanelRoot.Contains<UIPanel_PointerCover>() && !PanelRoot.Contains<UIPanel_Message_YesNo>());
             // Out of the tutorial, the back key asks whether to leave the game.
             BackKeyUntil(() => PanelRoot.Contains<UIPanel_GameExit>());
+        }
+    }
+
+    [Fact]
+    public void TheDaysAttendanceOpensAtTheLobbysEntryWithTheEventsTableAndThenTheMonthsDays()
+    {
+        using (var world = new BootWorld("attend"))
+        {
+            // The login paid the second day of the attendance event (key 5) and today's daily
+            // reward, the third of the month.
+            string today = DateTime.Now.ToString("yyyy-MM-dd");
+            world.Server.State.Keep("ServerDateTime", DateTime.Now);
+            Patcher patcher = world.Login("{\"nick_name\":\"Local\",\"user_info\":[{\"nick_name\":\"Local\",\"user_level\":1,\"max_char_slot\":20,"
+                + "\"max_item_slot\":50,\"history_flags\":\"Aw==\",\"attend_count\":2,\"attend_reward_date\":" + DateTime.Now.ToString("yyyyMMdd") + "}],"
+                + "\"character_info_list\":[{\"char_no\":501,\"char_index\":1001,\"char_level\":3}],\"char_party\":[{\"char_no\":501,\"group_no\":0,\"slot_no\":0}],"
+                + "\"rewarded\":[{\"reward_type\":\"DD\",\"reward_value\":5,\"reward_value2\":2,\"upt_time\":\"" + today + "\"}],"
+                + "\"attend_event\":{\"title\":\"Spring\",\"body\":\"Come every day\",\"attend_infos\":["
+                + "{\"attend_no\":1,\"attach_item_string\":\"{\\\"type\\\":1,\\\"amount\\\":100}\"},"
+                + "{\"attend_no\":2,\"attach_item_string\":\"{\\\"type\\\":2,\\\"amount\\\":5}\"}]}}");
+            patcher.OnStartGame();
+            BootWorld.Run(6000, () => PanelRoot.Contains<UIPanel_AttendEventReward>());
+            UIPanel_AttendEventReward attend = PanelRoot.Get<UIPanel_AttendEventReward>();
+            Frames(5);
+            Assert.True(Shows(attend, "Spring") && Shows(attend, "Come every day"));
+            UIAttendEventRewardInfo[] days = attend.GetComponentsInChildren<UIAttendEventRewardInfo>();
+            Assert.Equal(new[] { 1, 2 }, days.Select(day => day.attendNo));
+            Assert.Equal(100, days[0].ItemInfo.amount);
+
+            Tap(attend.gameObject, "OnBtnClick_Close");
+            BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_AttendRewardLoginEvent>());
+            UIPanel_AttendRewardLoginEvent month = PanelRoot.Get<UIPanel_AttendRewardLoginEvent>();
+            Frames(5);
+            Assert.Equal(AttendRewardManager.DAYS_OF_MONTH, month.Grid.GetComponentsInChildren<UIAttendRewardInfo>().Length);
+        }
+    }
+
+    [Fact]
+    public void AHelpTopicChosenInTheHelpsListOpensItsGuide()
+    {
+        using (var world = new BootWorld("help"))
+        {
+            EnterLobby(world.Login(Account.Replace("Ag==", "Aw==") + "}"));
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_TeamSetting");
+            BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_TeamSetting>());
+            Tap(PanelRoot.Get<UIPanel_TeamSetting>().gameObject, "OnBtnClick_Help");
+            BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_Help>());
+            UIPanel_Help help = PanelRoot.Get<UIPanel_Help>();
+            UIPanel_HelpItem[] topics = help.GetComponentsInChildren<UIPanel_HelpItem>();
+            Assert.Equal(Enum.GetValues(typeof(UIPanel_Help.eHelpType)).Length, topics.Length);
+
+            UIPanel_HelpItem rune = topics.Single(topic => topic.m_HelpType == UIPanel_Help.eHelpType.Rune);
+            Click(rune);
+            Assert.Equal("s2_btn_default_r", rune.m_Background.spriteName);
+            Assert.All(topics.Where(topic => topic != rune), topic => Assert.Equal("s2_btn_default_g", topic.m_Background.spriteName));
+        }
+    }
+
+    [Fact]
+    public void AnOptionSetOffStaysOffAfterTheNextStart()
+    {
+        string prefs;
+        using (var world = new BootWorld("setting"))
+        {
+            EnterLobby(world.Login(Account.Replace("Ag==", "Aw==") + "}"));
+            UIPanel_Setting setting = OpenSetting();
+            Assert.True(setting.shadowOnCheckBox.isChecked);
+            Assert.False(setting.shadowOffCheckBox.isChecked);
+            Click(setting.shadowOffCheckBox);
+            Assert.False(setting.shadowOnCheckBox.isChecked);
+            // The program ends, saving what it keeps.
+            Application.Quit();
+            Frames(2);
+            prefs = File.ReadAllText(Path.Combine(EngineLoop.PersistentDataPath, "PlayerPrefs.txt"));
+        }
+        using (var world = new BootWorld("setting"))
+        {
+            File.WriteAllText(Path.Combine(EngineLoop.PersistentDataPath, "PlayerPrefs.txt"), prefs);
+            EnterLobby(world.Login(Account.Replace("Ag==", "Aw==") + "}"));
+            UIPanel_Setting setting = OpenSetting();
+            Assert.True(setting.shadowOffCheckBox.isChecked);
+            Assert.False(setting.shadowOnCheckBox.isChecked);
+        }
+    }
+
+    static UIPanel_Setting OpenSetting()
+    {
+        Tap(PanelRoot.Get<UIPanel_TopMenu>().gameObject, "OnClick_Button_Setting");
+        BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_Setting>());
+        Frames(10);
+        return PanelRoot.Get<UIPanel_Setting>();
+    }
+
+    [Fact]
+    public void AStagesClearPlaysItsStoryInTheLobbyWhichThenGoesOn()
+    {
+        using (var world = new BootWorld("story"))
+        {
+            // An account past the lobby tutorial (event keys 0 and 1): its first stage, started
+            // from its info screen and won, with no reward kept.
+            EnterLobby(world.Login(Account.Replace("Ag==", "Aw==") + "}"));
+            Player_Info.instance.CurrentLevelInfo.StageID = 1;
+            PanelRoot.Show<UIPanel_StageInfo>().OnStartGame(false);
+            BootWorld.Run(6000, () => Level.instance != null && Level.instance.state == Level.eState.InLevel);
+            var avatars = AvatarManager.instance.avatarEnumerator;
+            while (avatars.MoveNext())
+                if (avatars.Current.Value.Group == Avatar.eGroup.Enemy)
+                    avatars.Current.Value.Kill();
+
+            // Back in the lobby the story of the stage plays, and the lobby waits for it.
+            BootWorld.Run(6000, () => Application.loadedLevelName == "Character_select" && PanelRoot.Contains<UIPanel_Story>()
+                && PanelRoot.Get<UIPanel_Story>().gameObject.activeSelf);
+            UIPanel_Story story = PanelRoot.Get<UIPanel_Story>();
+            BootWorld.Run(300, () => story.storyWindow.commentLabel.text == LocaleString.Find("Story.Level_1"));
+            Frames(60);
+            Assert.False(LobbyState("isAfterNoticeEnded"));
+            // A tap once the comment has shown its while ends the story, and the lobby goes on.
+            BootWorld.Run(3000, () => { Click(story); return !story.gameObject.activeSelf; });
+            BootWorld.Run(600, () => LobbyState("isAfterNoticeEnded"));
         }
     }
 
@@ -49,6 +171,14 @@ public class OptionsTests
     /// <summary>The Start tap after the login, then frames until the lobby waits for the user.</summary>
     internal static void EnterLobby(Patcher patcher)
     {
+        // Taps an earlier test's screens held (its objects ended without their own release) are
+        // let go, as a fresh process starts with none held.
+        for (int held = 0; held < 10 && !UITouchBlocker.TryLock(); held++)
+        {
+            UITouchBlocker.ForcedUnlock();
+            UITouchBlocker.Unlock();
+        }
+        UITouchBlocker.Unlock();
         patcher.OnStartGame();
         BootWorld.Run(6000, () => LobbyState("isAfterNoticeEnded"));
     }

@@ -49,15 +49,18 @@ public class SocialScreenTests
         using (var world = new BootWorld("socialsearch"))
         using (new LocalUser())
         {
-            EnterLobby(world, "friends.json");
+            // The next stamina to a friend an hour after one is sent; a sending earns friendship points.
+            EnterLobby(world, "friends.json", "\"remain_sec\":3600,\"cur_friendship_point\":10");
             Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Community");
             BootWorld.Run(900, () => Rows<UIButton_kakao_Friend>().Length == 2);
             UIPanel_Community community = PanelRoot.Get<UIPanel_Community>();
 
-            // Stamina to Kim, from the messenger friends' list.
-            Tap(Rows<UIButton_kakao_Friend>().First(row => row.friendInfo.NicName == "Kim").gameObject, "OnButton_SendStamina");
+            // Stamina to Kim, from the messenger friends' list: its row's button waits then.
+            UIButton_kakao_Friend kim = Rows<UIButton_kakao_Friend>().First(row => row.friendInfo.NicName == "Kim");
+            Tap(kim.gameObject, "OnButton_SendStamina");
             Tap(PanelRoot.Get<UIPanel_Message_YesNo>().gameObject, "OnClick_Yes");
-            BootWorld.Run(600, () => CommunityManager.instance.FindFriendTagInfo(2000002, CommunityManager.E_TagType.key) != null);
+            BootWorld.Run(600, () => (int)Player_Info.instance.Friendship_point == 10);
+            Assert.True(kim.keyButtonDisable_Sprite.activeSelf);
 
             Tap(community.Button_kakaoFriendsInvite.gameObject, "OnClick");
             BootWorld.Run(300, () => Rows<UIButton_Kakao_Invite>().Length == 2);
@@ -98,6 +101,25 @@ public class SocialScreenTests
     }
 
     [Fact]
+    public void GuildJoinListsTheRecommendedGuildWhoseFreeJoinMakesTheUserAMember()
+    {
+        using (var world = new BootWorld("socialguildjoin"))
+        {
+            EnterLobby(world, "guild-join.json");
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Guild");
+            BootWorld.Run(900, () => Rows<UIItem_GuildInfo_Recommend>().Any(row => row.RecommendGuildInfo != null));
+            UIItem_GuildInfo_Recommend lions = Rows<UIItem_GuildInfo_Recommend>().Single(row => row.RecommendGuildInfo != null);
+            Assert.Equal("Lions", lions.RecommendGuildInfo.guild_name);
+
+            Tap(lions.gameObject, "OnClick_Request");
+            Tap(PanelRoot.Get<UIPanel_Message_YesNo>().gameObject, "OnClick_Yes");
+            BootWorld.Run(900, () => PanelRoot.Contains<UIPanel_Guild_Info>() && !PanelRoot.Contains<UIPanel_Guild>());
+            Assert.True(GuildManager.instance.guildBaseInfo.joined_Guild);
+            Assert.Equal(new[] { "Kim", "Lee", "Local" }, GuildManager.instance.GuildUserinfoList.Select(member => member.nick_name).OrderBy(name => name));
+        }
+    }
+
+    [Fact]
     public void GuildMasterListsTheMembersMakesOneSubMasterAndListsTheGuildShop()
     {
         using (var world = new BootWorld("socialguild"))
@@ -131,7 +153,9 @@ public class SocialScreenTests
         {
             string today = DateTime.Now.Date.AddHours(12).ToString("s");
             EnterLobby(world, "guild.json", "\"clanners\":[{\"user_no\":1000001,\"nick_name\":\"Local\",\"clanner_grade\":1,\"char_index\":1001,\"attend_date\":\"" + today + "\"}]");
-            OpenContent("OnBtnClick_GuildTower", () => Screen("UIPanel_GuildDungeonFloors") != null && Screen("UIPanel_GuildDungeonMenu") != null);
+            // The dungeon's floors, one for each stage of its tower (two).
+            OpenContent("OnBtnClick_GuildTower", () => Screen("UIPanel_GuildDungeonMenu") != null
+                && UnityEngine.Object.FindObjectsOfType(typeof(RootScript).Assembly.GetType("UINode_GuildDungeonFloor")).Length == 2);
             Tap(Screen("UIPanel_GuildDungeonMenu").gameObject, "OnClick_TowerExit");
             BootWorld.Run(600, () => Screen("UIPanel_GuildDungeonFloors") == null);
 
@@ -143,15 +167,35 @@ public class SocialScreenTests
             Tap(PanelRoot.Get<UIPanel_GuildBattle>().gameObject, "OnClick_Close");
             BootWorld.Run(600, () => !PanelRoot.Contains<UIPanel_GuildBattle>());
 
+            // The castle choice loads its first page's map, marking that page.
             OpenContent("OnBtnClick_Siege", () => PanelRoot.Contains<UIPanel_Guild_SelectCastle>());
+            UIPanel_Guild_SelectCastle castles = PanelRoot.Get<UIPanel_Guild_SelectCastle>();
+            BootWorld.Run(600, () => !castles.IsLoading && castles.m_Sprite_PageButton_Activate[0].activeSelf);
+        }
+    }
+
+    [Fact]
+    public void HallOfHeroesListsTheRankersTheRankServiceKeeps()
+    {
+        using (var world = new BootWorld("socialhall"))
+        {
+            // The account's season is a week from its end, its story mode's rankers Kim and Han.
+            EnterLobby(world, "friends.json");
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnClick_Button_HallOfHeroes");
+            // A row for each ranker, beside the user's own rank.
+            Func<UIItem_HallOfHeroes_Ranking[]> rankers = () => Rows<UIItem_HallOfHeroes_Ranking>().Where(row => !row.IsMyRank && row.UserRankingInfo != null).ToArray();
+            BootWorld.Run(900, () => rankers().Length == 2);
+            Assert.Equal(new[] { "Han", "Kim" }, rankers().Select(row => row.Label_Nic.text).OrderBy(name => name));
         }
     }
 
     /// <summary>Opens the guild from the lobby's menu and taps a content of its own tab, until its screen shows.</summary>
     static void OpenContent(string content, Func<bool> shown)
     {
-        BootWorld.Run(600, () => PanelRoot.Get<UIPanel_BottomMenu>().gameObject.activeSelf);
-        Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Guild");
+        // A content's close brings the guild back; else the lobby's menu opens it.
+        BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Guild_Info>() || PanelRoot.Get<UIPanel_BottomMenu>().gameObject.activeSelf);
+        if (!PanelRoot.Contains<UIPanel_Guild_Info>())
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Guild");
         BootWorld.Run(900, () => PanelRoot.Contains<UIPanel_Guild_Info>() && UIGuild_MyGuild_Renewal.current != null && UIGuild_MyGuild_Renewal.current.gameObject.activeInHierarchy);
         Tap(UIGuild_MyGuild_Renewal.current.gameObject, content);
         BootWorld.Run(900, shown);

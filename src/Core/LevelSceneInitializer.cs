@@ -28,8 +28,18 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 	// The camera presets the levels name (GameOption.cameraMode, GameOptionData.View.CameraMode, ...).
 	const int CameraPresetViews = 4;
 
+	// The battle tutorial's own party, heroes of the shipped hero table: the knight leading, the priest.
+	static readonly int[] TutorialHeroes = { 1001, 1002 };
+	// The wave level's tables of waves, by difficulty.
+	static readonly string[] WaveTables = { "Table_InfiniteWave_Info_Normal", "Table_InfiniteWave_Info_Hard", "Table_InfiniteWave_Info_VeryHard", "Table_InfiniteWave_Info_FinalityHard" };
+	// A figure's clip of an action that names no exit time.
+	const float FigureClipLength = 0.5f;
+	// An appear entry that is a stage's reward, not a monster (UIPanel_StageInfo.SlotType.reward).
+	const int AppearReward = 2;
+
 	public void InitializeScene()
 	{
+		WireUnits();
 		WireLoadingHero(PanelPrefab<UIPanel_Loading>().m_loadingHero);
 		WireRewardPanel(PanelPrefab<UIPanel_Level_Reward>());
 		WireClearResultPanel(PanelPrefab<UIPanel_Level_ClearResult>());
@@ -58,6 +68,13 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 		// The state holds the scene's battle screen, not a copy of its own.
 		DropBlank(state.mainPanel, state);
 		state.mainPanel = mainPanel;
+		if (state.tutorialHeroList.Count == 0)
+		{
+			foreach (int hero in TutorialHeroes)
+			{
+				state.tutorialHeroList.Add(new Builder_Play_Hero_Info { heroInfoRecordIndex = hero });
+			}
+		}
 		PatchSceneInitializer.MakeSceneObject(SceneName, typeof(SceneState_Level));
 
 		Stage_Info stageInfo = StartLevel_Info.recordStageInfo;
@@ -65,13 +82,18 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 		string stageScene = names[names.Length - 1];
 		System.Type levelType = LevelType(stageInfo);
 		Level level = (Level)PatchSceneInitializer.ScenePrefab(stageScene, levelType);
-		WireLevel(level, stageInfo.LevelDesignName);
+		WireLevel(level, stageInfo);
+		if (level is Level_InfiniteWave)
+		{
+			WireWaves(level);
+		}
 		PatchSceneInitializer.MakeSceneObject(stageScene, levelType);
 	}
 
 	/// <summary>
 	/// The level a stage's scene holds: the battle tutorial's stage, a mode's stage (as the screen
-	/// that started it marked the mode), a net raid's stage (100000 plus the raid's index), else a
+	/// that started it marked the mode; the siege's under dungeon is the siege mode opened on its
+	/// dungeon), a net raid's stage (100000 plus the raid's index), else a
 	/// world map stage.
 	/// </summary>
 	static System.Type LevelType(Stage_Info stageInfo)
@@ -82,6 +104,7 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 		if (StartLevel_Info.monsterArenaMode) return typeof(Level_MonsterArena);
 		if (StartLevel_Info.friendMatchMode) return typeof(Level_FriendMatch);
 		if (StartLevel_Info.guildBattleMode) return typeof(Level_GuildBattle);
+		if (StartLevel_Info.guildSiegeBattleMode && StartLevel_Info.guildUnderDungeonOpen) return typeof(Level_UnderDungeon);
 		if (StartLevel_Info.guildSiegeBattleMode) return typeof(Level_SiegeBattle);
 		if (StartLevel_Info.totalBattleMode) return typeof(Level_TotalBattle);
 		if (StartLevel_Info.towerMode) return typeof(Level_Tower);
@@ -308,12 +331,140 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 	}
 
 	/// <summary>
-	/// The level's designs stand under its level design manager, each named as its stage names it.
+	/// The level's designs stand under its level design manager, each named as its stage names it,
+	/// with a spawner for each monster the stage's appear table lists.
 	/// </summary>
-	static void WireLevel(Level level, string levelDesignName)
+	static void WireLevel(Level level, Stage_Info stageInfo)
 	{
 		Transform designs = level.transform.Find("LevelDesignManager");
 		designs.GetComponent<LevelDesignManager>();
-		designs.Find(levelDesignName).GetComponent<LevelDesign>();
+		Transform design = designs.Find(stageInfo.LevelDesignName);
+		design.GetComponent<LevelDesign>();
+		StageAppearInfo appearInfo = GameKernel.GameDatabase.FindRecord("Table_Stage_Appear_Info", stageInfo.StageAppearInfoIndex) as StageAppearInfo;
+		if (appearInfo == null)
+		{
+			return;
+		}
+		int spawner = 0;
+		foreach (AppearInfo appear in appearInfo.AppearList)
+		{
+			if ((int)appear.AppearType != AppearReward)
+			{
+				design.Find("Spawner_" + spawner++).GetComponent<LevelObject_AvatarSpawner>().heroIndex = (int)appear.Index;
+			}
+		}
+	}
+
+	/// <summary>
+	/// The wave level's designs, one a wave (Design_1, Design_2, ...) for each wave the wave tables
+	/// list, with a spawner of each hero the wave loads.
+	/// </summary>
+	static void WireWaves(Level level)
+	{
+		Transform designs = level.transform.Find("LevelDesignManager");
+		foreach (string table in WaveTables)
+		{
+			foreach (GameKernel.IRecord record in GameKernel.GameDatabase.FindTable(table).Values)
+			{
+				Record_InfiniteWave_info wave = (Record_InfiniteWave_info)record;
+				Transform design = designs.Find("Design_" + wave.Index);
+				design.GetComponent<LevelDesign>();
+				if (design.GetComponentsInChildren<LevelObject_AvatarSpawner>(true).Length > 0 || wave.loadHeros == null)
+				{
+					continue;
+				}
+				for (int spawner = 0; spawner < wave.loadHeros.Length; spawner++)
+				{
+					design.Find("Spawner_" + spawner).GetComponent<LevelObject_AvatarSpawner>().heroIndex = wave.loadHeros[spawner].Index;
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// The units the level's bundles hold, each its avatar with its idle and skill states and its
+	/// figure's place (a child the hero's figure replaces): the player's, the arena's, the
+	/// real-time play's (the user's, the other side's and the raid's) and each hero's own unit of
+	/// the hero table. The prefabs are wired once.
+	/// </summary>
+	public static void WireUnits()
+	{
+		WireUnit("Prefabs/Avatar/Units/Player", typeof(Avatar_Unit));
+		WireUnit("Prefabs/Avatar/Units/ArenaUnit", typeof(Avatar_Unit));
+		WireUnit("Prefabs/Avatar/Units/NetPlayer", typeof(Avatar_NetPlayer));
+		WireUnit("Prefabs/Avatar/Units/NetUnit", typeof(Avatar_NetUnit));
+		WireUnit("Prefabs/Avatar/Units/NetUnitRaid", typeof(Avatar_NetRaid));
+		foreach (GameKernel.IRecord record in GameKernel.GameDatabase.FindTable("Table_Hero_Info").Values)
+		{
+			WireUnit(((Record_Hero_Info)record).BasePrefabName, typeof(Avatar_Unit));
+			WireFigure((Record_Hero_Info)record);
+		}
+	}
+
+	/// <summary>
+	/// A hero's figure with a clip for each animation its skills' actions play, as long as the
+	/// action runs (its exit time), whose event half way hands the figure the action's hit
+	/// ("activate"). The prefab is wired once.
+	/// </summary>
+	static void WireFigure(Record_Hero_Info hero)
+	{
+		if (string.IsNullOrEmpty(hero.FigurePrefabName))
+		{
+			return;
+		}
+		// The figure as the level's loads take it: as a game object, and as any asset (the
+		// supporters' static prefabs).
+		WireFigure(hero, (GameObject)Resources.Load(hero.FigurePrefabName, typeof(GameObject)));
+		WireFigure(hero, (GameObject)Resources.Load(hero.FigurePrefabName, typeof(Object)));
+	}
+
+	static void WireFigure(Record_Hero_Info hero, GameObject prefab)
+	{
+		if (prefab.GetComponents<Figure>().Length > 0)
+		{
+			return;
+		}
+		prefab.GetComponent<Figure>();
+		Animation animation = prefab.GetComponent<Animation>();
+		System.Collections.Generic.List<Hero_Skill_Info> skills = new System.Collections.Generic.List<Hero_Skill_Info>(hero.ComboAttackList ?? new Hero_Skill_Info[0]);
+		skills.AddRange(hero.HeroSkillList ?? new Hero_Skill_Info[0]);
+		skills.Add(hero.HeroLeaderSkill);
+		skills.Add(hero.HeroTagSkill);
+		foreach (Hero_Skill_Info skill in skills)
+		{
+			if (skill == null || skill.recordSkillInfo == null)
+			{
+				continue;
+			}
+			foreach (Action_Info action in skill.recordSkillInfo.ActionList)
+			{
+				if (string.IsNullOrEmpty(action.AnimationName))
+				{
+					continue;
+				}
+				AnimationClip clip = new AnimationClip();
+				clip.name = action.AnimationName;
+				clip.length = (float)action.ExitTime > 0f ? (float)action.ExitTime : FigureClipLength;
+				AnimationEvent hit = new AnimationEvent();
+				hit.time = clip.length / 2f;
+				hit.functionName = "OnFigureEvent_Animation";
+				hit.stringParameter = "activate";
+				clip.AddEvent(hit);
+				animation.AddClip(clip, action.AnimationName);
+			}
+		}
+	}
+
+	static void WireUnit(string prefabName, System.Type avatar)
+	{
+		GameObject prefab = (GameObject)Resources.Load(prefabName, typeof(GameObject));
+		if (prefab.GetComponent(avatar).GetComponents<AvatarState>().Length > 0)
+		{
+			return;
+		}
+		prefab.AddComponent<AvatarState_Unit_Idle>();
+		prefab.AddComponent<AvatarState_Unit_Skill>();
+		prefab.AddComponent<AvatarState_Unit_ComboAttack>();
+		prefab.transform.Find("Figure").GetComponent<Figure>();
 	}
 }

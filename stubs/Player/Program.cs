@@ -11,12 +11,16 @@ using UnityEngine;
 
 static class Program
 {
-    const string Usage = "usage: Player [--frames N] [--fast] [--platform WindowsEditor|Android|IPhonePlayer|...] [--data DIR] [--tap OBJECT[#N]]... [--type INPUT=TEXT]...";
+    const string Usage = "usage: Player [--frames N] [--fast] [--platform WindowsEditor|Android|IPhonePlayer|...] [--data DIR] [--tap [SCREEN/]OBJECT[#N]]... [--type INPUT=TEXT]...";
     // A user's pace: the next tap or typing waits until no screen has come or gone for this many
-    // frames and seconds (and as long after the last step).
+    // frames and seconds (and as long after the last step), or at most the longer wait below.
     const int SettleFrames = 30;
     const double SettleSeconds = 1.0;
-    // A screen's texts are printed once it has shown for this many frames.
+    const int MostWaitFrames = 300;
+    const double MostWaitSeconds = 10.0;
+    // The screens are looked at every few frames; a screen's texts are printed once it has shown
+    // for this many frames.
+    const int LookEvery = 5;
     const int ShowFrames = 10;
     const int MostTextChars = 300;
 
@@ -58,18 +62,21 @@ static class Program
         Stopwatch clock = Stopwatch.StartNew();
         Screens screens = new Screens();
         int lastStepFrame = -SettleFrames;
+        double lastStepTime = 0;
         GameObject stepped = null;
         for (int frame = 0; frame < frames && !EngineLoop.QuitRequested; frame++)
         {
             EngineLoop.Step();
-            screens.Look(frame, clock.Elapsed.TotalSeconds);
+            if (frame % LookEvery == 0) screens.Look(frame, clock.Elapsed.TotalSeconds);
             if (stepped != null && frame - lastStepFrame >= SettleFrames)
             {
                 // A step that brought no screen shows the screen it was made on again.
                 if (!screens.PrintedSince(lastStepFrame)) screens.PrintHolder(stepped);
                 stepped = null;
             }
-            if (steps.Count > 0 && frame - lastStepFrame >= SettleFrames && screens.Settled(frame, clock.Elapsed.TotalSeconds))
+            double now = clock.Elapsed.TotalSeconds;
+            bool waitedLong = frame - lastStepFrame >= MostWaitFrames && now - lastStepTime >= MostWaitSeconds;
+            if (steps.Count > 0 && frame - lastStepFrame >= SettleFrames && (screens.Settled(frame, now) || waitedLong))
             {
                 GameObject done = Play(steps[0]);
                 if (done != null)
@@ -77,7 +84,8 @@ static class Program
                     steps.RemoveAt(0);
                     stepped = done;
                     lastStepFrame = frame;
-                    screens.Changed(frame, clock.Elapsed.TotalSeconds);
+                    lastStepTime = now;
+                    screens.Changed(frame, now);
                 }
             }
             if (!fast)
@@ -124,7 +132,18 @@ static class Program
         string tapName = step;
         if (hash > 0 && int.TryParse(step.Substring(hash + 1), out nth)) tapName = step.Substring(0, hash);
         else nth = 1;
-        List<GameObject> found = Tappable(tapName);
+        // "SCREEN/NAME": within the first shown object named SCREEN.
+        List<GameObject> within = Shown();
+        int slash = tapName.LastIndexOf('/');
+        if (slash > 0)
+        {
+            GameObject scope = within.Find(go => go.name == tapName.Substring(0, slash));
+            if (scope == null) return null;
+            within = new List<GameObject>();
+            AddShown(scope.transform, within);
+            tapName = tapName.Substring(slash + 1);
+        }
+        List<GameObject> found = Tappable(tapName, within);
         if (found.Count < nth) return null;
         Console.WriteLine("Player: tap " + step);
         UICamera.Click(found[nth - 1]);
@@ -132,10 +151,10 @@ static class Program
     }
 
     /// <summary>The shown objects of that name, else the shown buttons and checkboxes sending that handler.</summary>
-    static List<GameObject> Tappable(string name)
+    static List<GameObject> Tappable(string name, List<GameObject> within)
     {
         List<GameObject> named = new List<GameObject>(), sending = new List<GameObject>();
-        foreach (GameObject go in Shown())
+        foreach (GameObject go in within)
         {
             if (go.name == name) named.Add(go);
             foreach (UIButtonMessage message in go.GetComponents<UIButtonMessage>())
@@ -164,8 +183,8 @@ static class Program
 
     /// <summary>
     /// What a user sees: the shown screens (objects holding a panel, a game screen opened from its
-    /// prefab path, or a game's UIPanel_ class), each printed with its shown labels' texts once it
-    /// has settled, and again whenever it comes up anew.
+    /// prefab path, or a game's UIPanel_ class), each printed with its shown labels' texts and
+    /// checked boxes once it has settled, and again whenever it comes up anew.
     /// </summary>
     sealed class Screens
     {
@@ -188,8 +207,8 @@ static class Program
         public void Look(int frame, double time)
         {
             HashSet<GameObject> now = new HashSet<GameObject>();
-            foreach (GameObject go in Shown())
-                if (IsScreen(go)) now.Add(go);
+            foreach (MonoBehaviour b in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
+                if (IsScreenType(b.GetType()) || (b is UIPanel && IsScreen(b.gameObject))) now.Add(b.gameObject);
             foreach (GameObject go in new List<GameObject>(shownSince.Keys))
                 if (!now.Contains(go)) { shownSince.Remove(go); printed.Remove(go); Changed(frame, time); }
             foreach (GameObject go in now)
@@ -222,15 +241,26 @@ static class Program
             return true;
         }
 
+        static readonly Dictionary<Type, bool> screenTypes = new Dictionary<Type, bool>();
+
         static bool IsGameScreen(GameObject go)
         {
             foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>())
-            {
-                if (b.GetType().Name.StartsWith("UIPanel_")) return true;
-                foreach (object a in b.GetType().GetCustomAttributes(true))
-                    if (a.GetType().Name == "UIPanelPrefabAttribute") return true;
-            }
+                if (IsScreenType(b.GetType())) return true;
             return false;
+        }
+
+        static bool IsScreenType(Type type)
+        {
+            bool screen;
+            if (!screenTypes.TryGetValue(type, out screen))
+            {
+                screen = type.Name.StartsWith("UIPanel_");
+                foreach (object a in type.GetCustomAttributes(true))
+                    if (a.GetType().Name == "UIPanelPrefabAttribute") screen = true;
+                screenTypes[type] = screen;
+            }
+            return screen;
         }
 
         static void Print(GameObject screen)
@@ -241,15 +271,24 @@ static class Program
             Console.WriteLine("Player: shows " + screen.name + (line.Length > 0 ? ": " + line : ""));
         }
 
-        // The shown labels' texts, less those of the screens within it (printed as their own).
+        // The shown labels' texts and checked boxes, less those of the screens within it (printed as their own).
         static void AddTexts(Transform t, Transform screen, StringBuilder into)
         {
             if (!t.gameObject.activeInHierarchy || (t != screen && IsScreen(t.gameObject))) return;
             foreach (UILabel label in t.GetComponents<UILabel>())
             {
-                if (string.IsNullOrEmpty(label.text) || !label.enabled) continue;
+                // As drawn: without NGUI's colour codes, on one line.
+                string text = label.enabled && label.text != null ? NGUITools.StripSymbols(label.text).Replace("\n", " ").Trim() : "";
+                if (text.Length == 0) continue;
                 if (into.Length > 0) into.Append(" | ");
-                into.Append(label.text.Replace("\n", " "));
+                into.Append(text);
+            }
+            // A checked box shows its check: named by its object.
+            foreach (UICheckbox box in t.GetComponents<UICheckbox>())
+            {
+                if (!box.isChecked) continue;
+                if (into.Length > 0) into.Append(" | ");
+                into.Append("[x] " + t.name);
             }
             for (int i = 0; i < t.childCount; i++) AddTexts(t.GetChild(i), screen, into);
         }

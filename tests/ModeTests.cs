@@ -1,0 +1,98 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class ModeTests
+{
+    // The account of stubs/GameServer/accounts/levels-world.json: past the tutorials, user level 30,
+    // two heroes in its party, full stamina and the modes' tickets.
+    static readonly string Account = File.ReadAllText(FindUp("stubs/GameServer/accounts/levels-world.json"));
+
+    [Fact]
+    public void WorldMapFlagOfALockedStageIsRefusedAndTheFirstStagesFlagOpensItsInfoWhoseStartFightsItToTheRewardAndBack()
+    {
+        using (var world = new BootWorld("modeworld"))
+        {
+            EnterLobby(world, Account);
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Start");
+            BootWorld.Run(900, () => GameObject.Find("Stage_2") != null);
+
+            // The second stage waits for the first's clear: its flag's tap opens nothing.
+            Click(GameObject.Find("Stage_2"));
+            Assert.False(GameWorld.RunFrames(60, () => PanelRoot.Contains<UIPanel_StageInfo>()));
+            Click(GameObject.Find("Stage_1"));
+            BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_StageInfo>());
+            Assert.Equal(1, Player_Info.instance.CurrentLevelInfo.StageID);
+            // Its start takes the stamina and plays the stage with the party: the party's leader
+            // fights the stage's goblin by itself to the level's win, whose reward shows; the
+            // reward's exit and the clear result's go back to the lobby with the stage cleared.
+            Tap(PanelRoot.Get<UIPanel_StageInfo>().gameObject, "OnClick_Button_Start");
+            BootWorld.Run(3000, () => Application.loadedLevelName == "Level");
+            BootWorld.Run(6000, () => PanelRoot.Get<UIPanel_Level_Reward>() != null);
+            Assert.Equal(Level.eResult.Success, Level.instance.result);
+            UIPanel_Level_Reward reward = PanelRoot.Get<UIPanel_Level_Reward>();
+            BootWorld.Run(3000, () => { Click(reward.m_RewardCardList[0].gameObject); return reward.buttons.activeSelf; });
+            Click(reward.buttons.transform.Find("Button_Exit").gameObject);
+            BootWorld.Run(3000, () => PanelRoot.Get<UIPanel_Level_ClearResult>() != null);
+            Click(PanelRoot.Get<UIPanel_Level_ClearResult>().buttons.transform.Find("Button_Exit").gameObject);
+            BootWorld.Run(3000, () => Application.loadedLevelName == "Character_select" && LobbyState("isStarted"));
+            Assert.True(StageManager.instance.FinedStageAllGroup(1).isClear);
+        }
+    }
+
+    [Fact]
+    public void TowerListsAFloorPerTowerStageWhoseTapSelectsIt()
+    {
+        using (var world = new BootWorld("modetower"))
+        {
+            EnterLobby(world, Account);
+            Tap(LobbyStateObject(), "OnOpenTower");
+            BootWorld.Run(900, () => GameObject.Find("TowerFloor_002") != null);
+            Assert.NotNull(GameObject.Find("TowerFloor_001"));
+
+            // The first floor is the one to play: its tap selects it.
+            GameObject floor = GameObject.Find("TowerFloor_001");
+            Type node = typeof(RootScript).Assembly.GetType("UINode_TowerFloor");
+            BootWorld.Run(300, () => { Click(floor.transform.Find("OnButtonClick").gameObject); return (bool)node.GetProperty("isSelected").GetValue(floor.GetComponent(node), null); });
+        }
+    }
+
+    static string FindUp(string relative)
+    {
+        for (string dir = AppDomain.CurrentDomain.BaseDirectory; !string.IsNullOrEmpty(dir); dir = Path.GetDirectoryName(dir))
+            if (File.Exists(Path.Combine(dir, relative)))
+                return Path.Combine(dir, relative);
+        throw new FileNotFoundException(relative);
+    }
+
+    static void Click(GameObject button)
+    {
+        UITouchBlocker.Unlock();
+        UICamera.Click(button);
+    }
+
+    static void EnterLobby(BootWorld world, string account)
+    {
+        world.Login(account).OnStartGame();
+        BootWorld.Run(6000, () => LobbyState("isAfterNoticeEnded"));
+    }
+
+    static void Tap(GameObject receiver, string message)
+    {
+        UITouchBlocker.Unlock();
+        receiver.SendMessage(message, SendMessageOptions.RequireReceiver);
+    }
+
+    static GameObject LobbyStateObject()
+    {
+        return ((Component)UnityEngine.Object.FindObjectOfType(typeof(RootScript).Assembly.GetType("SceneState_SelectChar"))).gameObject;
+    }
+
+    static bool LobbyState(string flag)
+    {
+        Type type = typeof(RootScript).Assembly.GetType("SceneState_SelectChar");
+        UnityEngine.Object state = UnityEngine.Object.FindObjectOfType(type);
+        return state != null && (bool)type.GetProperty(flag).GetValue(state, null);
+    }
+}
