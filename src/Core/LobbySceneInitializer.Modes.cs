@@ -14,6 +14,28 @@ public partial class LobbySceneInitializer
 			WireWorldPart((Record_WorldPart)record);
 		}
 		WireTowerFloors(ScreenPrefab<UIPanel_TowerFloors>());
+		// The daily mission's stages, each showing the hero it is played against.
+		UIHero_Icon_Sub hero = ListItem<UIItem_PikunMountain>(ScreenPrefab<UIPanel_PikunMountainList>().DragPanel).heroIcon;
+		WireHeroIcon(hero.TypeIcon, hero.ClassIcon);
+		// The attribute dungeon's stages, each showing its type and the type it recommends.
+		UIItem_AttributeDungeon attribute = ListItem<UIItem_AttributeDungeon>(ScreenPrefab<UIPanel_AttributeDungeonList>().DragPanel);
+		WireTypeIcon(attribute.DungeonType);
+		WireTypeIcon(attribute.recommendType);
+		// The total battle's page shows a node for each of a page's stages.
+		WireIcons<UIItem_TotalBattleStage>(ScreenPrefab<UIPanel_TotalBattle>(), "m_StageList", TotalBattleStages);
+	}
+
+	/// <summary>
+	/// The stages of a total battle page (a page's last stage is five times the page count).
+	/// </summary>
+	const int TotalBattleStages = 5;
+
+	/// <summary>
+	/// A type icon's picture.
+	/// </summary>
+	static void WireTypeIcon(UITypeIcon type)
+	{
+		type.TypeIcon = type.transform.Find("TypeIcon").GetComponent<UISprite>();
 	}
 
 	/// <summary>
