@@ -58,6 +58,34 @@ public class ModeTests
         }
     }
 
+    [Fact]
+    public void DailyMissionListsItsStageWithItsHeroWhoseEnterStartsTheMissionFoughtToItsRewardAndBack()
+    {
+        using (var world = new BootWorld("modedaily"))
+        {
+            EnterLobby(world, Account);
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnClick_Button_Challenge");
+            BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_CompetitionMode_Popup>());
+            Tap(PanelRoot.Get<UIPanel_CompetitionMode_Popup>().gameObject, "OnClick_Button_Enter_PikunMountain");
+            BootWorld.Run(3000, () => UnityEngine.Object.FindObjectOfType<UIItem_PikunMountain>() != null);
+            UIItem_PikunMountain stage = UnityEngine.Object.FindObjectOfType<UIItem_PikunMountain>();
+            Assert.Equal(9001, (int)stage.heroIcon.heroInfo.index);
+
+            // With no supporters the enter asks first; its start plays the daily mission to its
+            // reward, whose OK goes back to the lobby.
+            Tap(stage.gameObject, "OnClick_Enter");
+            Tap(PanelRoot.Get<UIPanel_Message_YesNo>().gameObject, "OnClick_Yes");
+            Tap(PanelRoot.Get<UIPanel_BuffShopNFriends>().gameObject, "OnClick_Button_Start");
+            BootWorld.Run(3000, () => Application.loadedLevelName == "Level");
+            BootWorld.Run(6000, () => PanelRoot.Get<UIPanel_Level_Reward>() != null);
+            Assert.Equal(Level.eType.DailyMission, Level.instance.type);
+            UIPanel_Level_Reward reward = PanelRoot.Get<UIPanel_Level_Reward>();
+            BootWorld.Run(3000, () => { Click(reward.m_RewardCardList[0].gameObject); return reward.Button_OK.activeSelf; });
+            Click(reward.Button_OK);
+            BootWorld.Run(3000, () => Application.loadedLevelName == "Character_select" && LobbyState("isStarted"));
+        }
+    }
+
     static string FindUp(string relative)
     {
         for (string dir = AppDomain.CurrentDomain.BaseDirectory; !string.IsNullOrEmpty(dir); dir = Path.GetDirectoryName(dir))
