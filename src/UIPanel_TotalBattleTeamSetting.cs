@@ -46,8 +46,7 @@ public class UIPanel_TotalBattleTeamSetting : MonoBehaviour
 	PartySlotInfo[] m_PartySlotInfoList = new PartySlotInfo[3];
 
 	/// <summary>
-	/// Indexed by the raw ePartySlot value, not slot minus 3, so only indices 3 and 4 of a
-	/// five-element array are in range of the 0..7 loop in Refresh_TeamDeck.
+	/// Indexed by the supporter's place (its party slot minus the first supporter's).
 	/// </summary>
 	[SerializeField]
 	SupporterSlotInfo[] m_SupportersSlotInfoList = new SupporterSlotInfo[5];
@@ -237,9 +236,9 @@ public class UIPanel_TotalBattleTeamSetting : MonoBehaviour
 				}
 				else
 				{
-					m_SupportersSlotInfoList[(int)partySlot].supporterSlot.heroInfo = TotalBattleManager.instance.GetCurrentPartyHero(partySlot);
-					m_SupportersSlotInfoList[(int)partySlot].supporterSlot.IsEmpty = false;
-					m_SupportersSlotInfoList[(int)partySlot].supporterSlot.UpdateInfo();
+					m_SupportersSlotInfoList[partySlot - Player_Info.ePartySlot.eSupporters_1].supporterSlot.heroInfo = TotalBattleManager.instance.GetCurrentPartyHero(partySlot);
+					m_SupportersSlotInfoList[partySlot - Player_Info.ePartySlot.eSupporters_1].supporterSlot.IsEmpty = false;
+					m_SupportersSlotInfoList[partySlot - Player_Info.ePartySlot.eSupporters_1].supporterSlot.UpdateInfo();
 				}
 			}
 			else
@@ -252,9 +251,9 @@ public class UIPanel_TotalBattleTeamSetting : MonoBehaviour
 				}
 				else
 				{
-					m_SupportersSlotInfoList[(int)partySlot].supporterSlot.heroInfo = null;
-					m_SupportersSlotInfoList[(int)partySlot].supporterSlot.IsEmpty = true;
-					m_SupportersSlotInfoList[(int)partySlot].supporterSlot.UpdateInfo();
+					m_SupportersSlotInfoList[partySlot - Player_Info.ePartySlot.eSupporters_1].supporterSlot.heroInfo = null;
+					m_SupportersSlotInfoList[partySlot - Player_Info.ePartySlot.eSupporters_1].supporterSlot.IsEmpty = true;
+					m_SupportersSlotInfoList[partySlot - Player_Info.ePartySlot.eSupporters_1].supporterSlot.UpdateInfo();
 				}
 			}
 		}

@@ -23,6 +23,41 @@ public partial class LobbySceneInitializer
 		WireTypeIcon(attribute.recommendType);
 		// The total battle's page shows a node for each of a page's stages.
 		WireIcons<UIItem_TotalBattleStage>(ScreenPrefab<UIPanel_TotalBattle>(), "m_StageList", TotalBattleStages);
+		WireTotalBattleTeamSetting(ScreenPrefab<UIPanel_TotalBattleTeamSetting>());
+	}
+
+	/// <summary>
+	/// The total battle's team setting: its party slots (leader, two members) and its supporters'
+	/// slots, as the team setting's, and the items of its hero list.
+	/// </summary>
+	static void WireTotalBattleTeamSetting(UIPanel_TotalBattleTeamSetting teamSetting)
+	{
+		System.Type type = typeof(UIPanel_TotalBattleTeamSetting);
+		PartySlotInfo[] party = new PartySlotInfo[ShownPartySlots];
+		for (int slot = 0; slot < party.Length; slot++)
+		{
+			Transform holder = teamSetting.transform.Find("PartySlot_" + slot);
+			party[slot] = new PartySlotInfo();
+			party[slot].partySlot = holder.GetComponent<UIItem_PartySlot>();
+			party[slot].partySlot.slotIndex = slot;
+			WireHeroIcon(party[slot].partySlot.TypeIcon, party[slot].partySlot.ClassIcon);
+			party[slot].allow = WireArrow(holder);
+		}
+		SupporterSlotInfo[] supporters = new SupporterSlotInfo[Supporters];
+		for (int slot = 0; slot < supporters.Length; slot++)
+		{
+			Transform holder = teamSetting.transform.Find("SupporterSlot_" + slot);
+			supporters[slot] = new SupporterSlotInfo();
+			supporters[slot].supporterSlot = holder.GetComponent<UIHero_Icon_Sub>();
+			supporters[slot].supporterSlot.slotIndex = (int)Player_Info.ePartySlot.eSupporters_1 + slot;
+			WireHeroIcon(supporters[slot].supporterSlot.TypeIcon, supporters[slot].supporterSlot.ClassIcon);
+			supporters[slot].allow = WireArrow(holder);
+		}
+		// Private serialized fields, which the scene's serializer fills.
+		type.GetField("m_PartySlotInfoList", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(teamSetting, party);
+		type.GetField("m_SupportersSlotInfoList", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(teamSetting, supporters);
+		UIDraggablePanel2 heroList = (UIDraggablePanel2)type.GetField("m_DragPanel_HeroList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(teamSetting);
+		ListItem<UIItem_TotalBattleHeroSelect>(heroList.gameObject);
 	}
 
 	/// <summary>
