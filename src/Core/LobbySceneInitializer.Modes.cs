@@ -22,7 +22,23 @@ public partial class LobbySceneInitializer
 		WireTypeIcon(attribute.DungeonType);
 		WireTypeIcon(attribute.recommendType);
 		// The total battle's page shows a node for each of a page's stages.
-		WireIcons<UIItem_TotalBattleStage>(ScreenPrefab<UIPanel_TotalBattle>(), "m_StageList", TotalBattleStages);
+		UIPanel_TotalBattle totalBattle = ScreenPrefab<UIPanel_TotalBattle>();
+		WireIcons<UIItem_TotalBattleStage>(totalBattle, "m_StageList", TotalBattleStages);
+		// Its page buttons (made from the button part it holds) tell it the page checked.
+		GameObject pageButton = (GameObject)typeof(UIPanel_TotalBattle).GetField("m_PrefabPageButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(totalBattle);
+		FieldInfo screenField = typeof(UIItem_TotalBattle_PageButton).GetField("m_Panel_TotalBattle", BindingFlags.Instance | BindingFlags.NonPublic);
+		UIItem_TotalBattle_PageButton page = pageButton.GetComponent<UIItem_TotalBattle_PageButton>();
+		UIPanel_TotalBattle blank = (UIPanel_TotalBattle)screenField.GetValue(page);
+		if (blank != null && blank != totalBattle)
+		{
+			Object.DestroyImmediate(blank.gameObject, true);
+		}
+		screenField.SetValue(page, totalBattle);
+		UICheckbox pageCheck = pageButton.GetComponent<UICheckbox>();
+		pageCheck.eventReceiver = pageButton;
+		pageCheck.functionName = "OnCheck";
+		pageCheck.startsChecked = false;
+		pageCheck.radioButtonRoot = pageButton.transform.parent;
 		WireTotalBattleTeamSetting(ScreenPrefab<UIPanel_TotalBattleTeamSetting>());
 	}
 
