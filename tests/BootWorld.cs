@@ -19,6 +19,12 @@ public sealed class BootWorld : IDisposable
         Directory.CreateDirectory(data);
         File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), "readTerms\ti\t1\n");
         EngineLoop.Reset();
+        // A fresh process holds no tap lock: an earlier test's locks (timed on its clock) are let go.
+        for (int held = 0; held < 10 && !UITouchBlocker.TryLock(); held++)
+            UITouchBlocker.ForcedUnlock();
+        UITouchBlocker.Unlock();
+        // Nor a world map page registered with an earlier resource manager.
+        typeof(UIPanel_WorldMap2D).GetField("lastWorldMapPrefab", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, string.Empty);
         EngineLoop.PersistentDataPath = data;
         // A fresh process's resource manager, which reads its bundles under that folder.
         new ResourceManager();
