@@ -1,6 +1,6 @@
 // Stand-in of Unity's player (the host): sets up the engine stand-in, makes the first scene's start
 // object holding RootScript and runs frames until the game quits or the frame limit is reached.
-// The user's taps (--tap) and typing (--type) are played in turn, each once its object shows, taps
+// The user's taps (--tap), typing (--type) and keys (--key) are played in turn, each once its object shows, taps
 // through NGUI's event path; in place of a screen it prints the screens that come up and their texts.
 using System;
 using System.Collections.Generic;
@@ -11,7 +11,7 @@ using UnityEngine;
 
 static class Program
 {
-    const string Usage = "usage: Player [--frames N] [--fast] [--platform WindowsEditor|Android|IPhonePlayer|...] [--data DIR] [--tap [SCREEN/]OBJECT[#N]]... [--type INPUT=TEXT]...";
+    const string Usage = "usage: Player [--frames N] [--fast] [--platform WindowsEditor|Android|IPhonePlayer|...] [--data DIR] [--tap [SCREEN/]OBJECT[#N]]... [--type INPUT=TEXT]... [--key KEY]...";
     // A user's pace: the next tap or typing waits until no screen has come or gone for this many
     // frames and seconds (and as long after the last step), or at most the longer wait below.
     const int SettleFrames = 30;
@@ -28,7 +28,7 @@ static class Program
     {
         int frames = int.MaxValue;
         bool fast = false;
-        // Each the user's step in turn: a tap ("NAME" or "NAME#N") or typing ("=NAME=TEXT").
+        // Each the user's step in turn: a tap ("NAME" or "NAME#N"), typing ("=NAME=TEXT") or a key ("!Escape", the back key).
         List<string> steps = new List<string>();
         for (int i = 0; i < args.Length; i++)
         {
@@ -40,6 +40,7 @@ static class Program
                 case "--platform": EngineLoop.Platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), next); i++; break;
                 case "--data": EngineLoop.PersistentDataPath = next; i++; break;
                 case "--tap": steps.Add(next); i++; break;
+                case "--key": steps.Add("!" + next); i++; break;
                 case "--type":
                     if (next == null || next.IndexOf('=') <= 0) { Console.Error.WriteLine(Usage); return 2; }
                     steps.Add("=" + next); i++; break;
@@ -112,6 +113,16 @@ static class Program
     /// <summary>Plays the step if its object shows; returns that object, null while it does not.</summary>
     static GameObject Play(string step)
     {
+        if (step.StartsWith("!"))
+        {
+            foreach (GameObject go in Shown())
+            {
+                Console.WriteLine("Player: key " + step.Substring(1));
+                Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), step.Substring(1)));
+                return go;
+            }
+            return null;
+        }
         if (step.StartsWith("="))
         {
             int eq = step.IndexOf('=', 1);

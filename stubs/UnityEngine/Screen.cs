@@ -43,8 +43,13 @@ namespace UnityEngine
 
         public static Touch GetTouch(int index) { return s_touches[index]; }
         public static bool GetMouseButton(int button) { return false; }
-        public static bool GetKeyDown(KeyCode key) { return false; }
-        public static bool GetKeyUp(KeyCode key) { return false; }
+        // The frame each key the host pressed goes down in; it comes up in the frame after.
+        static readonly System.Collections.Generic.Dictionary<KeyCode, int> s_pressed = new System.Collections.Generic.Dictionary<KeyCode, int>();
+
+        /// <summary>The host's key press (the device's back key is Escape): down in the next frame.</summary>
+        public static void PressKey(KeyCode key) { s_pressed[key] = Time.frameCount + 1; }
+        public static bool GetKeyDown(KeyCode key) { int frame; return s_pressed.TryGetValue(key, out frame) && frame == Time.frameCount; }
+        public static bool GetKeyUp(KeyCode key) { int frame; return s_pressed.TryGetValue(key, out frame) && frame + 1 == Time.frameCount; }
     }
 
     public struct Touch
