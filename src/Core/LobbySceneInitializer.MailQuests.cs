@@ -13,11 +13,20 @@ public partial class LobbySceneInitializer
 	/// <summary>
 	/// The quest screen: the row its lists are made from (a prefab of its own), and its tabs
 	/// (special, main, daily, collection, guild), one checked at a time, each sending its choice to
-	/// the screen, which checks the daily tab once shown; each tab is named after its choice.
+	/// the screen, which checks the daily tab once shown; each tab is named after its choice. Each
+	/// tab's part holds its list (a grid on its draggable panel), shown while the tab is chosen.
 	/// </summary>
 	static void WireQuest(UIPanel_Quest quest)
 	{
 		quest.QuestInfoPrefab = (GameObject)Resources.Load("Prefabs/UI/Item/" + typeof(UIQuestInfo).Name, typeof(GameObject));
+		GameObject[] parts = { quest.Special, quest.Normal, quest.Daily, quest.Illust, quest.Guild };
+		GameObject[] lists = { quest.DragPanelSpecialQuest, quest.DragPanelQuest, quest.DragPanelDailyQuest, quest.DragPanelIllustQuest, quest.DragPanelGuildQuest };
+		GameObject[] grids = { quest.GridSpecial, quest.Grid, quest.GridDaily, quest.GridIllust, quest.GridGuild };
+		for (int part = 0; part < parts.Length; part++)
+		{
+			lists[part].transform.parent = parts[part].transform;
+			grids[part].transform.parent = lists[part].transform;
+		}
 		UICheckbox[] tabs = { quest.Button_SpecialQuest, quest.Button_NormalQuest, quest.Button_DailyQuest, quest.Button_IllustQuest, quest.Button_GuildQuest };
 		string[] choices = { "OnClick_Button_Quest_Special", "OnClick_Button_Quest_Normal", "OnClick_Button_Quest_Daily", "OnClick_Button_Quest_Illust", "OnClick_Button_Quest_Guild" };
 		for (int tab = 0; tab < tabs.Length; tab++)
