@@ -18,7 +18,6 @@ public class MailQuestTests
         {
             EnterLobby(world, false);
             Tap(Lobby(), "OnClick_Button_Mail");
-            Tap(PanelRoot.Get<UIPanel_Mail>(), "OnCheck_GoldGem");
             BootWorld.Run(600, () => Mail(30) != null);
             Tap(Mail(30), "OnPress_Button_Get");
             BootWorld.Run(600, () => MailManager.instance.FindMail(30) == null && PanelRoot.Contains<UIPanel_Message_Confirm>());
@@ -78,6 +77,7 @@ public class MailQuestTests
         {
             EnterLobby(world, false);
             Tap(Lobby(), "OnClick_Button_Mail");
+            Tap(PanelRoot.Get<UIPanel_Mail>(), "OnCheck_HeroRune");
             BootWorld.Run(600, () => Mail(32) != null);
             Tap(Mail(32), "OnPress_Button_Get");
             BootWorld.Run(100, () => PanelRoot.Contains<UIPanel_ChangeName>());

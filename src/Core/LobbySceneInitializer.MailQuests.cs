@@ -1,28 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// The parts of the lobby's mailbox and quest screen that their prefabs hold.
+/// The parts of the lobby's quest screen that its prefab holds.
 /// </summary>
 public partial class LobbySceneInitializer
 {
 	static partial void WireMailAndQuestScreens()
 	{
-		WireMailTabs(ScreenPrefab<UIPanel_Mail>());
 		WireQuest(ScreenPrefab<UIPanel_Quest>());
-	}
-
-	/// <summary>
-	/// The mailbox's tabs (heroes and runes, gold and gems, stamina, friendship), one checked at a
-	/// time, the first at the start.
-	/// </summary>
-	static void WireMailTabs(UIPanel_Mail mailbox)
-	{
-		foreach (string tab in new[] { "OnCheck_HeroRune", "OnCheck_GoldGem", "OnCheck_Stamina", "OnCheck_FriendShip" })
-		{
-			UICheckbox box = mailbox.transform.Find(tab).GetComponent<UICheckbox>();
-			box.radioButtonRoot = mailbox.transform;
-			box.startsChecked = tab == "OnCheck_HeroRune";
-		}
 	}
 
 	/// <summary>
