@@ -37,6 +37,8 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 	static readonly string[] WaveTables = { "Table_InfiniteWave_Info_Normal", "Table_InfiniteWave_Info_Hard", "Table_InfiniteWave_Info_VeryHard", "Table_InfiniteWave_Info_FinalityHard" };
 	// The mana a kill drops, as the drop names it (the effect bundle's prefab).
 	const string ManaPrefab = "Fx._Prefabs/Fx/Projectile/Mana_Trace01";
+	// The other users of a raid room of four.
+	const int RaidFriends = 3;
 	// A figure's clip of an action that names no exit time.
 	const float FigureClipLength = 0.5f;
 	// An appear entry that is a stage's reward, not a monster (UIPanel_StageInfo.SlotType.reward).
@@ -60,6 +62,7 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 		WireSkillSlots(mainPanel.skillPanel);
 		WireHeroButtons(mainPanel.playerPanel);
 		WireCheckBoxes(mainPanel.battlePanel);
+		WireRaidFriendDeck(mainPanel.heroRaidFriendPanel);
 		mainPanel = (UIPanel_Level_Main)PatchSceneInitializer.MakeSceneObject(SceneName, typeof(UIPanel_Level_Main));
 
 		SceneState_Level state = (SceneState_Level)PatchSceneInitializer.ScenePrefab(SceneName, typeof(SceneState_Level));
@@ -294,6 +297,22 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 	/// leaving the level (to the lobby, or again alone or with the same party). The prefab is wired
 	/// once.
 	/// </summary>
+	/// <summary>
+	/// The raid's hero button of each of the room's other users (a room holds four, as the wait
+	/// room's party slots), each pointing at the deck it is shown in.
+	/// </summary>
+	static void WireRaidFriendDeck(UIPanel_Level_Raid_FriendHeroDeck deck)
+	{
+		deck.deckHeroButtonPool = new UIButton_Level_Raid_FriendHeroDeck[RaidFriends];
+		for (int friend = 0; friend < RaidFriends; friend++)
+		{
+			UIButton_Level_Raid_FriendHeroDeck button = deck.transform.Find("DeckHeroButton_" + friend).GetComponent<UIButton_Level_Raid_FriendHeroDeck>();
+			DropBlank(button.heroDeckPanel, button);
+			button.heroDeckPanel = deck;
+			deck.deckHeroButtonPool[friend] = button;
+		}
+	}
+
 	static void WireRaidClearResultPanel(UIPanel_RaidClearResult panel)
 	{
 		if (panel.m_Item_RaidResultInfo.Length > 0)
