@@ -126,7 +126,10 @@ public partial class LobbySceneInitializer
 		WireIcons<UIAttendEventRewardInfo>(ScreenPrefab<UIPanel_AttendEventReward>(), "m_rewardItems", EventAttendDays);
 		WireIcons<UIAttendEventRewardInfo>(ScreenPrefab<UIPanel_SpecialAttendEventReward>(), "m_rewardItems", EventAttendDays);
 		WireIcons<UIAttendEventRewardInfo>(ScreenPrefab<UIPanel_NewUserAttendEventReward>(), "m_rewardItems", NewUserAttendDays);
-		ScreenPrefab<UIPanel_AttendRewardLoginEvent>().AttendRewardPrefab = (GameObject)Resources.Load("Prefabs/UI/Item/" + typeof(UIAttendRewardInfo).Name, typeof(GameObject));
+		UIPanel_AttendRewardLoginEvent attend = ScreenPrefab<UIPanel_AttendRewardLoginEvent>();
+		// Its show is a fade and scale, which ends after its Start, so today's stamp comes then.
+		attend.GetComponent<UIShowHidePanelAlphaScale>();
+		attend.AttendRewardPrefab = (GameObject)Resources.Load("Prefabs/UI/Item/" + typeof(UIAttendRewardInfo).Name, typeof(GameObject));
 	}
 
 	/// <summary>
