@@ -68,7 +68,7 @@ public class OptionsTests
             UIPanel_AttendRewardLoginEvent month = PanelRoot.Get<UIPanel_AttendRewardLoginEvent>();
             Frames(5);
             Assert.Equal(AttendRewardManager.DAYS_OF_MONTH, month.Grid.GetComponentsInChildren<UIAttendRewardInfo>().Length);
-            BootWorld.Run(600, () => month.Grid.GetComponentsInChildren<UIAttendRewardInfo>().Any(day => day.TodayStamp.activeSelf));
+            BootWorld.Run(600, () => month.showFinished);
         }
     }
 
