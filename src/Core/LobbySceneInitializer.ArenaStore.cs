@@ -27,6 +27,7 @@ public partial class LobbySceneInitializer
 		UIPanel_RealTimePVPEnter realTime = ScreenPrefab<UIPanel_RealTimePVPEnter>();
 		WireList(realTime.m_textureList, realTime.transform, "Texture_", RealTimeModes);
 		WireStoreGoods(ScreenPrefab<UIPanel_Store>());
+		WireMileageGoods(ScreenPrefab<UIPanel_Mileage>());
 	}
 
 	/// <summary>
@@ -135,6 +136,16 @@ public partial class LobbySceneInitializer
 		UIPanel_Rooting_Item_Popup item = ScreenPrefab<UIPanel_Rooting_Item_Popup>();
 		WireList(item.runeClass.StarList, item.runeClass.transform, "Star_", RuneStars);
 		WireList(item.runeClass_big.StarList, item.runeClass_big.transform, "Star_", RuneStars);
+	}
+
+	/// <summary>
+	/// The mileage shop's goods, each a prefab of its own with a hero's stars and type icon.
+	/// </summary>
+	static void WireMileageGoods(UIPanel_Mileage mileage)
+	{
+		mileage.Prefab_MileageReward = ItemPrefab<UIEvent_Mileage_ShopItem>();
+		UIEvent_Mileage_ShopItem goods = mileage.Prefab_MileageReward.GetComponent<UIEvent_Mileage_ShopItem>();
+		WireHeroIcon(goods.HeroTypeIcon.gameObject, goods.classIcon.gameObject);
 	}
 
 	/// <summary>
