@@ -271,6 +271,24 @@ public class CommerceJobTests
         }
     }
 
+    [Fact]
+    public void MileageShopListsTheKeptGoodsAndRefusesOneBeyondThePoints()
+    {
+        using (var world = new BootWorld("mileage"))
+        {
+            ArenaScreenTests.EnterLobby(world, "store");
+            world.Server.State.Load(System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/GameServer/accounts/mileage.json")));
+            ArenaScreenTests.Tap(PanelRoot.Get<UIPanel_TopMenu>().gameObject, "OnClick_Mileage");
+            Func<UIEvent_Mileage_ShopItem[]> goods = () => Array.FindAll(UnityEngine.Object.FindObjectsOfType<UIEvent_Mileage_ShopItem>(), row => row.shopItemInfo != null);
+            BootWorld.Run(600, () => goods().Length == 3);
+            UIEvent_Mileage_ShopItem ticket = Array.Find(goods(), row => row.shopItemInfo.Price == 300);
+            Assert.Equal("Random evolution ticket", ticket.label_Title.text);
+            ArenaScreenTests.Tap(ticket.gameObject, "OnClick_BuyItem");
+            Assert.True(PanelRoot.Contains<UIPanel_Message_Confirm>());
+            Assert.False(PanelRoot.Contains<UIPanel_Message_YesNo_UseGoods>());
+        }
+    }
+
     /// <summary>Enters the lobby with the store's account and opens the store on its hero tab.</summary>
     static UIPanel_Store OpenStore(BootWorld world)
     {
