@@ -73,7 +73,9 @@ public partial class LobbySceneInitializer
 		type.GetField("m_PartySlotInfoList", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(teamSetting, party);
 		type.GetField("m_SupportersSlotInfoList", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(teamSetting, supporters);
 		UIDraggablePanel2 heroList = (UIDraggablePanel2)type.GetField("m_DragPanel_HeroList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(teamSetting);
-		ListItem<UIItem_TotalBattleHeroSelect>(heroList.gameObject);
+		UIItem_TotalBattleHeroSelect item = ListItem<UIItem_TotalBattleHeroSelect>(heroList.gameObject);
+		UIHero_Icon_Sub icon = (UIHero_Icon_Sub)typeof(UIItem_TotalBattleHeroSelect).GetField("m_heroIcon", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(item);
+		WireHeroIcon(icon.TypeIcon, icon.ClassIcon);
 	}
 
 	/// <summary>
