@@ -56,6 +56,7 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 		WireClearResultPanel(PanelPrefab<UIPanel_Level_ClearResult>());
 		WireWinPanel(PanelPrefab<UIPanel_Level_Win>());
 		WireRaidClearResultPanel(PanelPrefab<UIPanel_RaidClearResult>());
+		WireTotalBattleClearPanel(PanelPrefab<UIPanel_Level_TotalBattle_Clear>());
 		// The head-up display of a real-time play's avatars is the net kind.
 		((GameObject)Resources.Load("Prefabs/UI/UI_NetAvatarHUD", typeof(GameObject))).GetComponent<UI_NetAvatarHUD>();
 		UIPanel_Level_Main mainPanel = (UIPanel_Level_Main)PatchSceneInitializer.ScenePrefab(SceneName, typeof(UIPanel_Level_Main));
@@ -335,6 +336,21 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 		{
 			WireButton(panel.transform.Find(function.Replace("OnClick_", "")).gameObject, panel, function);
 		}
+	}
+
+	/// <summary>
+	/// The total battle's clear screen: its exit button, in the buttons' panel, hidden until its
+	/// reveal shows it last. The prefab is wired once.
+	/// </summary>
+	static void WireTotalBattleClearPanel(UIPanel_Level_TotalBattle_Clear panel)
+	{
+		GameObject exit = panel.Panel_Buttons.transform.Find("Button_Exit").gameObject;
+		if (exit.GetComponents<UIButtonMessage>().Length > 0)
+		{
+			return;
+		}
+		WireButton(exit, panel, "OnClick_Button_Exit");
+		panel.Panel_Buttons.gameObject.SetActive(false);
 	}
 
 	/// <summary>
