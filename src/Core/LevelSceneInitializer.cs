@@ -56,6 +56,8 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 		WireClearResultPanel(PanelPrefab<UIPanel_Level_ClearResult>());
 		WireWinPanel(PanelPrefab<UIPanel_Level_Win>());
 		WireRaidClearResultPanel(PanelPrefab<UIPanel_RaidClearResult>());
+		WireWaveResultPanel(PanelPrefab<UIPanel_Level_WaveClear>().Panel_Buttons, PanelPrefab<UIPanel_Level_WaveClear>());
+		WireWaveResultPanel(PanelPrefab<UIPanel_Level_WaveFail>().Panel_Buttons, PanelPrefab<UIPanel_Level_WaveFail>());
 		// The head-up display of a real-time play's avatars is the net kind.
 		((GameObject)Resources.Load("Prefabs/UI/UI_NetAvatarHUD", typeof(GameObject))).GetComponent<UI_NetAvatarHUD>();
 		UIPanel_Level_Main mainPanel = (UIPanel_Level_Main)PatchSceneInitializer.ScenePrefab(SceneName, typeof(UIPanel_Level_Main));
@@ -334,6 +336,20 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 		foreach (string function in functions)
 		{
 			WireButton(panel.transform.Find(function.Replace("OnClick_", "")).gameObject, panel, function);
+		}
+	}
+
+	/// <summary>
+	/// The wave level's clear or fail screen: its exit, leaving the level, among the buttons hidden
+	/// until the result has come up. The prefab is wired once.
+	/// </summary>
+	static void WireWaveResultPanel(UIPanel buttons, MonoBehaviour panel)
+	{
+		GameObject exit = buttons.transform.Find("Button_Exit").gameObject;
+		if (exit.GetComponents<UIButtonMessage>().Length == 0)
+		{
+			WireButton(exit, panel, "OnClick_Button_Exit");
+			buttons.gameObject.SetActive(false);
 		}
 	}
 

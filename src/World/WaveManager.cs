@@ -1,5 +1,7 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
+using GameKernel;
 
 /// <summary>
 /// Singleton of the infinite wave mode: the wave map being played (the stage indices 10000 to
@@ -105,8 +107,10 @@ public class WaveManager
 	}
 
 	/// <summary>
-	/// Opens a round of CurMissionIndex on the server; GAME_WAVE_ROUND_START_OK tells whether it
-	/// was answered.
+	/// Opens a round of CurMissionIndex on the server with the start's buffs (gems paying for a
+	/// play coin when i_useGem); its answer names the round (Wave_game_no) and its start time, and
+	/// the wave party (the mode's party, the friend hero in slot 3, the supporters its deck) goes
+	/// to the level. GAME_WAVE_ROUND_START_OK tells whether it was answered.
 	/// </summary>
 	public IEnumerator Coroutine_P_GAME_WAVE_ROUND_START (bool i_useGem)
 	{
@@ -115,18 +119,68 @@ public class WaveManager
 		if (QuickStart != E_QuickStart.None)
 			QuickStartStage = GetQuickStartStage (QuickStart);
 
+		List<int> buffList = new List<int> ();
+		foreach (SecureInt buff in StartLevel_Info.startSkillList)
+			buffList.Add (buff);
+
 		WebServiceFacade<Game> webFacade = new WebServiceFacade<Game> ();
 		webFacade.Service.EShdValue = CryptoFacade._header;
 
-		CoroutineExention.Coroutine<o_game_wave_round_start_v25> ar = CryptoFacade.EncryptCallServiceEx<o_game_wave_round_start_v25, i_game_wave_round_start_v25, Game> (webFacade, webFacade.Service.P_GAME_WAVE_ROUND_START, webFacade.Service.BeginSP_CALL_RAW_GAME, webFacade.Service.EndSP_CALL_RAW_GAME, new i_game_wave_round_start_v25 ());
+		CoroutineExention.Coroutine<o_game_wave_round_start_v25> ar = CryptoFacade.EncryptCallServiceEx<o_game_wave_round_start_v25, i_game_wave_round_start_v25, Game> (webFacade, webFacade.Service.P_GAME_WAVE_ROUND_START, webFacade.Service.BeginSP_CALL_RAW_GAME, webFacade.Service.EndSP_CALL_RAW_GAME, new i_game_wave_round_start_v25 {
+			i_user_no = Player_Info.instance.User_no,
+			i_mission_index = CurMissionIndex,
+			i_used_buff_list = buffList.ToArray (),
+			use_gemstone = (byte)(i_useGem ? 1 : 0),
+		});
 		yield return ar.coroutine;
 
 		if (ar.Value == null) {
 			Debug.LogError ("P_GAME_WAVE_ROUND_START null");
 			yield break;
 		}
+		if (ar.Value.o_result != 0) {
+			yield return RootScript.HandleLogicErrorWebService (ar.Value);
+			yield break;
+		}
+
+		Wave_game_no = ar.Value.o_game_no;
+		StartLevel_Info.gameNo = ar.Value.o_game_no;
+		StartLevel_Info.game_start_time = ar.Value.o_game_start_time;
+
+		Play_Hero_Info[] partyList = new Play_Hero_Info[4];
+		SortedDictionary<int, Play_Hero_Info> deckHeroList = new SortedDictionary<int, Play_Hero_Info> ();
+		foreach (KeyValuePair<Player_Info.ePartySlot, HeroInfo> kvp in Player_Info.instance.ModePartyList) {
+			bool isParty = (int)kvp.Key < 3;
+			if (!isParty && deckHeroList.Count >= 5)
+				continue;
+			Play_Hero_Info playHeroInfo = buildHero (kvp.Value, isParty ? Player_Info.instance.CurrentModeTeamDeckEffectList_SkillIndex : null, true);
+			if (isParty)
+				partyList[(int)kvp.Key] = playHeroInfo;
+			else
+				deckHeroList.Add ((int)kvp.Key, playHeroInfo);
+		}
+		if (Player_Info.instance.PartyFriend != null)
+			partyList[3] = buildHero (Player_Info.instance.PartyFriend, null, false);
+
+		StartLevel_Info.partyList = partyList;
+		StartLevel_Info.deckHeroList = new List<Play_Hero_Info> (deckHeroList.Values).ToArray ();
 
 		GAME_WAVE_ROUND_START_OK = true;
+	}
+
+	/// <summary>
+	/// A hero as the level plays it, with the event's hero buff; the user's own heroes also with
+	/// the level's extension status and the shop's status buff, the friend's with neither.
+	/// </summary>
+	static Play_Hero_Info buildHero (HeroInfo hero, List<SecureInt> teamDeckBuffList, bool isOwn)
+	{
+		int heroSkill = Player_Info.instance.Buff_InGame_Mgr.GetEventHeroBuffSKill (hero.index);
+		int statusBuffSkill = Player_Info.instance.Buff_InGame_Mgr.FindShopBuffInfoValue (BuffInfo.FunctionType.CharacterStatusUp);
+		Play_Hero_Info playHeroInfo = Builder_Play_Hero_Info.Build (hero.index, hero.lv, hero.enchant_lv, hero.transcend_Step, hero.exp, hero.char_no, hero.Runes (),
+			new SecureInt (heroSkill), teamDeckBuffList, isOwn ? Player_Info.instance.UserLvExtensionInfo.CurrentStatus : null, hero.EssenceStempList,
+			isOwn ? new SecureInt (statusBuffSkill) : null, hero.EquipItemInfoList);
+		playHeroInfo.recordHeroInfo = hero.recordHeroInfo;
+		return playHeroInfo;
 	}
 
 	/// <summary>
