@@ -73,7 +73,8 @@ public class BattleTests
             GameDatabase.LoadSimpleXml("Table_UserLv_Extension_Info", "ExtensionStatus", typeof(Record_UserLv_Extension_Info),
                 Resources.Load<TextAsset>("GameDatabase/Table_UserLv_Extension_Info").bytes);
         SetUpLevelScene();
-        AvatarManager.instance.InitializeAvatarManager();
+        // A fresh process's avatar manager: no earlier level left it paused.
+        new AvatarManager().InitializeAvatarManager();
         // The heroes' units, as the level scene makes them.
         LevelSceneInitializer.WireUnits();
         // The mana a kill drops, from the Fx bundle that the patch would have brought.
