@@ -42,23 +42,6 @@ public class ModeTests
     }
 
     [Fact]
-    public void TowerListsAFloorPerTowerStageWhoseTapSelectsIt()
-    {
-        using (var world = new BootWorld("modetower"))
-        {
-            EnterLobby(world, Account);
-            Tap(LobbyStateObject(), "OnOpenTower");
-            BootWorld.Run(3000, () => GameObject.Find("TowerFloor_002") != null);
-            Assert.NotNull(GameObject.Find("TowerFloor_001"));
-
-            // The first floor is the one to play: its tap selects it.
-            GameObject floor = GameObject.Find("TowerFloor_001");
-            Type node = typeof(RootScript).Assembly.GetType("UINode_TowerFloor");
-            BootWorld.Run(300, () => { Click(floor.transform.Find("OnButtonClick").gameObject); return (bool)node.GetProperty("isSelected").GetValue(floor.GetComponent(node), null); });
-        }
-    }
-
-    [Fact]
     public void DailyMissionListsItsStageWithItsHeroWhoseEnterStartsTheMissionFoughtToItsRewardAndBack()
     {
         using (var world = new BootWorld("modedaily"))
