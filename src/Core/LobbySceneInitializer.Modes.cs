@@ -21,6 +21,8 @@ public partial class LobbySceneInitializer
 		UIItem_AttributeDungeon attribute = ListItem<UIItem_AttributeDungeon>(ScreenPrefab<UIPanel_AttributeDungeonList>().DragPanel);
 		WireTypeIcon(attribute.DungeonType);
 		WireTypeIcon(attribute.recommendType);
+		WireAttributeDungeon(ScreenPrefab<UIPanel_AttributeDungeon>());
+		WireAutoBattleStart(ScreenPrefab<UIPanel_BuffShopNFriends>());
 		// The total battle's page shows a node for each of a page's stages.
 		UIPanel_TotalBattle totalBattle = ScreenPrefab<UIPanel_TotalBattle>();
 		WireIcons<UIItem_TotalBattleStage>(totalBattle, "m_StageList", TotalBattleStages);
@@ -40,6 +42,42 @@ public partial class LobbySceneInitializer
 		pageCheck.startsChecked = false;
 		pageCheck.radioButtonRoot = pageButton.transform.parent;
 		WireTotalBattleTeamSetting(ScreenPrefab<UIPanel_TotalBattleTeamSetting>());
+	}
+
+	/// <summary>
+	/// The attribute dungeon's screen: a hero icon for each shown party slot (leader, two members)
+	/// and for each supporter's slot, each with its type icon and class stars.
+	/// </summary>
+	static void WireAttributeDungeon(UIPanel_AttributeDungeon dungeon)
+	{
+		WireList(dungeon.m_PartySlotInfoList, dungeon.transform, "PartySlot_", ShownPartySlots);
+		foreach (UIHero_Icon hero in dungeon.m_PartySlotInfoList)
+		{
+			WireHeroIcon(hero.TypeIcon, hero.ClassIcon);
+		}
+		WireList(dungeon.m_SupportersInfoList, dungeon.transform, "SupporterSlot_", Supporters);
+		foreach (UIHero_Icon_Sub hero in dungeon.m_SupportersInfoList)
+		{
+			WireHeroIcon(hero.TypeIcon, hero.ClassIcon);
+		}
+	}
+
+	/// <summary>
+	/// The start screen of a dungeon with an auto battle (the attribute and event dungeons) shows the
+	/// auto battle's part in place of its start button: the part holds a start button of its own,
+	/// which starts the stage. The prefab is wired once.
+	/// </summary>
+	static void WireAutoBattleStart(UIPanel_BuffShopNFriends buffShop)
+	{
+		GameObject start = buffShop.Auto_ButtonStart;
+		if (start.GetComponents<UIButtonMessage>().Length > 0)
+		{
+			return;
+		}
+		start.transform.parent = buffShop.autoBattle.transform;
+		UIButtonMessage message = start.AddComponent<UIButtonMessage>();
+		message.target = buffShop.gameObject;
+		message.functionName = "OnClick_Button_Start";
 	}
 
 	/// <summary>
