@@ -25,6 +25,8 @@ public sealed class BootWorld : IDisposable
         UITouchBlocker.Unlock();
         // Nor a world map page registered with an earlier resource manager.
         typeof(UIPanel_WorldMap2D).GetField("lastWorldMapPrefab", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, string.Empty);
+        // Nor the mode an earlier test's level was started in.
+        StartLevel_Info.Clear();
         EngineLoop.PersistentDataPath = data;
         // A fresh process's resource manager, which reads its bundles under that folder.
         new ResourceManager();
