@@ -40,6 +40,35 @@ public partial class LobbySceneInitializer
 		pageCheck.startsChecked = false;
 		pageCheck.radioButtonRoot = pageButton.transform.parent;
 		WireTotalBattleTeamSetting(ScreenPrefab<UIPanel_TotalBattleTeamSetting>());
+		WireUnderDungeon();
+	}
+
+	// A page of the siege's castle map: its castles, ten to a page, numbered on from the page before.
+	const int PageCastles = 10;
+	const string CastleMapPrefab = "WorldMap/WorldPart2DPart._Prefabs/WorldMap2D/WorldMapParts/Guild_Castle_Map_";
+
+	/// <summary>
+	/// The guild's siege and under dungeon: each page of the castle map (its prefab, from the world
+	/// map's bundle) holding its castles, each its own button whose tap chooses it, named by its
+	/// number; the siege screen's stage list, made from its stage item. The prefabs are wired once.
+	/// </summary>
+	static void WireUnderDungeon()
+	{
+		for (int page = 1; page <= CastlePages; page++)
+		{
+			GameObject map = (GameObject)Resources.Load((CastleMapPrefab + page).Replace('.', '/'), typeof(GameObject));
+			UINode_CastleMapPart part = map.GetComponent<UINode_CastleMapPart>();
+			System.Collections.Generic.List<UIItem_GuildCastle> castles = PrivateField<System.Collections.Generic.List<UIItem_GuildCastle>>(part, "m_CastleList");
+			for (int castle = castles.Count; castle < PageCastles; castle++)
+			{
+				UIItem_GuildCastle item = map.transform.Find("Castle_" + ((page - 1) * PageCastles + castle + 1)).GetComponent<UIItem_GuildCastle>();
+				item.m_Page = page;
+				item.m_Index = (page - 1) * PageCastles + castle + 1;
+				castles.Add(item);
+			}
+			ResourceManager.instance.RegisterStaticPrefab(CastleMapPrefab + page, map);
+		}
+		ListItem<UIItem_SiegeBattle_Stage>(ScreenPrefab<UIPanel_Guild_SiegeBattle>().StageListDragPanel);
 	}
 
 	/// <summary>
