@@ -412,9 +412,7 @@ public class Level_UnderDungeon : Level {
 		
 		if(GuildManager.instance.MyGuildInfo != null)
 		{
-			// Uses the field total_clan_score, which is not assigned anywhere in this class,
-			// instead of a value from the response.
-			GuildManager.instance.MyGuildInfo.guild_Point	= (ulong)total_clan_score;
+			GuildManager.instance.MyGuildInfo.guild_Point	= res.o_after_clan_score;
 			GuildUserinfo guildInfo = GuildManager.instance.FindGuildUser(Player_Info.instance.User_no);
 			if(null != guildInfo)
 			{
@@ -434,7 +432,6 @@ public class Level_UnderDungeon : Level {
 		}
 	}
 
-	int total_clan_score;
 	IEnumerator Coroutine_GoCharacter_Select()
 	{
 		PanelRoot.Show<UIPanel_Fade>();

@@ -1,0 +1,75 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class UnderDungeonTests
+{
+    [Fact]
+    public void GuildsCastleOpensItsUnderDungeonWhoseJoinFightsItToTheRewardAndBackToTheCastle()
+    {
+        using (var world = new BootWorld("underdungeon"))
+        {
+            // The user's guild holds castle 1 between sieges (stubs/GameServer/accounts/underdungeon.json).
+            world.Login(Account("guild.json"), Account("underdungeon.json")).OnStartGame();
+            BootWorld.Run(6000, () => LobbyState("isAfterNoticeEnded"));
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Guild");
+            BootWorld.Run(900, () => PanelRoot.Contains<UIPanel_Guild_Info>() && UIGuild_MyGuild_Renewal.current != null && UIGuild_MyGuild_Renewal.current.gameObject.activeInHierarchy);
+            // The day's attendance in the guild is told first.
+            BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_Message_Confirm>());
+            Tap(PanelRoot.Get<UIPanel_Message_Confirm>().gameObject, "OnClick_Confirm");
+            Tap(UIGuild_MyGuild_Renewal.current.gameObject, "OnBtnClick_Siege");
+            GameWorld.RunFrames(900, () => GameObject.Find("Castle_1") != null && !PanelRoot.Get<UIPanel_Guild_SelectCastle>().IsLoading);
+            Console.WriteLine("DBG2 " + PanelRoot.Contains<UIPanel_Guild_Info>() + " lock " + UITouchBlocker.TryLock() + " " + (UIGuild_MyGuild_Renewal.current.transform.parent == null ? "root" : UIGuild_MyGuild_Renewal.current.transform.root.name));
+            Console.WriteLine("DBG " + PanelRoot.Contains<UIPanel_Guild_SelectCastle>() + " " + (GameObject.Find("Castle_1") != null) + " " + (PanelRoot.Contains<UIPanel_Guild_SelectCastle>() && PanelRoot.Get<UIPanel_Guild_SelectCastle>().IsLoading));
+
+            // The held castle's tap opens its siege screen listing the under dungeon alone.
+            Click(GameObject.Find("Castle_1"));
+            BootWorld.Run(900, () => UnityEngine.Object.FindObjectOfType<UIItem_SiegeBattle_Stage>() != null);
+            UIItem_SiegeBattle_Stage stage = UnityEngine.Object.FindObjectOfType<UIItem_SiegeBattle_Stage>();
+            Assert.Single(UnityEngine.Object.FindObjectsOfType<UIItem_SiegeBattle_Stage>());
+            Assert.Equal(50004, stage.GetMapIndex());
+
+            // Its join, once confirmed, plays the under dungeon with the party to its reward; the
+            // reward's exit goes back to the lobby on the castle's map, the guild's points kept.
+            Tap(stage.gameObject, "OnClick_Join");
+            Tap(PanelRoot.Get<UIPanel_Message_SiegeBattle>().gameObject, "OnClick_Yes");
+            BootWorld.Run(3000, () => Application.loadedLevelName == "Level");
+            Assert.IsType<Level_UnderDungeon>(Level.instance);
+            BootWorld.Run(6000, () => PanelRoot.Get<UIPanel_Level_Reward>() != null);
+            Assert.Equal(Level.eResult.Success, Level.instance.result);
+            Assert.Equal(1250UL, GuildManager.instance.MyGuildInfo.guild_Point);
+            UIPanel_Level_Reward reward = PanelRoot.Get<UIPanel_Level_Reward>();
+            BootWorld.Run(3000, () => { Click(reward.m_RewardCardList[0].gameObject); return reward.buttons.activeSelf; });
+            Click(reward.buttons.transform.Find("Button_Exit").gameObject);
+            BootWorld.Run(3000, () => Application.loadedLevelName == "Character_select" && PanelRoot.Contains<UIPanel_Guild_SelectCastle>());
+        }
+    }
+
+    static string Account(string name)
+    {
+        for (string dir = AppDomain.CurrentDomain.BaseDirectory; !string.IsNullOrEmpty(dir); dir = Path.GetDirectoryName(dir))
+            if (File.Exists(Path.Combine(dir, "stubs/GameServer/accounts/" + name)))
+                return File.ReadAllText(Path.Combine(dir, "stubs/GameServer/accounts/" + name));
+        throw new FileNotFoundException(name);
+    }
+
+    static void Click(GameObject button)
+    {
+        UITouchBlocker.Unlock();
+        UICamera.Click(button);
+    }
+
+    static void Tap(GameObject receiver, string message)
+    {
+        UITouchBlocker.Unlock();
+        receiver.SendMessage(message, SendMessageOptions.RequireReceiver);
+    }
+
+    static bool LobbyState(string flag)
+    {
+        Type type = typeof(RootScript).Assembly.GetType("SceneState_SelectChar");
+        UnityEngine.Object state = UnityEngine.Object.FindObjectOfType(type);
+        return state != null && (bool)type.GetProperty(flag).GetValue(state, null);
+    }
+}
