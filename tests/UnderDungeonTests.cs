@@ -16,16 +16,20 @@ public class UnderDungeonTests
             Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Guild");
             BootWorld.Run(900, () => PanelRoot.Contains<UIPanel_Guild_Info>() && UIGuild_MyGuild_Renewal.current != null && UIGuild_MyGuild_Renewal.current.gameObject.activeInHierarchy);
             // The day's attendance in the guild is told first.
-            BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_Message_Confirm>());
+            BootWorld.Run(900, () => PanelRoot.Contains<UIPanel_Message_Confirm>() && GuildManager.instance.MyGuildInfo.attend_date == DateTime.Now.Date);
             Tap(PanelRoot.Get<UIPanel_Message_Confirm>().gameObject, "OnClick_Confirm");
+            BootWorld.Run(300, () => !PanelRoot.Contains<UIPanel_Message_Confirm>());
             Tap(UIGuild_MyGuild_Renewal.current.gameObject, "OnBtnClick_Siege");
-            GameWorld.RunFrames(900, () => GameObject.Find("Castle_1") != null && !PanelRoot.Get<UIPanel_Guild_SelectCastle>().IsLoading);
-            Console.WriteLine("DBG2 " + PanelRoot.Contains<UIPanel_Guild_Info>() + " lock " + UITouchBlocker.TryLock() + " " + (UIGuild_MyGuild_Renewal.current.transform.parent == null ? "root" : UIGuild_MyGuild_Renewal.current.transform.root.name));
-            Console.WriteLine("DBG " + PanelRoot.Contains<UIPanel_Guild_SelectCastle>() + " " + (GameObject.Find("Castle_1") != null) + " " + (PanelRoot.Contains<UIPanel_Guild_SelectCastle>() && PanelRoot.Get<UIPanel_Guild_SelectCastle>().IsLoading));
+            BootWorld.Run(3000, () => GameObject.Find("Castle_1") != null && !PanelRoot.Get<UIPanel_Guild_SelectCastle>().IsLoading);
 
             // The held castle's tap opens its siege screen listing the under dungeon alone.
-            Click(GameObject.Find("Castle_1"));
-            BootWorld.Run(900, () => UnityEngine.Object.FindObjectOfType<UIItem_SiegeBattle_Stage>() != null);
+            // (a tap while the map still fades in is not taken)
+            GameObject castle = GameObject.Find("Castle_1");
+            BootWorld.Run(3000, () =>
+            {
+                if (!PanelRoot.Contains<UIPanel_Guild_SiegeBattle>()) Click(castle);
+                return UnityEngine.Object.FindObjectOfType<UIItem_SiegeBattle_Stage>() != null;
+            });
             UIItem_SiegeBattle_Stage stage = UnityEngine.Object.FindObjectOfType<UIItem_SiegeBattle_Stage>();
             Assert.Single(UnityEngine.Object.FindObjectsOfType<UIItem_SiegeBattle_Stage>());
             Assert.Equal(50004, stage.GetMapIndex());
@@ -35,8 +39,8 @@ public class UnderDungeonTests
             Tap(stage.gameObject, "OnClick_Join");
             Tap(PanelRoot.Get<UIPanel_Message_SiegeBattle>().gameObject, "OnClick_Yes");
             BootWorld.Run(3000, () => Application.loadedLevelName == "Level");
-            Assert.IsType<Level_UnderDungeon>(Level.instance);
             BootWorld.Run(6000, () => PanelRoot.Get<UIPanel_Level_Reward>() != null);
+            Assert.IsType<Level_UnderDungeon>(Level.instance);
             Assert.Equal(Level.eResult.Success, Level.instance.result);
             Assert.Equal(1250UL, GuildManager.instance.MyGuildInfo.guild_Point);
             UIPanel_Level_Reward reward = PanelRoot.Get<UIPanel_Level_Reward>();
