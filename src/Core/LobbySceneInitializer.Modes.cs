@@ -50,7 +50,9 @@ public partial class LobbySceneInitializer
 	/// <summary>
 	/// The guild's siege and under dungeon: each page of the castle map (its prefab, from the world
 	/// map's bundle) holding its castles, each its own button whose tap chooses it, named by its
-	/// number; the siege screen's stage list, made from its stage item. The prefabs are wired once.
+	/// number; the siege screen's tabs (stages, ranking, the siege's notices, members), one choice,
+	/// each sending its tab's choice, and its stage list, made from its stage item. The prefabs are
+	/// wired once.
 	/// </summary>
 	static void WireUnderDungeon()
 	{
@@ -68,7 +70,17 @@ public partial class LobbySceneInitializer
 			}
 			ResourceManager.instance.RegisterStaticPrefab(CastleMapPrefab + page, map);
 		}
-		ListItem<UIItem_SiegeBattle_Stage>(ScreenPrefab<UIPanel_Guild_SiegeBattle>().StageListDragPanel);
+		UIPanel_Guild_SiegeBattle siege = ScreenPrefab<UIPanel_Guild_SiegeBattle>();
+		UICheckbox[] tabs = { siege.Radio_StageList, siege.Radio_GuildRankingList, siege.Radio_Notice, siege.Radio_UserCondition };
+		string[] choices = { "OnClick_Radio_StageList", "OnClick_Radio_RankingList", "OnClick_Radio_BattleCondition", "OnClick_Radio_UserCondition" };
+		for (int tab = 0; tab < tabs.Length; tab++)
+		{
+			tabs[tab].eventReceiver = siege.gameObject;
+			tabs[tab].functionName = choices[tab];
+			tabs[tab].startsChecked = false;
+			tabs[tab].radioButtonRoot = siege.transform;
+		}
+		ListItem<UIItem_SiegeBattle_Stage>(siege.StageListDragPanel);
 	}
 
 	/// <summary>
