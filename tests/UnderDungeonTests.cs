@@ -22,8 +22,8 @@ public class UnderDungeonTests
             Tap(UIGuild_MyGuild_Renewal.current.gameObject, "OnBtnClick_Siege");
             BootWorld.Run(3000, () => GameObject.Find("Castle_1") != null && !PanelRoot.Get<UIPanel_Guild_SelectCastle>().IsLoading);
 
-            // The held castle's tap opens its siege screen listing the under dungeon alone.
-            // (a tap while the map still fades in is not taken)
+            // The held castle's tap (not taken while the map still fades in) opens its siege screen,
+            // listing the under dungeon alone.
             GameObject castle = GameObject.Find("Castle_1");
             BootWorld.Run(3000, () =>
             {
@@ -34,8 +34,9 @@ public class UnderDungeonTests
             Assert.Single(UnityEngine.Object.FindObjectsOfType<UIItem_SiegeBattle_Stage>());
             Assert.Equal(50004, stage.GetMapIndex());
 
-            // Its join, once confirmed, plays the under dungeon with the party to its reward; the
-            // reward's exit goes back to the lobby on the castle's map, the guild's points kept.
+            // Its join, once confirmed, plays the under dungeon with the party to its reward, the
+            // guild's points those its end answers; the reward's exit goes back to the lobby on the
+            // castle's map and its dungeon, still open.
             Tap(stage.gameObject, "OnClick_Join");
             Tap(PanelRoot.Get<UIPanel_Message_SiegeBattle>().gameObject, "OnClick_Yes");
             BootWorld.Run(3000, () => Application.loadedLevelName == "Level");
@@ -46,7 +47,8 @@ public class UnderDungeonTests
             UIPanel_Level_Reward reward = PanelRoot.Get<UIPanel_Level_Reward>();
             BootWorld.Run(3000, () => { Click(reward.m_RewardCardList[0].gameObject); return reward.buttons.activeSelf; });
             Click(reward.buttons.transform.Find("Button_Exit").gameObject);
-            BootWorld.Run(3000, () => Application.loadedLevelName == "Character_select" && PanelRoot.Contains<UIPanel_Guild_SelectCastle>());
+            BootWorld.Run(3000, () => Application.loadedLevelName == "Character_select" && PanelRoot.Contains<UIPanel_Guild_SelectCastle>()
+                && UnityEngine.Object.FindObjectOfType<UIItem_SiegeBattle_Stage>() != null);
         }
     }
 
