@@ -40,6 +40,47 @@ public partial class LobbySceneInitializer
 		pageCheck.startsChecked = false;
 		pageCheck.radioButtonRoot = pageButton.transform.parent;
 		WireTotalBattleTeamSetting(ScreenPrefab<UIPanel_TotalBattleTeamSetting>());
+		WireUnderDungeon();
+	}
+
+	// A page of the siege's castle map: its castles, ten to a page, numbered on from the page before.
+	const int PageCastles = 10;
+	const string CastleMapPrefab = "WorldMap/WorldPart2DPart._Prefabs/WorldMap2D/WorldMapParts/Guild_Castle_Map_";
+
+	/// <summary>
+	/// The guild's siege and under dungeon: each page of the castle map (its prefab, from the world
+	/// map's bundle) holding its castles, each its own button whose tap chooses it, named by its
+	/// number; the siege screen's tabs (stages, ranking, the siege's notices, members), one choice,
+	/// each sending its tab's choice, and its stage list, made from its stage item. The prefabs are
+	/// wired once.
+	/// </summary>
+	static void WireUnderDungeon()
+	{
+		for (int page = 1; page <= CastlePages; page++)
+		{
+			GameObject map = (GameObject)Resources.Load((CastleMapPrefab + page).Replace('.', '/'), typeof(GameObject));
+			UINode_CastleMapPart part = map.GetComponent<UINode_CastleMapPart>();
+			System.Collections.Generic.List<UIItem_GuildCastle> castles = PrivateField<System.Collections.Generic.List<UIItem_GuildCastle>>(part, "m_CastleList");
+			for (int castle = castles.Count; castle < PageCastles; castle++)
+			{
+				UIItem_GuildCastle item = map.transform.Find("Castle_" + ((page - 1) * PageCastles + castle + 1)).GetComponent<UIItem_GuildCastle>();
+				item.m_Page = page;
+				item.m_Index = (page - 1) * PageCastles + castle + 1;
+				castles.Add(item);
+			}
+			ResourceManager.instance.RegisterStaticPrefab(CastleMapPrefab + page, map);
+		}
+		UIPanel_Guild_SiegeBattle siege = ScreenPrefab<UIPanel_Guild_SiegeBattle>();
+		UICheckbox[] tabs = { siege.Radio_StageList, siege.Radio_GuildRankingList, siege.Radio_Notice, siege.Radio_UserCondition };
+		string[] choices = { "OnClick_Radio_StageList", "OnClick_Radio_RankingList", "OnClick_Radio_BattleCondition", "OnClick_Radio_UserCondition" };
+		for (int tab = 0; tab < tabs.Length; tab++)
+		{
+			tabs[tab].eventReceiver = siege.gameObject;
+			tabs[tab].functionName = choices[tab];
+			tabs[tab].startsChecked = false;
+			tabs[tab].radioButtonRoot = siege.transform;
+		}
+		ListItem<UIItem_SiegeBattle_Stage>(siege.StageListDragPanel);
 	}
 
 	/// <summary>
