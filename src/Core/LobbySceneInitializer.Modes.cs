@@ -21,6 +21,8 @@ public partial class LobbySceneInitializer
 		UIItem_AttributeDungeon attribute = ListItem<UIItem_AttributeDungeon>(ScreenPrefab<UIPanel_AttributeDungeonList>().DragPanel);
 		WireTypeIcon(attribute.DungeonType);
 		WireTypeIcon(attribute.recommendType);
+		WireAttributeDungeon(ScreenPrefab<UIPanel_AttributeDungeon>());
+		WireAutoBattleStart(ScreenPrefab<UIPanel_BuffShopNFriends>());
 		// The total battle's page shows a node for each of a page's stages.
 		UIPanel_TotalBattle totalBattle = ScreenPrefab<UIPanel_TotalBattle>();
 		WireIcons<UIItem_TotalBattleStage>(totalBattle, "m_StageList", TotalBattleStages);
@@ -40,6 +42,83 @@ public partial class LobbySceneInitializer
 		pageCheck.startsChecked = false;
 		pageCheck.radioButtonRoot = pageButton.transform.parent;
 		WireTotalBattleTeamSetting(ScreenPrefab<UIPanel_TotalBattleTeamSetting>());
+		WireUnderDungeon();
+	}
+
+	// A page of the siege's castle map: its castles, ten to a page, numbered on from the page before.
+	const int PageCastles = 10;
+	const string CastleMapPrefab = "WorldMap/WorldPart2DPart._Prefabs/WorldMap2D/WorldMapParts/Guild_Castle_Map_";
+
+	/// <summary>
+	/// The guild's siege and under dungeon: each page of the castle map (its prefab, from the world
+	/// map's bundle) holding its castles, each its own button whose tap chooses it, named by its
+	/// number; the siege screen's tabs (stages, ranking, the siege's notices, members), one choice,
+	/// each sending its tab's choice, and its stage list, made from its stage item. The prefabs are
+	/// wired once.
+	/// </summary>
+	static void WireUnderDungeon()
+	{
+		for (int page = 1; page <= CastlePages; page++)
+		{
+			GameObject map = (GameObject)Resources.Load((CastleMapPrefab + page).Replace('.', '/'), typeof(GameObject));
+			UINode_CastleMapPart part = map.GetComponent<UINode_CastleMapPart>();
+			System.Collections.Generic.List<UIItem_GuildCastle> castles = PrivateField<System.Collections.Generic.List<UIItem_GuildCastle>>(part, "m_CastleList");
+			for (int castle = castles.Count; castle < PageCastles; castle++)
+			{
+				UIItem_GuildCastle item = map.transform.Find("Castle_" + ((page - 1) * PageCastles + castle + 1)).GetComponent<UIItem_GuildCastle>();
+				item.m_Page = page;
+				item.m_Index = (page - 1) * PageCastles + castle + 1;
+				castles.Add(item);
+			}
+			ResourceManager.instance.RegisterStaticPrefab(CastleMapPrefab + page, map);
+		}
+		UIPanel_Guild_SiegeBattle siege = ScreenPrefab<UIPanel_Guild_SiegeBattle>();
+		UICheckbox[] tabs = { siege.Radio_StageList, siege.Radio_GuildRankingList, siege.Radio_Notice, siege.Radio_UserCondition };
+		string[] choices = { "OnClick_Radio_StageList", "OnClick_Radio_RankingList", "OnClick_Radio_BattleCondition", "OnClick_Radio_UserCondition" };
+		for (int tab = 0; tab < tabs.Length; tab++)
+		{
+			tabs[tab].eventReceiver = siege.gameObject;
+			tabs[tab].functionName = choices[tab];
+			tabs[tab].startsChecked = false;
+			tabs[tab].radioButtonRoot = siege.transform;
+		}
+		ListItem<UIItem_SiegeBattle_Stage>(siege.StageListDragPanel);
+	}
+
+	/// <summary>
+	/// The attribute dungeon's screen: a hero icon for each shown party slot (leader, two members)
+	/// and for each supporter's slot, each with its type icon and class stars.
+	/// </summary>
+	static void WireAttributeDungeon(UIPanel_AttributeDungeon dungeon)
+	{
+		WireList(dungeon.m_PartySlotInfoList, dungeon.transform, "PartySlot_", ShownPartySlots);
+		foreach (UIHero_Icon hero in dungeon.m_PartySlotInfoList)
+		{
+			WireHeroIcon(hero.TypeIcon, hero.ClassIcon);
+		}
+		WireList(dungeon.m_SupportersInfoList, dungeon.transform, "SupporterSlot_", Supporters);
+		foreach (UIHero_Icon_Sub hero in dungeon.m_SupportersInfoList)
+		{
+			WireHeroIcon(hero.TypeIcon, hero.ClassIcon);
+		}
+	}
+
+	/// <summary>
+	/// The start screen of a dungeon with an auto battle (the attribute and event dungeons) shows the
+	/// auto battle's part in place of its start button: the part holds a start button of its own,
+	/// which starts the stage. The prefab is wired once.
+	/// </summary>
+	static void WireAutoBattleStart(UIPanel_BuffShopNFriends buffShop)
+	{
+		GameObject start = buffShop.Auto_ButtonStart;
+		if (start.GetComponents<UIButtonMessage>().Length > 0)
+		{
+			return;
+		}
+		start.transform.parent = buffShop.autoBattle.transform;
+		UIButtonMessage message = start.AddComponent<UIButtonMessage>();
+		message.target = buffShop.gameObject;
+		message.functionName = "OnClick_Button_Start";
 	}
 
 	/// <summary>
