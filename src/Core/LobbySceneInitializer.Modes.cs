@@ -40,6 +40,17 @@ public partial class LobbySceneInitializer
 		pageCheck.startsChecked = false;
 		pageCheck.radioButtonRoot = pageButton.transform.parent;
 		WireTotalBattleTeamSetting(ScreenPrefab<UIPanel_TotalBattleTeamSetting>());
+		WireTimeAttackRanking(ScreenPrefab<UIPanel_TimeAttackRanking>());
+	}
+
+	/// <summary>
+	/// The time attack's ranking: the items of its lists (all users, friends, the week's rewards).
+	/// </summary>
+	static void WireTimeAttackRanking(UIPanel_TimeAttackRanking ranking)
+	{
+		GridItem<UIItem_TotalRanking>(ranking.m_DragPanel_TotalRanking.gameObject, ranking.m_Grid_TotalRanking.gameObject);
+		GridItem<UIItem_TotalRanking>(ranking.m_DragPanel_FriendRanking.gameObject, ranking.m_Grid_FriendRanking.gameObject);
+		GridItem<UIItem_TotalRanking_Reward>(ranking.m_DragPanel_RewardList.gameObject, ranking.m_Grid_RewardList.gameObject);
 	}
 
 	/// <summary>
