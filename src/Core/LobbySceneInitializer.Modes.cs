@@ -44,10 +44,25 @@ public partial class LobbySceneInitializer
 	}
 
 	/// <summary>
-	/// The time attack's ranking: the items of its lists (all users, friends, the week's rewards).
+	/// The time attack's ranking: its tabs (all users, checked at its show, friends, the week's
+	/// rewards), one choice, each showing its list (the list's panel, grid and items, all users' with
+	/// the user's own rank, the rewards' with their claim).
 	/// </summary>
 	static void WireTimeAttackRanking(UIPanel_TimeAttackRanking ranking)
 	{
+		string[] tabs = { "OnRadio_TotalRanking", "OnRadio_FriendList", "OnRadio_RewardList" };
+		for (int tab = 0; tab < tabs.Length; tab++)
+		{
+			UICheckbox box = ranking.transform.Find(tabs[tab]).GetComponent<UICheckbox>();
+			box.radioButtonRoot = ranking.transform;
+			box.startsChecked = tab == 0;
+		}
+		Component[] totalList = { ranking.m_Panel_TotalRanking, ranking.m_DragPanel_TotalRanking, ranking.m_Grid_TotalRanking, ranking.MyRanking };
+		Component[] friendList = { ranking.m_Panel_FriendRanking, ranking.m_DragPanel_FriendRanking, ranking.m_Grid_FriendRanking };
+		Component[] rewardList = { ranking.m_Panel_RewardList, ranking.m_DragPanel_RewardList, ranking.m_Grid_RewardList, ranking.Button_GetReward };
+		foreach (Component part in totalList) part.transform.parent = ranking.m_TotalRankingList.transform;
+		foreach (Component part in friendList) part.transform.parent = ranking.m_FriendRankingList.transform;
+		foreach (Component part in rewardList) part.transform.parent = ranking.m_RewardList.transform;
 		GridItem<UIItem_TotalRanking>(ranking.m_DragPanel_TotalRanking.gameObject, ranking.m_Grid_TotalRanking.gameObject);
 		GridItem<UIItem_TotalRanking>(ranking.m_DragPanel_FriendRanking.gameObject, ranking.m_Grid_FriendRanking.gameObject);
 		GridItem<UIItem_TotalRanking_Reward>(ranking.m_DragPanel_RewardList.gameObject, ranking.m_Grid_RewardList.gameObject);
