@@ -5,7 +5,8 @@ using Xunit;
 
 public class TimeAttackTests
 {
-    // levels-world.json's account, then timeattack.json: the week open, the world's first three stages cleared.
+    // levels-world.json's account, then timeattack.json: the week open, the world's first three stages cleared,
+    // the week's ranking board.
     static readonly string[] Accounts = { File.ReadAllText(FindUp("stubs/GameServer/accounts/levels-world.json")), File.ReadAllText(FindUp("stubs/GameServer/accounts/timeattack.json")) };
 
     [Fact]
@@ -42,6 +43,11 @@ public class TimeAttackTests
             Assert.True(stage.MyRanking.activeSelf);
             Assert.True(stage.TopRanking.activeSelf);
             Assert.Equal("Local", stage.m_Label_TopUserName.text);
+
+            // Its ranking lists the week's board the rank service keeps, the user's own rank with it.
+            Tap(PanelRoot.Get<UIPanel_TimeAttack>().gameObject, "OnClick_Ranking");
+            BootWorld.Run(600, () => RankingManager.instance.TimeAttackRankingInfoTotalList.Count == 2 && RankingManager.instance.MyTimeAttackRank == 2);
+            Assert.Equal("Kim", RankingManager.instance.TimeAttackRankingInfoTotalList[0].user_name);
         }
     }
 
