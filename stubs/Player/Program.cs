@@ -23,6 +23,7 @@ static class Program
     const int LookEvery = 5;
     const int ShowFrames = 10;
     const int MostTextChars = 300;
+    const int MostTapsAgain = 3;
 
     static int Main(string[] args)
     {
@@ -65,6 +66,11 @@ static class Program
         int lastStepFrame = -SettleFrames;
         double lastStepTime = 0;
         GameObject stepped = null;
+        // A tap after which the next step's object does not come while the tapped one still shows
+        // (a button not ready yet) is made again, as a user taps again.
+        string tapped = null;
+        GameObject tappedObject = null;
+        int again = 0;
         for (int frame = 0; frame < frames && !EngineLoop.QuitRequested; frame++)
         {
             EngineLoop.Step();
@@ -76,12 +82,26 @@ static class Program
                 stepped = null;
             }
             double now = clock.Elapsed.TotalSeconds;
-            bool waitedLong = frame - lastStepFrame >= MostWaitFrames && now - lastStepTime >= MostWaitSeconds;
+            // Past the longer wait a step waits only for the last screen to have come a moment ago
+            // (a screen that came at a fight's end), and past three times that for nothing.
+            bool waitedLong = frame - lastStepFrame >= MostWaitFrames && now - lastStepTime >= MostWaitSeconds
+                && (screens.Quiet(frame) || frame - lastStepFrame >= 3 * MostWaitFrames && now - lastStepTime >= 3 * MostWaitSeconds);
             if (steps.Count > 0 && frame - lastStepFrame >= SettleFrames && (screens.Settled(frame, now) || waitedLong))
             {
                 GameObject done = Play(steps[0]);
+                if (done == null && tapped != null && again < MostTapsAgain && tappedObject != null && tappedObject.activeInHierarchy)
+                {
+                    Console.WriteLine("Player: tap " + tapped + " was not taken; again");
+                    done = Play(tapped);
+                    if (done != null) steps.Insert(0, tapped);
+                    again++;
+                }
+                else if (done != null) again = 0;
                 if (done != null)
                 {
+                    bool tap = !steps[0].StartsWith("!") && !steps[0].StartsWith("=");
+                    tapped = tap ? steps[0] : null;
+                    tappedObject = tap ? done : null;
                     steps.RemoveAt(0);
                     stepped = done;
                     lastStepFrame = frame;
@@ -235,6 +255,8 @@ static class Program
         }
 
         public bool PrintedSince(int frame) { return lastPrint >= frame; }
+
+        public bool Quiet(int frame) { return frame - lastChange >= SettleFrames; }
 
         public void PrintHolder(GameObject go)
         {
