@@ -58,6 +58,8 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 		WireRaidClearResultPanel(PanelPrefab<UIPanel_RaidClearResult>());
 		WireWaveResultPanel(PanelPrefab<UIPanel_Level_WaveClear>().Panel_Buttons, PanelPrefab<UIPanel_Level_WaveClear>());
 		WireWaveResultPanel(PanelPrefab<UIPanel_Level_WaveFail>().Panel_Buttons, PanelPrefab<UIPanel_Level_WaveFail>());
+		// The total battle's clear screen holds its exit the same way.
+		WireWaveResultPanel(PanelPrefab<UIPanel_Level_TotalBattle_Clear>().Panel_Buttons, PanelPrefab<UIPanel_Level_TotalBattle_Clear>());
 		// The head-up display of a real-time play's avatars is the net kind.
 		((GameObject)Resources.Load("Prefabs/UI/UI_NetAvatarHUD", typeof(GameObject))).GetComponent<UI_NetAvatarHUD>();
 		UIPanel_Level_Main mainPanel = (UIPanel_Level_Main)PatchSceneInitializer.ScenePrefab(SceneName, typeof(UIPanel_Level_Main));

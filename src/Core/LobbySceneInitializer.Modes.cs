@@ -21,6 +21,8 @@ public partial class LobbySceneInitializer
 		UIItem_AttributeDungeon attribute = ListItem<UIItem_AttributeDungeon>(ScreenPrefab<UIPanel_AttributeDungeonList>().DragPanel);
 		WireTypeIcon(attribute.DungeonType);
 		WireTypeIcon(attribute.recommendType);
+		WireAttributeDungeon(ScreenPrefab<UIPanel_AttributeDungeon>());
+		WireAutoBattleStart(ScreenPrefab<UIPanel_BuffShopNFriends>());
 		// The total battle's page shows a node for each of a page's stages.
 		UIPanel_TotalBattle totalBattle = ScreenPrefab<UIPanel_TotalBattle>();
 		WireIcons<UIItem_TotalBattleStage>(totalBattle, "m_StageList", TotalBattleStages);
@@ -40,6 +42,109 @@ public partial class LobbySceneInitializer
 		pageCheck.startsChecked = false;
 		pageCheck.radioButtonRoot = pageButton.transform.parent;
 		WireTotalBattleTeamSetting(ScreenPrefab<UIPanel_TotalBattleTeamSetting>());
+		WireUnderDungeon();
+		WireTimeAttackRanking(ScreenPrefab<UIPanel_TimeAttackRanking>());
+	}
+
+	// A page of the siege's castle map: its castles, ten to a page, numbered on from the page before.
+	const int PageCastles = 10;
+	const string CastleMapPrefab = "WorldMap/WorldPart2DPart._Prefabs/WorldMap2D/WorldMapParts/Guild_Castle_Map_";
+
+	/// <summary>
+	/// The guild's siege and under dungeon: each page of the castle map (its prefab, from the world
+	/// map's bundle) holding its castles, each its own button whose tap chooses it, named by its
+	/// number; the siege screen's tabs (stages, ranking, the siege's notices, members), one choice,
+	/// each sending its tab's choice, and its stage list, made from its stage item. The prefabs are
+	/// wired once.
+	/// </summary>
+	static void WireUnderDungeon()
+	{
+		for (int page = 1; page <= CastlePages; page++)
+		{
+			GameObject map = (GameObject)Resources.Load((CastleMapPrefab + page).Replace('.', '/'), typeof(GameObject));
+			UINode_CastleMapPart part = map.GetComponent<UINode_CastleMapPart>();
+			System.Collections.Generic.List<UIItem_GuildCastle> castles = PrivateField<System.Collections.Generic.List<UIItem_GuildCastle>>(part, "m_CastleList");
+			for (int castle = castles.Count; castle < PageCastles; castle++)
+			{
+				UIItem_GuildCastle item = map.transform.Find("Castle_" + ((page - 1) * PageCastles + castle + 1)).GetComponent<UIItem_GuildCastle>();
+				item.m_Page = page;
+				item.m_Index = (page - 1) * PageCastles + castle + 1;
+				castles.Add(item);
+			}
+			ResourceManager.instance.RegisterStaticPrefab(CastleMapPrefab + page, map);
+		}
+		UIPanel_Guild_SiegeBattle siege = ScreenPrefab<UIPanel_Guild_SiegeBattle>();
+		UICheckbox[] tabs = { siege.Radio_StageList, siege.Radio_GuildRankingList, siege.Radio_Notice, siege.Radio_UserCondition };
+		string[] choices = { "OnClick_Radio_StageList", "OnClick_Radio_RankingList", "OnClick_Radio_BattleCondition", "OnClick_Radio_UserCondition" };
+		for (int tab = 0; tab < tabs.Length; tab++)
+		{
+			tabs[tab].eventReceiver = siege.gameObject;
+			tabs[tab].functionName = choices[tab];
+			tabs[tab].startsChecked = false;
+			tabs[tab].radioButtonRoot = siege.transform;
+		}
+		ListItem<UIItem_SiegeBattle_Stage>(siege.StageListDragPanel);
+	}
+
+	/// <summary>
+	/// The attribute dungeon's screen: a hero icon for each shown party slot (leader, two members)
+	/// and for each supporter's slot, each with its type icon and class stars.
+	/// </summary>
+	static void WireAttributeDungeon(UIPanel_AttributeDungeon dungeon)
+	{
+		WireList(dungeon.m_PartySlotInfoList, dungeon.transform, "PartySlot_", ShownPartySlots);
+		foreach (UIHero_Icon hero in dungeon.m_PartySlotInfoList)
+		{
+			WireHeroIcon(hero.TypeIcon, hero.ClassIcon);
+		}
+		WireList(dungeon.m_SupportersInfoList, dungeon.transform, "SupporterSlot_", Supporters);
+		foreach (UIHero_Icon_Sub hero in dungeon.m_SupportersInfoList)
+		{
+			WireHeroIcon(hero.TypeIcon, hero.ClassIcon);
+		}
+	}
+
+	/// <summary>
+	/// The start screen of a dungeon with an auto battle (the attribute and event dungeons) shows the
+	/// auto battle's part in place of its start button: the part holds a start button of its own,
+	/// which starts the stage. The prefab is wired once.
+	/// </summary>
+	static void WireAutoBattleStart(UIPanel_BuffShopNFriends buffShop)
+	{
+		GameObject start = buffShop.Auto_ButtonStart;
+		if (start.GetComponents<UIButtonMessage>().Length > 0)
+		{
+			return;
+		}
+		start.transform.parent = buffShop.autoBattle.transform;
+		UIButtonMessage message = start.AddComponent<UIButtonMessage>();
+		message.target = buffShop.gameObject;
+		message.functionName = "OnClick_Button_Start";
+	}
+
+	/// <summary>
+	/// The time attack's ranking: its tabs (all users, checked at its show, friends, the week's
+	/// rewards), one choice, each showing its list (the list's panel, grid and items, all users' with
+	/// the user's own rank, the rewards' with their claim).
+	/// </summary>
+	static void WireTimeAttackRanking(UIPanel_TimeAttackRanking ranking)
+	{
+		string[] tabs = { "OnRadio_TotalRanking", "OnRadio_FriendList", "OnRadio_RewardList" };
+		for (int tab = 0; tab < tabs.Length; tab++)
+		{
+			UICheckbox box = ranking.transform.Find(tabs[tab]).GetComponent<UICheckbox>();
+			box.radioButtonRoot = ranking.transform;
+			box.startsChecked = tab == 0;
+		}
+		Component[] totalList = { ranking.m_Panel_TotalRanking, ranking.m_DragPanel_TotalRanking, ranking.m_Grid_TotalRanking, ranking.MyRanking };
+		Component[] friendList = { ranking.m_Panel_FriendRanking, ranking.m_DragPanel_FriendRanking, ranking.m_Grid_FriendRanking };
+		Component[] rewardList = { ranking.m_Panel_RewardList, ranking.m_DragPanel_RewardList, ranking.m_Grid_RewardList, ranking.Button_GetReward };
+		foreach (Component part in totalList) part.transform.parent = ranking.m_TotalRankingList.transform;
+		foreach (Component part in friendList) part.transform.parent = ranking.m_FriendRankingList.transform;
+		foreach (Component part in rewardList) part.transform.parent = ranking.m_RewardList.transform;
+		GridItem<UIItem_TotalRanking>(ranking.m_DragPanel_TotalRanking.gameObject, ranking.m_Grid_TotalRanking.gameObject);
+		GridItem<UIItem_TotalRanking>(ranking.m_DragPanel_FriendRanking.gameObject, ranking.m_Grid_FriendRanking.gameObject);
+		GridItem<UIItem_TotalRanking_Reward>(ranking.m_DragPanel_RewardList.gameObject, ranking.m_Grid_RewardList.gameObject);
 	}
 
 	/// <summary>
@@ -73,7 +178,9 @@ public partial class LobbySceneInitializer
 		type.GetField("m_PartySlotInfoList", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(teamSetting, party);
 		type.GetField("m_SupportersSlotInfoList", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(teamSetting, supporters);
 		UIDraggablePanel2 heroList = (UIDraggablePanel2)type.GetField("m_DragPanel_HeroList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(teamSetting);
-		ListItem<UIItem_TotalBattleHeroSelect>(heroList.gameObject);
+		UIItem_TotalBattleHeroSelect item = ListItem<UIItem_TotalBattleHeroSelect>(heroList.gameObject);
+		UIHero_Icon_Sub icon = (UIHero_Icon_Sub)typeof(UIItem_TotalBattleHeroSelect).GetField("m_heroIcon", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(item);
+		WireHeroIcon(icon.TypeIcon, icon.ClassIcon);
 	}
 
 	/// <summary>
