@@ -66,10 +66,11 @@ static class Program
         int lastStepFrame = -SettleFrames;
         double lastStepTime = 0;
         GameObject stepped = null;
-        // A tap after which the next step's object does not come while the tapped one still shows
-        // (a button not ready yet) is made again, as a user taps again.
+        // A tap after which neither the next step's object nor another screen comes while the
+        // tapped one still shows (a button not ready yet) is made again, as a user taps again.
         string tapped = null;
         GameObject tappedObject = null;
+        HashSet<GameObject> screensAtTap = null;
         int again = 0;
         for (int frame = 0; frame < frames && !EngineLoop.QuitRequested; frame++)
         {
@@ -89,7 +90,8 @@ static class Program
             if (steps.Count > 0 && frame - lastStepFrame >= SettleFrames && (screens.Settled(frame, now) || waitedLong))
             {
                 GameObject done = Play(steps[0]);
-                if (done == null && tapped != null && again < MostTapsAgain && tappedObject != null && tappedObject.activeInHierarchy)
+                if (done == null && tapped != null && again < MostTapsAgain && tappedObject != null && tappedObject.activeInHierarchy
+                    && !screens.CameSince(screensAtTap))
                 {
                     Console.WriteLine("Player: tap " + tapped + " was not taken; again");
                     done = Play(tapped);
@@ -102,6 +104,7 @@ static class Program
                     bool tap = !steps[0].StartsWith("!") && !steps[0].StartsWith("=");
                     tapped = tap ? steps[0] : null;
                     tappedObject = tap ? done : null;
+                    screensAtTap = screens.Shown();
                     steps.RemoveAt(0);
                     stepped = done;
                     lastStepFrame = frame;
@@ -257,6 +260,15 @@ static class Program
         public bool PrintedSince(int frame) { return lastPrint >= frame; }
 
         public bool Quiet(int frame) { return frame - lastChange >= SettleFrames; }
+
+        public HashSet<GameObject> Shown() { return new HashSet<GameObject>(shownSince.Keys); }
+
+        public bool CameSince(HashSet<GameObject> before)
+        {
+            foreach (GameObject go in shownSince.Keys)
+                if (!before.Contains(go)) return true;
+            return false;
+        }
 
         public void PrintHolder(GameObject go)
         {
