@@ -40,6 +40,10 @@ public partial class LobbySceneInitializer
 		pageCheck.startsChecked = false;
 		pageCheck.radioButtonRoot = pageButton.transform.parent;
 		WireTotalBattleTeamSetting(ScreenPrefab<UIPanel_TotalBattleTeamSetting>());
+		// The event dungeons' start: the start panel's auto layout (shown in place of its start
+		// button) holds a start button of its own beside the auto button.
+		UIPanel_BuffShopNFriends buffShop = ScreenPrefab<UIPanel_BuffShopNFriends>();
+		WireButton(buffShop.Auto_ButtonStart, buffShop.gameObject, "OnClick_Button_Start");
 	}
 
 	/// <summary>
