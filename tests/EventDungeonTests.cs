@@ -21,7 +21,12 @@ public class EventDungeonTests
             Tap("OnClick_Button_Challenge");
             Tap("OnClick_Button_Enter_Event");
             // The weapon card takes taps once it has shown; it opens the dungeon's stages.
-            BootWorld.Run(600, () => { Tap("OnClick_Button_WeaponDungeon"); return PanelRoot.Contains<UIPanel_EventDungeonList>(); });
+            BootWorld.Run(600, () =>
+            {
+                GameObject card = Sender("OnClick_Button_WeaponDungeon");
+                if (card != null) Tap(card);
+                return PanelRoot.Contains<UIPanel_EventDungeonList>();
+            });
             BootWorld.Run(600, () => Stages().Count == 2);
             Assert.Equal(new[] { 11601, 11602 }, Stages().Select(s => (int)s.StageInfo.Index).OrderBy(i => i));
 
@@ -56,10 +61,15 @@ public class EventDungeonTests
     /// <summary>A tap on the first shown button sending the handler, as the Player taps it.</summary>
     static void Tap(string handler)
     {
-        GameObject button = UnityEngine.Object.FindObjectsOfType<UIButtonMessage>()
-            .Where(m => m.functionName == handler && m.gameObject.activeInHierarchy).Select(m => m.gameObject).FirstOrDefault();
+        GameObject button = Sender(handler);
         Assert.True(button != null, "no shown button sends " + handler);
         Tap(button);
+    }
+
+    static GameObject Sender(string handler)
+    {
+        return UnityEngine.Object.FindObjectsOfType<UIButtonMessage>()
+            .Where(m => m.functionName == handler && m.gameObject.activeInHierarchy).Select(m => m.gameObject).FirstOrDefault();
     }
 
     static void Tap(GameObject button)
