@@ -63,6 +63,8 @@ public class BattleTests
     static void SetUpBattle()
     {
         EngineLoop.Reset();
+        // A fresh process's resource manager, holding no unit prefab an earlier test loaded unwired.
+        new ResourceManager();
         LoadTable("Table_Skill_Info", "TableLoader_SkillInfo");
         LoadTable("Table_Hero_Resist_Info", "TableLoader_HeroResistInfo");
         LoadTable("Table_Hero_Info", "TableLoader_HeroInfo");
