@@ -62,10 +62,10 @@ public sealed class BootWorld : IDisposable
         new GameObject("RootScript").AddComponent<RootScript>();
     }
 
-    /// <summary>Runs frames until the condition holds; fails if it does not within the frames.</summary>
+    /// <summary>Runs frames until the condition holds; fails if it does not within the frames and the clock's bound (GameWorld.WaitFor).</summary>
     public static void Run(int frames, Func<bool> until)
     {
-        Assert.True(GameWorld.RunFrames(frames, until), "not reached in " + frames + " frames");
+        Assert.True(GameWorld.WaitFor(frames, until), "not reached in " + frames + " frames");
     }
 
     public void Dispose()

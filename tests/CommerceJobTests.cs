@@ -51,7 +51,7 @@ public class CommerceJobTests
 
             ShopManager.instance.Buy_Google("gem_100", "Gem");
             ShopManager.instance.Buy_Google("gem_100", "Gem");
-            Assert.True(GameWorld.RunFrames(2000, () => PanelRoot.Contains<UIPanel_Message_Confirm>()));
+            BootWorld.Run(2000, () => PanelRoot.Contains<UIPanel_Message_Confirm>());
             world.Run(Frames(20));
             store.removeEventListener(AndroidInAppPurchaseManager.ON_PRODUCT_PURCHASED, count);
 

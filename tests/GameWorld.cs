@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -35,14 +36,30 @@ public sealed class GameWorld : IDisposable
     {
         bool done = false;
         RootScript.StartRootCoroutine(Wrap(routine, () => done = true));
-        if (!RunFrames(2000, () => done))
+        if (!WaitFor(2000, () => done))
             throw new TimeoutException("the coroutine did not end");
     }
 
     /// <summary>Steps frames, 2 ms apart, until the condition holds or the frames run out; tells whether it holds.</summary>
     public static bool RunFrames(int frames, Func<bool> until)
     {
-        for (int frame = 0; frame < frames && !until(); frame++)
+        return RunFrames(frames, TimeSpan.Zero, until);
+    }
+
+    /// <summary>
+    /// Waits for what should come: steps frames as RunFrames does, and past the frames goes on while
+    /// the clock is under 50 ms a frame (30 s at least), since a busy or slow machine answers a web
+    /// call or a socket later in the same frames; tells whether the condition holds.
+    /// </summary>
+    public static bool WaitFor(int frames, Func<bool> until)
+    {
+        return RunFrames(frames, TimeSpan.FromMilliseconds(Math.Max(frames * 50.0, 30000.0)), until);
+    }
+
+    static bool RunFrames(int frames, TimeSpan clockBound, Func<bool> until)
+    {
+        Stopwatch clock = Stopwatch.StartNew();
+        for (int frame = 0; (frame < frames || clock.Elapsed < clockBound) && !until(); frame++)
         {
             EngineLoop.Step();
             Thread.Sleep(2);

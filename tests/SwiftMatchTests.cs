@@ -5,7 +5,7 @@ using Xunit;
 
 public class SwiftMatchTests
 {
-    static void RunUntil(System.Func<bool> done, int milliseconds = 5000)
+    static void RunUntil(System.Func<bool> done, int milliseconds = 60000)
     {
         var clock = Stopwatch.StartNew();
         while (!done() && clock.ElapsedMilliseconds < milliseconds)

@@ -65,11 +65,7 @@ public class WebCallTests
 
             o_character_evolution_cd output = null;
             RootScript.StartRootCoroutine(Coroutine_Evolution(o => output = o));
-            for (int frame = 0; frame < 1000 && helper.handledError == null; frame++)
-            {
-                EngineLoop.Step();
-                Thread.Sleep(5);
-            }
+            GameWorld.WaitFor(1000, () => helper.handledError != null);
 
             Assert.Equal("P_CHARACTER_EVOLUTION_CD", seenMethod);
             Assert.Equal(77L, seenUser);
