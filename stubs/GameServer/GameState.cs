@@ -79,8 +79,21 @@ namespace GameServer
         /// <summary>The answer of this account; a field o_target_x, and each field the target holds, from the target user's account.</summary>
         public object Answer(Type type, GameState target)
         {
+            return Answer(type, target, null);
+        }
+
+        /// <summary>
+        /// The answer of an operation: each field the object kept under the operation's name holds
+        /// ({"P_CHARACTER_SELL": {"current_money": 101000}}) answers first, so that what another
+        /// request stored does not answer for it; the other fields as Answer(type, target).
+        /// </summary>
+        public object Answer(Type type, GameState target, string operation)
+        {
             lock (gate)
-                return Make(type, 0, target);
+            {
+                JsonData own = operation == null ? null : Find(operation) as JsonData;
+                return Make(type, 0, target, own != null && own.IsObject ? own : null);
+            }
         }
 
         /// <summary>What this account holds under the key, else the top level; null when nothing is kept.</summary>
@@ -256,7 +269,7 @@ namespace GameServer
                 if (kept.ContainsKey(key))
                     return false;
                 Array rows = Array.CreateInstance(rowType, 1);
-                rows.SetValue(Make(rowType, 1, null), 0);
+                rows.SetValue(Make(rowType, 1, null, null), 0);
                 kept[key] = JsonMapper.ToObject(JsonMapper.ToJson(rows));
                 return true;
             }
@@ -274,7 +287,7 @@ namespace GameServer
             }
         }
 
-        object Make(Type type, int depth, GameState target)
+        object Make(Type type, int depth, GameState target, JsonData own)
         {
             if (type == typeof(string))
                 return string.Empty;
@@ -291,7 +304,9 @@ namespace GameServer
                     continue;
                 string key = Key(p.Name, "o_");
                 object v = null;
-                if (target != null)
+                if (own != null && ((IDictionary)own).Contains(key))
+                    v = Plain(own[key]);
+                if (v == null && target != null)
                     target.kept.TryGetValue(key.StartsWith("target_", StringComparison.Ordinal) ? key.Substring(7) : key, out v);
                 if (v == null)
                     v = Find(key);
@@ -300,7 +315,7 @@ namespace GameServer
                 else if (p.PropertyType == typeof(DateTime) && serverTimes.Contains(key))
                     p.SetValue(o, DateTime.Now, null);
                 else if (!p.PropertyType.IsValueType)
-                    p.SetValue(o, Make(p.PropertyType, depth + 1, target), null);
+                    p.SetValue(o, Make(p.PropertyType, depth + 1, target, null), null);
             }
             return o;
         }

@@ -161,7 +161,7 @@ namespace GameServer
             // A request about another user (i_target_user_no) is answered with that user's account.
             object targetNo = Field(request, "i_target_user_no");
             GameState target = targetNo is long ? state.OfUser((long)targetNo) : null;
-            object answer = account.Answer(op.Method.ReturnType, target);
+            object answer = account.Answer(op.Method.ReturnType, target, methodName);
             if (methodName.StartsWith("P_MAILBOX_", StringComparison.Ordinal) && methodName.EndsWith("_REWARD_D", StringComparison.Ordinal))
                 Mails.Claim(account, (long)Field(request, "i_mail_no"));
             else if (methodName == "FTT_MAILBOX_COUPON_REWARD")
