@@ -1,11 +1,13 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// The hero, rune and equipment screens from the lobby, with the account of
-/// stubs/GameServer/accounts/heroes.json (six heroes of two kinds, runes of two colours, two swords).
+/// stubs/GameServer/accounts/heroes.json (eight heroes of three kinds, runes of two colours, three
+/// swords) and the answers it keeps for each operation.
 /// </summary>
 public class HeroScreenTests
 {
@@ -48,8 +50,8 @@ public class HeroScreenTests
 	{
 		using (var world = new BootWorld("herofeed"))
 		{
-			// The server's answer: enchant level 1, 90000 gold left.
-			EnterLobby(world, "{\"enchant_level_e\":1,\"current_money\":90000}");
+			// The server's answer: enchant level 1, the gold kept.
+			EnterLobby(world);
 			OpenTeamSetting();
 			Tap(OpenInfo(501).gameObject, "OnClick_Button_Strengthen");
 			BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Strengthen>() && HeroItem(503) != null);
@@ -63,7 +65,7 @@ public class HeroScreenTests
 			Assert.Equal("+1", result.label_Strengthen_Value.text);
 			Assert.Equal(1, (int)Player_Info.instance.FindHero(501).enchant_lv);
 			Assert.Null(Player_Info.instance.FindHero(503));
-			Assert.Equal(90000, (long)Player_Info.instance.Gold);
+			Assert.Equal(100000, (long)Player_Info.instance.Gold);
 		}
 	}
 
@@ -72,8 +74,9 @@ public class HeroScreenTests
 	{
 		using (var world = new BootWorld("heroevolve"))
 		{
-			// The server's answer: the target (504) is now hero 1002 again at level 1, 90000 gold left.
-			EnterLobby(world, "{\"char_no\":504,\"char_index\":1002,\"current_money\":90000}");
+			// The server's answer: the target (504) is now hero 1002 again at level 1, 90000 gold left,
+			// whatever another request (the guild login's leader, 1001) stored as char_index.
+			EnterLobby(world);
 			OpenTeamSetting();
 			Tap(OpenInfo(504).gameObject, "OnClick_Button_Evolution");
 			BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Evolution>() && HeroItem(506) != null);
@@ -87,6 +90,7 @@ public class HeroScreenTests
 			Tap(evolution.gameObject, "OnClick_Evolution");
 			BootWorld.Run(900, () => PanelRoot.Contains<UIPanel_Evolution_Result_Popup>());
 			Assert.Same(Player_Info.instance.FindHero(504), PanelRoot.Get<UIPanel_Evolution_Result_Popup>().heroInfo);
+			Assert.Equal(1002, (int)Player_Info.instance.FindHero(504).index);
 			Assert.Equal(1, (int)Player_Info.instance.FindHero(504).lv);
 			Assert.Null(Player_Info.instance.FindHero(506));
 			Assert.Equal(90000, (long)Player_Info.instance.Gold);
@@ -98,8 +102,8 @@ public class HeroScreenTests
 	{
 		using (var world = new BootWorld("herotranscend"))
 		{
-			// The server's answer: step 1, 50000 gold left.
-			EnterLobby(world, "{\"enchant_level2_e\":1,\"current_money\":50000}");
+			// The first step's cost (the table's step 0 row) is 50000: the server's answer is step 1, 50000 gold left.
+			EnterLobby(world);
 			OpenTeamSetting();
 			Tap(OpenInfo(507).gameObject, "OnClick_Button_Transcend");
 			BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Transcend>() && HeroItem(508) != null);
@@ -108,6 +112,7 @@ public class HeroScreenTests
 			Tap(HeroItem(508).gameObject, "OnClickItem");
 			Assert.Same(Player_Info.instance.FindHero(508), transcend.MaterialHeroInfo);
 
+			Assert.Equal("50,000", transcend.Label_Transcend_Gold.text);
 			Tap(transcend.gameObject, "OnClick_Transcend");
 			BootWorld.Run(900, () => PanelRoot.Contains<UIPanel_Transcend_Result_Popup>() && Player_Info.instance.FindHero(508) == null);
 			Assert.Equal(1, (int)Player_Info.instance.FindHero(507).transcend_Step);
@@ -120,7 +125,7 @@ public class HeroScreenTests
 	{
 		using (var world = new BootWorld("herosell"))
 		{
-			EnterLobby(world, "{\"current_money\":100300}");
+			EnterLobby(world);
 			OpenTeamSetting();
 			Tap(OpenInfo(505).gameObject, "OnClick_Button_Sell");
 			BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_HeroSell_Popup>());
@@ -130,38 +135,57 @@ public class HeroScreenTests
 			Tap(sell.gameObject, "OnClick_Button_Sell");
 			BootWorld.Run(600, () => Player_Info.instance.FindHero(505) == null);
 			Assert.Equal(100300, (long)Player_Info.instance.Gold);
+			BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Message_Notice>());
+			Assert.Equal("You received 300 gold.", PanelRoot.Get<UIPanel_Message_Notice>().Label_messageTxt.text);
 		}
 	}
 
 	[Fact]
-	public void ARuneGoesIntoASlotOfItsColourAndOutAgain()
+	public void ARuneOfEachColourGoesIntoASlotOfItsColourWithItsBonusAndOutAgain()
 	{
 		using (var world = new BootWorld("herorune"))
 		{
-			// The server's answers: two red runes left after one is put in, three after it comes
-			// out for 100 gold.
-			EnterLobby(world, "{\"cur_rune_count\":2,\"extract_rune_index\":101,\"extract_rune_count\":3,\"cur_money\":99900}");
+			// The server's answers: a rune's count less one as it goes in; two red runes of class 2
+			// after one comes out for 200 gold.
+			EnterLobby(world);
 			OpenTeamSetting();
 			Tap(OpenInfo(501).gameObject, "OnClick_Button_RuneSetting");
-			BootWorld.Run(600, () => RuneItem(101) != null);
+			BootWorld.Run(600, () => RuneItem(102) != null);
 			UIPanel_RuneSetting runeSetting = PanelRoot.Get<UIPanel_RuneSetting>();
-			Tap(RuneItem(101).gameObject, "OnClick_Equip");
-			// Only the red slots (the first three) take it.
-			Assert.Equal(new[] { true, true, true, false, false, false }, runeSetting.m_RuneSlotInfoList.GetRange(0, 6).ConvertAll(slot => slot.Button_RuneEmpty.activeSelf).ToArray());
+			HeroInfo hero = Player_Info.instance.FindHero(501);
+			int bare = hero.HpMax;
+			// The slots of the game's red (0, 3, 7) and gold (4, 8, 11) take each its colour.
+			Tap(RuneItem(102).gameObject, "OnClick_Equip");
+			Assert.Equal(new[] { 0, 3, 7 }, EmptySlotsShown(runeSetting));
+			Click(runeSetting.m_RuneSlotInfoList[3].Button_RuneEmpty);
+			BootWorld.Run(600, () => hero.FindRuneInfo(3) != null);
+			Assert.Equal(1, (int)Player_Info.instance.RuneList[102].count);
+			BootWorld.Run(300, () => RuneItem(401) != null && !runeSetting.m_RuneSlotInfoList[3].Button_RuneEmpty.activeSelf);
+			Tap(RuneItem(401).gameObject, "OnClick_Equip");
+			Assert.Equal(new[] { 4, 8, 11 }, EmptySlotsShown(runeSetting));
+			Click(runeSetting.m_RuneSlotInfoList[8].Button_RuneEmpty);
+			// A king rune stays once set: asked first.
+			Tap(PanelRoot.Get<UIPanel_Message_YesNo>().gameObject, "OnClick_Yes");
+			BootWorld.Run(600, () => hero.FindRuneInfo(8) != null);
+			Assert.False(Player_Info.instance.RuneList.ContainsKey(401));
+			// Health +100 and +100.
+			Assert.Equal(bare + 200, hero.HpMax);
+			BootWorld.Run(300, () => runeSetting.m_RuneSlotInfoList[3].Button_Rune.activeSelf);
 
-			Click(runeSetting.m_RuneSlotInfoList[0].Button_RuneEmpty);
-			BootWorld.Run(600, () => Player_Info.instance.FindHero(501).FindRuneInfo(0) != null);
-			Assert.Equal(2, (int)Player_Info.instance.RuneList[101].count);
-			BootWorld.Run(300, () => runeSetting.m_RuneSlotInfoList[0].Button_Rune.activeSelf);
-
-			Click(runeSetting.m_RuneSlotInfoList[0].Button_Rune);
+			Click(runeSetting.m_RuneSlotInfoList[3].Button_Rune);
 			BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_RuneInfo_Popup>());
 			Tap(PanelRoot.Get<UIPanel_RuneInfo_Popup>().gameObject, "OnClick_Release");
 			Tap(PanelRoot.Get<UIPanel_Message_YesNo>().gameObject, "OnClick_Yes");
-			BootWorld.Run(600, () => Player_Info.instance.FindHero(501).FindRuneInfo(0) == null);
-			Assert.Equal(3, (int)Player_Info.instance.RuneList[101].count);
-			Assert.Equal(99900, (long)Player_Info.instance.Gold);
+			BootWorld.Run(600, () => hero.FindRuneInfo(3) == null);
+			Assert.Equal(2, (int)Player_Info.instance.RuneList[102].count);
+			Assert.Equal(99800, (long)Player_Info.instance.Gold);
+			Assert.Equal(bare + 100, hero.HpMax);
 		}
+	}
+
+	static int[] EmptySlotsShown(UIPanel_RuneSetting runeSetting)
+	{
+		return Enumerable.Range(0, runeSetting.m_RuneSlotInfoList.Count).Where(slot => runeSetting.m_RuneSlotInfoList[slot].Button_RuneEmpty.activeSelf).ToArray();
 	}
 
 	[Fact]
@@ -169,8 +193,9 @@ public class HeroScreenTests
 	{
 		using (var world = new BootWorld("heroruneconvert"))
 		{
-			// The server's answer to the compose: three runes 102 now, 4500 honour and 90 karma left.
-			EnterLobby(world, "{\"made_rune_index\":102,\"made_rune_cnt\":3,\"cur_honor_point\":4500,\"cur_karma\":90}");
+			// The server's answers: to the compose, three runes 102 now, 4500 honour and 90 karma left;
+			// to the evolution, two; to the convert, two gold runes and 99000 gold; to the sale, 99150.
+			EnterLobby(world);
 			Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_RuneSetting");
 			BootWorld.Run(600, () => ConvertItem(101) != null);
 			UIPanel_RuneConvert convert = PanelRoot.Get<UIPanel_RuneConvert>();
@@ -189,7 +214,6 @@ public class HeroScreenTests
 			Tap(PanelRoot.Get<UIPanel_Rooting_Item_Popup>().gameObject, "OnClick_Button_Close");
 
 			// A class 1 rune evolves with two of class 2 into rune 102.
-			world.Server.State.Keep("made_rune_cnt", 2);
 			Click(convert.Radio_Evolution.gameObject);
 			Assert.Equal(UIPanel_RuneConvert.eTabState.eEvolution, convert.CurrentTabState);
 			BootWorld.Run(300, () => ConvertItem(101) != null);
@@ -202,9 +226,6 @@ public class HeroScreenTests
 			Tap(PanelRoot.Get<UIPanel_Rooting_Item_Popup>().gameObject, "OnClick_Button_Close");
 
 			// The last red rune of class 1 is converted for gold into a gold rune.
-			world.Server.State.Keep("made_rune_index", 401);
-			world.Server.State.Keep("made_rune_cnt", 2);
-			world.Server.State.Keep("cur_money", 99000L);
 			Click(convert.Radio_Convert.gameObject);
 			BootWorld.Run(300, () => ConvertItem(101) != null);
 			Tap(ConvertItem(101).gameObject, "OnClick_Select");
@@ -216,7 +237,6 @@ public class HeroScreenTests
 			Tap(PanelRoot.Get<UIPanel_RuneConvertInfo_Popup>().gameObject, "OnClick_Button_OK");
 
 			// A gold rune sold.
-			world.Server.State.Keep("cur_money", 99150L);
 			Click(convert.Radio_Sell.gameObject);
 			BootWorld.Run(300, () => ConvertItem(401) != null);
 			Tap(ConvertItem(401).gameObject, "OnClick_Select");
@@ -231,8 +251,8 @@ public class HeroScreenTests
 	{
 		using (var world = new BootWorld("heroequip"))
 		{
-			// The server's answer to the enchant: +1, 1500 gold left.
-			EnterLobby(world, "{\"new_enchant_level\":1,\"money\":1500,\"cur_weapon_stone\":9}");
+			// The account of 2500 gold; the server's answer to the enchant: +1, 1500 gold left.
+			EnterLobby(world, File.ReadAllText(Path.Combine(Root(), "stubs/GameServer/accounts/heroes-gold.json")));
 			OpenTeamSetting();
 			Tap(OpenInfo(501).gameObject, "OnClick_Button_EquipItemSetting");
 			BootWorld.Run(600, () => EquipItem(88) != null);
@@ -263,6 +283,9 @@ public class HeroScreenTests
 			BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_StrengthenEquipItem_Result_Popup>());
 			Assert.Equal(1, (int)Player_Info.instance.FindEquipItem(88).enchant_lv);
 			Assert.Equal(1500, (long)Player_Info.instance.Gold);
+			// The gems and the other stones as they were.
+			Assert.Equal(100, (long)Player_Info.instance.Gem);
+			Assert.Equal(10, (int)Player_Info.instance.ArmorStone);
 			BootWorld.Run(600, () => PanelRoot.Get<UIPanel_StrengthenEquipItem_Result_Popup>().eventEnd);
 			for (int frame = 0; frame < 10; frame++) EngineLoop.Step();
 			Tap(PanelRoot.Get<UIPanel_StrengthenEquipItem_Result_Popup>().gameObject, "OnClick_Button_Close");
@@ -278,10 +301,9 @@ public class HeroScreenTests
 	{
 		using (var world = new BootWorld("heromake"))
 		{
-			// The server's answers: the sale's gold total; the made item 1000002, 90000 gold and
+			// The server's answers: the sale's gold total; the made item 1000002, 90500 gold and
 			// 4900 honour left.
-			EnterLobby(world, "{\"cur_money\":100500,\"money\":90000,\"honor_point\":4900,"
-				+ "\"item_info\":{\"item_no\":90,\"item_index\":1000002,\"ability_list\":[{\"t\":7,\"v\":90}]}}");
+			EnterLobby(world);
 			OpenTeamSetting();
 			Tap(OpenInfo(501).gameObject, "OnClick_Button_EquipItemSetting");
 			BootWorld.Run(600, () => EquipItem(89) != null);
@@ -312,7 +334,7 @@ public class HeroScreenTests
 			Tap(manufacture.gameObject, "OnClick_Manufacture_OK");
 			BootWorld.Run(900, () => PanelRoot.Contains<UIPanel_Rooting_Item_Popup>());
 			Assert.Equal(1000002, (int)Player_Info.instance.FindEquipItem(90).Index);
-			Assert.Equal(90000, (long)Player_Info.instance.Gold);
+			Assert.Equal(90500, (long)Player_Info.instance.Gold);
 		}
 	}
 
@@ -360,12 +382,17 @@ public class HeroScreenTests
 		UICamera.Click(button);
 	}
 
-	static string Account()
+	static string Root()
 	{
 		string dir = AppDomain.CurrentDomain.BaseDirectory;
 		while (!File.Exists(Path.Combine(dir, "Game.sln")))
 			dir = Path.GetDirectoryName(dir);
-		return File.ReadAllText(Path.Combine(dir, "stubs/GameServer/accounts/heroes.json"));
+		return dir;
+	}
+
+	static string Account()
+	{
+		return File.ReadAllText(Path.Combine(Root(), "stubs/GameServer/accounts/heroes.json"));
 	}
 
 	/// <summary>Logs in with the heroes account (and more kept values) and enters the lobby.</summary>

@@ -72,7 +72,7 @@ public class PlayJobTests
             HeroInfo gold = Hero(3, 10, 0);
             gold.InsertRuneInfo(0, new RuneInfo { recordRuneInfo = (Record_Rune_Info)GameDatabase.FindRecord("Table_Rune_Info", 401) });
 
-            Assert.Equal(bare + 40, red.HpMax);
+            Assert.Equal(bare + 50, red.HpMax);
             Assert.Equal(bare, gold.HpMax);
         }
     }

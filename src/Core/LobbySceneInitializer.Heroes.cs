@@ -114,12 +114,20 @@ public partial class LobbySceneInitializer
 	}
 
 	/// <summary>
-	/// The team setting's party slots (leader, two members) and its supporters' slots, each with its
-	/// slot index (its party slot), its hero's type icon and class stars, and the arrow shown over it
-	/// while a hero is being placed.
+	/// The team setting's party tabs, one checked at a time (the first party's at the start); its
+	/// party slots (leader, two members) and its supporters' slots, each with its slot index (its
+	/// party slot), its hero's type icon and class stars, and the arrow shown over it while a hero
+	/// is being placed. A party slot's hero parts (level, enchant, icons) are inside the part it
+	/// hides while empty.
 	/// </summary>
 	static void WireTeamSetting(UIPanel_TeamSetting teamSetting)
 	{
+		UICheckbox[] tabs = { teamSetting.Radio_Party1, teamSetting.Radio_Party2, teamSetting.Radio_Party3, teamSetting.Radio_Party4, teamSetting.Radio_PartyMonster };
+		foreach (UICheckbox tab in tabs)
+		{
+			tab.startsChecked = tab == teamSetting.Radio_Party1;
+			tab.radioButtonRoot = teamSetting.transform;
+		}
 		teamSetting.m_PartySlotInfoList.Clear();
 		for (int slot = 0; slot < ShownPartySlots; slot++)
 		{
@@ -127,6 +135,9 @@ public partial class LobbySceneInitializer
 			Transform holder = teamSetting.transform.Find("PartySlot_" + slot);
 			slotInfo.partySlot = holder.GetComponent<UIItem_PartySlot>();
 			slotInfo.partySlot.slotIndex = slot;
+			UIItem_PartySlot partySlot = slotInfo.partySlot;
+			foreach (Component part in new Component[] { partySlot.label_LV, partySlot.label_add, partySlot.TypeIcon.transform, partySlot.ClassIcon.transform, partySlot.sprite_event.transform })
+				part.transform.parent = partySlot.Slot.transform;
 			WireHeroIcon(slotInfo.partySlot.TypeIcon, slotInfo.partySlot.ClassIcon);
 			slotInfo.allow = WireArrow(holder);
 			teamSetting.m_PartySlotInfoList.Add(slotInfo);
@@ -165,8 +176,8 @@ public partial class LobbySceneInitializer
 	}
 
 	/// <summary>
-	/// The rune convert screen: its tabs (compose, evolution, convert, sell), each sending its
-	/// choice to the screen, which checks the first at its start; and each tab's slots on its part:
+	/// The rune convert screen: its tabs (compose, evolution, convert, sell), one checked at a time,
+	/// each sending its choice to the screen, which checks the first at its start; and each tab's slots on its part:
 	/// compose's runes and result, evolution's target, materials and result, convert's target and
 	/// result, sell's runes, each slot with its index and stars.
 	/// </summary>
@@ -179,6 +190,7 @@ public partial class LobbySceneInitializer
 			tabs[tab].eventReceiver = convert.gameObject;
 			tabs[tab].functionName = choices[tab];
 			tabs[tab].startsChecked = false;
+			tabs[tab].radioButtonRoot = convert.transform;
 		}
 
 		UIRune_Compose compose = convert.GetComponent<UIRune_Compose>();

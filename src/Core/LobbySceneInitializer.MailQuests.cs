@@ -1,13 +1,29 @@
 using UnityEngine;
 
 /// <summary>
-/// The parts of the lobby's quest screen that its prefab holds.
+/// The parts of the lobby's quest screen and mailbox that their prefabs hold.
 /// </summary>
 public partial class LobbySceneInitializer
 {
 	static partial void WireMailAndQuestScreens()
 	{
 		WireQuest(ScreenPrefab<UIPanel_Quest>());
+		WireMailTabs(ScreenPrefab<UIPanel_Mail>());
+	}
+
+	/// <summary>
+	/// The mailbox's tabs (heroes and runes, gold and gems, stamina, friendship), one checked at a
+	/// time, the first at the start, so that one tab's list shows.
+	/// </summary>
+	static void WireMailTabs(UIPanel_Mail mailbox)
+	{
+		string[] choices = { "OnCheck_HeroRune", "OnCheck_GoldGem", "OnCheck_Stamina", "OnCheck_FriendShip" };
+		for (int tab = 0; tab < choices.Length; tab++)
+		{
+			UICheckbox box = mailbox.transform.Find(choices[tab]).GetComponent<UICheckbox>();
+			box.startsChecked = tab == 0;
+			box.radioButtonRoot = mailbox.transform;
+		}
 	}
 
 	/// <summary>

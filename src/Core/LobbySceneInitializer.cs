@@ -21,7 +21,6 @@ public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 	const int ClassEffects = 4;
 	// The most stars a rune's class icon lays out.
 	const int RuneStars = 7;
-	const int SlotsOfAColour = 3;
 	const int ArenaBuffs = 3;
 	const int CompetitionModes = 10;
 	// The guild's contents its own tab shows: tower, giant boss, fortress, guild battle.
@@ -413,20 +412,25 @@ public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 	}
 
 	/// <summary>
-	/// A hero's rune slots, three of each colour (red, green, blue, then gold), numbered in that
-	/// order, each with its lock's picture and its buttons, and the list of the hero's details
-	/// beside them.
+	/// A hero's rune slots, three of each colour, each of the colour the game's own formula gives
+	/// its number (Formula_Status keys slots 0-11 red, green, blue, red, gold, green, blue, red, gold,
+	/// green, blue, gold: read from a formula status of a blank hero, so that a rune goes where the
+	/// formula takes it), each with its lock's picture and its buttons, and the list of the hero's
+	/// details beside them.
 	/// </summary>
 	static void WireRuneSetting(UIPanel_RuneSetting runeSetting)
 	{
-		Record_Rune_Info.eType[] colours = { Record_Rune_Info.eType.red, Record_Rune_Info.eType.green, Record_Rune_Info.eType.blue, Record_Rune_Info.eType.gold };
-		WireList(runeSetting.m_RuneSlotInfoList, runeSetting.transform, "RuneSlot_", colours.Length * SlotsOfAColour);
+		Play_Hero_Info blank = new Play_Hero_Info();
+		blank.recordHeroInfo = (Record_Hero_Info)GameKernel.GameDatabase.FindTable("Table_Hero_Info").Values[0];
+		Dictionary<int, Rune_Slot> slots = (Dictionary<int, Rune_Slot>)typeof(Formula_Status)
+			.GetField("m_dictionaryRuneSlot", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(new Formula_Status(null, blank));
+		WireList(runeSetting.m_RuneSlotInfoList, runeSetting.transform, "RuneSlot_", slots.Count);
 		runeSetting.m_textureList.Clear();
 		for (int slot = 0; slot < runeSetting.m_RuneSlotInfoList.Count; slot++)
 		{
 			UIItem_RuneSlot runeSlot = runeSetting.m_RuneSlotInfoList[slot];
 			runeSlot.index = slot;
-			runeSlot.eType = colours[slot / SlotsOfAColour];
+			runeSlot.eType = slots[slot].slotType;
 			WireList(runeSlot.runeClass.StarList, runeSlot.runeClass.transform, "Star_", RuneStars);
 			runeSetting.m_textureList.Add(runeSlot.RuneLock.GetComponent<UITextureFromAssetBundle>());
 			// The slot's rune button, and its empty button shown while a rune of its colour is

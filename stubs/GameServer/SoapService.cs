@@ -168,6 +168,8 @@ namespace GameServer
                 Mails.Coupon(account, (string)Field(request, "coupon_num"), answer);
             else if (methodName == "P_CLAN_APPLICATION_SUBMIT_OR_JOIN")
                 Clans.Apply(account, (int)Field(request, "i_clan_no"), answer);
+            else if (methodName == "P_CHARACTER_RUNE_C")
+                Heroes.RuneIn(account, (int)Field(request, "i_rune_index"), answer);
             else if (methodName == "P_GAME_ROUND_END")
                 TimeAttack.RoundEnd(account, state, (int)Field(request, "i_score"), (float)Field(request, "i_play_real_sec"), (string)Field(request, "i_pub_data"), answer);
             Console.WriteLine("[soap] raw " + methodName);

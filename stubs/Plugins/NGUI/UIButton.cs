@@ -69,7 +69,8 @@ public class UIButtonScale : MonoBehaviour
 /// A box that a click toggles. A change (the starting state included) calls onStateChange and
 /// sends functionName to eventReceiver, with UICheckbox.current set to the box meanwhile. Boxes
 /// sharing a radioButtonRoot are one choice: checking one unchecks the others under that root,
-/// and a click does not uncheck the checked one.
+/// and a click does not uncheck the checked one. A placeholder's box starts unchecked, as its
+/// screen (or the wiring of its prefab) sets it.
 /// </summary>
 public class UICheckbox : MonoBehaviour
 {
@@ -78,7 +79,7 @@ public class UICheckbox : MonoBehaviour
 	public static UICheckbox current;
 
 	public UISprite checkSprite;
-	public bool startsChecked = true;
+	public bool startsChecked;
 	public GameObject eventReceiver;
 	public string functionName = "OnActivate";
 	public Transform radioButtonRoot;
