@@ -255,8 +255,8 @@ public class HeroScreenTests
 			EnterLobby(world, File.ReadAllText(Path.Combine(Root(), "stubs/GameServer/accounts/heroes-gold.json")));
 			OpenTeamSetting();
 			Tap(OpenInfo(501).gameObject, "OnClick_Button_EquipItemSetting");
-			BootWorld.Run(600, () => EquipItem(88) != null);
-			Tap(EquipItem(88).gameObject, "OnClickItem");
+			BootWorld.Run(600, () => EquipItem(89) != null);
+			Tap(EquipItem(89).gameObject, "OnClickItem");
 			BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_EquipItemInfo_Popup>());
 			Tap(PanelRoot.Get<UIPanel_EquipItemInfo_Popup>().gameObject, "OnClick_Equip");
 			BootWorld.Run(600, () => Weapon() != null);
@@ -265,13 +265,13 @@ public class HeroScreenTests
 			UIItem_EquipItemSlot slot = PanelRoot.Get<UIPanel_EquipItemSetting>().m_EquipItemSlotInfoList.Find(weapon => weapon.eEquipItemType == Record_EquipItem_Info.eType.Weapon);
 			BootWorld.Run(300, () => slot.Button_EquipItem.activeInHierarchy);
 			Click(slot.Button_EquipItem);
-			BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_EquipItemInfo_Popup>() && PanelRoot.Get<UIPanel_EquipItemInfo_Popup>().equipItemInfo.item_no == 88);
+			BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_EquipItemInfo_Popup>() && PanelRoot.Get<UIPanel_EquipItemInfo_Popup>().equipItemInfo.item_no == 89);
 			Tap(PanelRoot.Get<UIPanel_EquipItemInfo_Popup>().gameObject, "OnClick_Release");
-			BootWorld.Run(600, () => Weapon() == null && Player_Info.instance.FindEquipItem(88) != null);
+			BootWorld.Run(600, () => Weapon() == null && Player_Info.instance.FindEquipItem(89) != null);
 
 			// Enchanted for 1000 gold and the one stone shown; the next level's 2000 is too much.
-			BootWorld.Run(300, () => EquipItem(88) != null);
-			Tap(EquipItem(88).gameObject, "OnClickItem");
+			BootWorld.Run(300, () => EquipItem(89) != null);
+			Tap(EquipItem(89).gameObject, "OnClickItem");
 			BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_EquipItemInfo_Popup>());
 			Tap(PanelRoot.Get<UIPanel_EquipItemInfo_Popup>().gameObject, "OnClick_Enchant");
 			BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_EquipItemEnchant>());
@@ -281,7 +281,7 @@ public class HeroScreenTests
 			Assert.Equal(1, (int)enchant.m_EquipItemMaterialList[0].itemInfo.ItemCount);
 			Tap(enchant.gameObject, "OnClick_GoldEnchant");
 			BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_StrengthenEquipItem_Result_Popup>());
-			Assert.Equal(1, (int)Player_Info.instance.FindEquipItem(88).enchant_lv);
+			Assert.Equal(1, (int)Player_Info.instance.FindEquipItem(89).enchant_lv);
 			Assert.Equal(1500, (long)Player_Info.instance.Gold);
 			// The gems and the other stones as they were.
 			Assert.Equal(100, (long)Player_Info.instance.Gem);
@@ -292,7 +292,7 @@ public class HeroScreenTests
 			BootWorld.Run(600, () => !PanelRoot.Contains<UIPanel_StrengthenEquipItem_Result_Popup>() && enchant.m_EquipItemMaterialList[0].itemInfo.ItemCount == 2);
 			Tap(enchant.gameObject, "OnClick_GoldEnchant");
 			Assert.True(PanelRoot.Contains<UIPanel_Message_Confirm>());
-			Assert.Equal(1, (int)Player_Info.instance.FindEquipItem(88).enchant_lv);
+			Assert.Equal(1, (int)Player_Info.instance.FindEquipItem(89).enchant_lv);
 		}
 	}
 

@@ -18,6 +18,13 @@ public class MailQuestTests
         {
             EnterLobby(world, false);
             Tap(Lobby(), "OnClick_Button_Mail");
+            // The mailbox opens on its first tab alone; the gold tab's tap shows its list instead.
+            BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_Mail>());
+            UIPanel_Mail mailbox = PanelRoot.Get<UIPanel_Mail>();
+            Assert.True(mailbox.Grid_HeroRune.gameObject.activeSelf);
+            Assert.False(mailbox.Grid_GoldGem.gameObject.activeSelf);
+            UICamera.Click(mailbox.transform.Find("OnCheck_GoldGem").gameObject);
+            Assert.False(mailbox.Grid_HeroRune.gameObject.activeSelf);
             BootWorld.Run(600, () => Mail(30) != null);
             Tap(Mail(30), "OnPress_Button_Get");
             BootWorld.Run(600, () => MailManager.instance.FindMail(30) == null && PanelRoot.Contains<UIPanel_Message_Confirm>());
