@@ -131,8 +131,9 @@ public class LobbyTests
             EnterLobby(world, ",\"mailitem_list\":[{\"mail_no\":77,\"expire_time\":\"2099-01-01T00:00:00\",\"title\":\"\",\"message\":\"\","
                 + "\"attach_item_string\":\"{\\\"type\\\":1,\\\"index\\\":0,\\\"amount\\\":100}\"}],\"cur_money\":1100");
             Tap(LobbyStateObject(), "OnClick_Button_Mail");
-            BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_Mail>());
-            PanelRoot.Get<UIPanel_Mail>().SendMessage("OnCheck_GoldGem", true);
+            // The mailbox opens on its first tab; the gold tab chosen.
+            BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_Mail>() && !PanelRoot.Get<UIPanel_Mail>().Grid_GoldGem.gameObject.activeSelf);
+            UICamera.Click(PanelRoot.Get<UIPanel_Mail>().transform.Find("OnCheck_GoldGem").gameObject);
             BootWorld.Run(600, () => UnityEngine.Object.FindObjectOfType<UIMailInfo>() != null);
             UIMailInfo mail = UnityEngine.Object.FindObjectOfType<UIMailInfo>();
             Assert.Equal(77, mail.MailIndex);
