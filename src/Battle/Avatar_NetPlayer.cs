@@ -1,12 +1,15 @@
 using UnityEngine;
 using System.Collections.Generic;
+using Swift.Infra.Network.Packet;
+using SwiftProxy.Protocol;
 
 /// <summary>
 /// The local player's unit in an arena net match. It owns the marionettes it summons (numbered by
 /// GetUniqueMarionetteNo) and is the one side that reports to the match what happens on this
 /// side: spawns, knockbacks, combo attacks and skills of its marionettes, and the formula effects
 /// made on itself, its marionettes and the units it controls. The reports wait in
-/// pendingReports, oldest first, for the match connection to send them.
+/// pendingReports, oldest first, and go to the match (to the other side) each frame; the other
+/// side plays a formula effect's report on its unit of that user number (ApplyReport).
 /// </summary>
 public class Avatar_NetPlayer : Avatar_NetUnit
 {
@@ -47,6 +50,85 @@ public class Avatar_NetPlayer : Avatar_NetUnit
 	protected Dictionary<long, Avatar_NetMarionette> m_dictionaryMarionette = new Dictionary<long, Avatar_NetMarionette>();
 
 	private static long s_lLastMarionetteNo = 0;
+
+	/// <summary>
+	/// This side's own player: the units it controls are the locally controlled ones.
+	/// </summary>
+	public override void InitializeAvatar()
+	{
+		base.InitializeAvatar();
+		LocalControlNetUnit = true;
+	}
+
+	public override void Update()
+	{
+		base.Update();
+		SendReports();
+	}
+
+	/// <summary>
+	/// Each waiting report as a broadcast to the other side: sender, type, user number, target,
+	/// index, and a formula effect's sync id, life time, value and critical flag.
+	/// </summary>
+	private void SendReports()
+	{
+		SwiftProxy.Entity<LevelArenaNetReceiver_Swift> entity = Swift.Infra.Manager.INSTANCE.Entity;
+		while (pendingReports.Count > 0)
+		{
+			Report report = pendingReports.Dequeue();
+			if (null == entity) continue;
+			NetFormula_Effect effect = report.formulaEffect;
+			Writer writer = new Writer(Code.Play.NN_BroadcastExceptMe);
+			writer.Write(entity.UserId);
+			writer.Write((byte)report.type);
+			writer.Write(report.userNo);
+			writer.Write(report.targetUserNo);
+			writer.Write(report.index);
+			writer.Write(null == effect ? 0 : (int)effect.effectInfo.NetworkSyncID);
+			writer.Write(null == effect ? 0f : effect.lifeTime);
+			writer.Write(null == effect ? 0f : effect.eventValue);
+			writer.Write(null != effect && effect.isCritical);
+			entity.Post(writer);
+		}
+	}
+
+	/// <summary>
+	/// A report of the other side: its formula effect, cast by the sender's unit, is played on the
+	/// unit of the reported user number here (this side's own player when the sender hit it).
+	/// </summary>
+	public static void ApplyReport(Reader reader)
+	{
+		long senderUserNo, userNo, targetUserNo;
+		byte type;
+		int index, effectSyncId;
+		float lifeTime, value;
+		bool critical;
+		reader.Read(out senderUserNo);
+		reader.Read(out type);
+		reader.Read(out userNo);
+		reader.Read(out targetUserNo);
+		reader.Read(out index);
+		reader.Read(out effectSyncId);
+		reader.Read(out lifeTime);
+		reader.Read(out value);
+		reader.Read(out critical);
+
+		Avatar_Net target = FindNetAvatar(userNo);
+		Avatar_Net caster = FindNetAvatar(senderUserNo);
+		Effect_Info effectInfo = 0 == effectSyncId ? null : TableLoading.GetNetworkSyncEffectInfo(effectSyncId);
+		if (null == target || null == caster || null == effectInfo || null == target.netFormula) return;
+
+		switch ((eReport)type)
+		{
+		case eReport.CreateFormulaEffect:
+		case eReport.RestartFormulaEffect:
+			target.netFormula.Net_CreateFormula_Effect(effectInfo, Formula.DefaultDamageDeadSkillIndex, caster, lifeTime, value, critical);
+			break;
+		case eReport.FormulaEvent:
+			NetFormula_Effect.OnNetFormula_Event(target.formula, effectInfo, Formula.DefaultDamageDeadSkillIndex, caster, value, critical);
+			break;
+		}
+	}
 
 	/// <summary>
 	/// Marionettes are numbered below zero, apart from every user number.

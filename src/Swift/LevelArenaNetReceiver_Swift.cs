@@ -195,8 +195,12 @@ public class LevelArenaNetReceiver_Swift
 		RootScript.StartRootCoroutine(ArenaNetManager.instance.Coroutine_ArenaPvPEnd(winFlag, (int)StartLevel_Info.realPlayingTime));
 	}
 
+	/// <summary>
+	/// What the other side's player reports: its actions and hits, played on this side's units.
+	/// </summary>
 	public void OnBroadcast(Reader reader)
 	{
+		Avatar_NetPlayer.ApplyReport(reader);
 	}
 
 	public void OnLeaveRoom(Reader reader)

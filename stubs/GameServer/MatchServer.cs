@@ -19,7 +19,8 @@ namespace GameServer
     /// earlier entries to a newcomer first), and each battle step starts once both reached it
     /// (character select once both entered, its end and the loading once both sent their heroes,
     /// the motion once both loaded, the battle once both saw it). A user's loss is the other's win;
-    /// when time runs out the higher damage total wins. Raid packets go to RaidRoom.
+    /// when time runs out the one who dealt more damage wins (each client's total is the damage its
+    /// own units took, so a user's dealt damage is the other's total). Raid packets go to RaidRoom.
     /// </summary>
     public class MatchServer : IDisposable
     {
@@ -324,14 +325,14 @@ namespace GameServer
             return step.Add(userNo) && step.Count == RoomSize && room.Users.Count == RoomSize;
         }
 
-        /// <summary>Time is out and both totals are in: the higher wins, equal ones draw.</summary>
+        /// <summary>Time is out and both totals (damage taken) are in: the one who dealt more wins, equal ones draw.</summary>
         static void EndByDamage(PlayRoom room)
         {
             room.Ended = true;
             foreach (Client user in room.Users)
             {
-                long mine = room.Damage[user.UserNo];
-                long theirs = room.Damage.Where(total => total.Key != user.UserNo).Sum(total => total.Value);
+                long theirs = room.Damage[user.UserNo];
+                long mine = room.Damage.Where(total => total.Key != user.UserNo).Sum(total => total.Value);
                 user.Send(new Writer(mine > theirs ? Code.Play.SN_Win : mine < theirs ? Code.Play.SN_Lose : Code.Play.SN_Draw));
             }
         }
