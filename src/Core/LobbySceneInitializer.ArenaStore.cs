@@ -48,12 +48,16 @@ public partial class LobbySceneInitializer
 
 	/// <summary>
 	/// The arena ranking's tabs (all users, friends, the season's rewards), each sending its choice
-	/// to the screen, which checks the first once shown, and the items of their lists.
+	/// to the screen, which checks the first once shown, each showing its own list (the list's
+	/// panel and grid, all users' with the user's own rank), and the items of their lists.
 	/// </summary>
 	static void WireArenaRanking(UIPanel_BattleRanking ranking)
 	{
 		WireTabs(ranking, new[] { ranking.Radio_TotalRankingList, ranking.Radio_FriendRankingList, ranking.Radio_RewardList },
 			new[] { "OnClick_Radio_TotalRankingList", "OnClick_Radio_FriendRankingList", "OnClick_Radio_RewardList" });
+		foreach (GameObject part in new[] { ranking.TotalRankingDragPanel, ranking.TotalRankingGrid, ranking.MyRanking_ReNew.gameObject }) part.transform.parent = ranking.TotalRanking.transform;
+		foreach (GameObject part in new[] { ranking.FriendsRankingDragPanel, ranking.FriendsRankingGrid }) part.transform.parent = ranking.FriendsRanking.transform;
+		foreach (GameObject part in new[] { ranking.RewardListDragPanel, ranking.RewardListGrid }) part.transform.parent = ranking.RewardList.transform;
 		GridItem<UIItem_ArenaRanking>(ranking.TotalRankingDragPanel, ranking.TotalRankingGrid);
 		GridItem<UIItem_ArenaRanking>(ranking.FriendsRankingDragPanel, ranking.FriendsRankingGrid);
 		GridItem<UIItem_TotalRanking_Reward>(ranking.RewardListDragPanel, ranking.RewardListGrid);
