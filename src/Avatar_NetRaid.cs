@@ -869,7 +869,8 @@ public class Avatar_NetRaid : Avatar_Unit
 
     public void SendDamage(NetInfo casterNetInfo, long heroIndex, float damage, bool critical, int formulaValue)
     {
-        if (IsNetLocal())
+        // A copy's damage is sent only when this side's own unit dealt it.
+        if (IsNetLocal() && casterNetInfo.IsLocal())
             return;
 
         if (AvatarNetInfo != null)

@@ -685,8 +685,11 @@ public class NetGameMode
                 return new AvatarController_Player_AutoBattle();
 
             case AvatarNetType.Unit:
-            case AvatarNetType.AIEnemy:
                 return new AvatarController_NetUnit();
+
+            // The boss fights by itself on every client; each client's own heroes take its hits.
+            case AvatarNetType.AIEnemy:
+                return new AvatarController_AI();
 
             case AvatarNetType.AIFriend:
                 return new AvatarController_Friend();

@@ -53,11 +53,18 @@ public class NetRaidFormula : Formula
         }
     }
 
+    // A hero (or its servant) this client controls: this client works out and reports its hits.
+    static bool IsOwnHero(Avatar i_avatarCaster)
+    {
+        Avatar_NetRaid caster = i_avatarCaster as Avatar_NetRaid;
+        return caster != null && caster.IsNetLocal() == false && caster.GetNetInfo().GetNetType() != NetInfo.Type.AIUnit;
+    }
+
     public override bool CreateFormula_Effect( Effect_Info i_effectinfo, int i_iDeadSkillIndex, Avatar i_avatarCaster )
     {
-        // Effects are refused on local copies, so all effect state lives only on formulas that are
-        // controlled remotely.
-        if(IsNetLocal() == true)
+        // Effects are refused on local copies, except those of this side's own heroes (their hits
+        // on the boss), which this side works out and reports.
+        if(IsNetLocal() == true && IsOwnHero(i_avatarCaster) == false)
             return false;
 
         return base.CreateFormula_Effect( i_effectinfo, i_iDeadSkillIndex, i_avatarCaster );
@@ -114,7 +121,7 @@ public class NetRaidFormula : Formula
 
     public override void OnDamage( Avatar i_avatarCaster, float i_fDamage, bool i_Critical, int formulaValue = 0)
     {
-        if (IsNetLocal() == true)
+        if (IsNetLocal() == true && IsOwnHero(i_avatarCaster) == false)
         {
             // $$ 로컬일 경우의 업데이트는 처리하지 않는다!!
             return;

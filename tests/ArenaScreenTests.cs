@@ -56,6 +56,12 @@ public class ArenaScreenTests
             Assert.True(ranking.RewardList.activeSelf);
             Assert.False(ranking.TotalRanking.activeSelf);
 
+            // The friends' tab shows the friends' list alone, not the total one's: the user has no
+            // friends.
+            UICamera.Click(ranking.Radio_FriendRankingList.gameObject);
+            Assert.False(GameWorld.RunFrames(60, () => ranking.TotalRankingGrid.activeInHierarchy || Ranks(ranking.FriendsRankingGrid).Length > 0));
+            Assert.True(ranking.FriendsRankingGrid.activeInHierarchy);
+
             Tap(ranking.gameObject, "OnClick_Revenge");
             BootWorld.Run(300, () => UnityEngine.Object.FindObjectOfType<UIItem_Revenge>() != null);
             UIItem_Revenge revenge = UnityEngine.Object.FindObjectOfType<UIItem_Revenge>();

@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Net.Sockets;
+using System.Threading;
 using Swift.Infra.Network.Packet;
 using UnityEngine;
 using Xunit;
@@ -52,6 +54,17 @@ public class RealTimeLevelTests
                 Avatar_NetUnit enemy = (Avatar_NetUnit)AvatarManager.instance.avatarEnemyLeader;
                 Assert.Equal(OpponentUserNo, (long)enemy.user_no);
                 Assert.Equal(601L, enemy.formula.currentStatus.playHeroInfo.char_no);
+
+                // The user's units are the locally controlled ones: their hits on the opponent's
+                // unit go to the opponent as broadcasts, and the opponent's report of a hit on the
+                // user's player lands on it here.
+                Avatar player = AvatarManager.instance.avatarPlayer;
+                BootWorld.Run(3000, () => opponent.Got(Code.Play.NN_BroadcastExceptMe));
+                Effect_Info hit = ((Record_Hero_Info)GameKernel.GameDatabase.FindRecord("Table_Hero_Info", 1002)).ComboAttackList[0].recordSkillInfo.ActionList[0].EffectList[0];
+                int hp = player.formula.currentStatus.hp;
+                opponent.Send(Code.Play.NN_BroadcastExceptMe, w => { w.Write((byte)Avatar_NetPlayer.eReport.CreateFormulaEffect);
+                    w.Write(Swift.Infra.Manager.INSTANCE.Entity.UserId); w.Write(0L); w.Write(0); w.Write((int)hit.NetworkSyncID); w.Write(0f); w.Write(-40f); w.Write(false); });
+                BootWorld.Run(300, () => player.formula.currentStatus.hp <= hp - 40);
 
                 // The battle goes on until a side loses: the opponent's loss is the user's win, whose
                 // round end is reported; the win screen's exit goes back to the lobby.
@@ -114,10 +127,38 @@ public class RealTimeLevelTests
     sealed class Opponent : IDisposable
     {
         readonly TcpClient client;
+        readonly List<uint> received = new List<uint>();
 
         public Opponent(int port)
         {
             client = new TcpClient("127.0.0.1", port);
+            new Thread(Read) { IsBackground = true }.Start();
+        }
+
+        /// <summary>Whether a packet of the code came to the opponent.</summary>
+        public bool Got(uint code)
+        {
+            lock (received)
+                return received.Contains(code);
+        }
+
+        void Read()
+        {
+            byte[] buffer = new byte[64 * 1024];
+            int count = 0, length, n;
+            try
+            {
+                while ((n = client.GetStream().Read(buffer, count, buffer.Length - count)) > 0)
+                    for (count += n; (length = Frame.Complete(buffer, count)) > 0; count -= length)
+                    {
+                        lock (received)
+                            received.Add(BitConverter.ToUInt32(buffer, 4));
+                        Buffer.BlockCopy(buffer, length, buffer, 0, count - length);
+                    }
+            }
+            catch (Exception)
+            {
+            }
         }
 
         public void Send(uint code, Action<Writer> body)

@@ -142,9 +142,14 @@ namespace GameServer
             if (name.StartsWith("RaidMatch_", StringComparison.Ordinal))
                 lock (fighters)
                     result = Match(from, code, reader, packet, after);
-            yield return Result(answer, result);
+            // An entering user reads the room at the answer, so it hears the room first.
+            bool roomFirst = code == Code.NetRaidCode.RaidMatch_CQ_RoomEnter;
+            if (!roomFirst)
+                yield return Result(answer, result);
             foreach (Writer w in after)
                 yield return w;
+            if (roomFirst)
+                yield return Result(answer, result);
             switch (code)
             {
                 case Code.NetRaidCode.RaidBattle_CQ_Login:
