@@ -50,11 +50,11 @@ public class BattleTests
         Assert.Same(scene, SceneState_Level.instance);
     }
 
-    static Avatar CreateUnit(int heroIndex, Avatar.eGroup group, Vector3 position)
+    static Avatar CreateUnit(int heroIndex, Avatar.eGroup group, Vector3 position, int level = 1)
     {
         Play_Hero_Info hero = new Play_Hero_Info();
         hero.recordHeroInfo = GameDatabase.FindRecord("Table_Hero_Info", heroIndex) as Record_Hero_Info;
-        hero.level = 1;
+        hero.level = level;
         Avatar avatar = AvatarManager.instance.CreateUnit(hero, group, new AvatarController_Unit(), null, true);
         avatar.transform.position = position;
         return avatar;
@@ -96,16 +96,23 @@ public class BattleTests
         EngineLoop.Step();
         Assert.Equal("Idle", priest.stateCurrent.ToString());
 
-        // The knight's combo attack (skill 1): the nearest enemy within 2 takes 50 +-10%, times 1.5
-        // on a critical.
+        // The knight's combo attack (skill 1): the nearest enemy within 2 takes the knight's attack
+        // (60 at level 1) +-10%, less the priest's defence (20) as v*v/(v+20), times 1.5 on a critical.
         Action_Info combo = ((Record_Skill_Info)GameDatabase.FindRecord("Table_Skill_Info", 1)).ActionList[0];
         int maxHp = priest.formula.currentStatus.maxHp;
         List<Avatar> hit = FormulaManager.Action_Activate(knight, combo);
 
         Assert.Equal(new[] { priest }, hit.ToArray());
-        Assert.InRange(maxHp - priest.formula.currentStatus.hp, 45, 83);
+        Assert.InRange(maxHp - priest.formula.currentStatus.hp, 39, 75);
         Assert.Equal(knight.formula.currentStatus.maxHp, knight.formula.currentStatus.hp);
         Assert.False(priest.formula.isDead);
+
+        // A level-30 knight's attack (161.5) hits the same priest for far more.
+        EngineLoop.Step();
+        Avatar veteran = CreateUnit(1001, Avatar.eGroup.Party, new Vector3(1f, 0f, 1f), 30);
+        int hpBefore = priest.formula.currentStatus.hp;
+        FormulaManager.Action_Activate(veteran, combo);
+        Assert.InRange(hpBefore - priest.formula.currentStatus.hp, 128, 213);
 
         // A hit's effect ends with the frame: the next swing comes a frame later, as in play.
         for (int i = 0; i < 20 && !priest.formula.isDead; i++)
@@ -128,6 +135,24 @@ public class BattleTests
         for (int i = 0; i < 70; i++) EngineLoop.Step();
         Assert.Null(AvatarManager.instance.FindAvatar(priest.Index));
         Assert.Same(knight, AvatarManager.instance.FindAvatar(knight.Index));
+    }
+
+    [Fact]
+    public void SpawnedMonsterPicksTheNearestOfThePartyAndAttacksItByItself()
+    {
+        SetUpBattle();
+        Avatar knight = CreateUnit(1001, Avatar.eGroup.Party, new Vector3(1f, 0f, 0f));
+        Avatar priest = CreateUnit(1002, Avatar.eGroup.Party, new Vector3(-1.5f, 0f, 0f));
+        AvatarManager.instance.PlayerChange(knight);
+
+        // A stage's spawner makes the goblin (9001), whose AI row has it search 8 around and
+        // attack every 1.5 seconds; the knight, the nearest, takes its hits, the priest none.
+        LevelObject_AvatarSpawner spawner = new GameObject("Spawner_0").AddComponent<LevelObject_AvatarSpawner>();
+        spawner.heroIndex = 9001;
+        spawner.Activate();
+        int knightHp = knight.formula.currentStatus.hp;
+        Assert.True(GameWorld.RunFrames(200, () => knight.formula.currentStatus.hp < knightHp));
+        Assert.Equal(priest.formula.currentStatus.maxHp, priest.formula.currentStatus.hp);
     }
 
     [Fact]

@@ -122,7 +122,7 @@ public class LevelDesign : MonoBehaviour
 
 /// <summary>
 /// Spawns enemy units of a hero record at its place when activated, each casting the spawn skills
-/// on arrival; done once all it spawned are dead.
+/// on arrival and fighting by itself as the hero's AI row says; done once all it spawned are dead.
 /// </summary>
 public class LevelObject_AvatarSpawner : LevelObject
 {
@@ -166,7 +166,7 @@ public class LevelObject_AvatarSpawner : LevelObject
 			playHeroInfo.recordHeroInfo = recordHeroInfo;
 			playHeroInfo.level = level;
 
-			Avatar avatar = AvatarManager.instance.CreateUnit(playHeroInfo, group, new AvatarController_Unit(), transform.parent, true);
+			Avatar avatar = AvatarManager.instance.CreateUnit(playHeroInfo, group, new AvatarController_AI(), transform.parent, true);
 			if (null == avatar) continue;
 
 			avatar.transform.position = transform.position;
