@@ -12,6 +12,9 @@ public class PanelRoot : MonoBehaviour
 	static PanelRoot instance;
 	static readonly Dictionary<Type, MonoBehaviour> panels = new Dictionary<Type, MonoBehaviour>();
 	static readonly Dictionary<Type, ShowHidePanel> showHides = new Dictionary<Type, ShowHidePanel>();
+	// The last screen of each type closed by Hide, which Get still gives until another opens: the
+	// game reads a closed screen's answer (the resurrection's) after it hid itself.
+	static readonly Dictionary<Type, MonoBehaviour> closed = new Dictionary<Type, MonoBehaviour>();
 
 	void Awake()
 	{
@@ -75,11 +78,15 @@ public class PanelRoot : MonoBehaviour
 	{
 		panels[type] = panel;
 		showHides[type] = showHidePanel;
+		closed.Remove(type);
 	}
 
 	public static T Get<T>() where T : MonoBehaviour
 	{
-		return Find(typeof(T)) as T;
+		MonoBehaviour panel = Find(typeof(T));
+		if (panel == null)
+			closed.TryGetValue(typeof(T), out panel);
+		return panel as T;
 	}
 
 	public static bool Contains<T>() where T : MonoBehaviour
@@ -121,7 +128,7 @@ public class PanelRoot : MonoBehaviour
 	/// </summary>
 	public static T Show<T>() where T : MonoBehaviour
 	{
-		T panel = Get<T>();
+		T panel = Find(typeof(T)) as T;
 		if (panel == null)
 		{
 			UIPanelPrefabAttribute prefabInfo = Attribute.GetCustomAttribute(typeof(T), typeof(UIPanelPrefabAttribute)) as UIPanelPrefabAttribute;
@@ -146,7 +153,7 @@ public class PanelRoot : MonoBehaviour
 			go.transform.localScale = prefab.transform.localScale;
 
 			panel = go.GetComponent<T>();
-			if (Get<T>() == null)
+			if (Find(typeof(T)) == null)
 				Register<T>(panel);
 		}
 
@@ -187,7 +194,10 @@ public class PanelRoot : MonoBehaviour
 		if (sceneHeld && !panel.gameObject.activeSelf)
 			return;
 		if (registered == panel && !sceneHeld)
+		{
 			Unregister(type);
+			closed[type] = panel;
+		}
 
 		GameObject go = panel.gameObject;
 		ShowHidePanel.onEventHandler close = delegate
