@@ -42,6 +42,38 @@ public class ModeTests
     }
 
     [Fact]
+    public void SecondStagesGoblinChiefFightsThePartyDownAndTheLostLevelEndsByItsFailScreenBackToTheLobby()
+    {
+        using (var world = new BootWorld("modelost"))
+        {
+            // levels-lost.json: the first stage cleared, so the second opens.
+            world.Login(Account, File.ReadAllText(FindUp("stubs/GameServer/accounts/levels-lost.json"))).OnStartGame();
+            BootWorld.Run(6000, () => LobbyState("isAfterNoticeEnded"));
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Start");
+            BootWorld.Run(3000, () => GameObject.Find("Stage_2") != null);
+            BootWorld.Run(300, () => { Click(GameObject.Find("Stage_2")); return GameWorld.RunFrames(10, () => PanelRoot.Contains<UIPanel_StageInfo>()); });
+
+            // Its goblin chief (9002), too strong for the party, fights the leader down by itself
+            // and the level is lost. The revive's cancel sends the round's end as lost (the first
+            // fall's quest notice on the way), shows the fail screen and goes back to the lobby,
+            // the stage not cleared.
+            Tap(PanelRoot.Get<UIPanel_StageInfo>().gameObject, "OnClick_Button_Start");
+            BootWorld.Run(3000, () => Application.loadedLevelName == "Level");
+            BootWorld.Run(6000, () => PanelRoot.Contains<UIPanel_Level_Resurrection>());
+            Assert.Equal(Level.eResult.Fail, Level.instance.result);
+            Assert.True(AvatarManager.instance.avatarPlayer.formula.isDead);
+            Tap(PanelRoot.Get<UIPanel_Level_Resurrection>().gameObject, "OnClick_Button_Cancel");
+            BootWorld.Run(3000, () =>
+            {
+                if (PanelRoot.Contains<UIPanel_Message_QuestAlarm>()) Tap(PanelRoot.Get<UIPanel_Message_QuestAlarm>().gameObject, "OnClick_OK");
+                return PanelRoot.Contains<UIPanel_Level_Fail>();
+            });
+            BootWorld.Run(3000, () => Application.loadedLevelName == "Character_select" && LobbyState("isStarted"));
+            Assert.False(StageManager.instance.FinedStageAllGroup(2).isClear);
+        }
+    }
+
+    [Fact]
     public void DailyMissionListsItsStageWithItsHeroWhoseEnterStartsTheMissionFoughtToItsRewardAndBack()
     {
         using (var world = new BootWorld("modedaily"))
