@@ -114,7 +114,7 @@ public partial class LobbySceneInitializer
 	/// <summary>
 	/// The store's goods, each a prefab of its own: the gold and gem piles' pictures, the soul stone
 	/// heroes' stars, the soul stone draw's hero list; and the stars of the draws' results (a hero, a
-	/// rune, a soul stone hero and its draw again).
+	/// rune, a soul stone hero and its draw again, with its element effect, one per class step).
 	/// </summary>
 	static void WireStoreGoods(UIPanel_Store store)
 	{
@@ -130,7 +130,12 @@ public partial class LobbySceneInitializer
 		UIItem hero = GridItem<UIItem>(soulStoneDraw.DragPanel, soulStoneDraw.Grid);
 		WireHeroIcon(hero.typeIcon.gameObject, hero.classIcon.gameObject);
 		WireStars(ScreenPrefab<UIPanel_SoulStone_Result_Popup>().classIcon);
-		WireStars(ScreenPrefab<UIPanel_SoulStone_Result_Select_Popup>().classIcon);
+		UIPanel_SoulStone_Result_Select_Popup soulStoneRetry = ScreenPrefab<UIPanel_SoulStone_Result_Select_Popup>();
+		WireStars(soulStoneRetry.classIcon);
+		WireList(soulStoneRetry.IceFXPreabs, soulStoneRetry.transform, "IceFX_", ClassEffects);
+		WireList(soulStoneRetry.FireFXPreabs, soulStoneRetry.transform, "FireFX_", ClassEffects);
+		WireList(soulStoneRetry.ElectricFXPreabs, soulStoneRetry.transform, "ElectricFX_", ClassEffects);
+		WireList(soulStoneRetry.EarthFXPreabs, soulStoneRetry.transform, "EarthFX_", ClassEffects);
 
 		WireStars(ScreenPrefab<UIPanel_Rooting_Hero_Popup>().classIcon);
 		UIPanel_Rooting_Item_Popup item = ScreenPrefab<UIPanel_Rooting_Item_Popup>();

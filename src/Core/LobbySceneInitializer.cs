@@ -252,10 +252,19 @@ public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 
 	/// <summary>
 	/// The store's tabs, one group each sending its choice to the store (which checks the tab it
-	/// opens on at its start), and the item the hero tab's list is made from.
+	/// opens on at its start), each tab's part holding its list (a grid on its draggable panel),
+	/// shown while the tab is chosen, and the item the hero tab's list is made from.
 	/// </summary>
 	static void WireStore(UIPanel_Store store)
 	{
+		GameObject[] parts = { store.Shop_Premium, store.Shop_Hero, store.Shop_Function, store.Shop_Gold, store.Shop_Gem, store.Shop_Rune, store.Shop_SoulStone, store.Shop_Dimension };
+		UIDraggablePanel[] lists = { store.Shop_Premium_DragPanel, store.Shop_Hero_DragPanel, store.Shop_Function_DragPanel, store.Shop_Gold_DragPanel, store.Shop_Gem_DragPanel, store.Shop_Rune_DragPanel, store.Shop_SoulStone_DragPanel, store.Shop_Dimension_DragPanel };
+		GameObject[] grids = { store.Shop_Premium_Grid, store.Shop_Hero_Grid, store.Shop_Function_Grid, store.Shop_Gold_Grid, store.Shop_Gem_Grid, store.Shop_Rune_Grid, store.Shop_SoulStone_Grid, store.Shop_Dimension_Grid };
+		for (int part = 0; part < parts.Length; part++)
+		{
+			lists[part].transform.parent = parts[part].transform;
+			grids[part].transform.parent = lists[part].transform;
+		}
 		UICheckbox[] tabs = { store.Radio_Premium, store.Radio_Hero, store.Radio_Function, store.Radio_Gold, store.Radio_Gem, store.Radio_Rune, store.Radio_SoulStone, store.Radio_Dimension };
 		string[] choices = { "OnClick_Radio_Premium", "OnClick_Radio_Hero", "OnClick_Radio_Function", "OnClick_Radio_Gold", "OnClick_Radio_Gem", "OnClick_Radio_Rune", "OnClick_Radio_SoulStone", "OnClick_Radio_Dimension" };
 		for (int tab = 0; tab < tabs.Length; tab++)

@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using UnityEngine;
 
@@ -78,16 +79,21 @@ static class Program
             if (frame % LookEvery == 0) screens.Look(frame, clock.Elapsed.TotalSeconds);
             if (stepped != null && frame - lastStepFrame >= SettleFrames)
             {
-                // A step that brought no screen shows the screen it was made on again.
-                if (!screens.PrintedSince(lastStepFrame)) screens.PrintHolder(stepped);
+                // A step shows the screens whose texts it changed, else (bringing no screen) the screen it was made on again.
+                if (!screens.PrintChanged() && !screens.PrintedSince(lastStepFrame)) screens.PrintHolder(stepped);
                 stepped = null;
             }
             double now = clock.Elapsed.TotalSeconds;
-            // Past the longer wait a step waits only for the last screen to have come a moment ago
-            // (a screen that came at a fight's end), and past three times that for nothing.
-            bool waitedLong = frame - lastStepFrame >= MostWaitFrames && now - lastStepTime >= MostWaitSeconds
-                && (screens.Quiet(frame) || frame - lastStepFrame >= 3 * MostWaitFrames && now - lastStepTime >= 3 * MostWaitSeconds);
-            if (steps.Count > 0 && frame - lastStepFrame >= SettleFrames && (screens.Settled(frame, now) || waitedLong))
+            // A step looks at the screens in its own frame (a screen that has just come is waited
+            // for), and a tap waits while the game holds the user's input off.
+            bool ready = steps.Count > 0 && frame - lastStepFrame >= SettleFrames && Ready(screens, frame, now, lastStepFrame, lastStepTime);
+            if (ready && frame % LookEvery != 0)
+            {
+                screens.Look(frame, now);
+                ready = Ready(screens, frame, now, lastStepFrame, lastStepTime);
+            }
+            bool tapStep = steps.Count > 0 && !steps[0].StartsWith("!") && !steps[0].StartsWith("=");
+            if (ready && (UICamera.InputOn() || !tapStep && tapped == null))
             {
                 GameObject done = Play(steps[0]);
                 if (done == null && tapped != null && again < MostTapsAgain && tappedObject != null && tappedObject.activeInHierarchy
@@ -125,6 +131,17 @@ static class Program
         }
         Console.Out.Flush();
         return 0;
+    }
+
+    /// <summary>
+    /// Whether the screens have settled for the next step; past the longer wait it waits only for the
+    /// last screen to have come a moment ago (a screen that came at a fight's end), and past three
+    /// times that for nothing.
+    /// </summary>
+    static bool Ready(Screens screens, int frame, double now, int lastStepFrame, double lastStepTime)
+    {
+        return screens.Settled(frame, now) || frame - lastStepFrame >= MostWaitFrames && now - lastStepTime >= MostWaitSeconds
+            && (screens.Quiet(frame) || frame - lastStepFrame >= 3 * MostWaitFrames && now - lastStepTime >= 3 * MostWaitSeconds);
     }
 
     static void MakeStartObject(Type rootType)
@@ -218,12 +235,14 @@ static class Program
     /// <summary>
     /// What a user sees: the shown screens (objects holding a panel, a game screen opened from its
     /// prefab path, or a game's UIPanel_ class), each printed with its shown labels' texts and
-    /// checked boxes once it has settled, and again whenever it comes up anew.
+    /// checked boxes once it has settled, again whenever it comes up anew, and again when a step
+    /// has changed its texts (a message replacing another in the same panel).
     /// </summary>
     sealed class Screens
     {
         readonly Dictionary<GameObject, int> shownSince = new Dictionary<GameObject, int>();
-        readonly HashSet<GameObject> printed = new HashSet<GameObject>();
+        // The printed screens, with the texts last printed.
+        readonly Dictionary<GameObject, string> printed = new Dictionary<GameObject, string>();
         int lastPrint = -1, lastChange;
         double lastChangeTime;
 
@@ -248,9 +267,8 @@ static class Program
             foreach (GameObject go in now)
             {
                 if (!shownSince.ContainsKey(go)) { shownSince[go] = frame; Changed(frame, time); }
-                else if (!printed.Contains(go) && frame - shownSince[go] >= ShowFrames)
+                else if (!printed.ContainsKey(go) && frame - shownSince[go] >= ShowFrames)
                 {
-                    printed.Add(go);
                     Print(go);
                     lastPrint = frame;
                 }
@@ -258,6 +276,23 @@ static class Program
         }
 
         public bool PrintedSince(int frame) { return lastPrint >= frame; }
+
+        /// <summary>
+        /// Prints again each shown printed screen whose texts have changed (a clock's ticking, such
+        /// as the stamina's next point, is no change); tells whether it printed one.
+        /// </summary>
+        public bool PrintChanged()
+        {
+            bool any = false;
+            foreach (GameObject go in new List<GameObject>(printed.Keys))
+                if (shownSince.ContainsKey(go) && go.activeInHierarchy && Clockless(Texts(go)) != Clockless(printed[go])) { Print(go); any = true; }
+            return any;
+        }
+
+        static string Clockless(string texts)
+        {
+            return Regex.Replace(texts, @"\d+:\d\d(:\d\d)?", ":");
+        }
 
         public bool Quiet(int frame) { return frame - lastChange >= SettleFrames; }
 
@@ -308,12 +343,18 @@ static class Program
             return screen;
         }
 
-        static void Print(GameObject screen)
+        void Print(GameObject screen)
+        {
+            string line = Texts(screen);
+            printed[screen] = line;
+            Console.WriteLine("Player: shows " + screen.name + (line.Length > 0 ? ": " + line : ""));
+        }
+
+        static string Texts(GameObject screen)
         {
             StringBuilder texts = new StringBuilder();
             AddTexts(screen.transform, screen.transform, texts);
-            string line = texts.Length > MostTextChars ? texts.ToString(0, MostTextChars) + " ..." : texts.ToString();
-            Console.WriteLine("Player: shows " + screen.name + (line.Length > 0 ? ": " + line : ""));
+            return texts.Length > MostTextChars ? texts.ToString(0, MostTextChars) + " ..." : texts.ToString();
         }
 
         // The shown labels' texts and checked boxes, less those of the screens within it (printed as their own).

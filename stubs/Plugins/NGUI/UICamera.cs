@@ -67,7 +67,7 @@ public class UICamera : MonoBehaviour
 	}
 
 	/// <summary>Input goes through while the first UICamera takes mouse or touch input.</summary>
-	static bool InputOn()
+	public static bool InputOn()
 	{
 		return list.Count == 0 || list[0].useMouse || list[0].useTouch;
 	}
