@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
 /// <summary>
@@ -114,7 +116,8 @@ public partial class LobbySceneInitializer
 	/// <summary>
 	/// The store's goods, each a prefab of its own: the gold and gem piles' pictures, the soul stone
 	/// heroes' stars, the soul stone draw's hero list; and the stars of the draws' results (a hero, a
-	/// rune, a soul stone hero and its draw again, with its element effect, one per class step).
+	/// rune, a soul stone hero and its draw again, with its element effect, one per class step, and the
+	/// heroes drawn to choose from).
 	/// </summary>
 	static void WireStoreGoods(UIPanel_Store store)
 	{
@@ -136,6 +139,13 @@ public partial class LobbySceneInitializer
 		WireList(soulStoneRetry.FireFXPreabs, soulStoneRetry.transform, "FireFX_", ClassEffects);
 		WireList(soulStoneRetry.ElectricFXPreabs, soulStoneRetry.transform, "ElectricFX_", ClassEffects);
 		WireList(soulStoneRetry.EarthFXPreabs, soulStoneRetry.transform, "EarthFX_", ClassEffects);
+		// The heroes of a draw and its retries to choose from: the draw and two retries.
+		const int SoulStoneDraws = 3;
+		List<UIItem_Book> drawn = (List<UIItem_Book>)typeof(UIPanel_SoulStone_Result_Select_Popup)
+			.GetField("evolutionHeroList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(soulStoneRetry);
+		WireList(drawn, soulStoneRetry.transform, "evolutionHeroList_", SoulStoneDraws);
+		foreach (UIItem_Book choice in drawn)
+			WireStars(choice.ClassIcon.GetComponent<UIClassIcon>());
 
 		WireStars(ScreenPrefab<UIPanel_Rooting_Hero_Popup>().classIcon);
 		UIPanel_Rooting_Item_Popup item = ScreenPrefab<UIPanel_Rooting_Item_Popup>();
