@@ -180,37 +180,46 @@ public class CommerceJobTests
     }
 
     // The store from the lobby of an account with 100 gems and 1,000 gold
-    // (stubs/GameServer/accounts/store.json), opened as its button does; the account keeps what the
-    // server answers a purchase with (the totals after it, the drawn hero or rune).
+    // (stubs/GameServer/accounts/store.json), opened as its button does; the server counts a
+    // purchase's totals from what the account holds and answers each draw with what is kept for it.
 
     [Fact]
-    public void StoreHeroAndRuneDrawsShowTheirResultAndTheNextTapWorks()
+    public void StoreHeroRuneAndEquipmentDrawsShowTheirOwnResultWithInputOnAndKeepTheTotals()
     {
         using (var world = new BootWorld("storedraws"))
         {
             UIPanel_Store store = OpenStore(world);
-            // The hero the server draws (the lobby's requests keep other heroes' numbers).
-            world.Server.State.Load("{\"char_no\": 502, \"char_index\": 1002}");
             ArenaScreenTests.Tap(UnityEngine.Object.FindObjectOfType<UIGachaHero_ShopItem>().gameObject, "OnClick_GachaHero");
             Accept<UIPanel_Message_YesNo_UseGem>();
             BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Rooting_Hero_Popup>() && Player_Info.instance.IsUseTouch());
             Assert.StartsWith("[ffff00]Lv.1[-] ", PanelRoot.Get<UIPanel_Rooting_Hero_Popup>().label_LvnName.text);
+            // The draw's own hero, not the party leader's kind the lobby's requests left.
             Assert.Equal(1002, (int)Player_Info.instance.FindHero(502).index);
             Assert.Equal(70u, Player_Info.instance.Gem);
+            Assert.Equal(1000, Player_Info.instance.Gold);
             PanelRoot.Hide<UIPanel_Rooting_Hero_Popup>();
 
+            // The hero tab's goods hide with it.
             UICamera.Click(store.Radio_Rune.gameObject);
-            BootWorld.Run(300, () => Goods<UIGachaRune_ShopItem>(ShopItem.eType.HighRGBRune) != null);
-            ArenaScreenTests.Tap(Goods<UIGachaRune_ShopItem>(ShopItem.eType.HighRGBRune).gameObject, "OnClick_GachaRune");
+            BootWorld.Run(300, () => Goods<UIGachaRune_ShopItem>(ShopItem.eType.HighGoldRune) != null);
+            Assert.Null(UnityEngine.Object.FindObjectOfType<UIGachaHero_ShopItem>());
+            ArenaScreenTests.Tap(Goods<UIGachaRune_ShopItem>(ShopItem.eType.HighGoldRune).gameObject, "OnClick_GachaRune");
             Accept<UIPanel_Message_YesNo_UseGem>();
             BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Rooting_Item_Popup>() && Player_Info.instance.IsUseTouch());
-            Assert.NotNull(Player_Info.instance.FindRune(101));
-            Assert.Equal(50u, Player_Info.instance.Gem);
+            Assert.NotNull(Player_Info.instance.FindRune(401));
+            Assert.Equal(30u, Player_Info.instance.Gem);
+            PanelRoot.Hide<UIPanel_Rooting_Item_Popup>();
+
+            ArenaScreenTests.Tap(Goods<UIGachaRune_ShopItem>(ShopItem.eType.EquipItem).gameObject, "OnClick_GachaRune");
+            Accept<UIPanel_Message_YesNo_UseGem>();
+            BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Rooting_Item_Popup>() && Player_Info.instance.IsUseTouch());
+            Assert.NotNull(Player_Info.instance.FindEquipItem(601));
+            Assert.Equal(0u, Player_Info.instance.Gem);
         }
     }
 
     [Fact]
-    public void StoreTabsListTheirGoodsWhichGemsBuyOnceEnoughAndARealMoneyPackAnsweredUnpaidGrantsNothing()
+    public void StoreTabsListTheirGoodsWhichGemsBuyOnceEnoughEachPurchaseFromTheLastTotalsAndARealMoneyPackAnsweredUnpaidGrantsNothing()
     {
         using (var world = new BootWorld("storegoods"))
         {
@@ -219,22 +228,30 @@ public class CommerceJobTests
             BootWorld.Run(300, () => Goods<UIGold_ShopItem>() != null);
             // A pile of 10,000 gold shows the smallest pile's picture.
             Assert.True(GoldPile(10).sprite_GoldList[0].activeSelf);
-            ArenaScreenTests.Tap(GoldPile(10).gameObject, "OnClick_BuyGold");
-            Accept<UIPanel_Message_YesNo_UseGem>();
-            BootWorld.Run(300, () => Player_Info.instance.Gold == 11000);
-            Assert.Equal(40u, Player_Info.instance.Gem);
+            for (int purchase = 1; purchase <= 2; purchase++)
+            {
+                ArenaScreenTests.Tap(GoldPile(10).gameObject, "OnClick_BuyGold");
+                Accept<UIPanel_Message_YesNo_UseGem>();
+                BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_Message_Notice>());
+                Assert.Equal("10,000" + LocaleString.Find("Shop.BuyGoldMessage"), PanelRoot.Get<UIPanel_Message_Notice>().Label_messageTxt.text);
+                Assert.Equal(1000 + purchase * 10000, Player_Info.instance.Gold);
+                Assert.Equal(100u - 10u * (uint)purchase, Player_Info.instance.Gem);
+                PanelRoot.Hide<UIPanel_Message_Notice>();
+            }
 
             UICamera.Click(store.Radio_Function.gameObject);
             BootWorld.Run(300, () => Goods<UIFunction_ShopItem>(ShopItem.eType.Stamina) != null);
+            Assert.Null(Goods<UIGold_ShopItem>());
             ArenaScreenTests.Tap(Goods<UIFunction_ShopItem>(ShopItem.eType.Stamina).gameObject, "OnClick_BuyFunction");
             Accept<UIPanel_Store_StaminaRecovery>();
             BootWorld.Run(300, () => Player_Info.instance.GetPlayCoin(PlayCoin.PlayCoinType.Mission).Current == 20);
-            Assert.Equal(40u, Player_Info.instance.Gem);
+            Assert.Equal(75u, Player_Info.instance.Gem);
+            Assert.Equal(21000, Player_Info.instance.Gold);
             PanelRoot.Hide<UIPanel_Message_Notice>();
 
-            // Too few gems for the big pile (60 of the 40 left): refused with the offer of the gem store.
+            // Too few gems for the big pile (90 of the 75 left): refused with the offer of the gem store.
             UICamera.Click(store.Radio_Gold.gameObject);
-            ArenaScreenTests.Tap(GoldPile(60).gameObject, "OnClick_BuyGold");
+            ArenaScreenTests.Tap(GoldPile(90).gameObject, "OnClick_BuyGold");
             Assert.True(PanelRoot.Contains<UIPanel_Message_YesNo>());
             Assert.False(PanelRoot.Contains<UIPanel_Message_YesNo_UseGem>() && PanelRoot.Get<UIPanel_Message_YesNo_UseGem>().gameObject.activeSelf);
             PanelRoot.Hide<UIPanel_Message_YesNo>();
@@ -244,12 +261,12 @@ public class CommerceJobTests
             BootWorld.Run(300, () => Goods<UIGem_ShopItem>() != null);
             ArenaScreenTests.Tap(Goods<UIGem_ShopItem>().gameObject, "OnClick_BuyGem");
             BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Message_Confirm>());
-            Assert.Equal(40u, Player_Info.instance.Gem);
+            Assert.Equal(75u, Player_Info.instance.Gem);
         }
     }
 
     [Fact]
-    public void SoulStoneHeroChosenFromTheSoulStoneTabIsDrawnAndShown()
+    public void SoulStoneHeroChosenFromTheSoulStoneTabIsDrawnShownAndDrawnAgainForGems()
     {
         using (var world = new BootWorld("storesoulstone"))
         {
@@ -262,12 +279,18 @@ public class CommerceJobTests
             Assert.Equal(1002, (int)choice.heroInfo.index);
             ArenaScreenTests.Tap(choice.gameObject, "OnClickItem");
             Assert.False(PanelRoot.Get<UIPanel_SoulStoneSelectGacha>().IsHeroSelectedEmpty);
-            world.Server.State.Load("{\"char_no\": 502, \"char_index\": 1002}");
             ArenaScreenTests.Tap(PanelRoot.Get<UIPanel_SoulStoneSelectGacha>().gameObject, "OnClick_Gacha");
             BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_SoulStone_Result_Popup>() && Player_Info.instance.IsUseTouch());
             Assert.StartsWith("[ffff00]Lv.1[-] ", PanelRoot.Get<UIPanel_SoulStone_Result_Popup>().label_LvnName.text);
-            Assert.Equal(1002, (int)Player_Info.instance.FindHero(502).index);
+            // The picked hero, not the party leader's kind the lobby's requests left.
+            Assert.Equal(1002, (int)Player_Info.instance.FindHero(503).index);
             Assert.Equal(90u, Player_Info.instance.SoulStone);
+
+            ArenaScreenTests.Tap(PanelRoot.Get<UIPanel_SoulStone_Result_Popup>().gameObject, "OnClick_Button_RetryByGem");
+            Accept<UIPanel_Message_YesNo_UseGem>();
+            BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_SoulStone_Result_Select_Popup>() && Player_Info.instance.IsUseTouch());
+            Assert.StartsWith("[ffff00]Lv.1[-] ", PanelRoot.Get<UIPanel_SoulStone_Result_Select_Popup>().label_LvnName.text);
+            Assert.Equal(95u, Player_Info.instance.Gem);
         }
     }
 
@@ -310,7 +333,7 @@ public class CommerceJobTests
         return Array.Find(UnityEngine.Object.FindObjectsOfType<UIGold_ShopItem>(), row => row.shopItemInfo.Price == price);
     }
 
-    /// <summary>A row of the store's shown goods (of the kind, if one is named); null until it shows.</summary>
+    /// <summary>A row of the store's shown goods (of the kind, if one is named); null while none shows.</summary>
     static T Goods<T>(ShopItem.eType? kind = null) where T : MonoBehaviour
     {
         return Array.Find(UnityEngine.Object.FindObjectsOfType<T>(), row => kind == null
