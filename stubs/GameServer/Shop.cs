@@ -97,7 +97,7 @@ namespace GameServer
                 string name = p.Name;
                 long? total = name.Contains("money") ? money : name.Contains("soul_stone") ? soulStones
                     : name.Contains("gem") ? gems : name.Contains("play_coin") && playCoins >= 0 ? playCoins : (long?)null;
-                if (total != null && name != "o_result")
+                if (total != null)
                     p.SetValue(answer, Convert.ChangeType(total.Value, p.PropertyType), null);
             }
             return answer;
