@@ -279,7 +279,7 @@ static class Program
 
         /// <summary>
         /// Prints again each shown printed screen whose texts have changed (a clock's ticking, such
-        /// as the stamina's next point, is no change); tells whether it printed one.
+        /// as the stamina's next point or a season's time left, is no change); tells whether it printed one.
         /// </summary>
         public bool PrintChanged()
         {
@@ -291,7 +291,7 @@ static class Program
 
         static string Clockless(string texts)
         {
-            return Regex.Replace(texts, @"\d+:\d\d(:\d\d)?", ":");
+            return Regex.Replace(texts, @"\d+(:\d\d)+|\b\d+[dhms]\b", ":");
         }
 
         public bool Quiet(int frame) { return frame - lastChange >= SettleFrames; }
