@@ -5,8 +5,9 @@ using System.Collections.Generic;
 using Pathfinding;
 
 /// <summary>
-/// Walks a net unit along an A* path to m_avatar.destination, re-planning when the destination
-/// drifts; completes on arrival, on a failed path, or at once when there is no seeker.
+/// Walks a unit (a net unit or a local one) along an A* path to m_avatar.destination, re-planning
+/// when the destination drifts; completes on arrival, on a failed path, or at once when there is
+/// no seeker.
 /// </summary>
 internal class AvatarState_NetUnit_MoveToPosition : AvatarState_NetUnit
 {

@@ -145,13 +145,19 @@ public class BattleTests
         Avatar priest = CreateUnit(1002, Avatar.eGroup.Party, new Vector3(-1.5f, 0f, 0f));
         AvatarManager.instance.PlayerChange(knight);
 
-        // A stage's spawner makes the goblin (9001), whose AI row has it search 8 around and
-        // attack every 1.5 seconds; the knight, the nearest, takes its hits, the priest none.
+        // A stage's spawner 5 away makes the goblin (9001), whose AI row has it search 8 around and
+        // attack every 1.5 seconds; it walks up to the knight, the nearest, within its combo's
+        // reach (2) and hits it, the priest none.
+        GameObject design = new GameObject("Design_1");
         LevelObject_AvatarSpawner spawner = new GameObject("Spawner_0").AddComponent<LevelObject_AvatarSpawner>();
+        spawner.transform.parent = design.transform;
+        spawner.transform.position = new Vector3(6f, 0f, 0f);
         spawner.heroIndex = 9001;
         spawner.Activate();
+        Avatar goblin = design.GetComponentInChildren<Avatar>();
         int knightHp = knight.formula.currentStatus.hp;
         Assert.True(GameWorld.RunFrames(200, () => knight.formula.currentStatus.hp < knightHp));
+        Assert.InRange(Vector3.Distance(goblin.transform.position, knight.transform.position), 0.9f, 2.5f);
         Assert.Equal(priest.formula.currentStatus.maxHp, priest.formula.currentStatus.hp);
     }
 

@@ -159,7 +159,8 @@ public class Avatar : MonoBehaviour
 
 	//------------------------------------------------------------------------------------------
 	/// <summary>
-	/// Needs formula set first: registers the state components and finds the figure.
+	/// Needs formula set first: registers the state components and finds the figure and the seeker
+	/// its move state walks by.
 	/// </summary>
 	public virtual void InitializeAvatar()
 	{
@@ -178,7 +179,7 @@ public class Avatar : MonoBehaviour
 		if (null == m_figure)
 		{
 			m_figure = GetComponentInChildren<Figure>();
-		}
+		}		seeker = GetComponent<Seeker>();
 	}
 
 	/// <summary>

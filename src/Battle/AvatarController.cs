@@ -198,6 +198,14 @@ public class ACS_Unit_Tracking_Target : AvatarControllerState
 			m_isComplete = true;
 			return;
 		}
+		// A unit already walking takes the target's new place as its destination, which its move
+		// state follows; otherwise it sets out.
+		AvatarState state = m_avatar.stateCurrent;
+		if (null != state && state.ToString() == "MoveToPosition" && false == state.isComplete)
+		{
+			m_avatar.destination = target.transform.position;
+			return;
+		}
 		m_avatar.Move(target.transform.position);
 	}
 }

@@ -428,7 +428,7 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 	}
 
 	/// <summary>
-	/// The units the level's bundles hold, each its avatar with its idle and skill states and its
+	/// The units the level's bundles hold, each its avatar with its idle, skill and move states and its
 	/// figure's place (a child the hero's figure replaces): the player's, the arena's, the
 	/// real-time play's (the user's, the other side's and the raid's) and each hero's own unit of
 	/// the hero table. The prefabs are wired once.
@@ -511,6 +511,12 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 		prefab.AddComponent<AvatarState_Unit_Idle>();
 		prefab.AddComponent<AvatarState_Unit_Skill>();
 		prefab.AddComponent<AvatarState_Unit_ComboAttack>();
+		if (avatar == typeof(Avatar_Unit))
+		{
+			// A unit told to move walks there (the net units move by their own components).
+			prefab.AddComponent<AvatarState_NetUnit_MoveToPosition>();
+			prefab.AddComponent<Seeker>();
+		}
 		prefab.transform.Find("Figure").GetComponent<Figure>();
 	}
 }
