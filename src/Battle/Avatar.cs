@@ -179,7 +179,8 @@ public class Avatar : MonoBehaviour
 		if (null == m_figure)
 		{
 			m_figure = GetComponentInChildren<Figure>();
-		}		seeker = GetComponent<Seeker>();
+		}
+		seeker = GetComponent<Seeker>();
 	}
 
 	/// <summary>

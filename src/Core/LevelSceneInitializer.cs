@@ -428,10 +428,10 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 	}
 
 	/// <summary>
-	/// The units the level's bundles hold, each its avatar with its idle, skill and move states and its
-	/// figure's place (a child the hero's figure replaces): the player's, the arena's, the
-	/// real-time play's (the user's, the other side's and the raid's) and each hero's own unit of
-	/// the hero table. The prefabs are wired once.
+	/// The units the level's bundles hold, each its avatar with its idle, skill and move states (a
+	/// local unit's move walking by its seeker) and its figure's place (a child the hero's figure
+	/// replaces): the player's, the arena's, the real-time play's (the user's, the other side's and
+	/// the raid's) and each hero's own unit of the hero table. The prefabs are wired once.
 	/// </summary>
 	public static void WireUnits()
 	{
