@@ -159,7 +159,8 @@ public class Avatar : MonoBehaviour
 
 	//------------------------------------------------------------------------------------------
 	/// <summary>
-	/// Needs formula set first: registers the state components and finds the figure.
+	/// Needs formula set first: registers the state components and finds the figure and the seeker
+	/// its move state walks by.
 	/// </summary>
 	public virtual void InitializeAvatar()
 	{
@@ -179,6 +180,7 @@ public class Avatar : MonoBehaviour
 		{
 			m_figure = GetComponentInChildren<Figure>();
 		}
+		seeker = GetComponent<Seeker>();
 	}
 
 	/// <summary>
