@@ -23,6 +23,7 @@ public partial class LobbySceneInitializer
 		WireTypeIcon(attribute.recommendType);
 		WireAttributeDungeon(ScreenPrefab<UIPanel_AttributeDungeon>());
 		WireAutoBattleStart(ScreenPrefab<UIPanel_BuffShopNFriends>());
+		WireStageInfoStart(ScreenPrefab<UIPanel_StageInfo>());
 		// The total battle's page shows a node for each of a page's stages.
 		UIPanel_TotalBattle totalBattle = ScreenPrefab<UIPanel_TotalBattle>();
 		WireIcons<UIItem_TotalBattleStage>(totalBattle, "m_StageList", TotalBattleStages);
@@ -120,6 +121,15 @@ public partial class LobbySceneInitializer
 		UIButtonMessage message = start.AddComponent<UIButtonMessage>();
 		message.target = buffShop.gameObject;
 		message.functionName = "OnClick_Button_Start";
+	}
+
+	/// <summary>
+	/// The stage info holds its start button in its right part, where the lobby tutorial's pointer
+	/// (Table_EventHandler's Right.Button_Start) looks it up.
+	/// </summary>
+	static void WireStageInfoStart(UIPanel_StageInfo info)
+	{
+		info.Button_Start.transform.parent = info.transform.Find("Right");
 	}
 
 	/// <summary>
