@@ -170,6 +170,8 @@ namespace GameServer
                 Clans.Apply(account, (int)Field(request, "i_clan_no"), answer);
             else if (methodName == "P_GAME_ROUND_END")
                 TimeAttack.RoundEnd(account, state, (int)Field(request, "i_score"), (float)Field(request, "i_play_real_sec"), (string)Field(request, "i_pub_data"), answer);
+            else if (methodName == "P_GAME_ROUND_REWARD")
+                Rewards.RoundReward(account, answer);
             Console.WriteLine("[soap] raw " + methodName);
             return (byte[])sealAnswer.Invoke(null, new object[] { answer, open[3] });
         }
