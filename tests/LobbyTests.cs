@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -30,6 +31,38 @@ public class LobbyTests
             LobbyBGHeroNode node = RootScript.Get<LobbyBGRoot>().GetNode(Player_Info.ePartySlot.eLeader);
             Assert.NotNull(leader.heroAvatar);
             Assert.Same(leader.heroAvatar, node.Avatar);
+        }
+    }
+
+    [Fact]
+    public void LobbyTutorialsLastPointerOnTheStageInfoStartsTheFirstStageOnTheStartAccountsStamina()
+    {
+        using (var world = new BootWorld("lobbytutorial"))
+        {
+            // The README's account: past the battle tutorial only, with 50 stamina two minutes into
+            // the five of its next point.
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "stubs/GameServer/account.json")))
+                dir = Path.GetDirectoryName(dir);
+            world.Login(File.ReadAllText(Path.Combine(dir, "stubs/GameServer/account.json")));
+            TableTests.RegisterShippedEventHandlers();
+            OptionsTests.EnterLobby(UnityEngine.Object.FindObjectOfType<Patcher>());
+            UIPanel_TopMenu top = PanelRoot.Get<UIPanel_TopMenu>();
+            BootWorld.Run(300, () => top.Label_Stamina_Num.text == "50/100");
+            Assert.Matches("^[23]:[0-5][0-9]$", top.Label_Stamina_Time.text);
+
+            // The README's taps: each dialog and pointer, once the screens have settled, the last
+            // pointing at the stage info's start.
+            string[] steps = { "Tutorial.Lobby.Welcome", "Tutorial.Lobby.Adventure", "Tutorial.Lobby.FirstStage", "Tutorial.Lobby.Stage", "Tutorial.Lobby.StageStart" };
+            foreach (string step in steps)
+            {
+                BootWorld.Run(900, () => TutorialShowing(step) != null);
+                for (int frame = 0; frame < 30; frame++) EngineLoop.Step();
+                UITouchBlocker.Unlock();
+                UICamera.Click(TutorialShowing(step));
+            }
+            BootWorld.Run(3000, () => Application.loadedLevelName == "Level");
+            Assert.Equal(1, (int)StartLevel_Info.recordStageInfo.Index);
         }
     }
 
@@ -225,6 +258,16 @@ public class LobbyTests
     static HeroInfo Leader()
     {
         return Player_Info.instance.GetPartyList(Player_Info.ePartyGroup.eGroup_1)[Player_Info.ePartySlot.eLeader];
+    }
+
+    /// <summary>The shown tutorial dialog or pointer with the text of the key, null while there is none.</summary>
+    static GameObject TutorialShowing(string key)
+    {
+        UIPanel_TutorialDialog dialog = PanelRoot.Get<UIPanel_TutorialDialog>();
+        if (dialog != null && dialog.gameObject.activeInHierarchy && dialog.Dialog.activeSelf && dialog.Label_Dialog.text == LocaleString.Find(key))
+            return dialog.gameObject;
+        UIPanel_PointerCover cover = PanelRoot.Get<UIPanel_PointerCover>();
+        return cover != null && cover.gameObject.activeInHierarchy && cover.Label_Text.text == LocaleString.Find(key) ? cover.gameObject : null;
     }
 
     /// <summary>The team setting's item showing the party's hero, null until the list shows it.</summary>

@@ -144,6 +144,19 @@ public class OptionsTests
                 if (avatars.Current.Value.Group == Avatar.eGroup.Enemy)
                     avatars.Current.Value.Kill();
 
+            // With no reward kept, the server draws the three cards from the gold of the stage's drop
+            // bag (10 to 20), the first the reward, which is the user's money; the cards lead back.
+            BootWorld.Run(3000, () => PanelRoot.Get<UIPanel_Level_Reward>() != null);
+            UIPanel_Level_Reward reward = PanelRoot.Get<UIPanel_Level_Reward>();
+            Candidate_RewardItem drawn = Reward_Info.instance.RewardItemList[1];
+            Assert.InRange(drawn.value, 10, 20);
+            Assert.Equal(2, Reward_Info.instance.CandidateRewardItemList.Count);
+            Assert.Equal(drawn.value, (long)Player_Info.instance.Gold);
+            BootWorld.Run(3000, () => { Click(reward.m_RewardCardList[0]); return reward.buttons.activeSelf; });
+            Click(reward.buttons.transform.Find("Button_Exit"));
+            BootWorld.Run(3000, () => PanelRoot.Get<UIPanel_Level_ClearResult>() != null);
+            Click(PanelRoot.Get<UIPanel_Level_ClearResult>().buttons.transform.Find("Button_Exit"));
+
             // Back in the lobby the story of the stage plays, and the lobby waits for it.
             BootWorld.Run(6000, () => Application.loadedLevelName == "Character_select" && PanelRoot.Contains<UIPanel_Story>()
                 && PanelRoot.Get<UIPanel_Story>().gameObject.activeSelf);
