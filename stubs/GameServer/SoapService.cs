@@ -23,7 +23,7 @@ namespace GameServer
     {
         const string SoapNs = "http://schemas.xmlsoap.org/soap/envelope/";
         const string NewMemberHeroes = "{\"character_info_list\": [{\"char_no\": 1, \"char_index\": 1001, \"char_level\": 1}],"
-            + " \"char_party\": [{\"char_no\": 1, \"group_no\": 0, \"slot_no\": 0}]}";
+            + " \"char_party\": [{\"char_no\": 1, \"group_no\": 0, \"slot_no\": 0}], \"p_boards\": [{\"game_type\": \"M\", \"p_coin\": 100}]}";
 
         class Operation
         {
@@ -154,7 +154,7 @@ namespace GameServer
                 account = state.OfSession((long)open[4]);
             account.Store(request);
             // The member login of a new user (a nickname and no row yet) makes the member's row,
-            // and the member starts with one hero leading the first party.
+            // and the member starts with one hero leading the first party and its stamina.
             if (methodName == "P_MEMBER_LOGIN"
                 && account.KeepNewRow("user_info", op.Method.ReturnType.GetProperty("o_user_info").PropertyType.GetElementType()))
                 account.Load(NewMemberHeroes);
