@@ -13,6 +13,8 @@ public partial class LobbySceneInitializer
 	{
 		WireCommunity(ScreenPrefab<UIPanel_Community>());
 		WireGuildMember(ScreenPrefab<UIPanel_Guild_Info>());
+		// The foundation's background list: its items are the background choices.
+		ScreenPrefab<UIPanel_Guild>().GetComponent<UIGuild_Foundation>().Prefab_GuildMarkIconBack.GetComponent<UIItem_GuildMark>().IsBackIcon = true;
 		// The siege's castle choice: a checkbox for each page, sending its page's choice, and the
 		// picture of the page shown.
 		UIPanel_Guild_SelectCastle castles = ScreenPrefab<UIPanel_Guild_SelectCastle>();
@@ -77,6 +79,8 @@ public partial class LobbySceneInitializer
 		WireSmallHeroIcon(requests.AcceptPrefab.GetComponent<UIButtonFriendWaitAcceptEvent>().heroIcon);
 		requests.RecommandPrefab = (GameObject)Resources.Load("Prefabs/UI/Item/" + typeof(UIButtonFriendRecommandEvent).Name, typeof(GameObject));
 		WireSmallHeroIcon(requests.RecommandPrefab.GetComponent<UIButtonFriendRecommandEvent>().heroIcon);
+		// The sent requests' list, made from its row item.
+		WireSmallHeroIcon(ListItem<UIItem_FriendSendedRequest>(ScreenPrefab<UIPanel_FriendSendedRequestList>().DragPanel).heroIcon);
 		// The search's name field: typing goes to the label the search reads; its buttons: the
 		// search, the sent requests and the recommended users' refresh.
 		requests.Serch_Name.GetComponent<UIInput>().label = requests.Serch_Name;

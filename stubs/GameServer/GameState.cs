@@ -213,6 +213,13 @@ namespace GameServer
             return users.Values.Concat(new[] { this }).Distinct();
         }
 
+        /// <summary>The kept accounts (signed in or only kept), then the top level.</summary>
+        public List<GameState> AllAccounts()
+        {
+            lock (gate)
+                return Top.Accounts().ToList();
+        }
+
         /// <summary>Opens a new session for this account: its number is kept as session_no, and later requests name it.</summary>
         public long OpenSession()
         {

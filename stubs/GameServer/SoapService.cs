@@ -167,7 +167,13 @@ namespace GameServer
             else if (methodName == "FTT_MAILBOX_COUPON_REWARD")
                 Mails.Coupon(account, (string)Field(request, "coupon_num"), answer);
             else if (methodName == "P_CLAN_APPLICATION_SUBMIT_OR_JOIN")
-                Clans.Apply(account, (int)Field(request, "i_clan_no"), answer);
+                Clans.Apply(account, request, answer);
+            else if (methodName == "P_CLAN_CREATE")
+                Clans.Create(state, account, request, answer);
+            else if (methodName.StartsWith("P_FRIEND_", StringComparison.Ordinal))
+                Friends.Answer(state, account, methodName, request, answer);
+            else if (methodName == "P_MAILBOX_UPDATE_NICKNAME_D")
+                Mails.Claim(account, (long)Field(request, "i_mail_no"));
             else if (methodName == "P_GAME_ROUND_END")
                 TimeAttack.RoundEnd(account, state, (int)Field(request, "i_score"), (float)Field(request, "i_play_real_sec"), (string)Field(request, "i_pub_data"), answer);
             Console.WriteLine("[soap] raw " + methodName);
