@@ -6,8 +6,8 @@ using LitJson;
 namespace GameServer
 {
     /// <summary>
-    /// A user's mails are kept as mailitem_list (the rows P_MAILBOX_R answers). A claim drops the
-    /// claimed mail. The coupons are kept as coupons, a code to the mail it gives: a kept code not
+    /// A user's mails are kept as mailitem_list (the rows P_MAILBOX_R answers). A claim (of a reward,
+    /// or of a name change once the name is changed) drops the claimed mail. The coupons are kept as coupons, a code to the mail it gives: a kept code not
     /// used yet by the user puts its mail in the user's list; a code used already, or one not kept,
     /// is refused with the error the client shows (its message as msg).
     /// </summary>
