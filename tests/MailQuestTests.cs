@@ -83,12 +83,17 @@ public class MailQuestTests
             BootWorld.Run(100, () => PanelRoot.Contains<UIPanel_ChangeName>());
             UIPanel_ChangeName change = PanelRoot.Get<UIPanel_ChangeName>();
             change.GetComponentInChildren<UIInput>().text = "Hana";
+            // The change waits for the name's check.
+            Tap(change, "OnClick_ChangeName");
+            Assert.False(GameWorld.RunFrames(100, () => PanelRoot.Contains<UIPanel_Message_YesNo>()));
             Tap(change, "OnClick_Duplicate");
             OptionsTests.Frames(100);
             Tap(change, "OnClick_ChangeName");
             BootWorld.Run(100, () => PanelRoot.Contains<UIPanel_Message_YesNo>());
             Tap(PanelRoot.Get<UIPanel_Message_YesNo>(), "OnClick_Yes");
             BootWorld.Run(600, () => PanelRoot.Get<UIPanel_TopMenu>().Label_NicName.text == "Hana");
+            // Its mail is not kept any more.
+            BootWorld.Run(100, () => !world.Server.State.Rows("mailitem_list").ToJson().Contains("\"mail_no\":32"));
         }
     }
 

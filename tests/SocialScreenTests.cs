@@ -34,6 +34,8 @@ public class SocialScreenTests
             Tap(request.gameObject, "OnPress_Button_Reward");
             BootWorld.Run(600, () => Rows<UIButtonFriendWaitAcceptEvent>().Length == 1);
             Assert.Equal("Yoon", Rows<UIButtonFriendWaitAcceptEvent>()[0].friend.NickName);
+            // The accepted user is a friend now, as the server's friends list answers.
+            BootWorld.Run(600, () => CommunityManager.instance.FindFriendInfo(2000005) != null);
 
             Tap(community.Button_GameFriends.gameObject, "OnClick");
             BootWorld.Run(300, () => Rows<UIButtonGameFriendEvent>().Any(row => row.friendInfo != null && row.friendInfo.NicName == "Han"));
@@ -70,12 +72,24 @@ public class SocialScreenTests
 
             Tap(community.Button_GameFriendsRequest.gameObject, "OnClick");
             UIGrid_FriendRequest requests = community.GameFriendsRequest.GetComponent<UIGrid_FriendRequest>();
+            // A name no user has finds nobody.
+            requests.Serch_Name.GetComponent<UIInput>().text = "Nobody";
+            Tap(requests.gameObject, "On_Button_Regster");
+            Assert.False(GameWorld.RunFrames(200, () => PanelRoot.Contains<UIPanel_Message_YesNo>()));
             requests.Serch_Name.GetComponent<UIInput>().text = "Seo";
             Tap(requests.gameObject, "On_Button_Regster");
             // The found user (Seo) is offered; the ask names the user and sends, then its success shows.
             BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Message_YesNo>());
+            Assert.Contains(PanelRoot.Get<UIPanel_Message_YesNo>().GetComponentsInChildren<UILabel>(), label => label.text.StartsWith("Seo"));
             Tap(PanelRoot.Get<UIPanel_Message_YesNo>().gameObject, "OnClick_Yes");
             BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Message_Confirm>());
+
+            // The sent requests list it; its cancel takes it out of the server's list too.
+            Tap(requests.gameObject, "On_Button_SendedRequest");
+            BootWorld.Run(600, () => Rows<UIItem_FriendSendedRequest>().Any(row => row.sendedRequestInfo != null && row.Label_UserNick.text == "Seo"));
+            Tap(Rows<UIItem_FriendSendedRequest>().First(row => row.sendedRequestInfo != null).gameObject, "OnClick_SendedDelete");
+            Tap(PanelRoot.Get<UIPanel_Message_YesNo>().gameObject, "OnClick_Yes");
+            BootWorld.Run(600, () => world.Server.State.Rows("sended_req_list").Count == 0 && CommunityManager.instance.FindFriendSendedRequestList(2000007) == null);
         }
     }
 
@@ -93,6 +107,9 @@ public class SocialScreenTests
             BootWorld.Run(600, () => Rows<UIButtonGameFriendEvent>().Any(row => row.friendInfo != null && row.friendInfo.NicName == "Han"));
             Tap(Rows<UIButtonGameFriendEvent>().First(row => row.friendInfo.NicName == "Han").gameObject, "OnPress_Button_Visit");
             BootWorld.Run(900, () => PanelRoot.Get<UIPanel_TopMenu_Visit>().gameObject.activeSelf && !PanelRoot.Get<UIPanel_BottomMenu>().gameObject.activeSelf);
+            // The page is the friend's own, from its account.
+            Assert.Equal("Han", VisitFriendManager.instance.VisitUserInfo.NickName);
+            Assert.Equal(20, VisitFriendManager.instance.VisitUserInfo.AccountLV);
             for (int frame = 0; frame < 60; frame++) EngineLoop.Step();
 
             Tap(PanelRoot.Get<UIPanel_BottomMenu_Visit>().gameObject, "OnClick_Button_Close");
@@ -120,6 +137,40 @@ public class SocialScreenTests
     }
 
     [Fact]
+    public void GuildFoundationRefusesAnEmptyNameThenFoundsTheGuildWithItsEmblemAndBackground()
+    {
+        using (var world = new BootWorld("socialguildfound"))
+        {
+            EnterLobby(world, "guild-join.json");
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Guild");
+            BootWorld.Run(900, () => Rows<UIItem_GuildInfo_Recommend>().Any(row => row.RecommendGuildInfo != null));
+            Tap(PanelRoot.Get<UIPanel_Guild>().Radio_Guild_Foundation.gameObject, "OnClick");
+            UIGuild_Foundation foundation = PanelRoot.Get<UIPanel_Guild>().GetComponent<UIGuild_Foundation>();
+            BootWorld.Run(600, () => foundation.Grid_GuildMarkIconBack.transform.childCount == 10);
+
+            Tap(foundation.gameObject, "OnClick_GuildFoundation");
+            BootWorld.Run(100, () => PanelRoot.Contains<UIPanel_Message_Confirm>());
+            Assert.True(OptionsTests.Shows(PanelRoot.Get<UIPanel_Message_Confirm>().transform, "Enter a guild name."));
+            Tap(PanelRoot.Get<UIPanel_Message_Confirm>().gameObject, "OnClick_Confirm");
+            foundation.Input_GuildName.text = "Tigers";
+            Tap(foundation.gameObject, "OnClick_GuildName_DuplicationCheck");
+            BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Message_Confirm>());
+            Tap(PanelRoot.Get<UIPanel_Message_Confirm>().gameObject, "OnClick_Confirm");
+            Tap(foundation.Grid_GuildMarkIcon.transform.GetChild(1).gameObject, "OnClick_GuildMark");
+            Tap(foundation.Grid_GuildMarkIconBack.transform.GetChild(2).gameObject, "OnClick_GuildMark");
+            Tap(foundation.gameObject, "OnClick_GuildFoundation");
+            BootWorld.Run(100, () => PanelRoot.Contains<UIPanel_Message_YesNo>());
+            Tap(PanelRoot.Get<UIPanel_Message_YesNo>().gameObject, "OnClick_Yes");
+
+            // The guild screen opens on the new guild, its founder its master.
+            BootWorld.Run(900, () => PanelRoot.Contains<UIPanel_Guild_Info>() && !PanelRoot.Contains<UIPanel_Guild>());
+            GuildInfo guild = GuildManager.instance.MyGuildInfo;
+            Assert.Equal(new object[] { "Tigers", 2, 3 }, new object[] { guild.guild_name, guild.mark_icon_index, guild.markBack_icon_index });
+            Assert.True(GuildManager.instance.FindGuildUser(Player_Info.instance.User_no).IsGuildMaster);
+        }
+    }
+
+    [Fact]
     public void GuildMasterListsTheMembersMakesOneSubMasterAndListsTheGuildShop()
     {
         using (var world = new BootWorld("socialguild"))
@@ -137,9 +188,14 @@ public class SocialScreenTests
             BootWorld.Run(600, () => Rows<UIItem_GuildInfo_User>().Length == 4);
             UIItem_GuildInfo_User kim = Rows<UIItem_GuildInfo_User>().First(row => row.GuildUserinfo.user_no == 2000002);
             Assert.Equal("Kim", kim.Label_UserName.text);
-            Tap(kim.gameObject, "OnBtnClick_SubMasterSetting");
+            Assert.True(kim.Button_SubMasterSetting.activeSelf);
+            Assert.False(kim.Button_SubMasterRelease.activeSelf);
+            Tap(kim.Button_SubMasterSetting, "OnClick");
             BootWorld.Run(600, () => GuildManager.instance.FindGuildUser(2000002).IsGuildSubMaster);
-            Assert.True(kim.Button_SubMasterRelease.activeSelf);
+            // The row's buttons switch: the release shows in place of the setting, and takes it back.
+            BootWorld.Run(100, () => kim.Button_SubMasterRelease.activeSelf && !kim.Button_SubMasterSetting.activeSelf);
+            Tap(kim.Button_SubMasterRelease, "OnClick");
+            BootWorld.Run(600, () => !GuildManager.instance.FindGuildUser(2000002).IsGuildSubMaster && kim.Button_SubMasterSetting.activeSelf);
 
             Tap(guild.Find("Tab_1").gameObject, "OnClick");
             BootWorld.Run(600, () => Rows<UIItem_GuildShop>().Length > 0);
