@@ -11,10 +11,10 @@ using UnityEngine;
 /// OnButton..., OnCheck..., OnRadio..., OnTab..., OnSubmit..., taking nothing or the pressed
 /// object), sending the handler to the component's object through a UIButtonMessage; a handler
 /// taking a bool gets a checkbox, starting unchecked, sending its state. The object is the
-/// component's field of the handler's name less its prefix (ignoring case, underscores and a
-/// field's leading m_), or of that name after its kind or, for a button, after Button, where it
-/// holds one, else a child named after the handler. A button or checkbox already sending a message
-/// is left as it is.
+/// component's field of the handler's name less its prefix (ignoring case and underscores), or of
+/// that name after its kind, or after Button for an OnBtnClick handler's button or a field named
+/// m_Button_..., where it holds one (a field's leading m_ aside), else a child named after the
+/// handler. A button or checkbox already sending a message is left as it is.
 /// </summary>
 public static class UIHandlerButtons
 {
@@ -46,7 +46,8 @@ public static class UIHandlerButtons
 				bool box = ps.Length == 1 && ps[0].ParameterType == typeof(bool);
 				if (!box && ps.Length != 0 && !(ps.Length == 1 && ps[0].ParameterType == typeof(GameObject))) continue;
 				string rest = m.Name.Substring(Prefixes[prefix].Length);
-				GameObject button = FieldObject(c, Key(rest), Key(Kinds[prefix] + rest), box ? null : Key("button" + rest)) ?? c.transform.Find(m.Name).gameObject;
+				string held = box ? null : Key("button" + rest);
+				GameObject button = FieldObject(c, Key(rest), Key(Kinds[prefix] + rest), Prefixes[prefix] == "OnBtnClick" ? held : null, held) ?? c.transform.Find(m.Name).gameObject;
 				if (box) WireCheckbox(button, c.gameObject, m.Name);
 				else WireButton(button, c.gameObject, m.Name);
 			}
@@ -66,14 +67,15 @@ public static class UIHandlerButtons
 	}
 
 	/// <summary>The object the component's field of that name holds, null where it holds none.</summary>
-	static GameObject FieldObject(Component c, string key, string kindKey, string buttonKey)
+	static GameObject FieldObject(Component c, string key, string kindKey, string buttonKey, string heldButtonKey)
 	{
 		for (Type t = c.GetType(); t != null && t.Assembly == c.GetType().Assembly; t = t.BaseType)
 		{
 			foreach (FieldInfo f in t.GetFields(Flags))
 			{
-				string name = Key(f.Name.StartsWith("m_", StringComparison.Ordinal) ? f.Name.Substring(2) : f.Name);
-				if (name != key && name != kindKey && name != buttonKey) continue;
+				bool member = f.Name.StartsWith("m_", StringComparison.Ordinal);
+				string name = Key(member ? f.Name.Substring(2) : f.Name);
+				if (name != key && name != kindKey && name != buttonKey && !(member && name == heldButtonKey)) continue;
 				object value = f.GetValue(c);
 				GameObject go = value as GameObject;
 				if (go == null && value is Component && (Component)value != null) go = ((Component)value).gameObject;
