@@ -132,6 +132,8 @@ public class SocialScreenTests
             Tap(PanelRoot.Get<UIPanel_Message_YesNo>().gameObject, "OnClick_Yes");
             BootWorld.Run(900, () => PanelRoot.Contains<UIPanel_Guild_Info>() && !PanelRoot.Contains<UIPanel_Guild>());
             Assert.True(GuildManager.instance.guildBaseInfo.joined_Guild);
+            // The joined guild is the row the list showed: its level too.
+            Assert.Equal(3, GuildManager.instance.MyGuildInfo.Lv);
             Assert.Equal(new[] { "Kim", "Lee", "Local" }, GuildManager.instance.GuildUserinfoList.Select(member => member.nick_name).OrderBy(name => name));
         }
     }
