@@ -89,7 +89,7 @@ public class RealTimeLevelTests
         using (var world = new BootWorld("raidleveltest"))
         {
             world.Login("{\"nick_name\":\"Local\",\"user_info\":[{\"nick_name\":\"Local\",\"user_level\":1,\"max_char_slot\":20,"
-                + "\"max_item_slot\":50,\"history_flags\":\"Ag==\"}],\"character_info_list\":[{\"char_no\":501,\"char_index\":1001,\"char_level\":3}],"
+                + "\"max_item_slot\":50,\"history_flags\":\"Ag==\"}],\"character_info_list\":[{\"char_no\":501,\"char_index\":1002,\"char_level\":3}],"
                 + "\"char_party\":[{\"char_no\":501,\"group_no\":0,\"slot_no\":0}]}").OnStartGame();
             BootWorld.Run(6000, () => Application.loadedLevelName == "Character_select" && LobbyStarted());
 
@@ -107,6 +107,11 @@ public class RealTimeLevelTests
             Assert.Equal(501L, player.formula.currentStatus.playHeroInfo.char_no);
             Avatar boss = NetGameMode.GetGameModet<NetBossRaidGameMode>().GetFinalBossAvatar();
             Assert.Equal(Avatar.eGroup.Enemy, boss.Group);
+
+            // The boss (a priest, as the user's leader is) fights by itself: its hits on the user's
+            // hero go to the room, whose answer lowers the hero's health.
+            int hp = player.formula.currentStatus.hp;
+            BootWorld.Run(3000, () => player.formula.currentStatus.hp < hp);
 
             // The leader's hit for all the boss's hit points: the room takes them off, the boss
             // falls and the game ends won; the round's end is reported, and the clear result

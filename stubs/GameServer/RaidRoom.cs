@@ -272,6 +272,7 @@ namespace GameServer
                     if (room.Ended || servant != 0 || !from.Hp.ContainsKey(hero))
                         return true;
                     from.Hp[hero] = Math.Max(0, from.Hp[hero] - (int)damage);
+                    Console.WriteLine("[raid] the boss hit user " + from.UserNo + "'s hero " + hero + " for " + damage + ": " + from.Hp[hero] + " left");
                     Writer struck = new Writer(Code.NetRaidCode.RaidBattle_SN_MonsterHitToUser);
                     struck.Write(monster);
                     struck.Write(from.UserNo);

@@ -80,7 +80,8 @@ namespace UnityEngine
 
     public sealed class Animation : Behaviour, IEnumerable
     {
-        readonly Dictionary<string, AnimationState> m_states = new Dictionary<string, AnimationState>();
+        // Each copy plays on states of its own (made from the clips it copies).
+        [NonSerialized] readonly Dictionary<string, AnimationState> m_states = new Dictionary<string, AnimationState>();
         AnimationClip m_clip;
         bool m_playAutomatically = true;
         WrapMode m_wrapMode;
