@@ -84,6 +84,50 @@ public class RealTimeLevelTests
     }
 
     [Fact]
+    public void LeagueReadyOfTwoUsersAccountAsksALeagueMatchAndSendsItsLeaguePartyToTheRoom()
+    {
+        string oldUser = Environment.GetEnvironmentVariable("GAME_LOCAL_USER");
+        Environment.SetEnvironmentVariable("GAME_LOCAL_USER", FindUp("stubs/GameServer/accounts/player-one.json"));
+        try
+        {
+            using (var world = new BootWorld("leaguetest"))
+            {
+                world.Login(System.IO.File.ReadAllText(FindUp("stubs/GameServer/accounts/two-users.json"))).OnStartGame();
+                BootWorld.Run(6000, () => Application.loadedLevelName == "Character_select" && LobbyStarted());
+
+                // The league's screen as its button opens it, and its ready: the league is open and
+                // a coin is left, so the user asks a match, which pairs it with the opponent.
+                PanelRoot.Show<UIPanel_RealTimePVPEnter>().SendMessage("OnClick_Button_Enter_RankingMatch");
+                BootWorld.Run(3000, () => PanelRoot.Contains<UIPanel_BattleArenaNet>());
+                UITouchBlocker.Unlock();
+                PanelRoot.Get<UIPanel_BattleArenaNet>().SendMessage("OnClick_Ready");
+                using (var opponent = new Opponent(world.Server.MatchPort))
+                {
+                    opponent.Send(Code.Match.CQ_MatchStartNormal, w => { });
+                    opponent.Send(Code.Play.NN_EnterRoom, w => { w.Write(GameServer.MatchServer.RoomIndex); w.Write((byte)2); w.Write(1u); w.Write("Rival");
+                        w.Write(0); w.Write(0); w.Write((byte)0); });
+                    // The league's ready screen sends the user's league party by itself.
+                    BootWorld.Run(3000, () => opponent.Got(Code.Play.NN_CharacterInfos));
+                    Assert.True(PanelRoot.Contains<UIPanel_BattleArenaNetLeagueReady>());
+                    Assert.Equal(OpponentUserNo, ArenaNetManager.instance.EnemyUserID);
+                }
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("GAME_LOCAL_USER", oldUser);
+        }
+    }
+
+    static string FindUp(string relative)
+    {
+        for (var dir = new System.IO.DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
+            if (System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, relative)))
+                return System.IO.Path.Combine(dir.FullName, relative);
+        throw new System.IO.FileNotFoundException(relative);
+    }
+
+    [Fact]
     public void RaidRoomStartedByItsMasterPlaysTheRaidLevelAgainstTheRoomsBossWhoseFallEndsItWonBackToTheLobby()
     {
         using (var world = new BootWorld("raidleveltest"))
