@@ -72,11 +72,17 @@ public class NetRaidFormula : Formula
 
     public override void Update()
     {
-        // For a local copy the base update is skipped, so effect timers and regeneration do not
-        // run on it.
+        // For a local copy the base update is skipped, so regeneration does not run on it; only the
+        // effects of this side's own heroes' hits, which it takes, run out, so their next hit lands.
         if (IsNetLocal() == true)
         {
             // $$ 로컬일 경우의 업데이트는 처리하지 않는다!!
+            for (int i = m_listFormulaEffect.Count - 1; i >= 0; i--)
+            {
+                m_listFormulaEffect[i].Update();
+                if (m_listFormulaEffect[i].isComplete)
+                    DestroyFormula_Effect(m_listFormulaEffect[i]);
+            }
         }
         else
         {
