@@ -84,12 +84,56 @@ public class RealTimeLevelTests
     }
 
     [Fact]
+    public void LeagueReadyOfTwoUsersAccountAsksALeagueMatchAndSendsItsLeaguePartyToTheRoom()
+    {
+        string oldUser = Environment.GetEnvironmentVariable("GAME_LOCAL_USER");
+        Environment.SetEnvironmentVariable("GAME_LOCAL_USER", FindUp("stubs/GameServer/accounts/player-one.json"));
+        try
+        {
+            using (var world = new BootWorld("leaguetest"))
+            {
+                world.Login(System.IO.File.ReadAllText(FindUp("stubs/GameServer/accounts/two-users.json"))).OnStartGame();
+                BootWorld.Run(6000, () => Application.loadedLevelName == "Character_select" && LobbyStarted());
+
+                // The league's screen as its button opens it, and its ready: the league is open and
+                // a coin is left, so the user asks a match, which pairs it with the opponent.
+                PanelRoot.Show<UIPanel_RealTimePVPEnter>().SendMessage("OnClick_Button_Enter_RankingMatch");
+                BootWorld.Run(3000, () => PanelRoot.Contains<UIPanel_BattleArenaNet>());
+                UITouchBlocker.Unlock();
+                PanelRoot.Get<UIPanel_BattleArenaNet>().SendMessage("OnClick_Ready");
+                using (var opponent = new Opponent(world.Server.MatchPort))
+                {
+                    opponent.Send(Code.Match.CQ_MatchStartNormal, w => { });
+                    opponent.Send(Code.Play.NN_EnterRoom, w => { w.Write(GameServer.MatchServer.RoomIndex); w.Write((byte)2); w.Write(1u); w.Write("Rival");
+                        w.Write(0); w.Write(0); w.Write((byte)0); });
+                    // The league's ready screen sends the user's league party by itself.
+                    BootWorld.Run(3000, () => opponent.Got(Code.Play.NN_CharacterInfos));
+                    Assert.True(PanelRoot.Contains<UIPanel_BattleArenaNetLeagueReady>());
+                    Assert.Equal(OpponentUserNo, ArenaNetManager.instance.EnemyUserID);
+                }
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("GAME_LOCAL_USER", oldUser);
+        }
+    }
+
+    static string FindUp(string relative)
+    {
+        for (var dir = new System.IO.DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
+            if (System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, relative)))
+                return System.IO.Path.Combine(dir.FullName, relative);
+        throw new System.IO.FileNotFoundException(relative);
+    }
+
+    [Fact]
     public void RaidRoomStartedByItsMasterPlaysTheRaidLevelAgainstTheRoomsBossWhoseFallEndsItWonBackToTheLobby()
     {
         using (var world = new BootWorld("raidleveltest"))
         {
             world.Login("{\"nick_name\":\"Local\",\"user_info\":[{\"nick_name\":\"Local\",\"user_level\":1,\"max_char_slot\":20,"
-                + "\"max_item_slot\":50,\"history_flags\":\"Ag==\"}],\"character_info_list\":[{\"char_no\":501,\"char_index\":1001,\"char_level\":3}],"
+                + "\"max_item_slot\":50,\"history_flags\":\"Ag==\"}],\"character_info_list\":[{\"char_no\":501,\"char_index\":1002,\"char_level\":3}],"
                 + "\"char_party\":[{\"char_no\":501,\"group_no\":0,\"slot_no\":0}]}").OnStartGame();
             BootWorld.Run(6000, () => Application.loadedLevelName == "Character_select" && LobbyStarted());
 
@@ -107,6 +151,11 @@ public class RealTimeLevelTests
             Assert.Equal(501L, player.formula.currentStatus.playHeroInfo.char_no);
             Avatar boss = NetGameMode.GetGameModet<NetBossRaidGameMode>().GetFinalBossAvatar();
             Assert.Equal(Avatar.eGroup.Enemy, boss.Group);
+
+            // The boss (a priest, as the user's leader is) fights by itself: its hits on the user's
+            // hero go to the room, whose answer lowers the hero's health.
+            int hp = player.formula.currentStatus.hp;
+            BootWorld.Run(3000, () => player.formula.currentStatus.hp < hp);
 
             // The leader's hit for all the boss's hit points: the room takes them off, the boss
             // falls and the game ends won; the round's end is reported, and the clear result
