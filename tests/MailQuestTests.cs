@@ -93,10 +93,9 @@ public class MailQuestTests
             // The change waits for the name's check.
             Tap(change, "OnClick_ChangeName");
             Assert.False(GameWorld.RunFrames(100, () => PanelRoot.Contains<UIPanel_Message_YesNo>()));
+            // Once the check answers, the change asks first (tapped again until then, as a user would).
             Tap(change, "OnClick_Duplicate");
-            OptionsTests.Frames(100);
-            Tap(change, "OnClick_ChangeName");
-            BootWorld.Run(100, () => PanelRoot.Contains<UIPanel_Message_YesNo>());
+            BootWorld.Run(100, () => { Tap(change, "OnClick_ChangeName"); return PanelRoot.Contains<UIPanel_Message_YesNo>(); });
             Tap(PanelRoot.Get<UIPanel_Message_YesNo>(), "OnClick_Yes");
             BootWorld.Run(600, () => PanelRoot.Get<UIPanel_TopMenu>().Label_NicName.text == "Hana");
             // Its mail is not kept any more.
