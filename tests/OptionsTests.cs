@@ -179,7 +179,7 @@ public class OptionsTests
             UndoRoot.Undo();
             Frames(30);
         }
-        Assert.True(until());
+        BootWorld.Run(30, until);
     }
 
     /// <summary>The Start tap after the login, then frames until the lobby waits for the user.</summary>
