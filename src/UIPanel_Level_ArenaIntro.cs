@@ -128,7 +128,7 @@ public class UIPanel_Level_ArenaIntro : MonoBehaviour
         {
             label_user_buff.gameObject.SetActive(true);
             Record_Skill_Info  PlayerBuffname = (Record_Skill_Info)GameDatabase.FindRecord("Table_Skill_Info", Player_Info.instance.player_buff);
-            label_user_buff.text = PlayerBuffname.NameKey;
+            label_user_buff.text = PlayerBuffname.Name;
         }
         iTween.ScaleFrom(partyNameLabel.gameObject, 
 						 iTween.Hash("time", 0.5f, 
@@ -247,7 +247,7 @@ public class UIPanel_Level_ArenaIntro : MonoBehaviour
         {
             label_enemy_buff.gameObject.SetActive(true);
             Record_Skill_Info EnemyBuffname = (Record_Skill_Info)GameDatabase.FindRecord("Table_Skill_Info", Player_Info.instance.enemy_buff);
-            label_enemy_buff.text = EnemyBuffname.NameKey;
+            label_enemy_buff.text = EnemyBuffname.Name;
         }
 
         iTween.ScaleFrom(enemyNameLabel.gameObject,

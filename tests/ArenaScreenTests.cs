@@ -34,6 +34,9 @@ public class ArenaScreenTests
             // The opponent fights with the heroes its account holds.
             Assert.Equal("Rival", StartLevel_Info.enemyNickName);
             Assert.Equal(1002, (int)Assert.Single(StartLevel_Info.enemyList).recordHeroInfo.Index);
+            // The intro names the user's arena buff by its text.
+            BootWorld.Run(1200, () => PanelRoot.Get<UIPanel_Level_ArenaIntro>() != null && PanelRoot.Get<UIPanel_Level_ArenaIntro>().label_user_buff.text != "");
+            Assert.Equal(LocaleString.Find("Skill.2004.Name"), PanelRoot.Get<UIPanel_Level_ArenaIntro>().label_user_buff.text);
         }
     }
 
