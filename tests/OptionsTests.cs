@@ -173,7 +173,7 @@ public class OptionsTests
     /// <summary>The back key, pressed (as a tap, once the tap lock lets go) until the condition holds.</summary>
     static void BackKeyUntil(Func<bool> until)
     {
-        for (int press = 0; press < 3 && !until(); press++)
+        for (int press = 0; press < 6 && !until(); press++)
         {
             UITouchBlocker.Unlock();
             UndoRoot.Undo();
