@@ -107,13 +107,13 @@ public class BattleTests
         Assert.Equal(knight.formula.currentStatus.maxHp, knight.formula.currentStatus.hp);
         Assert.False(priest.formula.isDead);
 
-        // A level-30 knight's attack (161.5 +-10%, less defence, times 1.5 on a critical: 128 to 239)
-        // hits the same priest for far more.
+        // A level-30 knight's attack (60 + 3.5 * 29 rounded to even: 162, +-10%, less defence, times
+        // 1.5 on a critical: 128 to 240) hits the same priest for far more.
         EngineLoop.Step();
         Avatar veteran = CreateUnit(1001, Avatar.eGroup.Party, new Vector3(1f, 0f, 1f), 30);
         int hpBefore = priest.formula.currentStatus.hp;
         FormulaManager.Action_Activate(veteran, combo);
-        Assert.InRange(hpBefore - priest.formula.currentStatus.hp, 128, 239);
+        Assert.InRange(hpBefore - priest.formula.currentStatus.hp, 128, 240);
 
         // A hit's effect ends with the frame: the next swing comes a frame later, as in play.
         for (int i = 0; i < 20 && !priest.formula.isDead; i++)

@@ -23,6 +23,8 @@ public sealed class BootWorld : IDisposable
         for (int held = 0; held < 10 && !UITouchBlocker.TryLock(); held++)
             UITouchBlocker.ForcedUnlock();
         UITouchBlocker.Unlock();
+        // Nor a back key switched off by an earlier test's draw result left open.
+        UndoRoot.UndoEnable = true;
         // Nor a world map page registered with an earlier resource manager.
         typeof(UIPanel_WorldMap2D).GetField("lastWorldMapPrefab", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, string.Empty);
         // Nor the mode an earlier test's level was started in.
