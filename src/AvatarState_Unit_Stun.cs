@@ -10,6 +10,8 @@ public class AvatarState_Unit_Stun : AvatarState_Unit_Skill
 	public override void OnEnterState(params object[] i_listParams)
 	{
 		base.OnEnterState(i_listParams);
+		// A stun given no skill of its own (the base then finishes) still lasts its time.
+		m_isComplete = false;
 
 		ParamReader pr = new ParamReader(i_listParams);
 		// Parameter 2 is the stun length in seconds; it defaults to 1.

@@ -163,6 +163,38 @@ public class BattleTests
     }
 
     [Fact]
+    public void StunnedMonsterStopsActingForTheStunsTimeThenHitsAgain()
+    {
+        SetUpBattle();
+        Avatar knight = CreateUnit(1001, Avatar.eGroup.Party, Vector3.zero);
+        AvatarManager.instance.PlayerChange(knight);
+
+        // A stage's goblin spawned within its combo's reach of the knight, which it would hit at once.
+        GameObject design = new GameObject("Design_1");
+        LevelObject_AvatarSpawner spawner = new GameObject("Spawner_0").AddComponent<LevelObject_AvatarSpawner>();
+        spawner.transform.parent = design.transform;
+        spawner.transform.position = new Vector3(1.5f, 0f, 0f);
+        spawner.heroIndex = 9001;
+        spawner.Activate();
+        Avatar goblin = design.GetComponentInChildren<Avatar>();
+
+        // The knight's whirlwind (2001) stuns it as its stun effect does: the action's dead skill,
+        // the effect's life time (1.5 s). For that time (frames of 1/30 s) the goblin stays stunned
+        // and the knight takes no hit; then the goblin hits it.
+        Action_Info whirlwind = ((Record_Skill_Info)GameDatabase.FindRecord("Table_Skill_Info", 2001)).ActionList[0];
+        float stunTime = (float)whirlwind.EffectList[1].LifeTime;
+        goblin.Stun((int)whirlwind.DeadSkillIndex, knight, stunTime);
+        int knightHp = knight.formula.currentStatus.hp;
+        for (int frame = 1; frame < (int)(stunTime / EngineLoop.FrameTime); frame++)
+        {
+            EngineLoop.Step();
+            Assert.Equal("stun", goblin.stateCurrent.ToString());
+        }
+        Assert.Equal(knightHp, knight.formula.currentStatus.hp);
+        Assert.True(GameWorld.RunFrames(100, () => knight.formula.currentStatus.hp < knightHp));
+    }
+
+    [Fact]
     public void SkillCastNeedsItsManaThenSpendsItAndStartsTheCoolTime()
     {
         SetUpBattle();

@@ -6,7 +6,7 @@ using Xunit;
 public class StageBattleTests
 {
     [Fact]
-    public void StageStartedFromTheLobbySpawnsThePartyAndMonstersAndOnceWonGivesItsRewardAndGoesBackToTheLobby()
+    public void StageStartedFromTheLobbySpawnsThePartyAndMonstersAndOnceWonCheersGivesItsRewardAndGoesBackToTheLobby()
     {
         using (var world = new BootWorld("stagetest"))
         {
@@ -51,6 +51,8 @@ public class StageBattleTests
             enemy.Kill();
             BootWorld.Run(300, () => Level.instance.state == Level.eState.EndLevel);
             Assert.Equal(Level.eResult.Success, Level.instance.result);
+            // The won stage's player cheers.
+            BootWorld.Run(300, () => player.stateCurrent.ToString() == "Cheer");
 
             // The round's end and reward calls give the user the money and show the reward's cards;
             // the card drawn shows the reward.

@@ -245,12 +245,16 @@ public class Avatar : MonoBehaviour
 	//------------------------------------------------------------------------------------------
 	/// <summary>
 	/// A running state may be left unless it is a no-cancel state that has not reached its
-	/// transition point.
+	/// transition point, or a stun, which only a new stun takes over.
 	/// </summary>
 	protected bool isChangeState(string i_stringState)
 	{
 		if (null == m_stateCurrent) return true;
 		if (m_stateCurrent.isComplete || m_stateCurrent.isTransition) return true;
+		if (string.Equals(m_stateCurrent.ToString(), "stun", System.StringComparison.OrdinalIgnoreCase))
+		{
+			return string.Equals(i_stringState, "stun", System.StringComparison.OrdinalIgnoreCase);
+		}
 		return false == string.Equals(m_stateCurrent.ToString(), "nocancel", System.StringComparison.OrdinalIgnoreCase);
 	}
 

@@ -41,6 +41,8 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 	const int RaidFriends = 3;
 	// A figure's clip of an action that names no exit time.
 	const float FigureClipLength = 0.5f;
+	// The clips the units' states play once to their end (the cheer, the special idle), as long.
+	static readonly string[] StateClips = { "CHEER001", "IDLE003" };
 	// An appear entry that is a stage's reward, not a monster (UIPanel_StageInfo.SlotType.reward).
 	const int AppearReward = 2;
 
@@ -450,7 +452,7 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 	/// <summary>
 	/// A hero's figure with a clip for each animation its skills' actions play, as long as the
 	/// action runs (its exit time), whose event half way hands the figure the action's hit
-	/// ("activate"). The prefab is wired once.
+	/// ("activate"), and the clips its unit's states play to their end. The prefab is wired once.
 	/// </summary>
 	static void WireFigure(Record_Hero_Info hero)
 	{
@@ -499,6 +501,12 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 				animation.AddClip(clip, action.AnimationName);
 			}
 		}
+		foreach (string name in StateClips)
+		{
+			AnimationClip clip = new AnimationClip();
+			clip.length = FigureClipLength;
+			animation.AddClip(clip, name);
+		}
 	}
 
 	static void WireUnit(string prefabName, System.Type avatar)
@@ -516,6 +524,19 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 			// A unit told to move walks there (the net units move by their own components).
 			prefab.AddComponent<AvatarState_NetUnit_MoveToPosition>();
 			prefab.AddComponent<Seeker>();
+			// The states its avatar asks for by name: a stun, the hits' reactions, a won level's
+			// cheer, the special idle, a named animation and the deaths.
+			prefab.AddComponent<AvatarState_Unit_Stun>();
+			prefab.AddComponent<AvatarState_Unit_Damage>();
+			prefab.AddComponent<AvatarState_Unit_DamageLow>();
+			prefab.AddComponent<AvatarState_Unit_DamageHigh>();
+			prefab.AddComponent<AvatarState_Unit_Knockback>();
+			prefab.AddComponent<AvatarState_Unit_NoCancel>();
+			prefab.AddComponent<AvatarState_Unit_Cheer>();
+			prefab.AddComponent<AvatarState_Unit_SpecialIdle>();
+			prefab.AddComponent<AvatarState_Unit_Animation>();
+			prefab.AddComponent<AvatarState_Unit_Dead>();
+			prefab.AddComponent<AvatarState_Unit_DemageDead>();
 		}
 		prefab.transform.Find("Figure").GetComponent<Figure>();
 	}
