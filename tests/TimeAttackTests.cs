@@ -48,6 +48,18 @@ public class TimeAttackTests
             Tap(PanelRoot.Get<UIPanel_TimeAttack>().gameObject, "OnClick_Ranking");
             BootWorld.Run(600, () => RankingManager.instance.TimeAttackRankingInfoTotalList.Count == 2 && RankingManager.instance.MyTimeAttackRank == 2);
             Assert.Equal("Kim", RankingManager.instance.TimeAttackRankingInfoTotalList[0].user_name);
+
+            // Its tabs, tapped as the Player taps them, each show their own list: the week's
+            // rewards, then the board again.
+            UIPanel_TimeAttackRanking ranking = PanelRoot.Get<UIPanel_TimeAttackRanking>();
+            Click(ranking.transform.Find("OnRadio_RewardList").gameObject);
+            BootWorld.Run(300, () => ranking.m_Grid_RewardList.GetComponentsInChildren<UIItem_TotalRanking_Reward>().Length == 2);
+            Assert.False(ranking.m_TotalRankingList.activeSelf);
+            Assert.Equal(new[] { "1st place of the week", "2nd place of the week" }, Array.ConvertAll(ranking.m_Grid_RewardList.GetComponentsInChildren<UIItem_TotalRanking_Reward>(), r => r.label_RankDesc.text));
+            Click(ranking.transform.Find("OnRadio_TotalRanking").gameObject);
+            BootWorld.Run(300, () => ranking.m_Grid_TotalRanking.GetComponentsInChildren<UIItem_TotalRanking>().Length == 2);
+            Assert.False(ranking.m_RewardList.activeSelf);
+            Assert.Equal("Kim", ranking.m_Grid_TotalRanking.GetComponentsInChildren<UIItem_TotalRanking>()[0].Label_Nic.text);
         }
     }
 
