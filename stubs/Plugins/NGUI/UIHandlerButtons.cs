@@ -13,9 +13,9 @@ using UnityEngine;
 /// taking a bool gets a checkbox, starting unchecked, sending its state. The object is the
 /// component's field of the handler's name less its prefix (ignoring case and underscores), or of
 /// that name after its kind, or after Button for an OnBtnClick handler's button or a field named
-/// m_Button_..., where it holds one (a held button's leading m_ aside: m_Button_X is Button_X, while
-/// m_X is not X), else a child named after the handler. A button or checkbox already sending a
-/// message is left as it is.
+/// m_Button_..., where it holds one (a held button's leading m_ aside: m_Button_X is Button_X and
+/// m_Btn_X is Btn_X, while m_X is not X), else a child named after the handler. A button or
+/// checkbox already sending a message is left as it is.
 /// </summary>
 public static class UIHandlerButtons
 {
@@ -74,8 +74,8 @@ public static class UIHandlerButtons
 		{
 			foreach (FieldInfo f in t.GetFields(Flags))
 			{
-				// Only a held button's name (m_Button_...) is matched with its m_ dropped.
-				bool held = f.Name.StartsWith("m_", StringComparison.Ordinal) && Key(f.Name).StartsWith("mbutton", StringComparison.Ordinal);
+				// Only a held button's name (m_Button_..., m_Btn_...) is matched with its m_ dropped.
+				bool held = f.Name.StartsWith("m_", StringComparison.Ordinal) && (Key(f.Name).StartsWith("mbutton", StringComparison.Ordinal) || Key(f.Name).StartsWith("mbtn", StringComparison.Ordinal));
 				string name = Key(held ? f.Name.Substring(2) : f.Name);
 				if (name != key && name != kindKey && name != buttonKey && !(held && name == heldButtonKey)) continue;
 				object value = f.GetValue(c);
