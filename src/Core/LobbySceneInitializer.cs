@@ -35,6 +35,9 @@ public partial class LobbySceneInitializer : RootScript.ISceneInitializer
 		WireEventReceiver(state.GetComponent<UIEventReceiver_SelectCharState>());
 		WireBackgrounds((LobbyBGRoot)PatchSceneInitializer.ScenePrefab(SceneName, typeof(LobbyBGRoot)));
 		WireHeroNames((UIPanel_ShowWindowMain)PatchSceneInitializer.ScenePrefab(SceneName, typeof(UIPanel_ShowWindowMain)));
+		// The party shown in the lobby stands on the heroes' own units, with their states (a tap on
+		// one plays its special idle).
+		LevelSceneInitializer.WireUnits();
 		WireScreens();
 
 		PatchSceneInitializer.MakeSceneObject(SceneName, typeof(SceneState_SelectChar));
