@@ -145,7 +145,7 @@ public class AvatarState_NetUnit_Skill : AvatarState_NetUnit
 			
 			if(null != skillAction.AnimationName)
 			{
-				AvatarAction actionAnimation = m_avatar.StartAction("Animation", new AvatarAction.delegateOnComplete(OnCompleteSkillAnimation), new AvatarAction.delegateOnCancel(OnCancelSkillAnimation), new object[]{skillAction.AnimationName, GetAnimationSpeed(), skillAction.ExitTime, (float)0, true});
+				AvatarAction actionAnimation = m_avatar.StartAction("Animation", new AvatarAction.delegateOnComplete(OnCompleteSkillAnimation), new AvatarAction.delegateOnCancel(OnCancelSkillAnimation), new object[]{skillAction.AnimationName, GetAnimationSpeed(), (float)skillAction.ExitTime, (float)0, true});
 				
 				// If the animation does not start, the action is skipped rather than waited on.
 				if(null == actionAnimation)

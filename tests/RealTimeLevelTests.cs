@@ -67,11 +67,13 @@ public class RealTimeLevelTests
                 BootWorld.Run(300, () => player.formula.currentStatus.hp <= hp - 40);
 
                 // The battle goes on until a side loses: the opponent's loss is the user's win, whose
-                // round end is reported; the win screen's exit goes back to the lobby.
+                // round end is reported, the user's unit cheers in its own state; the win screen's
+                // exit goes back to the lobby.
                 Assert.False(GameWorld.RunFrames(90, () => Level.instance.state != Level.eState.InLevel));
                 opponent.Send(Code.Play.CN_Lose, w => { });
                 BootWorld.Run(3000, () => Level.instance.state == Level.eState.EndLevel);
                 Assert.Equal(Level.eResult.Success, Level.instance.result);
+                BootWorld.Run(3000, () => player.stateCurrent != null && player.stateCurrent.ToString() == "Cheer");
                 BootWorld.Run(3000, () => PanelRoot.Get<UIPanel_Level_Win>() != null);
                 Assert.True(ArenaNetManager.instance.IsPvpRoundEnd);
                 UIPanel_Level_Win win = PanelRoot.Get<UIPanel_Level_Win>();

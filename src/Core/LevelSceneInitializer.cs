@@ -508,6 +508,26 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 		{
 			return;
 		}
+		if (avatar == typeof(Avatar_NetPlayer) || avatar == typeof(Avatar_NetUnit))
+		{
+			// The arena's net units: their own skill, no-cancel, special idle and move states, a
+			// unit's for the other states their avatar asks for.
+			prefab.AddComponent<AvatarState_Unit_Idle>();
+			prefab.AddComponent<AvatarState_Unit_ComboAttack>();
+			prefab.AddComponent<AvatarState_NetUnit_Skill>();
+			prefab.AddComponent<AvatarState_NetUnit_NoCancel>();
+			prefab.AddComponent<AvatarState_NetUnit_SpecialIdle>();
+			prefab.AddComponent<AvatarState_NetUnit_MoveToPosition>();
+			prefab.AddComponent<AvatarState_Unit_Stun>();
+			prefab.AddComponent<AvatarState_Unit_Damage>();
+			prefab.AddComponent<AvatarState_Unit_DamageLow>();
+			prefab.AddComponent<AvatarState_Unit_DamageHigh>();
+			prefab.AddComponent<AvatarState_Unit_Knockback>();
+			prefab.AddComponent<AvatarState_Unit_Cheer>();
+			prefab.AddComponent<AvatarState_Unit_Animation>();
+			prefab.transform.Find("Figure").GetComponent<Figure>();
+			return;
+		}
 		prefab.AddComponent<AvatarState_Unit_Idle>();
 		prefab.AddComponent<AvatarState_Unit_Skill>();
 		prefab.AddComponent<AvatarState_Unit_ComboAttack>();
