@@ -121,6 +121,30 @@ public class RealTimeLevelTests
         }
     }
 
+    [Fact]
+    public void TwoUsersAccountLeadsTheWeakerPartyWithTheSameHeroAsTheStrongerSoTheRealTimeFightFollowsTheirLevels()
+    {
+        // A real-time fight is between the two parties' leaders: player-two's level-3 party is led
+        // by its knight, as player-one's level-30 one is, so the levels alone decide which falls first.
+        string oldUser = Environment.GetEnvironmentVariable("GAME_LOCAL_USER");
+        Environment.SetEnvironmentVariable("GAME_LOCAL_USER", FindUp("stubs/GameServer/accounts/player-two.json"));
+        try
+        {
+            using (var world = new BootWorld("twouserstest"))
+            {
+                world.Login(System.IO.File.ReadAllText(FindUp("stubs/GameServer/accounts/two-users.json"))).OnStartGame();
+                BootWorld.Run(6000, () => Application.loadedLevelName == "Character_select" && LobbyStarted());
+                HeroInfo leader = Player_Info.instance.CurrentPartyList[Player_Info.ePartySlot.eLeader];
+                Assert.Equal(1001, (int)leader.index);
+                Assert.Equal(3, (int)leader.lv);
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("GAME_LOCAL_USER", oldUser);
+        }
+    }
+
     static string FindUp(string relative)
     {
         for (var dir = new System.IO.DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
