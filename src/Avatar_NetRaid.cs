@@ -869,8 +869,7 @@ public class Avatar_NetRaid : Avatar_Unit
 
     public void SendDamage(NetInfo casterNetInfo, long heroIndex, float damage, bool critical, int formulaValue)
     {
-        // A copy's damage is sent only when this side's own unit dealt it.
-        if (IsNetLocal() && casterNetInfo.IsLocal())
+        if (IsNetLocal())
             return;
 
         if (AvatarNetInfo != null)

@@ -687,9 +687,9 @@ public class NetGameMode
             case AvatarNetType.Unit:
                 return new AvatarController_NetUnit();
 
-            // The boss fights by itself on every client; each client's own heroes take its hits.
+            // The master's boss fights by itself; the others' copies play the actions it sends.
             case AvatarNetType.AIEnemy:
-                return new AvatarController_AI();
+                return IsMaster() ? (AvatarController)new AvatarController_AI() : new AvatarController_NetUnit();
 
             case AvatarNetType.AIFriend:
                 return new AvatarController_Friend();

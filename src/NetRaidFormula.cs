@@ -53,18 +53,11 @@ public class NetRaidFormula : Formula
         }
     }
 
-    // A hero (or its servant) this client controls: this client works out and reports its hits.
-    static bool IsOwnHero(Avatar i_avatarCaster)
-    {
-        Avatar_NetRaid caster = i_avatarCaster as Avatar_NetRaid;
-        return caster != null && caster.IsNetLocal() == false && caster.GetNetInfo().GetNetType() != NetInfo.Type.AIUnit;
-    }
-
     public override bool CreateFormula_Effect( Effect_Info i_effectinfo, int i_iDeadSkillIndex, Avatar i_avatarCaster )
     {
-        // Effects are refused on local copies, except those of this side's own heroes (their hits
-        // on the boss), which this side works out and reports.
-        if(IsNetLocal() == true && IsOwnHero(i_avatarCaster) == false)
+        // Effects are refused on local copies, so all effect state lives only on formulas that are
+        // controlled remotely.
+        if(IsNetLocal() == true)
             return false;
 
         return base.CreateFormula_Effect( i_effectinfo, i_iDeadSkillIndex, i_avatarCaster );
@@ -72,17 +65,11 @@ public class NetRaidFormula : Formula
 
     public override void Update()
     {
-        // For a local copy the base update is skipped, so regeneration does not run on it; only the
-        // effects of this side's own heroes' hits, which it takes, run out, so their next hit lands.
+        // For a local copy the base update is skipped, so effect timers and regeneration do not
+        // run on it.
         if (IsNetLocal() == true)
         {
             // $$ 로컬일 경우의 업데이트는 처리하지 않는다!!
-            for (int i = m_listFormulaEffect.Count - 1; i >= 0; i--)
-            {
-                m_listFormulaEffect[i].Update();
-                if (m_listFormulaEffect[i].isComplete)
-                    DestroyFormula_Effect(m_listFormulaEffect[i]);
-            }
         }
         else
         {
@@ -127,7 +114,7 @@ public class NetRaidFormula : Formula
 
     public override void OnDamage( Avatar i_avatarCaster, float i_fDamage, bool i_Critical, int formulaValue = 0)
     {
-        if (IsNetLocal() == true && IsOwnHero(i_avatarCaster) == false)
+        if (IsNetLocal() == true)
         {
             // $$ 로컬일 경우의 업데이트는 처리하지 않는다!!
             return;

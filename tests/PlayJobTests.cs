@@ -1,8 +1,13 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
+using System.Net.Sockets;
+using System.Threading;
 using GameKernel;
+using Swift.Infra.Network.Packet;
 using UnityEngine;
 using Xunit;
+using Code = SwiftProxy.Protocol.Code;
 
 public class PlayJobTests
 {
@@ -164,6 +169,139 @@ public class PlayJobTests
                 NetPlayManager.instance.ShutDown();
             }
         }
+    }
+
+    [Fact]
+    public void RaidUnitsActThroughTheirRaidStatesTheUsersHeroSendsItsCombosTheFriendsCopyPlaysTheFriends()
+    {
+        using (var world = new BootWorld("raidstates"))
+        {
+            world.Login("{\"nick_name\":\"Local\",\"user_info\":[{\"nick_name\":\"Local\",\"user_level\":1,\"max_char_slot\":20,"
+                + "\"max_item_slot\":50,\"history_flags\":\"Ag==\"}],\"character_info_list\":[{\"char_no\":501,\"char_index\":1001,\"char_level\":3}],"
+                + "\"char_party\":[{\"char_no\":501,\"group_no\":0,\"slot_no\":0}]}").OnStartGame();
+            BootWorld.Run(6000, () => Application.loadedLevelName == "Character_select");
+            NetBossRaidGameMode mode = NetGameMode.GetGameModet<NetBossRaidGameMode>();
+            NetPlay_BossRaidGame game = mode.GetGame();
+            Run(game.WebBossRaidServerIPandPort());
+            Run(game.Coroutine_CreateRoom(1));
+            uint room = mode.GetRoomInfo().GetRoomKey();
+
+            // A friend's client enters the user's room; the master's start takes both to the battle
+            // room, which the friend enters after the user, loaded at once.
+            const long friendNo = 1000009;
+            var priest = new BossRaidPacket.UserInfo.HeroBase(0, 7, 100, 1002, 3, 0, 0, null, null, null);
+            var empty = new BossRaidPacket.UserInfo.HeroBase(1, 0L, 0, 0, 0, 0, 0, null, null, null);
+            Action<Writer> login = w => new BossRaidPacket.UserInfo(1, friendNo, "Friend", new List<NetGameUserInfo.BaseExtensionStatus>(),
+                priest, empty, empty, 0, 0).Write(w);
+            using (var match = new RaidClient(world.Server.MatchPort))
+            using (var battle = new RaidClient(world.Server.MatchPort))
+            {
+                match.Send(Code.NetRaidCode.RaidMatch_CQ_Login, login);
+                match.Send(Code.NetRaidCode.RaidMatch_CQ_RoomEnter, w => w.Write(room));
+                BootWorld.Run(300, () => mode.GetUserInfos().Count == 2);
+                Run(game.BossRaidStart());
+                battle.Send(Code.NetRaidCode.RaidBattle_CQ_Login, login);
+                BootWorld.Run(3000, () => mode.IsProgressState(NetGameMode.ELogicProgressState.Room_EnteredRoom));
+                battle.Send(Code.NetRaidCode.RaidBattle_CQ_EnterRoom, w => { w.Write(room); w.Write((ushort)1); w.Write((byte)2); });
+                battle.Send(Code.NetRaidCode.RaidBattle_CN_LoadingComplete, w => w.Write(0));
+                BootWorld.Run(3000, () => Level.instance != null && Level.instance.state == Level.eState.InLevel);
+                Assert.IsType<Level_NetworkPlay_Raid>(Level.instance);
+
+                // The user's hero fights through the raid's states: its combo is the raid's combo
+                // state, which sends each of its actions to the room, and the friend hears them.
+                Avatar player = AvatarManager.instance.avatarPlayer;
+                BootWorld.Run(3000, () => player.stateCurrent is AvatarState_NetUnit_ComboAttack_Raid);
+                BootWorld.Run(300, () => battle.Heard(Player_Info.instance.User_no, Avatar_NetRaid.NetCommand_Type.ComboAttackStart));
+
+                // The friend's hero here is its copy, which plays the combo the friend's client sends
+                // through the raid's combo state.
+                Avatar_NetRaid copy = mode.FindAvatarNet(NetInfo.Type.Player, new NetInfo.NetID(friendNo, 0, 0));
+                Assert.True(copy.IsNetLocal());
+                Assert.False(copy.stateCurrent is AvatarState_NetUnit_ComboAttack_Raid);
+                battle.Send(Code.NetRaidCode.RaidBattle_CN_HeroAction, w => { w.Write(friendNo); w.Write(0u); w.Write(0L);
+                    w.Write((byte)Avatar_NetRaid.NetCommand_Type.ComboAttackStart); w.Write(0); w.Write(0);
+                    w.Write((short)0); w.Write((short)0); w.Write((short)0); w.Write(0f); w.Write(Vector3.zero); });
+                BootWorld.Run(300, () => copy.stateCurrent is AvatarState_NetUnit_ComboAttack_Raid);
+            }
+        }
+    }
+
+    /// <summary>A friend's raid client: it sends packets, and keeps the heroes' actions the room relays to it.</summary>
+    sealed class RaidClient : IDisposable
+    {
+        readonly TcpClient client;
+        readonly List<KeyValuePair<long, byte>> actions = new List<KeyValuePair<long, byte>>();
+
+        public RaidClient(int port)
+        {
+            client = new TcpClient("127.0.0.1", port);
+            new Thread(Read) { IsBackground = true }.Start();
+        }
+
+        public void Send(uint code, Action<Writer> body)
+        {
+            var writer = new Writer(code);
+            body(writer);
+            byte[] bytes = writer.ToArray();
+            client.GetStream().Write(bytes, 0, bytes.Length);
+        }
+
+        /// <summary>Whether the room relayed an action of that kind of the user's hero.</summary>
+        public bool Heard(long userNo, Avatar_NetRaid.NetCommand_Type command)
+        {
+            lock (actions)
+                return actions.Contains(new KeyValuePair<long, byte>(userNo, (byte)command));
+        }
+
+        void Read()
+        {
+            byte[] buffer = new byte[256 * 1024];
+            int count = 0, length, n;
+            try
+            {
+                while ((n = client.GetStream().Read(buffer, count, buffer.Length - count)) > 0)
+                    for (count += n; (length = Frame.Complete(buffer, count)) > 0; count -= length)
+                    {
+                        var reader = new Reader(buffer);
+                        if (reader.Code == Code.NetRaidCode.RaidBattle_SN_HeroAction)
+                        {
+                            long user, character;
+                            uint servant;
+                            byte command;
+                            reader.Read(out user);
+                            reader.Read(out servant);
+                            reader.Read(out character);
+                            reader.Read(out command);
+                            lock (actions)
+                                actions.Add(new KeyValuePair<long, byte>(user, command));
+                        }
+                        Buffer.BlockCopy(buffer, length, buffer, 0, count - length);
+                    }
+            }
+            catch (Exception)
+            {
+                // The connection closed at the test's end.
+            }
+        }
+
+        public void Dispose()
+        {
+            client.Close();
+        }
+    }
+
+    // Runs a coroutine of the game on the root object until it ends.
+    static void Run(IEnumerator routine)
+    {
+        bool done = false;
+        RootScript.StartRootCoroutine(Wrap(routine, () => done = true));
+        BootWorld.Run(3000, () => done);
+    }
+
+    static IEnumerator Wrap(IEnumerator routine, Action done)
+    {
+        yield return RootScript.StartRootCoroutine(routine);
+        done();
     }
 
     // The lobby's LateUpdate pumps the raid connection each frame.

@@ -508,6 +508,21 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 		{
 			return;
 		}
+		if (avatar == typeof(Avatar_NetRaid))
+		{
+			// The raid's units act through their own states, which send this client's units'
+			// actions to the room and play the other clients' units' as their copies.
+			foreach (System.Type state in new System.Type[] { typeof(AvatarState_NetUnit_Idle_Raid), typeof(AvatarState_NetUnit_ComboAttack_Raid),
+				typeof(AvatarState_NetUnit_Skill_Raid), typeof(AvatarState_NetUnit_MoveToPosition_Raid), typeof(AvatarState_NetUnit_Damage_Raid),
+				typeof(AvatarState_NetUnit_DamageLow_Raid), typeof(AvatarState_NetUnit_DamageHigh_Raid), typeof(AvatarState_NetUnit_DamageDead_Raid),
+				typeof(AvatarState_NetUnit_Knockback_Raid), typeof(AvatarState_NetUnit_Stun_Raid), typeof(AvatarState_NetUnit_NoCancel_Raid),
+				typeof(AvatarState_NetUnit_SpecialIdle_Raid), typeof(AvatarState_NetUnit_Cheer_Raid), typeof(AvatarState_NetUnit_Animation_Raid) })
+			{
+				prefab.AddComponent(state);
+			}
+			prefab.transform.Find("Figure").GetComponent<Figure>();
+			return;
+		}
 		prefab.AddComponent<AvatarState_Unit_Idle>();
 		prefab.AddComponent<AvatarState_Unit_Skill>();
 		prefab.AddComponent<AvatarState_Unit_ComboAttack>();

@@ -245,12 +245,15 @@ namespace GameServer
                     reader.Read(out damage);
                     reader.Read(out critical);
                     reader.Read(out formula);
-                    if (room.Ended || monster != BossNo)
+                    // The hit goes to its caster's credit: the master's client reports the other
+                    // users' heroes' hits too, which their copies there deal to its boss.
+                    Fighter striker = room.Users.FirstOrDefault(u => u.UserNo == caster);
+                    if (room.Ended || monster != BossNo || striker == null)
                         return true;
                     damage = Math.Min(damage, room.BossLeft);
                     room.BossLeft -= damage;
-                    from.Damage += damage;
-                    Writer hit = WithUser(Code.NetRaidCode.RaidBattle_SN_HeroHitToMonster, from.UserNo);
+                    striker.Damage += damage;
+                    Writer hit = WithUser(Code.NetRaidCode.RaidBattle_SN_HeroHitToMonster, caster);
                     hit.Write(servant);
                     hit.Write(monster);
                     hit.Write(damage);
