@@ -430,8 +430,8 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 	}
 
 	/// <summary>
-	/// The units the level's bundles hold, each its avatar with its idle, skill and move states (a
-	/// local unit's move walking by its seeker) and its figure's place (a child the hero's figure
+	/// The units the level's bundles hold, each its avatar with the states it asks for by name (the
+	/// raid's its own _Raid ones; a local unit's move walking by its seeker) and its figure's place (a child the hero's figure
 	/// replaces): the player's, the arena's, the real-time play's (the user's, the other side's and
 	/// the raid's) and each hero's own unit of the hero table. The prefabs are wired once.
 	/// </summary>
@@ -514,6 +514,21 @@ public class LevelSceneInitializer : RootScript.ISceneInitializer
 		GameObject prefab = (GameObject)Resources.Load(prefabName, typeof(GameObject));
 		if (prefab.GetComponent(avatar).GetComponents<AvatarState>().Length > 0)
 		{
+			return;
+		}
+		if (avatar == typeof(Avatar_NetRaid))
+		{
+			// The raid's units act through their own states, which send this client's units'
+			// actions to the room and play the other clients' units' as their copies.
+			foreach (System.Type state in new System.Type[] { typeof(AvatarState_NetUnit_Idle_Raid), typeof(AvatarState_NetUnit_ComboAttack_Raid),
+				typeof(AvatarState_NetUnit_Skill_Raid), typeof(AvatarState_NetUnit_MoveToPosition_Raid), typeof(AvatarState_NetUnit_Damage_Raid),
+				typeof(AvatarState_NetUnit_DamageLow_Raid), typeof(AvatarState_NetUnit_DamageHigh_Raid), typeof(AvatarState_NetUnit_DamageDead_Raid),
+				typeof(AvatarState_NetUnit_Knockback_Raid), typeof(AvatarState_NetUnit_Stun_Raid), typeof(AvatarState_NetUnit_NoCancel_Raid),
+				typeof(AvatarState_NetUnit_SpecialIdle_Raid), typeof(AvatarState_NetUnit_Cheer_Raid), typeof(AvatarState_NetUnit_Animation_Raid) })
+			{
+				prefab.AddComponent(state);
+			}
+			prefab.transform.Find("Figure").GetComponent<Figure>();
 			return;
 		}
 		if (avatar == typeof(Avatar_NetPlayer) || avatar == typeof(Avatar_NetUnit))
