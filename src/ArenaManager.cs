@@ -725,6 +725,7 @@ public class ArenaManager
         {
             yield return RootScript.HandleLogicErrorWebService(output);
             yield return output.o_result;
+            yield break;
         }
 
         monster_enemyUserInfo = output;
@@ -776,6 +777,7 @@ public class ArenaManager
         {
             yield return RootScript.HandleLogicErrorWebService(output);
             yield return output.o_result;
+            yield break;
         }
 
         Player_Info.instance.Monster_last_keep_win = 0;
