@@ -90,9 +90,9 @@ internal class AvatarAction_NetThrustToPosition : AvatarAction_ThrustToPosition
             receivedProcess = true;
         }
         else {
-			// Computed before the zero-length check below. It reads AstarPath.active, which is
-			// only null-checked after this line.
-			predictedPosition = Thrust(m_fMoveLength);
+			// Computed before the zero-length check below. It reads AstarPath.active, so it is
+			// skipped when there is no active path.
+			predictedPosition = (null == AstarPath.active) ? startedPosition : Thrust(m_fMoveLength);
 			receivedProcess = false;
 		}
 
