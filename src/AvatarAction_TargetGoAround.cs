@@ -207,6 +207,7 @@ internal class AvatarAction_TargetGoAround : AvatarAction
                 return true;
             }
         }
+        prevTarget = null;
         return false;
     }
 
@@ -282,6 +283,7 @@ internal class AvatarAction_TargetGoAround : AvatarAction
             end = pathList[i];
             if (IsStraightPath(end, start))
             {
+                resultPath.Push(end);
                 break;
             }
             resultPath.Push(end);
@@ -307,9 +309,8 @@ internal class AvatarAction_TargetGoAround : AvatarAction
             if (null == searchNode)
                 return false;
 
-            // Here, a walkable node not tagged 1 breaks the line. This is opposite to how the
-            // Thrust walk treats nodes.
-            if (searchNode.Walkable && searchNode.Tag != 1u)
+            // An unwalkable node breaks the line unless it is tagged 1, as in the Thrust walk.
+            if (!searchNode.Walkable && searchNode.Tag != 1u)
             {
                 return false;
             }
