@@ -200,6 +200,7 @@ internal class AvatarState_NetUnit_MoveToPosition : AvatarState_NetUnit
 			vCheckPos = i_listPath[i];
 			if(IsStraightPath(vCheckPos, vFirstPos))
 			{
+				resultPath.Push(vCheckPos);
 				break;
 			}
 			
