@@ -327,8 +327,8 @@ public class Avatar_Remote : Avatar
 				{
 					GameObject activateFx = MonoBehaviour.Instantiate( prefabActivateFx ) as GameObject;
 
-					// Reads the caster's figure with no null check, unlike InitializeAvatar.
-					GameObject refGameObject = m_avatarCaster.figure.GetAttackSocket(( int )remoteInfo.AttackSocketIndex  );
+					// Falls back to this remote's transform when the caster has no figure, as in InitializeAvatar.
+					GameObject refGameObject = (null != m_avatarCaster && null != m_avatarCaster.figure) ? m_avatarCaster.figure.GetAttackSocket(( int )remoteInfo.AttackSocketIndex  ) : null;
 					if(null == refGameObject)
 					{
 						activateFx.transform.parent = transform;
