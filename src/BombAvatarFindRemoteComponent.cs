@@ -55,6 +55,7 @@ public class BombAvatarFindRemoteComponent : MonoBehaviour
                 // Lets the remote destroy this unit when it finishes.
                 remoteSpawn.GetComponent<Avatar_Remote>().bombAvatar = avatar;
                 Destroy(this);
+                break;
             }
         }
     }
