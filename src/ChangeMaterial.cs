@@ -45,7 +45,7 @@ public class ChangeMaterial : MonoBehaviour {
 		for(int i = 0; i < rendererChildArray.Length; ++i)
 		{
 			Renderer rendererChild = rendererChildArray[i];
-			if(null == rendererChild.material)
+			if(null == rendererChild || null == rendererChild.material)
 				continue;
 			
 			// Shaders are matched by name. Null entries in the list are ignored.
