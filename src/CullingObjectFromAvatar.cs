@@ -150,11 +150,15 @@ public class CullingObjectFromAvatar : MonoBehaviour
 			{
 				// Objects without a renderer can't fade, so they are never tracked.
 				if (pair.Value.renderer == null) continue;
-				CullingObject cullingObject = new CullingObject();
-				cullingObject.obj = pair.Value;
-				// Saves the shader name at the moment the object is first hidden, then switches to
-				// the transparent shader so alpha takes effect.
-				cullingObject.shaderName = cullingObject.obj.renderer.material.shader.name;
+				CullingObject cullingObject;
+				if (m_dictionaryShowObject.TryGetValue(pair.Value, out cullingObject) == false)
+				{
+					cullingObject = new CullingObject();
+					cullingObject.obj = pair.Value;
+					// Saves the shader name at the moment the object is first hidden, then switches to
+					// the transparent shader so alpha takes effect.
+					cullingObject.shaderName = cullingObject.obj.renderer.material.shader.name;
+				}
 				pair.Value.renderer.material.shader = Shader.Find("Norvaria/Mobile/Diffuse-Transparent");
 				m_dictionaryHideObject.Add(cullingObject.obj, cullingObject);
 			}
