@@ -68,7 +68,11 @@ public class DisableSystemUI : MonoBehaviour {
 		{
 			// Sticky immersive, fullscreen and hidden navigation, with a stable layout so the
 			// content does not jump when the bars show briefly.
-			viewInstance.Call("setSystemUiVisibility",SYSTEM_UI_FLAG_LAYOUT_STABLE|SYSTEM_UI_FLAG_LAYOUT_HIDE_NAVIGATION|SYSTEM_UI_FLAG_LAYOUT_FULLSCREEN|SYSTEM_UI_FLAG_HIDE_NAVIGATION|SYSTEM_UI_FLAG_FULLSCREEN|SYSTEM_UI_FLAG_IMMERSIVE_STICKY);
+			AndroidJavaObject view = viewInstance;
+			activityInstance.Call("runOnUiThread", new AndroidJavaRunnable(() =>
+			{
+				view.Call("setSystemUiVisibility",SYSTEM_UI_FLAG_LAYOUT_STABLE|SYSTEM_UI_FLAG_LAYOUT_HIDE_NAVIGATION|SYSTEM_UI_FLAG_LAYOUT_FULLSCREEN|SYSTEM_UI_FLAG_HIDE_NAVIGATION|SYSTEM_UI_FLAG_FULLSCREEN|SYSTEM_UI_FLAG_IMMERSIVE_STICKY);
+			}));
 		}
 	}
 

@@ -19,6 +19,8 @@ namespace UnityEngine
         public override string ToString() { return m_className; }
     }
 
+    public delegate void AndroidJavaRunnable();
+
     public sealed class AndroidJNIHelper
     {
         public static bool debug { get; set; }
