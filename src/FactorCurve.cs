@@ -78,8 +78,8 @@ public class SineCurveFactor : CurveFactor
 {
 	public override float GetValue(float factor)
 	{
-		// This applies the same 0.33 power as PowerOneThirdFactor, not a sine.
-		return Mathf.Pow(factor, 0.33f);
+		// Quarter sine wave, so 0 maps to 0 and 1 maps to 1.
+		return Mathf.Sin(factor * Mathf.PI * 0.5f);
 	}
 }
 
