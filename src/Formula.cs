@@ -1387,7 +1387,7 @@ public class Formula
                 break;
 
             case Effect_Info.eType.silence:
-                if(i_effectinfo.FailPercentage > Utils.Epsilon && Random.Range(0.1f, 100f) >= i_effectinfo.FailPercentage)
+                if(i_effectinfo.FailPercentage > Utils.Epsilon && Random.Range(0.1f, 100f) < i_effectinfo.FailPercentage)
                 {
                     return false;
                 }
@@ -1408,7 +1408,7 @@ public class Formula
                 break;
 
             case Effect_Info.eType.metamorphosis:
-                if (i_effectinfo.FailPercentage > Utils.Epsilon && Random.Range(0.1f, 100f) >= i_effectinfo.FailPercentage)
+                if (i_effectinfo.FailPercentage > Utils.Epsilon && Random.Range(0.1f, 100f) < i_effectinfo.FailPercentage)
                 {
                     return false;
                 }
