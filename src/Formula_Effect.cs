@@ -22,6 +22,7 @@ public class Formula_Effect
     protected bool m_isCritical = false;
     protected bool m_isBossDamageAdd = false;
     protected bool m_isMpRecovery = false;
+    protected bool m_isBossDamageValueAdded = false;
 
     protected Formula m_formulaSrc = null;
     protected Formula m_formulaDest = null;
@@ -458,13 +459,6 @@ public class Formula_Effect
 
                 if (AvatarManager.instance.IsPlayer(formulaTarget.avatar))
                 {
-                    EndLevel_Info.GetAdditionalHeroOptionValue(formulaTarget.currentStatus.playHeroInfo.char_no).criticalCalcCount.Value += 1;
-
-                    if (m_isCritical)
-                    {
-                        EndLevel_Info.GetAdditionalHeroOptionValue(formulaTarget.currentStatus.playHeroInfo.char_no).criticalCount.Value += 1;
-                    }
-
                     EndLevel_Info.AdditionalHeroOptionValue heroOption = EndLevel_Info.GetAdditionalHeroOptionValue(formulaTarget.currentStatus.playHeroInfo.char_no);
                     heroOption.accDamage = heroOption.accDamage + (int)i_fValue;
                 }
@@ -668,19 +662,22 @@ public class Formula_Effect
                 formulaTarget.formulaValue.comboAttackBlockRate += i_fValue;
                 break;
             case Formula.eValue.bossdamage_add:
-                // As a buff, the rate and the flat SrcValueInt move together. A negative value
-                // (the reversal applied by Deactivate) subtracts the same flat amount it added.
+                // As a buff, the rate and the flat SrcValueInt move together. A negative value, or
+                // a zero one once the flat amount is added (the reversal applied by Deactivate),
+                // subtracts the same flat amount it added.
                 if (effectInfo.IsBuff)
                 {
-                    if (i_fValue > 0f)
+                    if (i_fValue > 0f || (i_fValue == 0f && !m_isBossDamageValueAdded))
                     {
                         formulaTarget.formulaValue.bossDamageAddRate += i_fValue;
                         formulaTarget.formulaValue.bossDamageValue += (int)effectInfo.SrcValueInt;
+                        m_isBossDamageValueAdded = true;
                     }
                     else
                     {
                         formulaTarget.formulaValue.bossDamageAddRate += i_fValue;
                         formulaTarget.formulaValue.bossDamageValue -= (int)effectInfo.SrcValueInt;
+                        m_isBossDamageValueAdded = false;
                     }
                 }
                 else
