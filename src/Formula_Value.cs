@@ -322,7 +322,7 @@ public class Formula_Value
     public float allTypeSkillBlockAdd
     {
         get { return m_fAllTypeSkillBlockAdd; }
-        set { m_fAllTypeSkillBlockAdd = value; formula.currentStatus.Calculate_ResistRate(); }
+        set { m_fAllTypeSkillBlockAdd = value; formula.currentStatus.Calculate_TypeSkillBlock(); }
     }
 
 	/// <summary>
