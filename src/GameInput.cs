@@ -68,8 +68,8 @@ public class GameInput
     /// </summary>
     public static Vector2 GetTouchCenter()
     {
-        // With one or zero touches this falls back to GetCursorPosition, which needs one touch.
-        if (GetTouchCount() <= 1)
+        // With one touch this falls back to GetCursorPosition, which needs one touch.
+        if (GetTouchCount() == 1)
         {
             return GetCursorPosition();
         }
