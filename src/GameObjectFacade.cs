@@ -69,7 +69,7 @@ public class LevelObjectSelector_Sector : LevelObjectSelector_Sphere
 		float a = tempBetweenDis * sinTheta;
 		float b = tempBetweenDis * tempDotResult * tanTheta;
 
-		if((a - y) < b)
+		if((angle < 90) && ((a - y) < b))
 		{
 			return tempFather;
 		}
@@ -306,7 +306,7 @@ public class AvatarSelector_Sector : AvatarSelector_Sphere
 		float a = tempBetweenDis * sinTheta;
 		float b = tempBetweenDis * tempDotResult * tanTheta;
 
-		if((a - y) < b)
+		if((angle < 90) && ((a - y) < b))
 		{
 			return tempAvatar;
 		}
@@ -535,7 +535,7 @@ public class AvatarSelector_Sector_ForNetPlay : AvatarSelector_Sphere_ForNetPlay
         float a = tempBetweenDis * sinTheta;
         float b = tempBetweenDis * tempDotResult * tanTheta;
 
-        if ((a - y) < b)
+        if ((angle < 90) && ((a - y) < b))
         {
             return tempAvatar;
         }
