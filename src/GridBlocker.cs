@@ -62,6 +62,7 @@ public class GridBlocker : MonoBehaviour
         // OnEnable runs before Start on the first enable, so the first enable is skipped here;
         // Start sets isUpdate itself.
         isUpdate = true;
+        oldPostion = new Vector3(float.MinValue, float.MinValue, float.MinValue);
     }
 
 	void OnDestroy()
