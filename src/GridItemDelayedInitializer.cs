@@ -101,8 +101,8 @@ public class GridItemDelayedInitializer : MonoBehaviour
 		}
 
 		var o = NGUITools.AddChild(gameObject, prefab);
-		// Copies this holder's local position onto a child of the same holder.
-		o.transform.localPosition = transform.localPosition;
+		// Places the child at this holder's origin.
+		o.transform.localPosition = Vector3.zero;
 		initialized = true;
 
 		enabled = false;
