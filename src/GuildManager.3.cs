@@ -207,6 +207,7 @@ public partial class GuildManager : MonoBehaviour
 		m_MyGuildInfo.attend_date = output.o_attend_date;
 		m_MyGuildInfo.attend_cnt = (int)output.o_attend_cnt;
 		m_MyGuildInfo.delegate_Master = m_guildBaseInfo.delegate_Master;
+		m_MyGuildInfo.guildBattleAllow = output.o_block_clan_war == 0;
 		if(0 < output.o_block_all_application)
 		{
 			m_MyGuildInfo.block_Join = true;
