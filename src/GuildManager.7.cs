@@ -79,7 +79,7 @@ public partial class GuildManager
             // This result code means the siege phase no longer allows entry. Instead of the
             // generic error handler, the siege timer is updated from the reply and a confirm
             // dialog closes the siege info panel.
-            if (num2 != 102400005)
+            if (num2 != 109250005)
             {
                 yield return (object)RootScript.HandleLogicErrorWebService<o_castle_dungeon_start>(output);
             }
