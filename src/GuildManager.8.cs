@@ -774,7 +774,7 @@ public partial class GuildManager
             // The guild score is taken from the reply because renaming spends the score passed in
             // as guildPoint.
             m_MyGuildInfo.guild_Point = output.o_cur_clan_score;
-            m_MyGuildInfo.guild_name = output.o_old_clan_name;
+            m_MyGuildInfo.guild_name = guildName;
 
             // 이름 변경 창 닫기
             if (PanelRoot.Contains<UIPanel_ChangeName>())
