@@ -90,8 +90,9 @@ public partial class GuildManager
             }
         }
 
-        // History rows are appended, not cleared first, so calling this twice keeps both sets;
+        // History rows are cleared first, then rebuilt from the server list;
         // null entries are skipped, and a null list throws here.
+        m_GuildSiegeBattleInfo.list_SiegeHistory.Clear();
         for (int i = 0; i < output.o_castle_hist_list.Length; ++i)
         {
             if (output.o_castle_hist_list[i] == null)
