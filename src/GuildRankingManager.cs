@@ -216,12 +216,7 @@ public class GuildRankingManager {
 				m_CastleRankingInfo[i_iCastleNo].RankingList.Clear();
 				yield return RootScript.StartRootCoroutine( Coroutine_GetTopSiegeRank( m_CastleRankingInfo[i_iCastleNo].RankingList , eRanking.eSiegeBattle_Castle, i_iCastleNo, 10 ) );
 				
-				// Waits for the fetch to succeed. A failed fetch never sets the flag, so this loop
-				// never ends and IsCastleRankingRead stays false.
-				while(false == getGuildRank_OK )
-				{
-					yield return new WaitForEndOfFrame();
-				}
+				// A failed fetch leaves the list empty until the entry times out again.
 			}
 		}
 		else
@@ -231,9 +226,10 @@ public class GuildRankingManager {
 			
 			RankingInfo.RankingList.Clear();
 			yield return RootScript.StartRootCoroutine( Coroutine_GetTopSiegeRank( RankingInfo.RankingList , eRanking.eSiegeBattle_Castle, i_iCastleNo, 10 ) );
-			while(false == getGuildRank_OK )
+			if(false == getGuildRank_OK )
 			{
-				yield return new WaitForEndOfFrame();
+				m_IsCastleRankingRead = true;
+				yield break;
 			}
 			
 			// Dictionary.Add throws if another call added this castle while this one was waiting,
@@ -245,8 +241,8 @@ public class GuildRankingManager {
 	}
 	
 	/// <summary>
-	/// Fetches own-guild season rank first and then the top 50. Each wait needs the shared flag, so
-	/// a failure in either step stalls this coroutine indefinitely.
+	/// Fetches own-guild season rank first and then the top 50. A failure in either step still lets
+	/// this coroutine finish and mark the season ranking read.
 	/// </summary>
 	public IEnumerator Coroutine_RefreshSiegeRanking_Season() 
     {   
@@ -255,16 +251,8 @@ public class GuildRankingManager {
 		
 		//ГЛ БцЕхРЧ ДЉРћ МКРћ АЁСЎПРБт;
 		yield return RootScript.StartRootCoroutine( Coroutine_GetMyGuildSiegeRank(eRanking.eSiegeBattle_Season) );
-		while(false == getGuildRank_OK )
-		{
-			yield return new WaitForEndOfFrame();
-		}
 		
 		yield return RootScript.StartRootCoroutine( Coroutine_GetTopSiegeRank(m_SiegeSeasonRankingList , eRanking.eSiegeBattle_Season, 0, 50) );
-		while(false == getGuildRank_OK )
-		{
-			yield return new WaitForEndOfFrame();
-		}
 		m_IsSeasonRankingRead = true;
     }   
 	
