@@ -31,7 +31,9 @@ public class GuildSiegeBattleManager : MonoBehaviour
 		{
 			if(_instance == null)
 			{
-				new GuildSiegeBattleManager();
+				_instance = FindObjectOfType<GuildSiegeBattleManager>();
+				if(_instance == null)
+					_instance = new GameObject("GuildSiegeBattleManager").AddComponent<GuildSiegeBattleManager>();
 			}
 			return _instance;
 		}
