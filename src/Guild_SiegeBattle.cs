@@ -757,8 +757,8 @@ public class UIPanel_SiegeBattle_Ranking_Castle : MonoBehaviour
 		yield return StartCoroutine( Coroutine_DeleteAllGuildRankingList() );
 		yield return StartCoroutine( Coroutine_AddGuildRankingList() );
 
-		// The empty label is shown when the list has no entries. A null list would throw here.
-		if( 0 == m_RankingList.Count )
+		// The empty label is shown when the list is null or has no entries.
+		if( null == m_RankingList || 0 == m_RankingList.Count )
 			m_Label_ListEmpty.SetActive( true );
 		else
 			m_Label_ListEmpty.SetActive( false );
@@ -795,9 +795,8 @@ public class UIPanel_SiegeBattle_Ranking_Castle : MonoBehaviour
 	
 	IEnumerator Coroutine_AddGuildRankingList()
 	{		
-		// The old list is cleared and then replaced with whatever the manager returns for this
-		// castle. If that result is null, the method exits before the grid is built.
-		m_RankingList.Clear();
+		// The list is replaced with whatever the manager returns for this castle. If that result
+		// is null, the method exits before the grid is built.
 		m_RankingList = GuildRankingManager.instance.GetCurCastleRankingList( m_iCastleNo );
 
 		if(m_RankingList == null)
