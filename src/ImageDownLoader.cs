@@ -66,6 +66,8 @@ public class ImageDownLoader : MonoBehaviour
 	    // On a cache hit the texture is applied right away and no download starts.
 	    if(tt != null)
 	    {
+	        StopAllCoroutines();
+	        completeWww = null;
 	        m_Material.mainTexture = tt;
 	        
     	    texture.material = m_Material;
@@ -171,9 +173,10 @@ public class ImageDownLoader : MonoBehaviour
 		
 		// Cached before it is applied, so later requests for the same URL skip the download. bDone
 		// makes this run once per download.
-		ThumNailManager.instance.InsertThumbNailList(Texture_URL, completeWww.texture);
+		Texture2D downloaded = completeWww.texture;
+		ThumNailManager.instance.InsertThumbNailList(Texture_URL, downloaded);
 		
-		m_Material.mainTexture = completeWww.texture;
+		m_Material.mainTexture = downloaded;
 		texture.material = m_Material;
 		
 		texture.color = Color.white;
