@@ -4,10 +4,14 @@ using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
-/// Avatar version of the random comparer, with a new draw on every call.
+/// Avatar version of the random comparer: each avatar gets one random key the first time it is
+/// compared in a frame.
 /// </summary>
 public class AvatarComparer_Random : IComparer<Avatar>
 {
+    private readonly Dictionary<Avatar, float> randomKeys = new Dictionary<Avatar, float>();
+    private int randomKeysFrame = -1;
+
     public AvatarComparer_Random()
     {
     }
@@ -15,14 +19,25 @@ public class AvatarComparer_Random : IComparer<Avatar>
     // IComparable
     public virtual int Compare(Avatar avatarA, Avatar avatarB)
     {
-        // 50 means equal, higher gives 1 and lower gives -1.
-        int randomSeed = UnityEngine.Random.Range(0, 101);
-        if (randomSeed == 50)
-            return 0;
+        // Each avatar keeps the key it drew first in this frame, so the comparisons of one sort
+        // stay consistent and the next frame's sort draws a new order.
+        return GetRandomKey(avatarA).CompareTo(GetRandomKey(avatarB));
+    }
 
-        if (randomSeed > 50)
-            return 1;
+    private float GetRandomKey(Avatar avatar)
+    {
+        if (randomKeysFrame != UnityEngine.Time.frameCount)
+        {
+            randomKeys.Clear();
+            randomKeysFrame = UnityEngine.Time.frameCount;
+        }
 
-        return -1;
+        float key;
+        if (!randomKeys.TryGetValue(avatar, out key))
+        {
+            key = UnityEngine.Random.value;
+            randomKeys[avatar] = key;
+        }
+        return key;
     }
 }

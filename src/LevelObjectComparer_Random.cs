@@ -4,11 +4,14 @@ using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
-/// Ignores both objects and draws a new result on every call, which makes a sort with it act as a
-/// shuffle.
+/// Ignores the contents of both objects and gives each object one random key the first time it is
+/// compared in a frame, which makes a sort with it act as a shuffle.
 /// </summary>
 public class LevelObjectComparer_Random : IComparer<LevelObject>
 {
+    private readonly Dictionary<LevelObject, float> randomKeys = new Dictionary<LevelObject, float>();
+    private int randomKeysFrame = -1;
+
     public LevelObjectComparer_Random()
     {
     }
@@ -16,14 +19,25 @@ public class LevelObjectComparer_Random : IComparer<LevelObject>
     // IComparable
     public virtual int Compare(LevelObject levelObjectA, LevelObject levelObjectB)
     {
-        // There are 101 outcomes: 50 means equal, 51-100 give 1 and 0-49 give -1.
-        int randomSeed = UnityEngine.Random.Range(0, 101);
-        if (randomSeed == 50)
-            return 0;
+        // Each object keeps the key it drew first in this frame, so the comparisons of one sort
+        // stay consistent and the next frame's sort draws a new order.
+        return GetRandomKey(levelObjectA).CompareTo(GetRandomKey(levelObjectB));
+    }
 
-        if (randomSeed > 50)
-            return 1;
+    private float GetRandomKey(LevelObject levelObject)
+    {
+        if (randomKeysFrame != UnityEngine.Time.frameCount)
+        {
+            randomKeys.Clear();
+            randomKeysFrame = UnityEngine.Time.frameCount;
+        }
 
-        return -1;
+        float key;
+        if (!randomKeys.TryGetValue(levelObject, out key))
+        {
+            key = UnityEngine.Random.value;
+            randomKeys[levelObject] = key;
+        }
+        return key;
     }
 }
