@@ -592,9 +592,8 @@ public class Level_AttributeDungeon : Level
                     }
                 }
             }
-            // pHero is dereferenced here outside the null check above, so every char_no sent for
-            // exp must resolve through FindHero at this point.
-            if ((int)pHero.transcend_Step == 0)
+            // Heroes that FindHero cannot resolve get no level quest update.
+            if (null != pHero && (int)pHero.transcend_Step == 0)
             {
                 // The level quests get the new level and a count of 1, and only for heroes that
                 // have not transcended, chosen by Class 1 to 7; other classes update nothing.
@@ -673,8 +672,9 @@ public class Level_AttributeDungeon : Level
 
         if (output.o_result != 0)
         {
-            // After an error the reply fields below are still applied.
+            // After an error the reply fields below are not applied.
             yield return RootScript.HandleLogicErrorWebService(output);
+            yield break;
         }
 
         if (output.o_is_changed_score == 1 && null != GuildManager.instance.MyGuildInfo)
@@ -787,6 +787,7 @@ public class Level_AttributeDungeon : Level
         if (output.o_result != 0)
         {
             yield return RootScript.HandleLogicErrorWebService(output);
+            yield break;
         }
 
         if (output.o_is_changed_score == 1 && null != GuildManager.instance.MyGuildInfo)
@@ -996,20 +997,22 @@ public class Level_AttributeDungeon : Level
                 desc.char_level = 1;
                 HeroInfo newHero = Player_Info.instance.CreateHeroInfo(desc);
 
-                // When CreateHeroInfo returns null the confirm panel is shown, but execution still
-                // falls through to the member assignments on newHero below.
+                // When CreateHeroInfo returns null the confirm panel is shown and the member
+                // assignments on newHero below are skipped.
                 if (newHero == null)
                 {
                     PanelRoot.Show<UIPanel_Message_Confirm>().ShowLocaleString("Error.client.HeroReward", (UIPanel_Message_Confirm.on_Callback)null);
                 }
-
-                newHero.new_hero = true;
-                newHero.event_skill = (SecureInt)Player_Info.instance.Buff_UI_Mgr.GetEventHeroBuffSKill((int)newHero.index);
-                newHero.ExtensionStatus = Player_Info.instance.UserLvExtensionInfo.CurrentStatus;
-                newHero.CharacterStatusUp = Player_Info.instance.Buff_UI_Mgr.FindShopBuffInfoValue(BuffInfo.FunctionType.CharacterStatusUp);
-                int[] heroIndex = new int[1];
-                heroIndex[0] = desc.char_index;
-                yield return StartCoroutine(Player_Info.instance.Coroutine_UpdateIllust(heroIndex));
+                else
+                {
+                    newHero.new_hero = true;
+                    newHero.event_skill = (SecureInt)Player_Info.instance.Buff_UI_Mgr.GetEventHeroBuffSKill((int)newHero.index);
+                    newHero.ExtensionStatus = Player_Info.instance.UserLvExtensionInfo.CurrentStatus;
+                    newHero.CharacterStatusUp = Player_Info.instance.Buff_UI_Mgr.FindShopBuffInfoValue(BuffInfo.FunctionType.CharacterStatusUp);
+                    int[] heroIndex = new int[1];
+                    heroIndex[0] = desc.char_index;
+                    yield return StartCoroutine(Player_Info.instance.Coroutine_UpdateIllust(heroIndex));
+                }
             }
         }
 
