@@ -382,6 +382,8 @@ public class Level_EventMission : Level
                         yield return StartCoroutine(Coroutine_RoundEndFail());
                         yield return StartCoroutine(Coroutine_GAME_EVENT_DUNGEON_ROUNT_REWARD());
 
+                        yield return StartCoroutine(Coroutine_RoundFailQuest());
+
                     if (LevelOut == true)
                     {
                         StartCoroutine(Coroutine_ShowNoticeMessage());
@@ -881,10 +883,12 @@ public class Level_EventMission : Level
 
                         HeroInfo newHero = Player_Info.instance.CreateHeroInfo(desc);
 
-                        // The error message is shown, but the next line still uses newHero.
+                        // The error message is shown and the stage is left, leaving LevelOut false.
                         if (newHero == null)
                         {
                             PanelRoot.Show<UIPanel_Message_Confirm>().ShowLocaleString("Error.client.HeroReward");
+                            yield return StartCoroutine(Coroutine_exitNow());
+                            yield break;
                         }
                         newHero.new_hero = true;
 
@@ -955,7 +959,8 @@ public class Level_EventMission : Level
                     if (newEquipItem == null)
                     {
                         // Stops here, skipping Reward_Info and leaving LevelOut false, so the
-                        // caller shows no reward panel.
+                        // caller shows no reward panel; the stage is left here instead.
+                        yield return StartCoroutine(Coroutine_exitNow());
                         yield break;
                     }
                     newEquipItem.isNew = true;
