@@ -476,8 +476,7 @@ public class Level_GiantBoss : Level
                 before_score = guildUser.score;
             }
 
-            // On success the real elapsed time is sent; on failure the full playtime is sent
-            // instead.
+            // The real elapsed play time is sent, on success and on failure alike.
             yield return ( StartCoroutine(GuildManager.instance.Coroutine_CLAN_BOSS_END(
                 beforeGiantBossHP.Value, giantBossAvatar.formula.currentStatus.hp, (int) realPlayingTime)) );
 
@@ -554,9 +553,9 @@ public class Level_GiantBoss : Level
                 before_score = guildUser.score;
             }
 
-            // On failure the remaining playtime is sent, which is 0 when the timer ran out.
+            // As on success, the real elapsed play time is sent.
             yield return ( StartCoroutine( GuildManager.instance.Coroutine_CLAN_BOSS_END(
-                beforeGiantBossHP.Value, giantBossAvatar.formula.currentStatus.hp, (int) playtime ) ) );
+                beforeGiantBossHP.Value, giantBossAvatar.formula.currentStatus.hp, (int) realPlayingTime ) ) );
 
             yield return ( StartCoroutine( Player_Info.instance.Coroutine_HeroOptionValue(
                 StartLevel_Info.gameNo, "U",
