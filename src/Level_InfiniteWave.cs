@@ -670,11 +670,13 @@ public class Level_InfiniteWave : Level
 				if(newHero == null){
 					PanelRoot.Show<UIPanel_Message_Confirm>().ShowLocaleString("Error.client.HeroReward",null);
 				}
-				
-				newHero.new_hero = true;
-				newHero.event_skill = Player_Info.instance.Buff_UI_Mgr.GetEventHeroBuffSKill(newHero.index);
-				newHero.ExtensionStatus = Player_Info.instance.UserLvExtensionInfo.CurrentStatus;
-				newHero.CharacterStatusUp = Player_Info.instance.Buff_UI_Mgr.FindShopBuffInfoValue(BuffInfo.FunctionType.CharacterStatusUp);
+				else
+				{
+					newHero.new_hero = true;
+					newHero.event_skill = Player_Info.instance.Buff_UI_Mgr.GetEventHeroBuffSKill(newHero.index);
+					newHero.ExtensionStatus = Player_Info.instance.UserLvExtensionInfo.CurrentStatus;
+					newHero.CharacterStatusUp = Player_Info.instance.Buff_UI_Mgr.FindShopBuffInfoValue(BuffInfo.FunctionType.CharacterStatusUp);
+				}
 
 				yield return StartCoroutine(Player_Info.instance.Coroutine_UpdateIllust(new int[] { desc.char_index }));
 			}
