@@ -309,7 +309,7 @@ public class Level_MonsterArena : Level
 		
 				// Run after the update loop has started. The fourth and fifth arguments are the
 				// reverse of the end-of-level call.
-				StartCoroutine(Player_Info.instance.Coroutine_HeroOptionValue(ArenaManager.instance.Arena_no, "B", StartLevel_Info.game_start_time, true, false));
+				StartCoroutine(Player_Info.instance.Coroutine_HeroOptionValue(ArenaManager.instance.Monster_Arena_no, "B", StartLevel_Info.game_start_time, true, false));
 		}
 
 		/// <summary>
