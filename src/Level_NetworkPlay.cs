@@ -43,7 +43,7 @@ public class Level_NetworkPlay : Level
 	
 		protected void SetNetGameStart(bool flag)
 		{
-				NetGameStart = true;
+				NetGameStart = flag;
 		}
 
 		protected void PlayBGM()
