@@ -120,8 +120,6 @@ public class Level_NetworkPlay_Raid : Level_NetworkPlay
     //레벨 셋팅
     protected override IEnumerator Coroutine_StartLevel()
     {
-        SceneState_Level.instance.mainCameraController.SetModCameraDistance(1.3f);
-
         state = eState.StartLevel;
         type = eType.NetBossRaid;
         StartLevel_Info.resurrectionCount = 0;
@@ -140,6 +138,8 @@ public class Level_NetworkPlay_Raid : Level_NetworkPlay
             }
             yield return new WaitForEndOfFrame();
         }
+
+        SceneState_Level.instance.mainCameraController.SetModCameraDistance(1.3f);
 
         if (IsValidLevelInfo() == false)
         {
@@ -591,7 +591,8 @@ public class Level_NetworkPlay_Raid : Level_NetworkPlay
         NetBossRaidGameMode.CRoomInfo RoomInfo = NetGameMode.GetGameModet<NetBossRaidGameMode>().GetRoomInfo();
         // Index 0 of the user list is treated as the local player here, the same assumption
         // RewardExit makes when it sets mMySelf for i == 0.
-        NetInfo NetUserInfo = NetGameMode.GetGameModet<NetBossRaidGameMode>().GetUserInfos()[0];
+        List<NetInfo> userInfos = NetGameMode.GetGameModet<NetBossRaidGameMode>().GetUserInfos();
+        NetInfo NetUserInfo = userInfos.Count > 0 ? userInfos[0] : null;
         NetGameUserInfo MyUserInfo = NetUserInfo as NetGameUserInfo;
         if (MyUserInfo != null)
         {
