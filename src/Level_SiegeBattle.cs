@@ -224,6 +224,7 @@ public class Level_SiegeBattle : Level
 				PanelRoot.Hide<UIPanel_Chatting>();
 			}
 			// This waits for the fail panel to finish before the result is reported.
+			PanelRoot.Show<UIPanel_Level_Fail>();
 			while (!PanelRoot.Get<UIPanel_Level_Fail>().isDone)
 			{
 				yield return new WaitForEndOfFrame();
