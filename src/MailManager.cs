@@ -500,6 +500,7 @@ public class MailManager
             {
                 // Refreshes the check time whenever a page arrives successfully.
                 refreshTime = DateTime.Now;
+                if (output.mailitem_list != null)
                 foreach (mailinfo tmpMail in output.mailitem_list)
                 {
                     // Mails may arrive in any order, so the maximum is kept here rather than taken
