@@ -479,19 +479,21 @@ public class NetFormula_Effect : Formula_Effect
 			break;
 		case Formula.eValue.bossdamage_add:
 			// The buff adds both a rate and the integer SrcValueInt. The sign of i_fValue decides
-			// whether the integer is added or subtracted, so the negated call from Deactivate
-			// removes what Activate added.
+			// whether the integer is added or subtracted (a zero one by whether it is added yet),
+			// so the negated call from Deactivate removes what Activate added.
 			if( effectInfo.IsBuff )
 			{
-				if( 0.0f < i_fValue )
+				if( 0.0f < i_fValue || (0.0f == i_fValue && !m_isBossDamageValueAdded) )
 				{
 					formulaTarget.formulaValue.bossDamageAddRate	+= i_fValue;
 					formulaTarget.formulaValue.bossDamageValue		+= (int)effectInfo.SrcValueInt;
+					m_isBossDamageValueAdded = true;
 				}
 				else
 				{
 					formulaTarget.formulaValue.bossDamageAddRate	+= i_fValue;
 					formulaTarget.formulaValue.bossDamageValue		-= (int)effectInfo.SrcValueInt;
+					m_isBossDamageValueAdded = false;
 				}
 			}
 			else
@@ -872,6 +874,12 @@ public class NetFormula_Effect : Formula_Effect
 			break;
 		case Formula.eValue.mp:
 			formulaTarget.mp				+= (int)eventValue;
+			break;
+		case Formula.eValue.skilldamagedown_rate:
+			formulaTarget.formulaValue.skillDamageDown			+= eventValue;
+			break;
+		case Formula.eValue.bossdamageadd_defensivepower_rate:
+			formulaTarget.formulaValue.bossDamageAddDefensivePower	+= eventValue;
 			break;
 		case Formula.eValue.knockbackActionBlock:
 			if( null != formulaTarget.avatar.shaderColorPropertyHit )
