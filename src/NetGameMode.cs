@@ -496,14 +496,15 @@ public class NetGameMode
     {
         if (this.netGameAIUnitInfos != null && 0 < this.netGameAIUnitInfos.Count)
         {
-            for (int i = 0; i < this.netGameAIUnitInfos.Count; i++)
+            NetInfo foundCutsceneInfo;
+            if (this.netGameAIUnitInfos.TryGetValue(this.cutsceneAvatarNetID, out foundCutsceneInfo))
             { 
                 // Only the unit stored as cutsceneAvatarNetID is examined. A final boss added
                 // after the first AI unit is therefore not found here.
-                NetGameAIUnitInfo netGameAIUnitInfo = this.netGameAIUnitInfos[this.cutsceneAvatarNetID] as NetGameAIUnitInfo;
+                NetGameAIUnitInfo netGameAIUnitInfo = foundCutsceneInfo as NetGameAIUnitInfo;
                 if ((netGameAIUnitInfo != null) && (netGameAIUnitInfo.IsFinalBoss()))
                 {
-                    return this.netGameAIUnitInfos[this.cutsceneAvatarNetID].GetAvatarNetUnit();
+                    return netGameAIUnitInfo.GetAvatarNetUnit();
                 }
             }
         }
