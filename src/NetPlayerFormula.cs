@@ -177,7 +177,7 @@ public class NetPlayerFormula : NetFormula
 
             case Effect_Info.eType.silence:
                 {
-                    if (i_effectinfo.FailPercentage > float.Epsilon && Random.Range(0.1f, 100f) >= i_effectinfo.FailPercentage)
+                    if (i_effectinfo.FailPercentage > float.Epsilon && Random.Range(0.1f, 100f) < i_effectinfo.FailPercentage)
                         return false;
 
                     if ((int)i_effectinfo.Index != 0)
@@ -199,7 +199,7 @@ public class NetPlayerFormula : NetFormula
                 }
             case Effect_Info.eType.metamorphosis:
                 {
-                    if (i_effectinfo.FailPercentage > float.Epsilon && Random.Range(0.1f, 100f) >= i_effectinfo.FailPercentage)
+                    if (i_effectinfo.FailPercentage > float.Epsilon && Random.Range(0.1f, 100f) < i_effectinfo.FailPercentage)
                         return false;
 
 
