@@ -215,7 +215,7 @@ public class NetUnitFormula : NetFormula
 			}
 		case Effect_Info.eType.silence:
 			{
-				if( i_effectinfo.FailPercentage > float.Epsilon && Random.Range( 0.1f, 100f ) >= i_effectinfo.FailPercentage )
+				if( i_effectinfo.FailPercentage > float.Epsilon && i_effectinfo.FailPercentage > Random.Range( 0.1f, 100f ) )
 				{
 					return false;
 				}
