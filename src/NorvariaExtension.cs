@@ -59,8 +59,8 @@ public static class NorvariaExtension
 	/// </summary>
 	public static T[] GetComponentsFromThisAndChildren<T>(this Transform transform) where T : UnityEngine.Component
 	{
-		// GetComponentsInChildren also searches this transform itself, so the own component can
-		// show up twice in the merged result.
+		// GetComponentsInChildren also searches this transform itself, so the own component is
+		// left out of the children part when merging.
 		T[] cmpChildren = transform.GetComponentsInChildren<T>();
 		T cmp = transform.GetComponent<T>();
 		if(cmpChildren.Length <= 0 && cmp == null)
@@ -72,7 +72,7 @@ public static class NorvariaExtension
 
 		List<T> cmpResult = new List<T>( cmpChildren.Length + 1 );
 		cmpResult.Add( cmp );
-		cmpResult.AddRange( cmpChildren );
+		cmpResult.AddRange( cmpChildren.Where( c => c != cmp ) );
 		return cmpResult.ToArray();
 	}
 
@@ -136,10 +136,11 @@ public static class NorvariaExtension
 
 	public static void DeleteAllChildrenWith<T>(this Transform transform) where T : UnityEngine.Component
 	{
-		// This search includes this transform, so a T on it destroys its own GameObject too.
+		// This search includes this transform, so a T on it is skipped to keep its own GameObject.
 		T[] cmps = transform.GetComponentsInChildren<T>();
 		foreach( T cmp in cmps )
-			GameObject.Destroy( cmp.gameObject );
+			if( cmp.transform != transform )
+				GameObject.Destroy( cmp.gameObject );
 	}
 
 	public static void SetScaleX(this Transform transform, float x)
