@@ -70,7 +70,7 @@ public class ObjectSticker : MonoBehaviour
         
         RaycastHit stickHit;
         
-        bool isHitting = Physics.Raycast(ray, out stickHit, raycastDistnace);
+        bool isHitting = Physics.Raycast(ray, out stickHit, raycastDistnace, layerMask);
         
         if(isHitting == true)
         {            
