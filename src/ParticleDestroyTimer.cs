@@ -56,11 +56,16 @@ public class ParticleDestroyTimer : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// This resets both timers for reuse from the pool, but dontUpdate is not reset here.
+	/// This resets both timers, dontUpdate and emission for reuse from the pool.
 	/// </summary>
 	void Recycle()
 	{
 		termAcc = stopEmit;
 		liftTime = duration;
+		dontUpdate = false;
+		foreach (ParticleEmitter p in transform.GetComponentsInChildren<ParticleEmitter>(true))
+		{
+			p.emit = true;
+		}
 	}
 }
