@@ -40,7 +40,7 @@ public class ParticlePuller : MonoBehaviour
 			return;
 		
 		Vector3 originPoint = transform.position;
-		Vector3 localPoint = transform.localPosition;
+		Vector3 localPoint = emitter.transform.InverseTransformPoint(originPoint);
 		
 		twistSpeed += twistAcceleration * Time.fixedDeltaTime;
 		Quaternion rot = Quaternion.Euler( new Vector3(0f, 0f, twistSpeed * Mathf.Rad2Deg * Time.fixedDeltaTime));
@@ -66,7 +66,8 @@ public class ParticlePuller : MonoBehaviour
 			
 			// The rotation is about the z axis of the particle space, applied after the position
 			// is moved forward.
-			realParticles[i].position = rot * nextPosition;
+			Vector3 center = emitter.useWorldSpace ? originPoint : localPoint;
+			realParticles[i].position = center + rot * (nextPosition - center);
 		}
 		emitter.particles = realParticles;
 	}
