@@ -151,7 +151,7 @@ public sealed class PathCameraController : CameraController
 	
 	private void PathCameraUpdate()
 	{
-		if (null == this.targetAvatarTrasnform)
+		if (null == this.cameraPathData || null == this.targetAvatarTrasnform)
 			return;
 		
 		// Blending the percentage as well as the position keeps a sudden jump in the nearest point
