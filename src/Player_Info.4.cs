@@ -968,8 +968,7 @@ public partial class Player_Info
     /// <param name="i_TeamDeckEffectIndex"></param>
     public bool InsertTeamDeckList(ePartyGroup i_GropIndex, int i_TeamDeckEffectIndex)
     {
-        // Groups with values 6 to 10 are rejected. The bounds differ from RemoveTeamDeckList,
-        // which rejects 4 to 10.
+        // Groups with values 6 to 10 are rejected, the same range RemoveTeamDeckList rejects.
         if (5 < (int)i_GropIndex && 11 > (int)i_GropIndex)
         {
             Debug.Log("GropIndex error : " + i_GropIndex.ToString());
@@ -991,8 +990,8 @@ public partial class Player_Info
 
     public bool RemoveTeamDeckList(ePartyGroup i_GropIndex, int i_TeamDeckEffectIndex)
     {
-        // Rejects group values 4 to 10, a wider range than InsertTeamDeckList rejects.
-        if (3 < (int)i_GropIndex && 11 > (int)i_GropIndex)
+        // Rejects group values 6 to 10, the same range InsertTeamDeckList rejects.
+        if (5 < (int)i_GropIndex && 11 > (int)i_GropIndex)
         {
             Debug.Log("GropIndex error : " + i_GropIndex.ToString());
             return false;
