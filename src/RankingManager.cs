@@ -492,7 +492,7 @@ public class RankingManager
 
     public void RemoveArenaAllFriendsRankingInfo()
     {
-        m_ArenaRankingInfoTotalList.Clear();
+        m_ArenaRankingInfoFriendsList.Clear();
     }
 	
 	/*** 웨이브 랭킹에 대한 자기 정보를 갱신하는 기능 ***/
@@ -528,9 +528,8 @@ public class RankingManager
 			if( Player_Info.instance.User_no == item.user_no )
 			{
 				item.user_RankingPoint	=	(int) Player_Info.instance.Wave_rank_point; 
-			    // This writes myRankPercent, which is the arena percentile. The wave percentile
-			    // lives in myWaveRankPercent.
-			    item.user_RP	=	myRankPercent;				
+			    // This writes myWaveRankPercent, the wave percentile.
+			    item.user_RP	=	myWaveRankPercent;
                 item.clearMapIndex = myWaveClearMapIndex;
                 item.clearStage = myWaveClearStage;
                 item.clearTime = myWaveClearTime;
@@ -604,7 +603,7 @@ public class RankingManager
 			if( Player_Info.instance.User_no == item.user_no )
 			{
 				item.user_RankingPoint	=	(int) Player_Info.instance.Monster_rank_point;
-                item.user_RP = myRankPercent;		
+                item.user_RP = monsterRankPercent;
 			}
 		}
 		
@@ -779,13 +778,15 @@ public class RankingManager
 
         else if (i_eType == eRankingType.BossRaid)
         {
-            // The boss raid branch refreshes the same way but ends without setting
-            // updateFriendsRank_OK.
+            // The boss raid branch refreshes the same way.
             if (m_BossRaidRankingInfoFriendsList.Count == 0)
                 yield return RootScript.StartRootCoroutine(Coroutine_GetMemberScore(i_eType, RankPeriod.WEEK));
 
             yield return RootScript.StartRootCoroutine(Coroutine_GetMyRank(i_eType, RankPeriod.WEEK));
             yield return RootScript.StartRootCoroutine(Coroutine_UpdateBossRaidMyFriendsRankingInfo());
+
+            updateFriendsRank_OK = true;
+            yield break;
         }
 	}
 
@@ -884,7 +885,7 @@ public class RankingManager
             if (Player_Info.instance.User_no == item.user_no)
             {
                 item.user_RankingPoint = (int)Player_Info.instance.Raid_Rank_Point;
-                item.user_RP = myRankPercent;
+                item.user_RP = bossRaidRankPercent;
                 break;
             }
         }
@@ -914,7 +915,7 @@ public class RankingManager
             if (Player_Info.instance.User_no == item.user_no)
             {
                 item.user_RankingPoint = (int)Player_Info.instance.Raid_Rank_Point;
-                item.user_RP = myRankPercent;
+                item.user_RP = bossRaidRankPercent;
                 break;
             }
         }
