@@ -22,7 +22,7 @@ public class Remote_ChainMove : Remote_Move
             vDirection = remoteTransform.position + vDirection.normalized; 
             remoteTransform.LookAt(vDirection);
         }
-        if(useYAngle == true)
+        if(useYAngle == true && usePitchForTarget == true)
             remoteTransform.Rotate(remoteTransform.up, yRotationAngle);
     }
 
