@@ -21,7 +21,7 @@ public class ResolutionChaker : MonoBehaviour
 		{
 			return eRatio.width_4_height_3;
 		}
-		else if (temp == 166)  // 5:3
+		else if (temp == 167)  // 5:3
 		{
 			return eRatio.width_10_height_6;
 		}
@@ -29,7 +29,7 @@ public class ResolutionChaker : MonoBehaviour
 		{
 			return eRatio.width_16_height_10;
 		}
-		else if (temp == 177)  // 16:9
+		else if (temp == 178)  // 16:9
 		{
 			return eRatio.width_16_height_9;
 		}
