@@ -280,10 +280,11 @@ public class ResourceManager
         }
         else
         {
-            if (m_dictionaryAssetBundle.ContainsKey( i_stringAssetBundleName))
+            string keyName = createNameBuilder(i_stringAssetBundleName).ToString();
+            if (m_dictionaryAssetBundle.ContainsKey(keyName))
             {
-                m_dictionaryAssetBundle[i_stringAssetBundleName].bundle.Unload(true);
-                m_dictionaryAssetBundle.Remove(i_stringAssetBundleName);
+                m_dictionaryAssetBundle[keyName].bundle.Unload(true);
+                m_dictionaryAssetBundle.Remove(keyName);
             }
             m_dictionaryPrefabObject.Remove(i_stringAssetBundleName);
         }
