@@ -114,9 +114,9 @@ public class Reward_Info
 		else
 		{
 			m_RewardItemList.Add(i_iIndex, i_rewardItem);
-            // Throws if the index is already in the all-items list, for example after
+            // The index may already be in the all-items list, for example after
             // RemoveRewardItemList removed it only from the reward list.
-            m_AllRewardItemList.Add(i_iIndex, i_rewardItem);
+            m_AllRewardItemList[i_iIndex] = i_rewardItem;
 		}
 	}
 
