@@ -598,7 +598,7 @@ public class SceneState_Level : SceneState
         if (tmpRatio <= Ratio)
             GUICamera.orthographicSize = Width * tmpHeight / tmpWidth / Height;
         else
-            GUICamera.orthographicSize = 1.0f / (Height * tmpWidth / tmpHeight / Width);
+            GUICamera.orthographicSize = 1.0f;
     }
 	
 	protected override void Update( )

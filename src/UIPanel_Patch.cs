@@ -80,15 +80,14 @@ public class UIPanel_Patch : MonoBehaviour
 		float ratio = (float)ui_width / (float)ui_height;
 
 		// A screen narrower than the reference keeps the full width visible, e.g. 1024×768 gives
-		// 1280·768/1024/720 ≈ 1.33. A wider one gives the inverse of the wide ratio, e.g.
-		// 2560×1080 gives 1/(720·2560/1080/1280) = 0.75.
+		// 1280·768/1024/720 ≈ 1.33. A wider one keeps the full height visible at size 1.
 		if(ratio <= Ratio)
 		{			
 			GUICamera.orthographicSize = (Width * ui_height) / ui_width / Height;
 		}
 		else
 		{
-			GUICamera.orthographicSize = 1.0f / ((Height * ui_width) / ui_height / Width);
+			GUICamera.orthographicSize = 1.0f;
 		}
 
         // The title panel is shown once the layout is first set, and again if it has been closed.
