@@ -97,7 +97,7 @@ namespace Swift.Infra.Basis
 		{			
 			// Parses "12.3" into 12*100 + 30 = 1230. Only the first two fraction digits are kept,
 			// without rounding. Throws on a null, empty or non-numeric string. A leading minus
-			// only applies to the integer part.
+			// applies to the whole value.
 			string[] splitValue = value.Split(new char[]{'.'});
 			
 			int intValue = Convert.ToInt32(splitValue[0]);
@@ -122,7 +122,7 @@ namespace Swift.Infra.Basis
 				overValue = Convert.ToInt32(floatValue);
 			}
 			
-			this.value = intValue * Const.Resolution + overValue % Const.Resolution;
+			this.value = intValue * Const.Resolution + (splitValue[0].TrimStart().StartsWith("-") ? -1 : 1) * (overValue % Const.Resolution);
 		}
 		
 		/// <summary>
@@ -158,8 +158,7 @@ namespace Swift.Infra.Basis
 		{
 			int result = a.value + b.value;
 			
-			a.value = result;
-			return a;
+			return new Percent { value = result };
 		}
 
 		/// <summary>
