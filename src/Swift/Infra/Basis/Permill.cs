@@ -121,6 +121,11 @@ namespace Swift.Infra.Basis
 				}
 				
 				overValue = Convert.ToInt32(floatValue);
+				
+				if (splitValue[0].TrimStart().StartsWith("-"))
+				{
+					overValue = -overValue;
+				}
 			}
 			
 			this.value = intValue * Const.Resolution + overValue % Const.Resolution;
@@ -157,8 +162,9 @@ namespace Swift.Infra.Basis
 		public static Permill operator +(Permill a, Permill b)
 		{
 			int result = a.value + b.value;
-			a.value = result;
-			return a;
+			Permill sum = new Permill();
+			sum.value = result;
+			return sum;
 		}
 
 		/// <summary>
