@@ -81,8 +81,8 @@ public class TableSAXLoader : IDisposable
     }
 
     /// <summary>
-    /// Registering a name again replaces both callbacks. The cast fails, giving null, if the
-    /// earlier registration used a different type.
+    /// Registering a name again replaces both callbacks. If the earlier registration used a
+    /// different type, the entry is replaced with one of the new type.
     /// </summary>
     public void Regist<Type>(string name, Action<Type> callback, Action endCallback = null)
     {
@@ -100,6 +100,11 @@ public class TableSAXLoader : IDisposable
         else
         {
             proc_data = data as __proc_data<Type>;
+            if (proc_data == null)
+            {
+                proc_data = new __proc_data<Type>();
+                m_callback[name] = proc_data;
+            }
             proc_data.parsing = callback;
             proc_data.parsingEnd = endCallback;
         }
