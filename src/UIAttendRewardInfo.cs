@@ -274,6 +274,7 @@ public class UIAttendRewardInfo : MonoBehaviour {
     // showing only the icon picked below. The small background is the default, and special days
     // swap it for the big one.
     Label_Amount_Big. gameObject.SetActive( false );
+    Label.gameObject.SetActive( true );
     SpriteCoin        .SetActive( false );
     SpriteCoin_BigSpSize.SetActive( false );
     SpriteGem         .SetActive( false );
