@@ -111,8 +111,8 @@ public class UIControl_SequenceText : MonoBehaviour
 		// wait.
 		float textDuration = 1.0f / this.textPerSeconds;
 
-		// The last frame shows Length - 1 characters; the complete text is never assigned.
-		for (int index = 0; index < this.textBody.Length; ++index) {
+		// The last frame shows the complete text.
+		for (int index = 0; index <= this.textBody.Length; ++index) {
 			this.labelText.text = this.generatePartialText (this.textBody, index);
 
 			yield return new WaitForSeconds (textDuration);
