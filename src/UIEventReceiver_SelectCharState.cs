@@ -3272,7 +3272,7 @@ internal class UIEventReceiver_SelectCharState : MonoBehaviour
 			for(int i = 0; i < (int)Player_Info.ePartySlot.eMax; i++)
 			{
 				if(Player_Info.instance.FindCurrentModeParty((Player_Info.ePartySlot)i) != null)
-					Player_Info.instance.RemovePartyList(partyGroup, (Player_Info.ePartySlot)i);
+					Player_Info.instance.RemovePartyList(Player_Info.instance.CurrentModePartyGroup, (Player_Info.ePartySlot)i);
 			}
 
 			StartCoroutine( Player_Info.instance.Coroutine_InsertPartyList(Player_Info.instance.CurrentModePartyGroup, Player_Info.ePartySlot.eLeader, Player_Info.instance.FindCurrentParty(Player_Info.ePartySlot.eLeader), true) );
