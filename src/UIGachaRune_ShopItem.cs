@@ -71,10 +71,12 @@ public class UIGachaRune_ShopItem : MonoBehaviour
         label_Title.text = string.Empty;
         label_Desc.text = string.Empty;
 
-        // The two multi draw basic rune objects are not hidden here, so a reused entry can keep
-        // one shown from an earlier item.
+        // The multi draw basic rune objects are hidden here too, so a reused entry keeps none
+        // shown from an earlier item.
         RGB_Rune.SetActive(false);
         Gold_Rune.SetActive(false);
+        RGB_Rune_11.SetActive(false);
+        Gold_Rune_11.SetActive(false);
 
         RGB_Rune_High.SetActive(false);
         Gold_Rune_High.SetActive(false);
