@@ -87,7 +87,7 @@ public class UIGuild_Member_Renewal : UIPanel_Guild_Info.GuildTabFunction
 	
 	public void	OnTab()
 	{
-		OnTab(m_TabType, GuildManager.instance.GuildUserinfoList);
+		OnTab(m_TabType, m_TabType == eTAB_TYPE.JoinWaiting ? GuildManager.instance.ApplicationUserinfoList : GuildManager.instance.GuildUserinfoList);
 	}
 	
 	public	void	OnTab(eTAB_TYPE eType, List<GuildUserinfo> guildUsers)
