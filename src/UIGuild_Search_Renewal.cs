@@ -47,9 +47,9 @@ public class UIGuild_Search_Renewal : UIPanel_Guild_Info.GuildTabFunction
             m_PopupList.items.Add(name);
         }
 
-        // The selection is set to the value rather than the key, so it matches no popup item;
+        // The selection is set to the recommended-guild key so it matches a popup item;
         // OnSelectionChange ignores names that are not keys.
-        m_PopupList.selection = m_PopupListItems["추천길드"];
+        m_PopupList.selection = "추천길드";
     }
 
     public override void Refresh()
@@ -143,6 +143,7 @@ public class UIGuild_Search_Renewal : UIPanel_Guild_Info.GuildTabFunction
         if (GuildManager.instance.SearchRecommendGuildInfo == null)
         {
             PanelRoot.Hide<UIPanel_SyncLoading>();
+            m_DraggablePanel_Search.RemoveAll();
             m_SearchComment.SetActive( true );
             yield break;
         }
