@@ -60,6 +60,7 @@ public class UIHeroIcon_Small : MonoBehaviour
 			ClassIcon.SetActive(false);
 			sprite_Item.spriteName = "000";
 		} else {			
+			ClassIcon.SetActive(true);
 			UIClassIcon classIconScript = ClassIcon.GetComponent<UIClassIcon>();
 			if (classIconScript != null) {
 				classIconScript.SetHeroClass(m_heroInfo.recordHeroInfo, (byte)m_heroInfo.EssenceStemp_Step);
