@@ -97,6 +97,9 @@ public class UIItemGrowthPocket : cUIScrollListBase {
             return;
         }
 
+        typeIcon.gameObject.SetActive(true);
+        classIcon.gameObject.SetActive(true);
+        Progress_Exp_current.gameObject.SetActive(true);
         typeIcon.HeroType = m_heroInfo.recordHeroInfo.HeroFormulaInfo.Type;
         classIcon.SetHeroClass(m_heroInfo.recordHeroInfo, (byte)m_heroInfo.EssenceStemp_Step);
         sprite_Frame.spriteName = m_heroInfo.recordHeroInfo.HeroDescInfo.SpriteFarmeName;
