@@ -90,18 +90,18 @@ public class UIItem_ArenaNet_Reward : cUIScrollListBase
                 }
                 else
                 {
-                    // Looks up the next row by Index + 1; when that record's WinCount is above the
-                    // claimed count, this row is disabled. For example, claimed 3, this row 5,
-                    // next row 10: 10 > 3 disables it.
-                    Record_ArenaNetWeeklyReward next = GameKernel.GameDatabase.FindRecord("Table_Arena_Net_WeeklyReward", m_Reward.Index + 1) as Record_ArenaNetWeeklyReward;
+                    // Looks up the previous row by Index - 1; when that record's WinCount is above the
+                    // claimed count, this row is disabled. For example, claimed 3, this row 10,
+                    // previous row 5: 5 > 3 disables it.
+                    Record_ArenaNetWeeklyReward prev = GameKernel.GameDatabase.FindRecord("Table_Arena_Net_WeeklyReward", m_Reward.Index - 1) as Record_ArenaNetWeeklyReward;
 
-                    // The last row has no next record, so it is enabled whenever it is reached and
+                    // The first row has no previous record, so it is enabled whenever it is reached and
                     // unclaimed.
-                    if (next == null)
+                    if (prev == null)
                     {
                         m_Button_Reward.isEnabled = true;
                     }
-                    else if (next.WinCount > Player_Info.instance.Pvp_reward_win_cnt)
+                    else if (prev.WinCount > Player_Info.instance.Pvp_reward_win_cnt)
                     {
                         m_Button_Reward.isEnabled = false;
                     }
