@@ -72,6 +72,7 @@ public class UIItem_BossRaidPartySlot : MonoBehaviour
 
 
 		// Kept for the kick button, which always acts on the last member passed in here.
+		if (kickuser == null || kickuser.GetNetID() != info.GetNetID()) kick = false;
 		kickuser = info;
 		label_UserName.text = info.GetNickName();
 		Label_RankPoint.text = info.GetRankPoint () +""+ LocaleString.Find ("Arena.point");
