@@ -95,7 +95,7 @@ public class UIItem_EquipItemSlot : MonoBehaviour {
 				Button_EquipItem.SetActive (false);
 			}
 
-			if( NGUITools.GetActive( Button_Lock ) == false ) {
+			if( Button_Lock != null && NGUITools.GetActive( Button_Lock ) == false ) {
 				Button_Lock.SetActive (true);
 			}
 			break;
@@ -133,7 +133,7 @@ public class UIItem_EquipItemSlot : MonoBehaviour {
 				Button_EquipItem.SetActive(true);
 			}
 
-			// Button_Lock is optional here and in eEmpty, but eLock uses it without a null check.
+			// Button_Lock is optional here, in eEmpty and in eLock.
 			if( Button_Lock != null && NGUITools.GetActive( Button_Lock ) ) {
 				Button_Lock.SetActive(false);
 			}
