@@ -108,10 +108,11 @@ public class UIItem_EssenceStempOption : cUIScrollListBase
 		}
 		
 		Record_HeroEssenceStempInfo heroStempInfo = GameKernel.GameDatabase.FindRecord("Table_Hero_EssenceStamp_Info", m_itemInfo.Option) as Record_HeroEssenceStempInfo;
-		// A full option is refused here too, though the buttons are disabled. This path leaves the
-		// loading panel shown.
+		// A full option is refused here too, though the buttons are disabled. This path hides the
+		// loading panel before returning.
 		if(null != heroStempInfo && heroStempInfo.ValueRate_Max <= m_itemInfo.OptionValue)
 		{
+			PanelRoot.Hide<UIPanel_SyncLoading>();	//터치블럭
 			Player_Info.instance.useTouch(true);	//노터치 풀기
 			return;
 		}
