@@ -208,14 +208,21 @@ public class UIItem_LevelDifficultyList : MonoBehaviour
 
 	public void Open_UseGem()
 	{
-		// Input on the panel is turned off while the yes/no popup is open; only the confirm path
+		// Input on the panel is turned off while the yes/no popup is open; every popup answer
 		// below turns it back on.
 		this.target.GetComponent<UIPanel_LevelDifficulty>().GenericEventHanlerOnOff(false);
 		// Gems are compared as long against the record's gem cost; with too few gems the player is
 		// offered the gem shop instead.
 		if ((long)Player_Info.instance.Gem < (int)this.Record.UseGem)
 		{
-			PanelRoot.Show<UIPanel_Message_YesNo>().ShowMessage(LocaleString.Find("Shop.GemShortageBuyGem"), new UIPanel_Message_YesNo.on_Callback(this.OnOpenGemShop), null, LocaleString.Find("Common.Yes"), LocaleString.Find("Common.No"));
+			PanelRoot.Show<UIPanel_Message_YesNo>().ShowMessage(LocaleString.Find("Shop.GemShortageBuyGem"), delegate()
+			{
+				this.target.GetComponent<UIPanel_LevelDifficulty>().GenericEventHanlerOnOff(true);
+				this.OnOpenGemShop();
+			}, delegate()
+			{
+				this.target.GetComponent<UIPanel_LevelDifficulty>().GenericEventHanlerOnOff(true);
+			}, LocaleString.Find("Common.Yes"), LocaleString.Find("Common.No"));
 		}
 		else
 		{
@@ -223,7 +230,10 @@ public class UIItem_LevelDifficultyList : MonoBehaviour
 			PanelRoot.Show<UIPanel_Message_YesNo>().ShowMessage(desc, delegate()
 			{
 				this.OpenDifficultyUseGem();
-			}, null, string.Empty, string.Empty);
+			}, delegate()
+			{
+				this.target.GetComponent<UIPanel_LevelDifficulty>().GenericEventHanlerOnOff(true);
+			}, string.Empty, string.Empty);
 		}
 	}
 
