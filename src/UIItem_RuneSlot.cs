@@ -61,6 +61,7 @@ public class UIItem_RuneSlot : MonoBehaviour
             runeClass.RuneClass = (int)m_runeInfo.recordRuneInfo.Class;
             Sprite_Rune.spriteName = m_runeInfo.recordRuneInfo.SpriteName;
             Button_Rune.SetActive(true);
+            RuneLock.SetActive(false);
         }
     }
 
