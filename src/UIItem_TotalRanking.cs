@@ -250,8 +250,7 @@ public class UIItem_TotalRanking : cUIScrollListBase {
                     {
                         int friendRank = RankingManager.instance.GetPvpLeagueRealRankingFriend(m_UserRankingInfo);
 
-                        // A friend rank of 0 falls back to the points-based tier; a friend rank
-                        // above 30 sets nothing, so the sprite from a previous use remains.
+                        // A friend rank of 0 or above 30 falls back to the points-based tier.
                         if (friendRank == 0)
                         {
                             Sprite_LeagueRank4.spriteName = info.SpriteName;
@@ -271,6 +270,11 @@ public class UIItem_TotalRanking : cUIScrollListBase {
                         {
                             Sprite_LeagueRank4.spriteName = string.Format("medal_" + ConsoleValue.Find("PvpLeagueRank3").ToString());
                             Label_LeagueRank4.text = string.Empty;
+                        }
+                        else
+                        {
+                            Sprite_LeagueRank4.spriteName = info.SpriteName;
+                            Label_LeagueRank4.text = info.SubRank;
                         }
                     }
                 }
