@@ -355,7 +355,11 @@ public class UIPanel_HallOfHeroes : MonoBehaviour
                     if( TotalBattleManager.instance.EndTime <= Player_Info.instance._serverDateTime.GetServerDateTime() )
                     {
                         yield return RootScript.StartRootCoroutine( TotalBattleManager.instance.Coroutine_RefreshInfo() );
-                        if( TotalBattleManager.instance.ServerReadOK == false ) yield break;
+                        if( TotalBattleManager.instance.ServerReadOK == false )
+                        {
+                            yield return StartCoroutine(Coroutine_RefreshList());
+                            yield break;
+                        }
                     }
                     else if( TotalBattleManager.instance.IsNeedRefresh ) //  소탕전 시즌 시작 이후에는 서버에서 정보 새로 받아옴 (캐쉬하면 안됨!)
                     {
