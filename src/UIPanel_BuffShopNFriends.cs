@@ -308,9 +308,9 @@ public class UIPanel_BuffShopNFriends : MonoBehaviour
                     {
                         string msg = string.Format(LocaleString.Find("Shop.StaminaShortageUseGem"), recordStageInfo.UseStamina);
 
-                        // Check_EventMode excludes Electro, so the Electro dungeon takes the
-                        // attribute dungeon gem callback on this path.
-                        if (Check_EventMode() == true)
+                        // Check_EventMode excludes Electro, so the Electro dungeon is added here
+                        // to take the event dungeon gem callback on this path.
+                        if (Check_EventMode() == true || currentBattleState == eBattleState.eBattleState_EventElectroDungeon)
                         {
                             PanelRoot.Show<UIPanel_Message_YesNo_UseGem>().ShowMessage(msg, recordStageInfo.UseStamina, OnUseGem_EventDungeon);
                         }
@@ -325,7 +325,7 @@ public class UIPanel_BuffShopNFriends : MonoBehaviour
 
                         string msg = string.Format(LocaleString.Find("Shop.StaminaShortageUseGem"), point);
 
-                        if (Check_EventMode() == true)
+                        if (Check_EventMode() == true || currentBattleState == eBattleState.eBattleState_EventElectroDungeon)
                         {
                             PanelRoot.Show<UIPanel_Message_YesNo_UseGem>().ShowMessage(msg, point, OnUseGem_EventDungeon);
                         }
@@ -1395,6 +1395,7 @@ public class UIPanel_BuffShopNFriends : MonoBehaviour
         switch (currentBattleState)
         {
             case eBattleState.eBattleState_Wave:
+                useJemStart = E_UseJemStart.none;
 
                 if (Player_Info.instance.GetPlayCoin(PlayCoin.PlayCoinType.Wave).isEmpty == true)
                 {
@@ -1427,7 +1428,7 @@ public class UIPanel_BuffShopNFriends : MonoBehaviour
                             start = true;
 
                             // Gems are used only when the player accepted the gem prompt during
-                            // this or an earlier open of the panel. A value of none means Wave
+                            // this start. A value of none means Wave
                             // coin was available and nothing is charged in gems.
                             bool isUseJam = false;
                             if (useJemStart == E_UseJemStart.useJem)
@@ -1528,6 +1529,8 @@ public class UIPanel_BuffShopNFriends : MonoBehaviour
                     }
                     if (Player_Info.instance.GetPlayCoin(PlayCoin.PlayCoinType.Mission).Current < recordStageInfo.UseStamina)
                     {
+                        Blocker.SetActive(false);
+                        start = false;
                         string msg = string.Format(LocaleString.Find("Shop.StaminaShortageUseGem"), recordStageInfo.UseStamina);
                         PanelRoot.Show<UIPanel_Message_YesNo_UseGem>().ShowMessage(msg, recordStageInfo.UseStamina, OnUseGem_AttributeDungeon);
                     }
@@ -1549,6 +1552,8 @@ public class UIPanel_BuffShopNFriends : MonoBehaviour
                     }
                     if (Player_Info.instance.GetPlayCoin(PlayCoin.PlayCoinType.Mission).Current < recordStageInfo.UseStamina)
                     {
+                        Blocker.SetActive(false);
+                        start = false;
                         string msg = string.Format(LocaleString.Find("Shop.StaminaShortageUseGem"), recordStageInfo.UseStamina);
                         PanelRoot.Show<UIPanel_Message_YesNo_UseGem>().ShowMessage(msg, recordStageInfo.UseStamina, OnUseGem_EventDungeon);
                     }
