@@ -27,6 +27,7 @@ public class UIPanel_Community : MonoBehaviour
     public GameObject CheckBoxDeco;
 
     Vector3[] CheckBoxPos = new Vector3[5];
+    bool checkBoxPosRead = false;
 
     /// <summary>
     /// The timer starts above activeTime, so the request badge is updated on the first frame.
@@ -73,11 +74,15 @@ public class UIPanel_Community : MonoBehaviour
         // 맨위 체크 3개 위치 잡기
         if(ConsoleValue.Find("Community.KakaoLinkInvate.Open") == 0)
         {
-            CheckBoxPos[0] = Button_kakaoFriends.transform.position;
-            CheckBoxPos[1] = Button_kakaoFriendsInvite.transform.position;
-            CheckBoxPos[2] = Button_kakaoFriendsLinkInvite.transform.position;
-            CheckBoxPos[3] = Button_GameFriends.transform.position;
-            CheckBoxPos[4] = Button_GameFriendsRequest.transform.position;
+            if (!checkBoxPosRead)
+            {
+                CheckBoxPos[0] = Button_kakaoFriends.transform.position;
+                CheckBoxPos[1] = Button_kakaoFriendsInvite.transform.position;
+                CheckBoxPos[2] = Button_kakaoFriendsLinkInvite.transform.position;
+                CheckBoxPos[3] = Button_GameFriends.transform.position;
+                CheckBoxPos[4] = Button_GameFriendsRequest.transform.position;
+                checkBoxPosRead = true;
+            }
 
             Button_GameFriends.transform.position = CheckBoxPos[2];
             Button_GameFriendsRequest.transform.position = CheckBoxPos[3];
