@@ -111,6 +111,8 @@ public class UIPanel_EquipItemChangeInfo_Popup : MonoBehaviour
 			this.slot_label_MaxEnchant.text = LocaleString.Find("Lobby.HeroExpectationMax") + " +" + this.m_slotEquipItemInfo.recordEquipItemInfo.EnchantLvMax.ToString();
 			this.slot_label_Grade.text = this.m_slotEquipItemInfo.Grade;
 			this.SlotSettingLockImage();
+			this.slot_sprite_Item.gameObject.SetActive(true);
+			this.slot_sprite_Grade.gameObject.SetActive(true);
 			this.slot_sprite_Item.spriteName = this.m_slotEquipItemInfo.recordEquipItemInfo.SpriteName;
 			this.slot_sprite_Grade.spriteName = this.m_slotEquipItemInfo.GradeSpriteName;
 			this.inven_label_Name.text = this.m_invenEquipItemInfo.Name;
@@ -130,6 +132,8 @@ public class UIPanel_EquipItemChangeInfo_Popup : MonoBehaviour
 			// The lock images and the comparison are rebuilt together with the text, because
 			// SetEquipItemChangeInfo_Popup only redraws when the pair changes.
 			this.compareLabel.text = this.CompareAbility();
+			this.inven_sprite_Item.gameObject.SetActive(true);
+			this.inven_sprite_Grade.gameObject.SetActive(true);
 			this.inven_sprite_Item.spriteName = this.m_invenEquipItemInfo.recordEquipItemInfo.SpriteName;
 			this.inven_sprite_Grade.spriteName = this.m_invenEquipItemInfo.GradeSpriteName;
 		}
