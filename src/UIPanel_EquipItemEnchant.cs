@@ -35,11 +35,16 @@ public class UIPanel_EquipItemEnchant : MonoBehaviour
 
 	public List<UIItem_Material> m_EquipItemMaterialList = new List<UIItem_Material>();
 	private List<MaterialItemInfo> m_NeedMaterialList = new List<MaterialItemInfo>();
+	private List<Color> m_CountColors = new List<Color>();
 
 
 	private void Awake()
 	{
 		PanelRoot.Register( this );
+		foreach( UIItem_Material item in m_EquipItemMaterialList )
+		{
+			m_CountColors.Add(item.label_Count.color);
+		}
 		// Registers the close handler so a back action on this panel runs exitEquipItemEnchant.
 		UndoRoot.StackCommand( this, exitEquipItemEnchant );
 	}
@@ -109,6 +114,8 @@ public class UIPanel_EquipItemEnchant : MonoBehaviour
 
 		sprite_Item.spriteName = m_equipItemInfo.recordEquipItemInfo.SpriteName;
 		sprite_Grade.spriteName =m_equipItemInfo.GradeSpriteName;
+		sprite_Item.gameObject.SetActive(true);
+		sprite_Grade.gameObject.SetActive(true);
 
 		if( 0 < m_equipItemInfo.enchant_lv )
 		{
@@ -323,13 +330,12 @@ public class UIPanel_EquipItemEnchant : MonoBehaviour
 			}
 
 			// Pads short stat lists so the ability arrows start where the ability block does: one
-			// effect adds two lines, two effects add one. This reads Length without the null check
-			// used above.
-			if (m_equipItemInfo.itemEffectValues.Length == 1)
+			// effect adds two lines, two effects add one.
+			if (m_equipItemInfo.itemEffectValues != null && m_equipItemInfo.itemEffectValues.Length == 1)
 			{
 				str.Append("\n\n");
 			}
-			else if (m_equipItemInfo.itemEffectValues.Length == 2)
+			else if (m_equipItemInfo.itemEffectValues != null && m_equipItemInfo.itemEffectValues.Length == 2)
 			{
 				str.Append("\n");
 			}
@@ -360,11 +366,19 @@ public class UIPanel_EquipItemEnchant : MonoBehaviour
 
     /// <summary>
     /// Writes the prices and then turns both buttons off when any listed material is short. It
-    /// never turns the buttons back on or hides the shortage label, so a full pass starts from
-    /// their current state.
+    /// first turns the buttons on, hides the shortage label and restores the count colors, so
+    /// each pass starts fresh.
     /// </summary>
     private void IsEnchantButtonActive()
     {
+		label_nomoreMaterial.gameObject.SetActive(false);
+		Button_Gold.GetComponent<UIButton>().isEnabled = true;
+		Button_Gem.GetComponent<UIButton>().isEnabled = true;
+		for( int c = 0; c < m_EquipItemMaterialList.Count && c < m_CountColors.Count; c++ )
+		{
+			m_EquipItemMaterialList[c].label_Count.color = m_CountColors[c];
+		}
+
 		enchant_label_gold_cost.text = enchantInfo.gold.Value.ToString("#,0");
 		enchant_label_gem_cost.text = enchantInfo.gemstone.Value.ToString("#,0");
 
@@ -537,8 +551,8 @@ public class UIPanel_EquipItemEnchant : MonoBehaviour
 			// Result code 0 means the upgrade succeeded: only then is an open hero popup asked to
 			// redraw its avatar, and only when the item's type is equipped on that hero.
 			if( success == 0 &&
-			    IsHeroEquipItem() &&
-			    PanelRoot.Contains<UIPanel_HeroInfo_Popup>() == true )
+			    PanelRoot.Contains<UIPanel_HeroInfo_Popup>() == true &&
+			    IsHeroEquipItem() )
 			{
 				PanelRoot.Get<UIPanel_HeroInfo_Popup>().RefreshHeroAvatar();
 			}
