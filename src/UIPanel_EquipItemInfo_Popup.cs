@@ -141,17 +141,19 @@ public class UIPanel_EquipItemInfo_Popup : MonoBehaviour
 		switch(m_EquipItemInfo_Popup_Mode)
 		{
 		case E_EquipItemInfo_Popup_Mode.eInvenPopup:
+			button_Enchant.SetActive(true);
 			button_Equip.SetActive(true);
 			button_Release.SetActive(false);
 			button_Lock.SetActive(true);
 			break;
 		case E_EquipItemInfo_Popup_Mode.eSlotPopup:
+			button_Enchant.SetActive(true);
 			button_Equip.SetActive(false);
 			button_Release.SetActive(true);
 			button_Lock.SetActive(true);
 			break;
-		// Visit mode hides every action, Enchant included; the other modes never turn Enchant back
-		// on, so it stays hidden once a visit popup has been shown.
+		// Visit mode hides every action, Enchant included; the other modes turn Enchant back
+		// on.
 		case E_EquipItemInfo_Popup_Mode.eVisitPopup:
 			button_Enchant.SetActive(false);
 			button_Equip.SetActive(false);
@@ -179,6 +181,9 @@ public class UIPanel_EquipItemInfo_Popup : MonoBehaviour
 
 		//Lock	
 		SettingLockImage();
+
+		sprite_Item.gameObject.SetActive(true);
+		sprite_Grade.gameObject.SetActive(true);
 
 		//Setting
 		sprite_Item.spriteName								= m_equipItemInfo.recordEquipItemInfo.SpriteName;
@@ -269,11 +274,12 @@ public class UIPanel_EquipItemInfo_Popup : MonoBehaviour
 
 	/// <summary>
 	/// This runs when the panel starts to show. A visit screen takes priority over a slot
-	/// selection. If neither applies, both the position and the mode stay as they were, so the mode
-	/// is not reset to inventory here.
+	/// selection. If neither applies, the position stays as it was and the mode is set to
+	/// inventory.
 	/// </summary>
 	public void ChangePosition()
 	{
+		m_EquipItemInfo_Popup_Mode = E_EquipItemInfo_Popup_Mode.eInvenPopup;
 		//방문
 		if(PanelRoot.Contains<UIPanel_VisitEquipItemSetting>())
 		{
