@@ -48,6 +48,7 @@ public class UIPanel_EquipItemManufacture : MonoBehaviour
 	}
 	
 	List<MaterialItemInfo> m_NeedMaterialList = new List<MaterialItemInfo>();
+	List<Color> m_DefaultCountColors = new List<Color>();
 	
 	public GameObject label_nomoreMaterial;
 	public GameObject Btn_Manufacture;
@@ -65,6 +66,9 @@ public class UIPanel_EquipItemManufacture : MonoBehaviour
 		
 		GetComponent< ShowHidePanel>().onShowFinished = onShowFinished;
 		GetComponent< ShowHidePanel>().onHideBegin = onHideBegin;
+		
+		foreach( UIItem_Material item in m_EquipItemMaterialList)
+			m_DefaultCountColors.Add(item.label_Count.color);
 	}
 	
 	void ExitEquipItemManufacture()
@@ -135,9 +139,9 @@ public class UIPanel_EquipItemManufacture : MonoBehaviour
 	void SlotEquip(EquipItemInfo mMaterialSlotEquipItem)
 	{
 		targetMaterialEquipItemInfo = mMaterialSlotEquipItem;
-		// The slot widget is only filled when empty, so a second insert keeps the first item shown
-		// while the target changes.
-		if(m_EquipItemSlotInfo.equipItemInfo == null)
+		// The slot widget is refilled whenever a different item is inserted, so it always shows
+		// the current target.
+		if(m_EquipItemSlotInfo.equipItemInfo != mMaterialSlotEquipItem)
 		{
 			m_EquipItemSlotInfo.equipItemSlotMode = UIItem_EquipItemSlot.E_EquipItemSlotMode.eEquipItem;
 			m_EquipItemSlotInfo.equipItemInfo = mMaterialSlotEquipItem;
@@ -201,6 +205,8 @@ public class UIPanel_EquipItemManufacture : MonoBehaviour
 		label_Grade.text = m_equipItemInfo.Grade;
 		sprite_Item.spriteName = m_equipItemInfo.recordEquipItemInfo.SpriteName;
 		sprite_Grade.spriteName = m_equipItemInfo.GradeSpriteName;
+		sprite_Item.gameObject.SetActive(true);
+		sprite_Grade.gameObject.SetActive(true);
 		
 		// Order matters: the material list must be filled before the shortage check, and the
 		// shortage check before the button state.
@@ -230,6 +236,7 @@ public class UIPanel_EquipItemManufacture : MonoBehaviour
 		long _player_own_gold = Player_Info.instance.Gold;
 		int _player_own_honor = Player_Info.instance.Honor_point;
 		int _player_own_equipitem_piece = Player_Info.instance.GetEquipitemPieceList((sbyte)pieceType);
+		label_nomoreMaterial.SetActive(false);
 		
 		// Stops at the first slot without an item, so filled slots must stay at the front of the
 		// list.
@@ -238,10 +245,12 @@ public class UIPanel_EquipItemManufacture : MonoBehaviour
 			if(m_EquipItemMaterialList[i].itemInfo == null)
 				break;
 			
+			m_EquipItemMaterialList[i].label_Count.color = m_DefaultCountColors[i];
+			
 			if(m_EquipItemMaterialList[i].itemInfo.Type == MaterialItemInfo.eType.equipitem_piece)
 			{
-				// Every short material marks the panel as lacking materials; the flag is only
-				// raised here, so any later state depends on whatever reset label_nomoreMaterial.
+				// Every short material marks the panel as lacking materials; the flag is cleared
+				// above and raised here.
 				if(_player_own_equipitem_piece < m_EquipItemMaterialList[i].itemInfo.ItemCount)
 				{
 					label_nomoreMaterial.SetActive(true);
