@@ -193,6 +193,7 @@ public class UIPanel_Evolution : MonoBehaviour
     	if (m_MaterialHeroInfo != null)
 	        m_MaterialHeroInfo.selected = false;
         isRandomEvolution       = false;
+        currentPhase            = 0;
         m_TargetHeroInfo = null;                                                                                      /* 진화 시킬 캐릭터 */
 	    m_MaterialHeroInfo = null;      
         m_ResultHeroInfo = null;
