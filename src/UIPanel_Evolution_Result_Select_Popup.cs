@@ -279,11 +279,16 @@ public class UIPanel_Evolution_Result_Select_Popup : MonoBehaviour
 			this.label_LeaderSkillName_Value.text = "[ff0000]" + LocaleString.Find("Common.NoHave") + "[-]";
 			this.label_LeaderSkillDesc_Value.text = string.Empty;
 		}
-		// Unlike the leader skill, a missing tag skill leaves the old tag-skill labels unchanged.
+		// Like the leader skill, a missing tag skill shows the not-owned text and an empty description.
 		if (this.m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo != null)
 		{
 			this.label_TagSkillName_Value.text = this.m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo.Name;
 			this.label_TagSkillDesc_Value.text = this.m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo.Description;
+		}
+		else
+		{
+			this.label_TagSkillName_Value.text = "[ff0000]" + LocaleString.Find("Common.NoHave") + "[-]";
+			this.label_TagSkillDesc_Value.text = string.Empty;
 		}
 		// All skill slots are reset first so slots beyond the new hero's skill count show nothing.
 		using (List<SkillPreview>.Enumerator enumerator = this.SkillPreviewList.GetEnumerator())
