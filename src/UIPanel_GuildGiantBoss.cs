@@ -369,6 +369,8 @@ public class UIPanel_GuildGiantBoss : MonoBehaviour
             return;
 
         m_eTabMode = eTabMode.RANKING;
+        m_DraggablePanel_Reward.gameObject.SetActive(false);
+        m_DraggablePanel_Ranking.gameObject.SetActive(true);
         StartCoroutine(Coroutine_RefreshScrollViewRankingOrReward());
     }
 
@@ -437,7 +439,7 @@ public class UIPanel_GuildGiantBoss : MonoBehaviour
             yield break;
         }
 
-        // Switching to rewards hides the ranking list; the ranking path does not switch it back
+        // Switching to rewards hides the ranking list; the ranking tab switches it back
         // on.
         m_DraggablePanel_Ranking.gameObject.SetActive(false);
         m_DraggablePanel_Reward.gameObject.SetActive(true);
