@@ -77,7 +77,7 @@ public class UIPanel_Guild_AttendanceReward : MonoBehaviour
 		if(record != null)
 		{
             // If no grade matches the guild level, currentGrade stays null and the reward loop
-            // below fails.
+            // below is skipped.
             Clan_Grade currentGrade = null;
 
 			foreach(Clan_Grade grade in record.Grade)
@@ -89,6 +89,7 @@ public class UIPanel_Guild_AttendanceReward : MonoBehaviour
 				}
 			}
 
+            if (currentGrade != null)
             foreach (Clan_RewardGroup rewardGroup in currentGrade.RewardGroup)
             {
                // Reward group Index starts at 1, so group 1 fills label slot 0; each list needs as
