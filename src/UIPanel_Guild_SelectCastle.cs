@@ -312,12 +312,16 @@ public class UIPanel_Guild_SelectCastle : MonoBehaviour
 		}
 		lastCastleMapPrefab = PrefabName;
 		CastleMapObject = ResourceManager.instance.CreateObject<GameObject>(PrefabName, base.transform, Vector3.zero);
-		// If the map fails to create, the touch lock and arrows are released, but loading stays
-		// true, which blocks every later page load.
+		// If the map fails to create, the touch lock, arrows, loading flag and fade are released.
 		if (null == CastleMapObject)
 		{
+			if (i_bFade)
+			{
+				SceneState_SelectChar.instance.blackSprite.alpha = 0f;
+			}
 			leftArrow.GetComponent<BoxCollider>().enabled = true;
 			rightArrow.GetComponent<BoxCollider>().enabled = true;
+			loading = false;
 			UITouchBlocker.ForcedUnlock();
 			thisTouchLock--;
 		}
