@@ -37,6 +37,7 @@ public class UIPanel_Guild_Visit_Info : MonoBehaviour
 	List<GuildUserinfo> m_GuildUserSortinfoList = new List<GuildUserinfo>();
 
 	bool Sort_Contribution = true;
+	bool m_bStarted = false;
 
 	/// <summary>
 	/// Setting this redraws the whole panel at once, so assign it only after the guild data is
@@ -58,6 +59,13 @@ public class UIPanel_Guild_Visit_Info : MonoBehaviour
 
 		// 취소키 처리
 		UndoRoot.StackCommand( this, onExit );
+	}
+
+	// From here on the sort radios have started, so checking one that is already checked fires
+	// nothing.
+	void Start()
+	{
+		m_bStarted = true;
 	}
 
 	protected void OnDestroy()
@@ -98,8 +106,8 @@ public class UIPanel_Guild_Visit_Info : MonoBehaviour
 	{
 		Panel_GuildSkill_Desc.gameObject.SetActive(false);
 		
-		// Clears the member list here, but the grid is only rebuilt when a sort radio fires and
-		// runs the refresh coroutine.
+		// Clears the member list here; the grid is rebuilt by the refresh coroutine started
+		// through the sort radio below.
 		m_GuildUserinfoList.Clear();
 		
 		GuildMarkIcon.spriteName = m_guildInfo.mark_icon_index.ToString();
@@ -124,15 +132,22 @@ public class UIPanel_Guild_Visit_Info : MonoBehaviour
 
         UpdateBuffSkillInfo();
 
-		// Checking the radio for the current sort mode is what fires its OnClick handler and loads
-		// the member list.
+		// Checking the radio for the current sort mode fires its OnClick handler and loads the
+		// member list, on a first showing when the radio starts; once the radios have started, a
+		// radio that is already checked fires nothing, so the refresh is started directly.
 		if( Sort_Contribution )
 		{
-			Radio_Sort_Contribution.isChecked  = true;
+			if( m_bStarted && Radio_Sort_Contribution.isChecked )
+				StartCoroutine( Coroutine_Radio_Sort() );
+			else
+				Radio_Sort_Contribution.isChecked  = true;
 		}
 		else
 		{
-			Radio_Sort_Attendance.isChecked    = true;
+			if( m_bStarted && Radio_Sort_Attendance.isChecked )
+				StartCoroutine( Coroutine_Radio_Sort() );
+			else
+				Radio_Sort_Attendance.isChecked    = true;
 		}
 
 		// Joining is blocked while the player is already in a guild or has a request pending.
