@@ -245,12 +245,16 @@ public class UIPanel_HeroBook_Preview : MonoBehaviour
 			label_LeaderSkillDesc_Value.text = string.Empty;
 		}
 
-		// There is no else here, so a hero without a tag skill keeps the tag skill text left by
-		// the previous hero.
+		// A hero without a tag skill shows the same placeholder as a missing leader skill.
 		if( m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo != null )
 		{
 			label_TagSkillName_Value.text = m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo.Name;
 			label_TagSkillDesc_Value.text = m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo.Description;
+		}
+		else
+		{
+			label_TagSkillName_Value.text = "[ff0000]" + LocaleString.Find( "Common.NoHave" ) + "[-]";
+			label_TagSkillDesc_Value.text = string.Empty;
 		}
 
 		// Every slot is cleared first so slots past this hero's skill count, or with no skill
