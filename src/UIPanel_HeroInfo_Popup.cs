@@ -534,6 +534,11 @@ public class UIPanel_HeroInfo_Popup : MonoBehaviour
 			label_TagSkillName_Value.text = m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo.Name;
 			label_TagSkillDesc_Value.text = m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo.Description;
 		}
+		else
+		{
+			label_TagSkillName_Value.text = "[ff0000]" + LocaleString.Find("Common.NoHave") + "[-]";
+			label_TagSkillDesc_Value.text = string.Empty;
+		}
 
 		// 스킬
 		// 스킬 리스트 중 스킬이 없는건 스프라이트, 그리드를 비활성화 시켜 이를 표현한다
@@ -1216,7 +1221,8 @@ public class UIPanel_HeroInfo_Popup : MonoBehaviour
 		}
 
 		// 파티 갱신
-		PanelRoot.Get<UIPanel_TeamSetting>().UpdatePartySlotInfo(true);
+		if (PanelRoot.Contains<UIPanel_TeamSetting>())
+			PanelRoot.Get<UIPanel_TeamSetting>().UpdatePartySlotInfo(true);
 
 		// 인벤토리 갱신
 		PanelRoot.Get<UIPanel_Inventory>().UpdateHeroItem(m_heroInfo.char_no);
