@@ -278,8 +278,8 @@ public class UIPanel_HeroInfo_Simple_Popup : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The tag-skill labels are only written when a tag skill exists, so a hero without one keeps
-	/// the previous hero's text.
+	/// The tag-skill labels show the tag skill when one exists, and otherwise show that the hero
+	/// has none.
 	/// </summary>
 	private void updateSkill()
 	{
@@ -299,6 +299,11 @@ public class UIPanel_HeroInfo_Simple_Popup : MonoBehaviour
 		{
 			label_TagSkillName_Value.text = m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo.Name;
 			label_TagSkillDesc_Value.text = m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo.Description;
+		}
+		else
+		{
+			label_TagSkillName_Value.text = "[ff0000]" + LocaleString.Find("Common.NoHave") +"[-]";
+			label_TagSkillDesc_Value.text = string.Empty;
 		}
 
 		// 스킬 초기화
