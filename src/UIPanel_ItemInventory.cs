@@ -432,7 +432,7 @@ public class UIPanel_ItemInventory : MonoBehaviour
 		{
 			if (null != itemMaterial.itemInfo)
 			{
-				if (itemMaterial.itemInfo.Index != m_ItemInfoList[nIndex].Index)
+				if (false == object.ReferenceEquals(itemMaterial.itemInfo, m_ItemInfoList[nIndex]))
 				{
 					itemMaterial.itemInfo = m_ItemInfoList[nIndex];
 					itemMaterial.UpdateInfo();
