@@ -4,6 +4,7 @@ using System.Collections.Generic;
 
 public class UIPanel_KakaoSplashPlayer : MonoBehaviour
 {
+	private bool m_isMovieStarted = false;
 	void Awake()
 	{
 	}
@@ -12,6 +13,8 @@ public class UIPanel_KakaoSplashPlayer : MonoBehaviour
 	{
 		// Waits one second before the splash movie starts.
 		yield return new WaitForSeconds(1f);
+
+		m_isMovieStarted = true;
 
 		if( ResolutionChaker.GetCurrentResolution() == ResolutionChaker.eRatio.width_4_height_3 )
 			Handheld.PlayFullScreenMovie("Kaoao1024.mp4", Color.black, FullScreenMovieControlMode.Hidden, FullScreenMovieScalingMode.Fill);
@@ -24,7 +27,7 @@ public class UIPanel_KakaoSplashPlayer : MonoBehaviour
 	/// </summary>
 	void OnApplicationPause(bool i_isPause)
 	{
- 		if( false == i_isPause)
+ 		if( false == i_isPause && m_isMovieStarted )
 		{
 			StartCoroutine( Coroutine_Play() );
 		}
