@@ -312,9 +312,8 @@ public class UIPanel_LevelDifficulty : MonoBehaviour
 
     public void LevelDifficulty_Hide()
     {
-        // The popups are restored only when the world map is closed and the list was not left
-        // open.
-        if (!RootScript.Get<UIEventReceiver_SelectCharState>().IsWorldMapOpen && !isActiveEdge)
+        // The popups are restored only when the world map is closed.
+        if (!RootScript.Get<UIEventReceiver_SelectCharState>().IsWorldMapOpen)
         {
             if (RootScript.Get<UIEventReceiver_SelectCharState>().MenuPopup[(int)UIEventReceiver_SelectCharState.eMenuPopup.BUTTON_LABEL_SHOP].isUsed)
             {
