@@ -149,7 +149,7 @@ public class UIPanel_Level_Resurrection : MonoBehaviour
 	void OnClick_Button_Cancel()
 	{
 		//other panel block
-		if( !UITouchBlocker.TryLock(0.4f) ) return;
+		if( m_iResurrectionCntMax > m_iResurrectionCnt && !UITouchBlocker.TryLock(0.4f) ) return;
 		if( blockButtonCancel )
 			return;
 
