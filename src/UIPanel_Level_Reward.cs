@@ -785,11 +785,12 @@ public class UIPanel_Level_Reward : MonoBehaviour
                         .ShowLocaleString("Shop.GemShortage");
                     break;
                 default:
-                    // blockButton stays set after any failure, so the redraw button stays locked.
+                    // blockButton is cleared after any failure, so the buttons respond again.
                     yield return RootScript.HandleLogicErrorWebService(output);
                     break;
             }
 
+            blockButton = false;
             yield break;
         }
 
