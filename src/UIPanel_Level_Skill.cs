@@ -204,12 +204,12 @@ public class UIPanel_Level_Skill : MonoBehaviour
                 return;
             }
 
-            if (Level.instance.state == Level.eState.InLevel && AvatarManager.instance.pause)
+            if (Level.instance.state != Level.eState.InLevel || AvatarManager.instance.pause)
                 return;
         }
 
-        // An index past the last button casts nothing.
-        if (skillButtonSlotIndex >= skillSlotButtons.Length)
+        // An index past the last button, or a hidden button, casts nothing.
+        if (skillButtonSlotIndex >= skillSlotButtons.Length || !skillSlotButtons[skillButtonSlotIndex].gameObject.activeSelf)
             return;
 
         AvatarManager.instance.avatarPlayer.avatarController.CastSkill(skillSlotButtons[skillButtonSlotIndex].formulaSkill.skillSlot);
