@@ -117,7 +117,8 @@ public partial class UIPanel_Loading : MonoBehaviour
 
     /// <summary>
     /// Picks a record at random, weighted by band size, and rerolls until the index differs from
-    /// the one picked last time, so the same slot never repeats back to back.
+    /// the one picked last time, so the same slot never repeats back to back while another slot
+    /// has weight.
     /// </summary>
     Record_Loading_Info Select(List<Loading_Info> i_listLoadingInfo)
     {
@@ -146,6 +147,15 @@ public partial class UIPanel_Loading : MonoBehaviour
 
         int decision = 0;
 
+        bool canDiffer = false;
+        for (int i = 0; i < i_listLoadingInfo.Count; i++)
+        {
+            if (i != m_iPreIndex && i_listLoadingInfo[i].maxWeight > i_listLoadingInfo[i].minWeight)
+            {
+                canDiffer = true;
+            }
+        }
+
         while (true)
         {
             // Random.Range with ints excludes maxMax, which matches the half-open bands.
@@ -164,7 +174,7 @@ public partial class UIPanel_Loading : MonoBehaviour
 
             // m_iPreIndex is shared by all three lists, so a pick from one list can block the same
             // index in another list.
-            if (index != m_iPreIndex)
+            if (index != m_iPreIndex || !canDiffer)
             {
                 m_iPreIndex = index;
                 break;
