@@ -89,5 +89,6 @@ public class UIPanel_Message_CloseAnotherPanel : MonoBehaviour
 		label_Message.text = text;
 
 		fTimer = timer;
+		deltaTime = 0;
 	}
 }
