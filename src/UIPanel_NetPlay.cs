@@ -84,6 +84,7 @@ public class UIPanel_NetPlay : MonoBehaviour
 			return;
 		}
 		
+		netplaybossraid.UseGem = false;
 		StartCoroutine( coroutin_MakeRoom() );
 	}
 	
