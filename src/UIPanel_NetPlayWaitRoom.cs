@@ -344,9 +344,10 @@ public class UIPanel_NetPlayWaitRoom : MonoBehaviour , INetGameModeCallBack
     public void AddMessageToSimpleChat(string message)
     {
         message = SlangFilter.instance.ReplaceFiltered(message, '*');
-        // IndexOf returns -1 when there is no space, and Insert then throws, so messages are
-        // expected to contain a space.
+        // With no space the whole message is coloured.
         int Index = message.IndexOf(' ');
+        if (Index < 0)
+            Index = message.Length;
         message = message.Insert(Index, "[-]");
         message = message.Insert(0, "[ff8c00]");
 
