@@ -292,7 +292,7 @@ public class UIPanel_Quest : MonoBehaviour
 				if (newQuest.Value.IsEnableReward) {
 					obj.name = string.Format("QuestInfo_A_{0:D6}", newQuest.Value.Index);
 				} else {
-					if(newQuest.Value.TaskList[0].Type == Quest_Task.eType.guild_QuestComplete) {
+					if(0 < newQuest.Value.TaskList.Length && newQuest.Value.TaskList[0].Type == Quest_Task.eType.guild_QuestComplete) {
 						obj.name = string.Format("QuestInfo_A_{0:D6}", newQuest.Value.Index - 2000);
 					}
 					else {
