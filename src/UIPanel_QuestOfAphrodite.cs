@@ -476,9 +476,9 @@ public class UIPanel_QuestOfAphrodite : MonoBehaviour
 			break;
 			
 		case Quest_Task.eType.AttributeDungeon_try:
-			// This runs as a coroutine on this panel, but the panel is hidden right after the
-			// switch. The data request therefore goes through the root coroutine runner.
-			StartCoroutine(Coroutine_AttributeDungeon_try());
+			// The panel is hidden right after the switch, so this and the data request run
+			// through the root coroutine runner.
+			RootScript.StartRootCoroutine(Coroutine_AttributeDungeon_try());
 			break;
 			
 		case Quest_Task.eType.pikunMountain_try:
