@@ -108,9 +108,9 @@ public class UIPanel_RuneBook : MonoBehaviour {
 			
 			Record_Rune_Info cRecord_runeInfo = record as Record_Rune_Info;
 			
-			// Reading stops at the first lucky record, so every record after it is skipped,
+			// Lucky records are skipped; reading goes on with the next record,
 			// whatever its type.
-			if (cRecord_runeInfo.IsLucky) break;
+			if (cRecord_runeInfo.IsLucky) continue;
 				
 			RuneInfo rune = new RuneInfo();
 			rune.recordRuneInfo 		= cRecord_runeInfo;
