@@ -739,6 +739,7 @@ public class UIPanel_RuneSetting : MonoBehaviour {
 		}		
 		
 		m_targetHeroInfo.InsertRuneInfo(i_iSlotIndex, m_targetRuneInfo);
+		m_targetHeroInfo.CreateFormula();
 
 		// An owned rune's count drops to the server value, and the entry is removed at zero so the
 		// inventory no longer lists it.
