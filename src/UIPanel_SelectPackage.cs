@@ -263,8 +263,8 @@ public class UIPanel_SelectPackage : MonoBehaviour
             break;    
             case AttachedItemJson.E_Type.ItemFragmentPackage:	
         	{
-        		// The lookup always uses 1, not i_PakegeIndex.
-        		fragmentItemPackage = MailManager.instance.FindFragmentItemPackage(1);
+        		// The lookup uses the mail's package index.
+        		fragmentItemPackage = MailManager.instance.FindFragmentItemPackage(i_PakegeIndex);
         
         		if(fragmentItemPackage != null)
         		{				
