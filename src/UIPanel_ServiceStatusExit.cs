@@ -6,6 +6,7 @@ using UnityEngine;
 public class UIPanel_ServiceStatusExit : MonoBehaviour
 {
 	float m_fOldTimeScale;
+	bool m_bTimeFrozen;
 	public UIWindow_YesNo exitWindow;
 	public UIWindow_YesNo retryWindow;
 
@@ -19,18 +20,19 @@ public class UIPanel_ServiceStatusExit : MonoBehaviour
 
 	void Start()
 	{
-		// Time is frozen only when no entity exists, and OnDestroy restores it under the same
-		// condition so the saved scale pairs with the one that was taken.
+		// Time is frozen only when no entity exists, and OnDestroy restores it only if it was
+		// frozen here so the saved scale pairs with the one that was taken.
 		if (Manager.INSTANCE.Entity == null)
 		{
 			m_fOldTimeScale = Time.timeScale;
+			m_bTimeFrozen = true;
 			Time.timeScale = 0f;
 		}
 	}
 
 	void OnDestroy()
 	{
-		if (Manager.INSTANCE.Entity == null)
+		if (m_bTimeFrozen)
 			Time.timeScale = m_fOldTimeScale;
 		exitWindow = null;
 		retryWindow = null;
