@@ -301,12 +301,17 @@ public class UIPanel_SoulStone_Result_Select_Popup : MonoBehaviour
             label_LeaderSkillDesc_Value.text = string.Empty;
         }
 
-        // Unlike the leader skill, a missing tag skill leaves the labels with whatever the
-        // previous hero wrote.
+        // Like the leader skill, a missing tag skill shows the "no have" text and an empty
+        // description.
         if (null != m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo)
         {
             label_TagSkillName_Value.text = m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo.Name;
             label_TagSkillDesc_Value.text = m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo.Description;
+        }
+        else
+        {
+            label_TagSkillName_Value.text = "[ff0000]" + LocaleString.Find("Common.NoHave") + "[-]";
+            label_TagSkillDesc_Value.text = string.Empty;
         }
 
         // Every slot is cleared first so slots beyond this hero's skill count stay hidden and
@@ -609,7 +614,7 @@ public class UIPanel_SoulStone_Result_Select_Popup : MonoBehaviour
         }
 
         // 선택한거 기억하거나 선택했던거 보여주기
-        saveChoiceNum = choiceNum = (PanelRoot.Get<UIPanel_SoulStoneSelectGacha>().SoulStoneNewHeroList.Count) - 1;
+        saveChoiceNum = choiceNum = heroCount - 1;
         evolutionHeroList[choiceNum].herobookInfo.choiced = true;
         evolutionHeroList[choiceNum].Update_Item_Selection();
     }
