@@ -1903,6 +1903,7 @@ public class UIPanel_Store : MonoBehaviour
         if (false == ShopManager.instance.BuyEquipItemOK)
         {
             FxPanel.SetActive(false);
+            Player_Info.instance.useTouch(true);
             yield break;
         }
 
