@@ -81,6 +81,7 @@ public class UIPanel_SyncMessageBox : MonoBehaviour
         label_Message.text = text;
 
         // A plain message: Confirm only closes the box.
+        _onConfirmCallBack = null;
         confirmExit = false;
     }
 
