@@ -372,9 +372,13 @@ class UIPanel_TowerFloors : MonoBehaviour
 			yield break;
 		}
 
-		// Gems are overwritten only when the server returns a positive balance.
-		if (output.o_cur_gemstone > 0)
+		// Gems are overwritten only when the server returns a non-negative balance.
+		if (output.o_cur_gemstone >= 0)
 			Player_Info.instance.Gem = (uint)output.o_cur_gemstone;
+
+		DateTime lastResetMonth = new DateTime(Player_Info.instance.TowerResetTime.Year, Player_Info.instance.TowerResetTime.Month, 1, 0, 0, 0);
+		if (lastResetMonth.AddMonths(1) <= Player_Info.instance._serverDateTime.GetServerDateTime())
+			Player_Info.instance.TowerResetCount = 0;
 
 		Player_Info.instance.TowerResetCount+=1;
 		Player_Info.instance.TowerResetTime = Player_Info.instance._serverDateTime.GetServerDateTime();
