@@ -125,10 +125,12 @@ public class UIPanel_UserLvExtension : MonoBehaviour
             InitUserLvInfo();
 
         // Setting isChecked fires OnClick_Radio_Red, which fills the rows; if Red is already
-        // checked no event fires, so rows keep their earlier binding to the replaced
-        // statusValueList.
+        // checked no event fires, so the handler is called directly to rebind the rows to the
+        // new statusValueList.
         if (Radio_Red.isChecked == false)
             Radio_Red.isChecked = true;
+        else
+            OnClick_Radio_Red(true);
     }
 
     /// <summary>
