@@ -331,6 +331,9 @@ public class UIPanel_WorldMap2D : MonoBehaviour
 		{
 			leftArrow.GetComponent<BoxCollider>().enabled = true;
 			rightArrow.GetComponent<BoxCollider>().enabled = true;
+			if ( i_bFade )
+				SceneState_SelectChar.instance.blackSprite.alpha = 0f;
+			loading = false;
 			yield break;
 		}
 		
