@@ -872,6 +872,7 @@ public class UIQuestInfo : MonoBehaviour
             {
                 // questTaskItem is set only for daily and guild quests; for other quest types it
                 // can still be null here.
+                if (null != questTaskItem)
                 switch(questTaskItem.Type)
                 {
                     case Quest_Task.eType.mission_try:
