@@ -20,6 +20,7 @@ public class UIRune_Sell : MonoBehaviour
 
     private int sellCost = 0;
     private long getCost = 0;
+    private bool sellSucceeded = false;
 
     public List<UIItem_RuneConvertSlot> m_runeSlotList = new List<UIItem_RuneConvertSlot>();
     public GameObject ContinueSelectionCheck;
@@ -166,15 +167,19 @@ public class UIRune_Sell : MonoBehaviour
 
     /// <summary>
     /// getCost is cleared first so a failed sale leaves it at 0; the gold message and quest update
-    /// still run after that.
+    /// run only after a successful sale.
     /// </summary>
     IEnumerator Coroutine_Sell_Event()
     {
         Player_Info.instance.useTouch(false);
 
         getCost = 0;
+        sellSucceeded = false;
 
 	    yield return StartCoroutine(Coroutine_P_MEMBER_RUNE_D());
+
+        if (!sellSucceeded)
+            yield break;
 
 	    // 판매 메시지 박스 호출
 	    string szCost = string.Format("{0:#,0}", getCost);
@@ -422,6 +427,7 @@ public class UIRune_Sell : MonoBehaviour
 
         // 표시.
         Player_Info.instance.Gold = result.o_cur_money;
+        sellSucceeded = true;
     }
     #endregion
     #endregion
