@@ -154,9 +154,9 @@ public class UISkillEffectStatus : MonoBehaviour {
 				if (m_poolUISkillEffect.Count == 0)
 				{
 					Debug.Log("m_poolUISkillEffect is empty!!");
-					// With the pool empty the loop stops, so later effects, known ones included,
-					// get no new index this pass.
-					break;
+					// With the pool empty this effect is skipped; later known effects still keep
+					// their icons.
+					continue;
 				}
 
 				UISkillEffect UISkillEffect = m_poolUISkillEffect[0];
