@@ -33,7 +33,7 @@ public class UIWorldMap2D_TutorialFlag : MonoBehaviour
 		if ( false == UITouchBlocker.TryLock( 0.4f ) )
 			return;
 		
-		if ( false == PanelRoot.Contains<UIPanel_UIEventBlocker>() )
+		if ( true == PanelRoot.Contains<UIPanel_UIEventBlocker>() )
 			return;
 		
 		PanelRoot.Show<UIPanel_Message_YesNo>().ShowMessage( LocaleString.Find("Lobby.tutorial.reStart"),  callbackYes );
