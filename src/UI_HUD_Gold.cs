@@ -7,6 +7,8 @@ public class UI_HUD_Gold : UI_HUD_MoveToPosition
 	
 	public int	gold		=	1;
 
+	private bool	arrived		=	false;
+
 	// ---------------------------------
 	public override void Go()
 	{
@@ -17,6 +19,7 @@ public class UI_HUD_Gold : UI_HUD_MoveToPosition
 		color.a 	= 1;
 		goldSpriteAnimator.Sprite.color = color;
 
+		arrived = false;
 		base.Go();
 	}
 	
@@ -24,6 +27,7 @@ public class UI_HUD_Gold : UI_HUD_MoveToPosition
 
 	protected override void OnArriveDestination()
 	{
+		arrived = true;
         // Without a player the gold is not credited and the slot is just deactivated.
         if (null == AvatarManager.instance.avatarPlayer || AvatarManager.instance.avatarPlayer.formula == null)
         {
@@ -56,12 +60,16 @@ public class UI_HUD_Gold : UI_HUD_MoveToPosition
 	}
 
 	/// <summary>
-	/// Credits the gold immediately and stops the flight and fade, so the pickup still counts when
-	/// cut short.
+	/// Credits the gold immediately if it has not arrived yet and stops the flight and fade, so the
+	/// pickup still counts when cut short.
 	/// </summary>
 	public void Eraser()
 	{
-		AvatarManager.instance.avatarPlayer.formula.gold += gold;
+		if (!arrived)
+		{
+			arrived = true;
+			AvatarManager.instance.avatarPlayer.formula.gold += gold;
+		}
 		StopAllCoroutines();
 		moveToPositionFlag = false;
 		gameObject.SetActive(false);
