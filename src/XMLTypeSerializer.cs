@@ -12,8 +12,7 @@ using System.Xml.Linq;
 public class XMLTypeSerializer
 {
     /// <summary>
-    /// Cache is keyed by the short type name, so two types with the same name in different
-    /// namespaces share one entry.
+    /// Cache is keyed by the assembly-qualified type name.
     /// </summary>
     private static Dictionary<string, Dictionary<string, FieldInfo>> m_cacheTree = new Dictionary<string, Dictionary<string, FieldInfo>>();
 
@@ -30,7 +29,7 @@ public class XMLTypeSerializer
     {
         object tempObj = Activator.CreateInstance(type);
 
-        Dictionary<string, FieldInfo> fieldDic = getOrCreate(type.Name);
+        Dictionary<string, FieldInfo> fieldDic = getOrCreate(type.AssemblyQualifiedName);
 
         MemberInfo[] infos = type.GetMembers();
 
@@ -61,7 +60,7 @@ public class XMLTypeSerializer
 
 		T tempObj = new T();
 
-        Dictionary<string, FieldInfo> fieldDic = getOrCreate(type.Name);
+        Dictionary<string, FieldInfo> fieldDic = getOrCreate(type.AssemblyQualifiedName);
 
         MemberInfo[] infos = type.GetMembers();
 
@@ -87,7 +86,7 @@ public class XMLTypeSerializer
         Type type = typeof(T);
         T tempObj = new T();
 
-        Dictionary<string, FieldInfo> fieldDic = getOrCreate(type.Name);
+        Dictionary<string, FieldInfo> fieldDic = getOrCreate(type.AssemblyQualifiedName);
 
         MemberInfo[] infos = type.GetMembers();
 
@@ -112,7 +111,7 @@ public class XMLTypeSerializer
         Type type = typeof(T);
         T tempObj = new T();
 
-        Dictionary<string, FieldInfo> fieldDic = getOrCreate(type.Name);
+        Dictionary<string, FieldInfo> fieldDic = getOrCreate(type.AssemblyQualifiedName);
         MemberInfo[] infos = type.GetMembers();
 
         FieldInfo info = null;
