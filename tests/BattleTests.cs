@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text;
 using GameKernel;
 using UnityEngine;
 using Xunit;
@@ -84,6 +85,19 @@ public class BattleTests
         mana.AddComponent<MpSoul>();
         ResourceManager.instance.UnregisterStaticPrefab("Fx._Prefabs/Fx/Projectile/Mana_Trace01");
         ResourceManager.instance.RegisterStaticPrefab("Fx._Prefabs/Fx/Projectile/Mana_Trace01", mana);
+    }
+
+    // A skill the shipped table lacks, read from the given action row into the skill table by the
+    // game's own skill loader, once for all tests.
+    static Action_Info Skill(int index, string actionRow)
+    {
+        if (GameDatabase.FindRecord("Table_Skill_Info", index) == null)
+        {
+            Type type = typeof(GameDatabase).Assembly.GetType("GameKernel.TableLoader_SkillInfo", true);
+            ILoader loader = (ILoader)Activator.CreateInstance(type, GameDatabase.FindTable("Table_Skill_Info"));
+            Assert.True(loader.LoadBuffer(Encoding.UTF8.GetBytes("<T><SkillInfo Index=\"" + index + "\">" + actionRow + "</SkillInfo></T>")));
+        }
+        return ((Record_Skill_Info)GameDatabase.FindRecord("Table_Skill_Info", index)).ActionList[0];
     }
 
     [Fact]
@@ -213,5 +227,69 @@ public class BattleTests
         Assert.Equal(20f, knight.formula.mp);
         Assert.Equal(8f, knight.formula.currentStatus.GetSkill(Avatar.eSkillSlot.Skill01).coolTime);
         Assert.Equal(Avatar.eSkillCastResult.CoolTime, knight.Check_SkillCast(Avatar.eSkillSlot.Skill01));
+    }
+
+    [Fact]
+    public void RandomTargetSortPicksItsCountFromACrowdAndHitsEveryBreakableInReachWithoutTheSortFailing()
+    {
+        SetUpBattle();
+        // A whirl in random order: 3 enemies within 4, picked at random, and every breakable object
+        // it reaches.
+        Action_Info whirl = Skill(9101, "<Action AnimationName=\"skill01\" LookAt=\"caster\" TargetSelectGroup=\"enemy\" TargetSelectType=\"sphere\" TargetSelectSort=\"random\" TargetSelectRadius=\"4\" TargetSelectCount=\"3\" HitSkillType=\"skill\" IsHitLevelObject=\"true\">"
+            + "<Effect Index=\"9101\" Type=\"active\" SrcFormula=\"caster\" SrcValueName=\"attackpower\" SrcValue=\"0\" SrcValue_Max_Rate=\"-1\" SrcValue_Min_Rate=\"-1\" DestFormula=\"target\" DestValueName=\"hp_attackdefensivepower\" /></Action>");
+        Avatar knight = CreateUnit(1001, Avatar.eGroup.Party, Vector3.zero);
+        Avatar priest = CreateUnit(1002, Avatar.eGroup.Party, new Vector3(100f, 0f, 0f));
+        AvatarManager.instance.PlayerChange(knight);
+
+        // A crowd of 32 goblins around the knight, and a stack of 32 barrels around the priest, far
+        // from any goblin.
+        List<Avatar> goblins = new List<Avatar>();
+        List<LevelObject> barrels = new List<LevelObject>();
+        for (int i = 0; i < 32; i++)
+        {
+            Vector3 ring = new Vector3(Mathf.Cos(i * 0.2f), 0f, Mathf.Sin(i * 0.2f)) * 2f;
+            goblins.Add(CreateUnit(9001, Avatar.eGroup.Enemy, ring));
+            GameObject barrel = new GameObject("Barrel_" + i);
+            barrel.tag = "Object";
+            barrel.transform.position = priest.transform.position + ring;
+            barrels.Add(barrel.AddComponent<LevelObject>());
+            barrels[i].activateOnHit = true;
+        }
+        EngineLoop.Step();
+
+        // The draws are fixed, so every run sorts alike: with these seeds, a comparer that drew a new
+        // answer on each comparison would break the sort of 32 off (List.Sort throws).
+        UnityEngine.Random.seed = 174;
+        List<Avatar> hit = FormulaManager.Action_Activate(knight, whirl);
+        Assert.Equal(3, hit.Count);
+        Assert.Equal(3, goblins.FindAll(g => g.formula.currentStatus.hp < g.formula.currentStatus.maxHp).Count);
+
+        UnityEngine.Random.seed = 525;
+        Assert.Empty(FormulaManager.Action_Activate(priest, whirl));
+        Assert.True(barrels.TrueForAll(b => b.isActivate));
+    }
+
+    [Fact]
+    public void BossDamageBuffWithOnlyAFlatAmountGivesItWhileItLastsAndAgainWhenRecastAfterItEnds()
+    {
+        SetUpBattle();
+        // A one-second buff of the caster: 50 more damage on a boss hit, and no chance of its own
+        // (the rate sampled at 0), as an item's boss-damage chance would bring one.
+        Action_Info rally = Skill(9102, "<Action AnimationName=\"skill01\" LookAt=\"caster\" TargetSelectGroup=\"self\">"
+            + "<Effect Index=\"9102\" Type=\"passive\" SrcFormula=\"caster\" SrcValueName=\"srcvalue\" SrcValue=\"50\" SrcValue_Max_Rate=\"0\" SrcValue_Min_Rate=\"0\" DestFormula=\"target\" DestValueName=\"bossdamage_add\" LifeTime=\"1\" IsBuff=\"true\" /></Action>");
+        // The priest of the knight's party casts it.
+        Avatar knight = CreateUnit(1001, Avatar.eGroup.Party, Vector3.zero);
+        Avatar priest = CreateUnit(1002, Avatar.eGroup.Party, new Vector3(-1.5f, 0f, 0f));
+        AvatarManager.instance.PlayerChange(knight);
+        EngineLoop.Step();
+
+        FormulaManager.Action_Activate(priest, rally);
+        Assert.Equal(50, priest.formula.currentStatus.bossDamageValue);
+
+        // When it ends it takes back what it gave, no more: cast again, it gives the same 50.
+        Assert.True(GameWorld.RunFrames(100, () => priest.formula.FindFormula_Effect(9102) == null));
+        Assert.Equal(0, priest.formula.currentStatus.bossDamageValue);
+        FormulaManager.Action_Activate(priest, rally);
+        Assert.Equal(50, priest.formula.currentStatus.bossDamageValue);
     }
 }
