@@ -205,12 +205,72 @@ public class SocialScreenTests
     }
 
     [Fact]
+    public void GuildMastersNameChangeFromTheShopTakesTheCheckedNameAndTheGuildsOwnTabShowsIt()
+    {
+        using (var world = new BootWorld("socialguildrename"))
+        {
+            // The guild's points pay the change (500 in the guild shop's table).
+            EnterLobby(world, "guild.json", OnlyTheUserAttendedToday() + ",\"score\":1000");
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Guild");
+            BootWorld.Run(900, () => UIGuild_MyGuild_Renewal.current != null && UIGuild_MyGuild_Renewal.current.gameObject.activeSelf);
+            Transform guild = PanelRoot.Get<UIPanel_Guild_Info>().transform;
+            Tap(guild.Find("Tab_1").gameObject, "OnClick");
+            BootWorld.Run(600, () => Rows<UIItem_GuildShop>().Length > 0);
+            // The change is among the master's goods.
+            Tap(UIGuild_Shop_Renewal.current.transform.Find("OnTab_MasterProduct").gameObject, "OnClick");
+            UIItem_GuildShop nameChange = null;
+            BootWorld.Run(600, () => (nameChange = Rows<UIItem_GuildShop>().FirstOrDefault(row => OptionsTests.Shows(row.transform, "Guild Name Change"))) != null);
+            Tap(nameChange.gameObject, "OnClick_Purchase");
+            // The change's screen shows its price once it has started.
+            BootWorld.Run(100, () => PanelRoot.Contains<UIPanel_ChangeName>() && OptionsTests.Shows(PanelRoot.Get<UIPanel_ChangeName>().transform, "500"));
+            UIPanel_ChangeName change = PanelRoot.Get<UIPanel_ChangeName>();
+
+            change.GetComponentInChildren<UIInput>().text = "Tigers";
+            Tap(change.gameObject, "OnClick_Duplicate");
+            // The change's button works once the server has passed the name.
+            UIButton changeButton = change.GetComponentsInChildren<UIButtonMessage>(true).Single(button => button.functionName == "OnClick_ChangeName").GetComponent<UIButton>();
+            BootWorld.Run(600, () => changeButton.isEnabled);
+            Tap(changeButton.gameObject, "OnClick");
+            BootWorld.Run(100, () => PanelRoot.Contains<UIPanel_Message_YesNo>());
+            Tap(PanelRoot.Get<UIPanel_Message_YesNo>().gameObject, "OnClick_Yes");
+            BootWorld.Run(600, () => !PanelRoot.Contains<UIPanel_ChangeName>() && PanelRoot.Contains<UIPanel_Message_Confirm>());
+            Tap(PanelRoot.Get<UIPanel_Message_Confirm>().gameObject, "OnClick_Confirm");
+
+            Assert.Equal("Tigers", GuildManager.instance.MyGuildInfo.guild_name);
+            Tap(guild.Find("Tab_0").gameObject, "OnClick");
+            BootWorld.Run(100, () => OptionsTests.Shows(UIGuild_MyGuild_Renewal.current.transform, "Tigers"));
+        }
+    }
+
+    [Fact]
+    public void GuildDungeonWithALeaderlessPartyOfItsOwnSetsThatPartyAnewAndLeavesTheGuildPartyWhole()
+    {
+        using (var world = new BootWorld("socialguildparty"))
+        {
+            // An earlier session chose the second guild party (group 15) for the dungeon; it holds
+            // only hero 503, no leader. The guild party (group 11) is 501 leading and 502 beside it.
+            File.AppendAllText(Path.Combine(EngineLoop.PersistentDataPath, "PlayerPrefs.txt"), "GuildDungeonParty1000001\ti\t15\n");
+            EnterLobby(world, "guild.json", OnlyTheUserAttendedToday() + ",\"character_info_list\":["
+                + "{\"char_no\":501,\"char_index\":1001,\"char_level\":3},{\"char_no\":502,\"char_index\":1002,\"char_level\":3},{\"char_no\":503,\"char_index\":9001,\"char_level\":3}],"
+                + "\"char_party\":[{\"char_no\":501,\"group_no\":0,\"slot_no\":0},{\"char_no\":501,\"group_no\":11,\"slot_no\":0},"
+                + "{\"char_no\":502,\"group_no\":11,\"slot_no\":1},{\"char_no\":503,\"group_no\":15,\"slot_no\":1}]");
+
+            OpenContent("OnBtnClick_GuildTower", () => Screen("UIPanel_GuildDungeonMenu") != null
+                && Player_Info.instance.FindParty(Player_Info.ePartyGroup.eGroup_Guild1, Player_Info.ePartySlot.eLeader) != null);
+            // The guild party is untouched; the dungeon's is the main party's leader alone, and the
+            // user is told so.
+            Assert.Equal(new[] { "eLeader 501", "eParty_1 502" }, Slots(Player_Info.ePartyGroup.eGroup_Guild));
+            Assert.Equal(new[] { "eLeader 501" }, Slots(Player_Info.ePartyGroup.eGroup_Guild1));
+            Assert.True(PanelRoot.Contains<UIPanel_Message_Confirm>());
+        }
+    }
+
+    [Fact]
     public void GuildsOwnTabOpensItsDungeonGiantBossGuildBattleAndSiegeScreens()
     {
         using (var world = new BootWorld("socialguildcontents"))
         {
-            string today = DateTime.Now.Date.AddHours(12).ToString("s");
-            EnterLobby(world, "guild.json", "\"clanners\":[{\"user_no\":1000001,\"nick_name\":\"Local\",\"clanner_grade\":1,\"char_index\":1001,\"attend_date\":\"" + today + "\"}]");
+            EnterLobby(world, "guild.json", OnlyTheUserAttendedToday());
             // The dungeon's floors, one for each stage of its tower (two).
             OpenContent("OnBtnClick_GuildTower", () => Screen("UIPanel_GuildDungeonMenu") != null
                 && UnityEngine.Object.FindObjectsOfType(typeof(RootScript).Assembly.GetType("UINode_GuildDungeonFloor")).Length == 2);
@@ -245,6 +305,19 @@ public class SocialScreenTests
             BootWorld.Run(900, () => rankers().Length == 2);
             Assert.Equal(new[] { "Han", "Kim" }, rankers().Select(row => row.Label_Nic.text).OrderBy(name => name));
         }
+    }
+
+    /// <summary>The guild's members as only the user, who has attended today, so that the guild screen makes no attendance call.</summary>
+    static string OnlyTheUserAttendedToday()
+    {
+        return "\"clanners\":[{\"user_no\":1000001,\"nick_name\":\"Local\",\"clanner_grade\":1,\"char_index\":1001,\"attend_date\":\""
+            + DateTime.Now.Date.AddHours(12).ToString("s") + "\"}]";
+    }
+
+    /// <summary>A party's filled slots, as "slot char_no".</summary>
+    static string[] Slots(Player_Info.ePartyGroup group)
+    {
+        return Player_Info.instance.GetPartyList(group).OrderBy(slot => slot.Key).Select(slot => slot.Key + " " + slot.Value.char_no).ToArray();
     }
 
     /// <summary>Opens the guild from the lobby's menu and taps a content of its own tab, until its screen shows.</summary>
