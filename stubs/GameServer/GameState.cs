@@ -317,7 +317,7 @@ namespace GameServer
                     target.kept.TryGetValue(key.StartsWith("target_", StringComparison.Ordinal) ? key.Substring(7) : key, out v);
                 if (v == null)
                     v = Find(key);
-                if (v != null && p.Name != "o_result" && Fits(ref v, p.PropertyType))
+                if (v != null && (p.Name != "o_result" || own != null && ((IDictionary)own).Contains(key)) && Fits(ref v, p.PropertyType))
                     p.SetValue(o, v, null);
                 else if (p.PropertyType == typeof(DateTime) && serverTimes.Contains(key))
                     p.SetValue(o, DateTime.Now, null);
