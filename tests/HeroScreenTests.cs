@@ -247,6 +247,37 @@ public class HeroScreenTests
 	}
 
 	[Fact]
+	public void ARuneSaleTheServerRefusesShowsOnlyItsErrorAndKeepsTheRuneInItsSlot()
+	{
+		using (var world = new BootWorld("heroruneselldenied"))
+		{
+			// The server's answer to the sale: error 70001.
+			EnterLobby(world, "{\"P_MEMBER_RUNE_D\": {\"result\": 70001}}");
+			Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_RuneSetting");
+			BootWorld.Run(600, () => ConvertItem(401) != null);
+			UIPanel_RuneConvert convert = PanelRoot.Get<UIPanel_RuneConvert>();
+			Click(convert.Radio_Sell.gameObject);
+			BootWorld.Run(300, () => ConvertItem(401) != null);
+			Tap(ConvertItem(401).gameObject, "OnClick_Select");
+			UIRune_Sell sell = convert.GetComponent<UIRune_Sell>();
+			Assert.Equal(401, sell.m_runeSlotList[0].runeInfo.Index);
+
+			Tap(convert.gameObject, "OnClick_Sell");
+			BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Message_Confirm>());
+			Assert.Equal("The request failed.", PanelRoot.Get<UIPanel_Message_Confirm>().Label_messageTxt.text);
+			Tap(PanelRoot.Get<UIPanel_Message_Confirm>().gameObject, "OnClick_Confirm");
+			for (int frame = 0; frame < 10; frame++) EngineLoop.Step();
+
+			// No gold popup over it; the rune still held and still in its slot, ready to sell again.
+			Assert.Null(PanelRoot.Contains<UIPanel_Message_Confirm>() ? PanelRoot.Get<UIPanel_Message_Confirm>().Label_messageTxt.text : null);
+			Assert.Equal(1, (int)Player_Info.instance.RuneList[401].count);
+			Assert.Equal(100000, (long)Player_Info.instance.Gold);
+			Assert.Equal(401, sell.m_runeSlotList[0].runeInfo.Index);
+			Assert.True(sell.button_Sell.isEnabled);
+		}
+	}
+
+	[Fact]
 	public void AnItemIsEquippedTakenOffEnchantedAndSoldButNotEnchantedWithTooLittleGold()
 	{
 		using (var world = new BootWorld("heroequip"))
