@@ -45,6 +45,36 @@ public class TowerTests
         }
     }
 
+    [Fact]
+    public void TheTowersResetPaidWithTheLastFiftyGemsLeavesTheTopBarShowingNoGems()
+    {
+        using (var world = new BootWorld("towerreset"))
+        {
+            // The same user with 50 gems (the reset's price) and the first floor cleared; the
+            // server's answer to the reset: no gems left.
+            world.Login(File.ReadAllText(FindUp("stubs/GameServer/accounts/levels-world.json")),
+                File.ReadAllText(FindUp("stubs/GameServer/accounts/tower.json")),
+                "{\"user_info\": [{ \"nick_name\": \"Local\", \"user_level\": 30, \"max_char_slot\": 20, \"max_item_slot\": 50, \"history_flags\": \"TwE=\", \"money\": 10000, \"gem_stone\": 50 }],"
+                + " \"mission_clear_info\": [{ \"group_no\": 91, \"last_clear_mission\": 20001 }], \"P_GAME_TOWER_RESET\": { \"cur_gemstone\": 0 }}").OnStartGame();
+            BootWorld.Run(6000, () => LobbyState("isAfterNoticeEnded"));
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnClick_Button_Challenge");
+            BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_CompetitionMode_Popup>());
+            Tap(PanelRoot.Get<UIPanel_CompetitionMode_Popup>().gameObject, "OnClick_Button_Enter_Tower");
+            BootWorld.Run(3000, () => GameObject.Find("TowerFloor_002") != null && (bool)Member("Panel_TowerFloors", "CanClickFloor"));
+
+            // The reset, its price accepted: the floors start again and the 50 gems are spent, as
+            // the lobby's top bar shows once the tower and the modes are left.
+            Tap(GameObject.Find("Panel_TowerInfo"), "OnClick_ResetStage");
+            Tap(PanelRoot.Get<UIPanel_Message_YesNo_UseGem>().gameObject, "OnClick_Accept");
+            BootWorld.Run(600, () => !StageManager.instance.FindStage(20001).isClear);
+            Tap(GameObject.Find("Panel_TowerMenu"), "OnClick_TowerExit");
+            BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_CompetitionMode_Popup>());
+            Tap(PanelRoot.Get<UIPanel_CompetitionMode_Popup>().gameObject, "OnClick_Button_Close");
+            BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_TopMenu>());
+            Assert.Equal("0", PanelRoot.Get<UIPanel_TopMenu>().Label_Jam.text);
+        }
+    }
+
     /// <summary>A tap on the screen's shown button sending the handler, as the Player taps it.</summary>
     static void Tap(GameObject screen, string handler)
     {
