@@ -108,6 +108,48 @@ public class ArenaScreenTests
         }
     }
 
+    [Fact]
+    public void WeeklyWinRewardRowTheUsersWinsReachIsClaimableThoughTheNextIsNotAndItsClaimOpensTheNext()
+    {
+        using (var world = new BootWorld("arenanetreward"))
+        {
+            // 12 wins this week (the login's row and the record the arena screen reads), none claimed.
+            world.Login(File.ReadAllText(AccountFile("arena")).Replace("\"money\": 1000", "\"money\": 1000, \"pvp_win_cnt\": 12"),
+                "{\"users\": {\"local-user\": {\"win_cnt\": 12}}}").OnStartGame();
+            BootWorld.Run(6000, () => LobbyState("isAfterNoticeEnded"));
+            // The week's rewards at 5, 10 and 15 wins.
+            Assert.True(GameKernel.GameDatabase.LoadSimpleXml("Table_Arena_Net_WeeklyReward", "ArenaNetWeeklyReward", typeof(Record_ArenaNetWeeklyReward), System.Text.Encoding.UTF8.GetBytes("<T>"
+                + "<ArenaNetWeeklyReward Index=\"1\" WinCount=\"5\" RewardType=\"1\" RewardCount=\"10\" />"
+                + "<ArenaNetWeeklyReward Index=\"2\" WinCount=\"10\" RewardType=\"1\" RewardCount=\"20\" />"
+                + "<ArenaNetWeeklyReward Index=\"3\" WinCount=\"15\" RewardType=\"1\" RewardCount=\"30\" /></T>")));
+
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnClick_Button_Challenge");
+            BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_CompetitionMode_Popup>());
+            Tap(PanelRoot.Get<UIPanel_CompetitionMode_Popup>().gameObject, "OnClick_Button_Enter_RealTimeArana");
+            Tap(PanelRoot.Get<UIPanel_RealTimePVPEnter>().gameObject, "OnClick_Button_Enter_ExhibitionMatch");
+            BootWorld.Run(1200, () => PanelRoot.Contains<UIPanel_BattleArenaNetReward>());
+            // The arena's party, set from the first one, is told first.
+            BootWorld.Run(60, () => PanelRoot.Contains<UIPanel_Message_Confirm>());
+            Tap(PanelRoot.Get<UIPanel_Message_Confirm>().gameObject, "OnClick_Confirm");
+            UICamera.Click(PanelRoot.Get<UIPanel_BattleArenaNetReward>().transform.Find("OnRadio_Reward").gameObject);
+            BootWorld.Run(300, () => UnityEngine.Object.FindObjectsOfType<UIItem_ArenaNet_Reward>().Length == 3);
+            UIButton[] claims = Array.ConvertAll(new[] { 5, 10, 15 }, wins => Array.Find(UnityEngine.Object.FindObjectsOfType<UIItem_ArenaNet_Reward>(),
+                row => row.transform.Find("m_Lable_WinCount").GetComponent<UILabel>().text == string.Format(LocaleString.Find("Arena.Net.WinCount"), wins))
+                .transform.Find("m_Button_Reward").GetComponent<UIButton>());
+            // The rows of 5 and 10 wins show their claim, 15 not yet; only the first is claimable.
+            Assert.Equal(new[] { true, true, false }, Array.ConvertAll(claims, claim => claim.gameObject.activeSelf));
+            Assert.Equal(new[] { true, false }, new[] { claims[0].isEnabled, claims[1].isEnabled });
+
+            // The claim marks its row claimed and opens the next one's.
+            UITouchBlocker.Unlock();
+            UICamera.Click(claims[0].gameObject);
+            UILabel claimed = claims[0].transform.parent.Find("m_Label_RewardButton").GetComponent<UILabel>();
+            BootWorld.Run(600, () => claimed.text == LocaleString.Find("Arena.Net.Reward.Complete"));
+            Assert.Equal(5, (int)Player_Info.instance.Pvp_reward_win_cnt);
+            Assert.Equal(new[] { false, true }, new[] { claims[0].isEnabled, claims[1].isEnabled });
+        }
+    }
+
     /// <summary>The rank rows a ranking tab shows.</summary>
     static UIItem_ArenaRanking[] Ranks(GameObject tab)
     {
