@@ -48,6 +48,39 @@ public class AttributeDungeonTests
         }
     }
 
+    [Fact]
+    public void ARoundEndTheServerRefusesAfterTheFireStageIsClearedLeavesTheUsersEssencesAsTheyWere()
+    {
+        using (var world = new BootWorld("attribute-refused"))
+        {
+            // The fire party's account holding 250 fire essences, whose round end the server refuses.
+            world.Login(File.ReadAllText(FindUp("stubs/GameServer/accounts/levels-world.json"))
+                    .Replace("\"gem_stone\": 100", "\"gem_stone\": 100, \"elem_fire_point\": 250"),
+                File.ReadAllText(FindUp("stubs/GameServer/accounts/attribute.json")),
+                "{\"P_GAME_ATTRIBUTE_ROUND_END\": {\"result\": 1}}").OnStartGame();
+            BootWorld.Run(6000, () => LobbyState("isAfterNoticeEnded"));
+            Assert.Equal(250, (int)Player_Info.instance.FireEssence);
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnClick_Button_Challenge");
+            BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_CompetitionMode_Popup>());
+            Tap(PanelRoot.Get<UIPanel_CompetitionMode_Popup>().gameObject, "OnClick_Button_Enter_Attribute");
+            BootWorld.Run(3000, () => UnityEngine.Object.FindObjectsOfType<UIItem_AttributeDungeon>().Length == 2);
+            UIItem_AttributeDungeon fire = Array.Find(UnityEngine.Object.FindObjectsOfType<UIItem_AttributeDungeon>(),
+                s => (int)s.StageInfo.Index == 11501);
+            Tap(fire.gameObject, "OnClick_Enter");
+            Tap(PanelRoot.Get<UIPanel_Message_YesNo>().gameObject, "OnClick_Yes");
+            Tap(PanelRoot.Get<UIPanel_BuffShopNFriends>().gameObject, "OnClick_Button_Start");
+            BootWorld.Run(3000, () => Application.loadedLevelName == "Level");
+
+            // The cleared stage's round end is refused with the server's message; once it is confirmed
+            // the stage goes on to its reward, the essences untouched by the refused answer.
+            BootWorld.Run(6000, () => PanelRoot.Contains<UIPanel_Message_Confirm>()
+                && PanelRoot.Get<UIPanel_Message_Confirm>().gameObject.activeInHierarchy);
+            Tap(PanelRoot.Get<UIPanel_Message_Confirm>().gameObject, "OnClick_Confirm");
+            BootWorld.Run(6000, () => GameObject.Find("Panel_TowerReward") != null);
+            Assert.Equal(250, (int)Player_Info.instance.FireEssence);
+        }
+    }
+
     /// <summary>A tap on the screen's shown button sending the handler, as the Player taps it.</summary>
     static void Tap(GameObject screen, string handler)
     {
