@@ -120,6 +120,59 @@ public class StageBattleTests
         }
     }
 
+    [Fact]
+    public void GemRedrawTheServerRefusesIsToldAndLeavesTheRewardWhoseExitStillEndsTheLevel()
+    {
+        using (var world = new BootWorld("stageredraw"))
+        {
+            // An account past both tutorials with the gems a redraw costs, whose redraw the server
+            // refuses (not enough gems on its side).
+            Patcher patcher = world.Login("{\"nick_name\":\"Local\",\"user_info\":[{\"nick_name\":\"Local\",\"user_level\":1,\"max_char_slot\":20,"
+                + "\"max_item_slot\":50,\"history_flags\":\"Aw==\",\"gem_stone\":10}],\"character_info_list\":[{\"char_no\":501,\"char_index\":1001,\"char_level\":3}],"
+                + "\"char_party\":[{\"char_no\":501,\"group_no\":0,\"slot_no\":0}],\"cur_gemstone\":10,"
+                + "\"mission_reward\":{\"rewarded_list\":[{\"type\":1,\"value\":100,\"index\":1}],"
+                + "\"candidate_list\":[{\"type\":1,\"value\":50,\"index\":2},{\"type\":1,\"value\":200,\"index\":3}]},"
+                + "\"P_GAME_ROUND_REWARD_BYGEM\":{\"result\":2}}");
+            patcher.OnStartGame();
+            BootWorld.Run(6000, () => Application.loadedLevelName == "Character_select");
+
+            // The first stage won: its reward's card drawn.
+            Player_Info.instance.CurrentLevelInfo.StageID = 1;
+            PanelRoot.Show<UIPanel_StageInfo>().OnStartGame(false);
+            BootWorld.Run(3000, () => Application.loadedLevelName == "Level");
+            BootWorld.Run(3000, () => Level.instance != null && Level.instance.state == Level.eState.InLevel);
+            var avatars = AvatarManager.instance.avatarEnumerator;
+            Avatar enemy = null;
+            while (avatars.MoveNext())
+                if (avatars.Current.Value.Group == Avatar.eGroup.Enemy)
+                    enemy = avatars.Current.Value;
+            enemy.Kill();
+            BootWorld.Run(3000, () => PanelRoot.Get<UIPanel_Level_Reward>() != null);
+            UIPanel_Level_Reward reward = PanelRoot.Get<UIPanel_Level_Reward>();
+            UIRewardCardItem card = reward.m_RewardCardList[0];
+            BootWorld.Run(3000, () => { UICamera.Click(card.gameObject); return reward.buttons.activeSelf; });
+
+            // The redraw's refusal is told; its confirm leaves the drawn reward and the gems.
+            Click(reward.buttons.transform.Find("Button_ReDice").gameObject);
+            BootWorld.Run(3000, () => PanelRoot.Contains<UIPanel_Message_Confirm>());
+            Assert.Equal(LocaleString.Find("Shop.GemShortage"), PanelRoot.Get<UIPanel_Message_Confirm>().Label_messageTxt.text);
+            PanelRoot.Get<UIPanel_Message_Confirm>().SendMessage("OnClick_Confirm");
+            Assert.Same(card.RewardItemInfo, Reward_Info.instance.RewardItemList[1]);
+            Assert.Equal(10u, Player_Info.instance.Gem);
+
+            // The reward's exit still closes it and shows the clear result.
+            Click(reward.buttons.transform.Find("Button_Exit").gameObject);
+            BootWorld.Run(3000, () => PanelRoot.Get<UIPanel_Level_ClearResult>() != null);
+        }
+    }
+
+    /// <summary>A tap on a button; the tap lock of an earlier tap is let go first.</summary>
+    static void Click(GameObject button)
+    {
+        UITouchBlocker.Unlock();
+        UICamera.Click(button);
+    }
+
     /// <summary>Whether the lobby's scene state (an internal class of the game) has started.</summary>
     static bool LobbyStarted()
     {
