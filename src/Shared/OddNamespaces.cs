@@ -34,6 +34,3 @@ namespace sw.protocol { internal class NamespaceMarker { } }
 namespace Protocol { internal class NamespaceMarker { } }
 namespace PQSAction { internal class NamespaceMarker { } }
 namespace BuildingLobby { internal class NamespaceMarker { } }
-
-// The frame loop helpers, under the name Level_DailyMission imports them by.
-namespace VarianceUI.Utilities { public class Loops : global::Loops { } }
