@@ -39,7 +39,7 @@ public partial class GuildManager
         // The server expects 1 when gems are spent and 0 when they are not.
         byte num = !i_bUseGem ? (byte) 0 : (byte) 1;
         // The platform check runs first, and the request is built only after it finishes.
-        yield return (object) RootScript.StartRootCoroutine(PlatformService.instance.Coroutine_UpdateXignCode());
+        yield return RootScript.StartRootCoroutine(PlatformService.instance.Coroutine_UpdateXignCode());
         WebServiceFacade<Game> facade = new WebServiceFacade<Game>();
         facade.Service.EShdValue = CryptoFacade._header;
         WebServiceFacade<Game> webFacade = facade;
@@ -57,7 +57,7 @@ public partial class GuildManager
         // switched off so the loop does not retry.
         input.i_continuation_mode = !GameOption.enableAutoGame ? (byte) 0 : (byte) 1;
         CoroutineExention.Coroutine<o_castle_dungeon_start> arEncrypt = CryptoFacade.EncryptCallServiceEx<o_castle_dungeon_start, i_castle_dungeon_start, Game>(facade, new CryptoFacade.serviceMethod<o_castle_dungeon_start, i_castle_dungeon_start>(webFacade.Service.P_CASTLE_DUNGEON_START), new CryptoFacade.encryptServiceMethod(webFacade.Service.BeginSP_CALL_RAW_GAME), new CryptoFacade.encryptServiceMethodEnd(webFacade.Service.EndSP_CALL_RAW_GAME), input);
-        yield return (object) arEncrypt.coroutine;
+        yield return arEncrypt.coroutine;
         o_castle_dungeon_start output = arEncrypt.Value;
         this.errorCode = output.o_result;
         // waiting is released before error handling. The error dialogs are not covered by the
@@ -75,13 +75,12 @@ public partial class GuildManager
                     PanelRoot.Hide<UIPanel_Message_AutoBattle>();
                 PanelRoot.Show<UIPanel_Message_Notice_Top>().ShowLocaleString("Common.AutoBattleEnd.Msg");
             }
-            int num2 = output.o_result;
             // This result code means the siege phase no longer allows entry. Instead of the
             // generic error handler, the siege timer is updated from the reply and a confirm
             // dialog closes the siege info panel.
-            if (num2 != 109250005)
+            if (output.o_result != 109250005)
             {
-                yield return (object)RootScript.HandleLogicErrorWebService<o_castle_dungeon_start>(output);
+                yield return RootScript.HandleLogicErrorWebService<o_castle_dungeon_start>(output);
             }
             else
             {
@@ -188,7 +187,7 @@ public partial class GuildManager
       WebServiceFacade<Clan> webFacade = new WebServiceFacade<Clan>();
       webFacade.Service.EShdValue = CryptoFacade._header;
       IAsyncResult ar = webFacade.Service.BeginREAD_CLAN_ACTION_LOG(instance.MyGuildInfo.guild_no, 0.0, (AsyncCallback) null, (object) null);
-      yield return (object) RootScript.WaitWebService(ar);
+      yield return RootScript.WaitWebService(ar);
       string[] result = webFacade.Service.EndREAD_CLAN_ACTION_LOG(ar);
       if (result != null)
       {
@@ -218,26 +217,21 @@ public partial class GuildManager
         switch ((ChattingManager.chat_msg.clan_action_body.E_Type) clanActionBody.a)
         {
           case ChattingManager.chat_msg.clan_action_body.E_Type.SiegeDecl:
-            string str1 = string.Format(LocaleString.Find("siege.Notice.SiegeDecl"), (object) clanActionBody.b, (object) clanActionBody.c);
-            stringBuilder.Append(str1);
+            stringBuilder.Append(string.Format(LocaleString.Find("siege.Notice.SiegeDecl"), clanActionBody.b, clanActionBody.c));
             break;
           case ChattingManager.chat_msg.clan_action_body.E_Type.SiegeSU:
             // The castle level in field c picks a locale key, such as siege.CastleLevel.3 for c =
             // "3".
-            string str2 = string.Format(LocaleString.Find("siege.Notice.SiegeSU"), (object) clanActionBody.b, (object) LocaleString.Find("siege.CastleLevel." + clanActionBody.c), (object) clanActionBody.d);
-            stringBuilder.Append(str2);
+            stringBuilder.Append(string.Format(LocaleString.Find("siege.Notice.SiegeSU"), clanActionBody.b, LocaleString.Find("siege.CastleLevel." + clanActionBody.c), clanActionBody.d));
             break;
           case ChattingManager.chat_msg.clan_action_body.E_Type.SiegeS:
-            string str3 = string.Format(LocaleString.Find("siege.Notice.SiegeS"), (object) clanActionBody.b);
-            stringBuilder.Append(str3);
+            stringBuilder.Append(string.Format(LocaleString.Find("siege.Notice.SiegeS"), clanActionBody.b));
             break;
           case ChattingManager.chat_msg.clan_action_body.E_Type.SiegeF:
-            string str4 = string.Format(LocaleString.Find("siege.Notice.SiegeF"), (object) clanActionBody.b);
-            stringBuilder.Append(str4);
+            stringBuilder.Append(string.Format(LocaleString.Find("siege.Notice.SiegeF"), clanActionBody.b));
             break;
           case ChattingManager.chat_msg.clan_action_body.E_Type.SiegeFS:
-            string str5 = string.Format(LocaleString.Find("siege.Notice.SiegeFS"), (object) clanActionBody.b);
-            stringBuilder.Append(str5);
+            stringBuilder.Append(string.Format(LocaleString.Find("siege.Notice.SiegeFS"), clanActionBody.b));
             break;
         }
       }
@@ -267,7 +261,7 @@ public partial class GuildManager
                             Record_Hero_Info record = GameKernel.GameDatabase.FindRecord("Table_Hero_Info", (object)clanActionBody.c) as Record_Hero_Info;
                             if (record == null)
                                 continue;
-                            stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.CharBuy"), (object)clanActionBody.b, (object)record.Name));
+                            stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.CharBuy"), clanActionBody.b, record.Name));
                         }
 
                         continue;
@@ -277,7 +271,7 @@ public partial class GuildManager
                             Record_Hero_Info record = GameKernel.GameDatabase.FindRecord("Table_Hero_Info", (object)clanActionBody.c) as Record_Hero_Info;
                             if (record == null)
                                 continue;
-                            stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.CharRnd"), (object)clanActionBody.b, (object)record.Name));
+                            stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.CharRnd"), clanActionBody.b, record.Name));
                         }
                         continue;
                     case ChattingManager.chat_msg.clan_action_body.E_Type.GdShop:
@@ -297,7 +291,7 @@ public partial class GuildManager
                                         guildShopItem = instance.FindGuildShopItem(clanActionBodyC, result1);
                                         if (guildShopItem != null)
                                         {
-                                            string str = string.Format(LocaleString.Find("Lobby.Guild.Comment.GdShop"), (object)clanActionBody.b, (object)LocaleString.Find(guildShopItem.TitleKey));
+                                            string str = string.Format(LocaleString.Find("Lobby.Guild.Comment.GdShop"), clanActionBody.b, LocaleString.Find(guildShopItem.TitleKey));
                                             stringBuilder.Append(str);
                                             break;
                                         }
@@ -325,16 +319,16 @@ public partial class GuildManager
                                                         switch (enumState)
                                                         {
                                                             case AttachedItemJson.E_Type.HeroGachaGrade:
-                                                                str1 = LocaleString.Find("Mail.Gacha.Hero." + ((object)guildShopMailBoxItem.ItemIndex).ToString());
+                                                                str1 = LocaleString.Find("Mail.Gacha.Hero." + guildShopMailBoxItem.ItemIndex.ToString());
                                                                 break;
                                                             case AttachedItemJson.E_Type.RuneGacha:
-                                                                str1 = LocaleString.Find("Mail.Gacha.Rune." + ((object)guildShopMailBoxItem.ItemIndex).ToString());
+                                                                str1 = LocaleString.Find("Mail.Gacha.Rune." + guildShopMailBoxItem.ItemIndex.ToString());
                                                                 break;
                                                             case AttachedItemJson.E_Type.HeroPackage:
-                                                                str1 = LocaleString.Find("Mail.Package.Hero." + ((object)guildShopMailBoxItem.ItemIndex).ToString());
+                                                                str1 = LocaleString.Find("Mail.Package.Hero." + guildShopMailBoxItem.ItemIndex.ToString());
                                                                 break;
                                                             case AttachedItemJson.E_Type.RunePackage:
-                                                                str1 = LocaleString.Find("Mail.Package.Rune." + ((object)guildShopMailBoxItem.ItemIndex).ToString());
+                                                                str1 = LocaleString.Find("Mail.Package.Rune." + guildShopMailBoxItem.ItemIndex.ToString());
                                                                 break;
                                                             case AttachedItemJson.E_Type.LuckyBox:
                                                                 switch ((AttachedItemJson.E_LuckyBox)guildShopMailBoxItem.ItemIndex.Value)
@@ -363,7 +357,7 @@ public partial class GuildManager
                                                                 }
                                                                 break;
                                                         }
-                                                        stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.GdShop2"), (object)clanActionBody.b, (object)pLabelTitle, (object)str1));
+                                                        stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.GdShop2"), clanActionBody.b, pLabelTitle, str1));
                                                         break;
                                                     }
                                                 }
@@ -376,7 +370,7 @@ public partial class GuildManager
                                         guildShopItem = instance.FindGuildShopItem(clanActionBodyC, result1);
                                         if (guildShopItem != null)
                                         {
-                                            string str = string.Format(LocaleString.Find("Lobby.Guild.Comment.GdShop"), (object)clanActionBody.b, (object)LocaleString.Find(guildShopItem.TitleKey));
+                                            string str = string.Format(LocaleString.Find("Lobby.Guild.Comment.GdShop"), clanActionBody.b, LocaleString.Find(guildShopItem.TitleKey));
                                             stringBuilder.Append(str);
                                             break;
                                         }
@@ -398,7 +392,7 @@ public partial class GuildManager
                             Stage_Info stageInfo = record.FindStageInfo(result);
                             if (stageInfo == null)
                                 continue;
-                            stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.BossKill"), (object)userName, (object)LocaleString.Find(stageInfo.BossName)));
+                            stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.BossKill"), userName, LocaleString.Find(stageInfo.BossName)));
                             stringBuilder.Append(LocaleString.Find("Lobby.Guild.Comment.BossKill.ShopReward"));
                         }
 
@@ -410,7 +404,7 @@ public partial class GuildManager
                         // shown. If the text cannot be parsed, the entry is dropped.
                         if (boardIndex != UIGuild_MyGuild_Renewal.eBOARD_INDEX.UserBoard && DateTime.TryParse(clanActionBody.c, out DateTime result2))
                         {
-                            stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.GdAttend"), (object)clanActionBody.b, (object)result2.Month, (object)result2.Day));
+                            stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.GdAttend"), clanActionBody.b, result2.Month, result2.Day));
                         }
 
                         continue;
@@ -422,25 +416,25 @@ public partial class GuildManager
                             string str = SlangFilter.instance.ReplaceFiltered(clanActionBody.c, '*');
                             // The user name is passed twice, so the format string can use it in
                             // two places.
-                            stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.GdTalk"), (object)clanActionBody.b, (object)clanActionBody.b, (object)str));
+                            stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.GdTalk"), clanActionBody.b, clanActionBody.b, str));
                         }
 
                         continue;
                     case ChattingManager.chat_msg.clan_action_body.E_Type.GdJoin:
                         if (boardIndex != UIGuild_MyGuild_Renewal.eBOARD_INDEX.UserBoard)
-                            stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.GdJoin"), (object)clanActionBody.b));
+                            stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.GdJoin"), clanActionBody.b));
                         continue;
                     case ChattingManager.chat_msg.clan_action_body.E_Type.GdLeave:
                         if (boardIndex != UIGuild_MyGuild_Renewal.eBOARD_INDEX.UserBoard)
-                            stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.GdLeave"), (object)clanActionBody.b));
+                            stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.GdLeave"), clanActionBody.b));
                         continue;
                     case ChattingManager.chat_msg.clan_action_body.E_Type.GdKick:
                         if (boardIndex != UIGuild_MyGuild_Renewal.eBOARD_INDEX.UserBoard)
-                            stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.GdKick"), (object)clanActionBody.b, (object)clanActionBody.c));
+                            stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.GdKick"), clanActionBody.b, clanActionBody.c));
                         continue;
                     case ChattingManager.chat_msg.clan_action_body.E_Type.GdChgM:
                         if (boardIndex != UIGuild_MyGuild_Renewal.eBOARD_INDEX.UserBoard)
-                            stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.GdChgM"), (object)clanActionBody.b));
+                            stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.GdChgM"), clanActionBody.b));
                         continue;
                     case ChattingManager.chat_msg.clan_action_body.E_Type.GdChgS:
                         if (boardIndex != UIGuild_MyGuild_Renewal.eBOARD_INDEX.UserBoard)
@@ -448,15 +442,15 @@ public partial class GuildManager
                             // Field c says whether a sub-master was appointed ("1") or removed
                             // ("0"). Any other value adds nothing.
                             if (clanActionBody.c == "0")
-                                stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.GdChgS.0"), (object)clanActionBody.b));
+                                stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.GdChgS.0"), clanActionBody.b));
                             else if (clanActionBody.c == "1")
-                                stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.GdChgS.1"), (object)clanActionBody.b));
+                                stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.GdChgS.1"), clanActionBody.b));
                         }
 
                         continue;
                     case ChattingManager.chat_msg.clan_action_body.E_Type.GdLvUp:
                         if (boardIndex != UIGuild_MyGuild_Renewal.eBOARD_INDEX.UserBoard)
-                            stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.LvUP"), (object)clanActionBody.b));
+                            stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.LvUP"), clanActionBody.b));
                         continue;
                     case ChattingManager.chat_msg.clan_action_body.E_Type.GdBuffC:
                         if (boardIndex != UIGuild_MyGuild_Renewal.eBOARD_INDEX.UserBoard)
@@ -467,7 +461,7 @@ public partial class GuildManager
                             {
                                 string buffDescKeyBySkillIndex = instance.FindGuildBuffDescKeyBySkillIndex(result);
                                 string str = LocaleString.Find(buffDescKeyBySkillIndex);
-                                stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.Buff"), (object)userName, (object)str));
+                                stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.Buff"), userName, str));
                             }
                         }
 
@@ -481,7 +475,7 @@ public partial class GuildManager
                             {
                                 GuildShopItem guildShopItem = instance.FindGuildShopItem(category, result);
                                 if (guildShopItem != null)
-                                    stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.Shop"), (object)LocaleString.Find(guildShopItem.NameKey)));
+                                    stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.Shop"), LocaleString.Find(guildShopItem.NameKey)));
                             }
                         }
 
@@ -493,8 +487,7 @@ public partial class GuildManager
                     case ChattingManager.chat_msg.clan_action_body.E_Type.GDChgN:
                         if (boardIndex != UIGuild_MyGuild_Renewal.eBOARD_INDEX.UserBoard)
                         {
-                            string str1 = clanActionBody.b;
-                            stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.GuildNameChange"), (object)str1));
+                            stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.GuildNameChange"), clanActionBody.b));
                         }
 
                         continue;
@@ -510,7 +503,7 @@ public partial class GuildManager
                             Stage_Info stageInfo = record.FindStageInfo(result3);
                             if (stageInfo == null)
                                 continue;
-                            stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.Pass"), (object)userName1, (object)LocaleString.Find(stageInfo.BossName)));
+                            stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.Pass"), userName1, LocaleString.Find(stageInfo.BossName)));
                         }
 
                         continue;
@@ -523,7 +516,7 @@ public partial class GuildManager
                         if (guildShopItem2 != null)
                         {
                             string label = LocaleString.Find(guildShopItem2.NameKey);
-                            string message = string.Format(LocaleString.Find("Lobby.Guild.Comment.PurchaseRequest"), (object)targetName, (object)label);
+                            string message = string.Format(LocaleString.Find("Lobby.Guild.Comment.PurchaseRequest"), targetName, label);
                             stringBuilder.Append(message);
                         }
 
@@ -541,13 +534,13 @@ public partial class GuildManager
                           Stage_Info stageInfo = record.FindStageInfo(result4);
                           if (stageInfo == null)
                             continue;
-                          stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.PorceBossRegen"), (object)userName2, (object)LocaleString.Find(stageInfo.BossName)));
+                          stringBuilder.Append(string.Format(LocaleString.Find("Lobby.Guild.Comment.PorceBossRegen"), userName2, LocaleString.Find(stageInfo.BossName)));
                         }
                         continue;
                     case ChattingManager.chat_msg.clan_action_body.E_Type.SiegeDecl:
                         if (boardIndex != UIGuild_MyGuild_Renewal.eBOARD_INDEX.UserBoard)
                         {
-                            stringBuilder.Append(string.Format(LocaleString.Find("siege.Notice.SiegeDecl"), (object)clanActionBody.b, (object)clanActionBody.c));
+                            stringBuilder.Append(string.Format(LocaleString.Find("siege.Notice.SiegeDecl"), clanActionBody.b, clanActionBody.c));
                         }
 
                         continue;
@@ -555,15 +548,14 @@ public partial class GuildManager
                         if (boardIndex != UIGuild_MyGuild_Renewal.eBOARD_INDEX.UserBoard)
                         {
                             string str2 = LocaleString.Find("siege.CastleLevel." + clanActionBody.c);
-                            string str3 = string.Format(LocaleString.Find("siege.Notice.SiegeSU"), (object)clanActionBody.b, (object)str2, (object)clanActionBody.d);
-                            stringBuilder.Append(str3);
+                            stringBuilder.Append(string.Format(LocaleString.Find("siege.Notice.SiegeSU"), clanActionBody.b, str2, clanActionBody.d));
                         }
 
                         continue;
                     case ChattingManager.chat_msg.clan_action_body.E_Type.SiegeS:
                         if (boardIndex != UIGuild_MyGuild_Renewal.eBOARD_INDEX.UserBoard)
                         {
-                            string str = string.Format(LocaleString.Find("siege.Notice.SiegeS"), (object)clanActionBody.b);
+                            string str = string.Format(LocaleString.Find("siege.Notice.SiegeS"), clanActionBody.b);
                             stringBuilder.Append(str);
                         }
 
@@ -571,7 +563,7 @@ public partial class GuildManager
                     case ChattingManager.chat_msg.clan_action_body.E_Type.SiegeF:
                         if (boardIndex != UIGuild_MyGuild_Renewal.eBOARD_INDEX.UserBoard)
                         {
-                            string str = string.Format(LocaleString.Find("siege.Notice.SiegeF"), (object)clanActionBody.b);
+                            string str = string.Format(LocaleString.Find("siege.Notice.SiegeF"), clanActionBody.b);
                             stringBuilder.Append(str);
                         }
 
@@ -579,7 +571,7 @@ public partial class GuildManager
                     case ChattingManager.chat_msg.clan_action_body.E_Type.SiegeFS:
                         if (boardIndex != UIGuild_MyGuild_Renewal.eBOARD_INDEX.UserBoard)
                         {
-                            string str = string.Format(LocaleString.Find("siege.Notice.SiegeFS"), (object)clanActionBody.b);
+                            string str = string.Format(LocaleString.Find("siege.Notice.SiegeFS"), clanActionBody.b);
                             stringBuilder.Append(str);
                         }
 
@@ -628,12 +620,12 @@ public partial class GuildManager
             input.i_target_user_no = user_no;
             input.i_on_off = onoff;
             CoroutineExention.Coroutine<o_clanner_submaster_u> arEncrypt = CryptoFacade.EncryptCallServiceEx<o_clanner_submaster_u, i_clanner_submaster_u, Clan>(webFacade, new CryptoFacade.serviceMethod<o_clanner_submaster_u, i_clanner_submaster_u>(webFacade.Service.P_CLANNER_SUBMASTER_U), new CryptoFacade.encryptServiceMethod(webFacade.Service.BeginSP_CALL_RAW), new CryptoFacade.encryptServiceMethodEnd(webFacade.Service.EndSP_CALL_RAW), input);
-            yield return (object) arEncrypt.coroutine;
+            yield return arEncrypt.coroutine;
             o_clanner_submaster_u output = arEncrypt.Value;
             if (output.o_result != 0)
             {
                 // On failure the local grade and the callback are not touched.
-                yield return (object) RootScript.HandleLogicErrorWebService<o_clanner_submaster_u>(output);
+                yield return RootScript.HandleLogicErrorWebService<o_clanner_submaster_u>(output);
                 PanelRoot.Hide<UIPanel_SyncLoading>();
                 yield break;
             }

@@ -32,7 +32,7 @@ public partial class Player_Info
             heroInfo.UpdateTranscend(false);
         }
         else
-            Debug.Log((object)("CreateHeroActor fail " + i_iIndex.ToString()));
+            Debug.Log("CreateHeroActor fail " + i_iIndex.ToString());
         return heroInfo;
     }
 
@@ -54,7 +54,7 @@ public partial class Player_Info
             }
         }
         else
-            Debug.Log((object)"not find recordHeroExpInfo");
+            Debug.Log("not find recordHeroExpInfo");
     }
 
     public void GetLevelUpUserExp(int i_iLevel, out int o_iLevelUpExp)
@@ -198,11 +198,11 @@ public partial class Player_Info
         // failed save does not set them back.
         player_Info.IsHeroPartyChange = false;
         player_Info.IsMonsterPartyChange = false;
-        yield return (object)ar.coroutine;
+        yield return ar.coroutine;
         o_character_party_group_u o_character_party_group_u = ar.Value;
         if ((uint)o_character_party_group_u.o_result > 0U)
         {
-            yield return (object)RootScript.HandleLogicErrorWebService<o_character_party_group_u>(o_character_party_group_u);
+            yield return RootScript.HandleLogicErrorWebService<o_character_party_group_u>(o_character_party_group_u);
         }
     }
 
@@ -242,11 +242,11 @@ public partial class Player_Info
                     i_slot_no_2 = (byte)i_eSlotB,
                     i_group_no = (byte)i_GropIndex
                 });
-                yield return (object)ar.coroutine;
+                yield return ar.coroutine;
                 o_character_party_swap_u o_character_party_swap_u = ar.Value;
                 if ((uint)o_character_party_swap_u.o_result > 0U)
                 {
-                    yield return (object)RootScript.HandleLogicErrorWebService<o_character_party_swap_u>(o_character_party_swap_u);
+                    yield return RootScript.HandleLogicErrorWebService<o_character_party_swap_u>(o_character_party_swap_u);
                 }
                 else
                     Player_Info.instance.SwapPartyList(PanelRoot.Get<UIPanel_TeamSetting>().CheckModeParty() ? Player_Info.instance.CurrentModePartyGroup : Player_Info.instance.CurrentPartyGroup, i_eSlotA, i_eSlotB);
@@ -305,7 +305,7 @@ public partial class Player_Info
             i_char_index = (int)hero.index,
             party_info = validation_infos.ToArray()
         });
-        yield return (object)ar.coroutine;
+        yield return ar.coroutine;
         o_character_party_u o_character_party_u = ar.Value;
         if ((uint)o_character_party_u.o_result > 0U)
         {
@@ -313,7 +313,7 @@ public partial class Player_Info
             // handling runs, so the client drops its cached party.
             if (o_character_party_u.o_result == 220060004)
                 player_Info.CurrentPartyList.Clear();
-            yield return (object)RootScript.HandleLogicErrorWebService<o_character_party_u>(o_character_party_u);
+            yield return RootScript.HandleLogicErrorWebService<o_character_party_u>(o_character_party_u);
         }
     }
 
@@ -327,7 +327,7 @@ public partial class Player_Info
         // logged as an error and nothing is sent.
         if (hero != null)
         {
-            Debug.LogError((object)"slot not empty");
+            Debug.LogError("slot not empty");
         }
         else
         {
@@ -341,12 +341,12 @@ public partial class Player_Info
                 i_slot_no = (byte)i_eSlot,
                 i_group_no = (byte)i_GropIndex
             });
-            yield return (object)ar.coroutine;
+            yield return ar.coroutine;
             o_character_party_d o_character_party_d = ar.Value;
             if ((uint)o_character_party_d.o_result > 0U)
             {
-                yield return (object)RootScript.HandleLogicErrorWebService<o_character_party_d>(o_character_party_d);
-                Debug.Log((object)("err " + (object)i_GropIndex + " " + (object)i_eSlot));
+                yield return RootScript.HandleLogicErrorWebService<o_character_party_d>(o_character_party_d);
+                Debug.Log("err " + i_GropIndex + " " + i_eSlot);
             }
         }
     }
@@ -378,7 +378,7 @@ public partial class Player_Info
             i_char_illust_old = player_Info.illustString,
             char_index_list = insertIndexList.ToArray()
         });
-        yield return (object)ar.coroutine;
+        yield return ar.coroutine;
         o_character_illust_check_u o_character_illust_check_u = ar.Value;
         if ((uint)o_character_illust_check_u.o_result > 0U)
         {
@@ -386,7 +386,7 @@ public partial class Player_Info
             int result = o_character_illust_check_u.o_result;
             // This result code is handled silently: touch is re-enabled but no error is shown.
             if (result != 220230005)
-                yield return (object)RootScript.HandleLogicErrorWebService<o_character_illust_check_u>(o_character_illust_check_u);
+                yield return RootScript.HandleLogicErrorWebService<o_character_illust_check_u>(o_character_illust_check_u);
         }
         else
         {
@@ -405,7 +405,7 @@ public partial class Player_Info
         // An empty string leaves the existing illustration maps as they are.
         if (string.IsNullOrEmpty(this.illustString))
         {
-            Debug.Log((object)"i_illustList null or empty");
+            Debug.Log("i_illustList null or empty");
         }
         else
         {
@@ -425,7 +425,7 @@ public partial class Player_Info
                 if (bitArray[index])
                 {
                     if (!(tableBase.Find((object)index) is Record_IllustInfo i_IllustInfo))
-                        Debug.LogWarning((object)("cannot find illust table index " + (object)index));
+                        Debug.LogWarning("cannot find illust table index " + index);
                     else
                         this.InsertHeroIllust(i_IllustInfo);
                 }
@@ -486,7 +486,7 @@ public partial class Player_Info
                                 // The loop breaks after the first hero, so this just takes an
                                 // arbitrary first entry from the hero list as leader; an empty
                                 // list inserts nothing.
-                                yield return (object)RootScript.StartRootCoroutine(this.Coroutine_InsertPartyList(partyGroup, Player_Info.ePartySlot.eLeader, enumerator.Current.Value, true));
+                                yield return RootScript.StartRootCoroutine(this.Coroutine_InsertPartyList(partyGroup, Player_Info.ePartySlot.eLeader, enumerator.Current.Value, true));
                                 break;
                             }
                         }
@@ -506,13 +506,13 @@ public partial class Player_Info
                             {
                                 while (enumerator.MoveNext())
                                 {
-                                    yield return (object)RootScript.StartRootCoroutine(this.Coroutine_InsertPartyList(partyGroup, Player_Info.ePartySlot.eLeader, enumerator.Current.Value, true));
+                                    yield return RootScript.StartRootCoroutine(this.Coroutine_InsertPartyList(partyGroup, Player_Info.ePartySlot.eLeader, enumerator.Current.Value, true));
                                     break;
                                 }
                             }
                         }
                         else
-                            yield return (object)RootScript.StartRootCoroutine(this.Coroutine_InsertPartyList(partyGroup, Player_Info.ePartySlot.eLeader, leaderInfo, true));
+                            yield return RootScript.StartRootCoroutine(this.Coroutine_InsertPartyList(partyGroup, Player_Info.ePartySlot.eLeader, leaderInfo, true));
                     }
                 }
             }
