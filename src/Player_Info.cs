@@ -147,7 +147,7 @@ public partial class Player_Info
 	/// This array has fixed length 3, matching luckyBoxes. Its elements are null until they are
 	/// assigned.
 	/// </summary>
-	public LuckyBoxInfo[] UserApplyLuckyBoxInfo = new LuckyBoxInfo[3];
+	public LuckyBoxInfo[] UserApplyLuckyBoxInfo = new LuckyBoxInfo[(Int32)ContentsUIBaseV3.eLuckyBoxType.MAX];
 	private DateTime eventDungeonTime = DateTime.MinValue;
 
 	string illustString = string.Empty;
@@ -227,13 +227,13 @@ public partial class Player_Info
 	/// <summary>
 	/// The materials array has fixed length 8, so only indices 0 to 7 exist.
 	/// </summary>
-	private int[] materials		 	   = new int[8];
+	private int[] materials		 	   = new int[(Int32)eMaterial.eMax];
 	private Dictionary<SByte, int> m_EquipitemPieceList = new Dictionary<sbyte, int>();		// 보유한 장비 조각 정보
 
 	/// <summary>
 	/// This array has three entries, one for each lucky box slot.
 	/// </summary>
-	private int[] luckyBoxes 	 	   = new int[3];
+	private int[] luckyBoxes 	 	   = new int[(Int32)ContentsUIBaseV3.eLuckyBoxType.MAX];
 	private Int16 equipItemSlotCount   = 60;
 	private Int16 equipItemSlotCount_Max = 100;
 	private SByte practiseOpenStage    = 1;
