@@ -81,13 +81,13 @@ public class UIPanel_GuildSiegeBattle_Info : MonoBehaviour
 		}
 		// Splits whole seconds into minutes and leftover seconds, e.g. 135 gives 2 minutes 15
 		// seconds; under a minute only the seconds are shown.
-		int num = (int)((float)i_clearTime / 60f);
-		int num2 = (int)((float)i_clearTime % 60f);
-		if (num == 0)
+		int minutes = (int)((float)i_clearTime / 60f);
+		int seconds = (int)((float)i_clearTime % 60f);
+		if (minutes == 0)
 		{
-			return num2 + LocaleString.Find("Level.Window.LevelClearResult.Second");
+			return seconds + LocaleString.Find("Level.Window.LevelClearResult.Second");
 		}
-		return num + LocaleString.Find("Level.Window.LevelClearResult.Minute") + " " + num2 + LocaleString.Find("Level.Window.LevelClearResult.Second");
+		return minutes + LocaleString.Find("Level.Window.LevelClearResult.Minute") + " " + seconds + LocaleString.Find("Level.Window.LevelClearResult.Second");
 	}
 
 	/// <summary>

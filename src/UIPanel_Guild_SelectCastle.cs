@@ -170,22 +170,22 @@ public class UIPanel_Guild_SelectCastle : MonoBehaviour
 		TimeSpan remainTime = GuildManager.instance.GuildSiegeBattleInfo.stRemainTimeInfo.GetRemainTime();
 		// Minutes are rounded up by adding 1. For example, 2h 59m 30s gives 60 minutes, which
 		// rolls over to 3h 0m; 0h 0m 10s shows as 0h 1m.
-		int num = (int)remainTime.TotalHours;
-		int num2 = remainTime.Minutes + 1;
-		if (0 > num2)
+		int hours = (int)remainTime.TotalHours;
+		int minutes = remainTime.Minutes + 1;
+		if (0 > minutes)
 		{
-			num2 = 0;
+			minutes = 0;
 		}
-		if (60 <= num2)
+		if (60 <= minutes)
 		{
-			num++;
-			num2 = 0;
+			hours++;
+			minutes = 0;
 		}
 		if (GuildManager.instance.GuildSiegeBattleInfo.stRemainTimeInfo.eTimeType == RemainTimeInfo.eType.eEnd)
 		{
-			return string.Format(LocaleString.Find("siege.RemainTime.End"), num, num2);
+			return string.Format(LocaleString.Find("siege.RemainTime.End"), hours, minutes);
 		}
-		return string.Format(LocaleString.Find("siege.RemainTime.Start"), num, num2);
+		return string.Format(LocaleString.Find("siege.RemainTime.Start"), hours, minutes);
 	}
 
 	public IEnumerator Coroutine_RefreshSiegeInfo()

@@ -90,16 +90,16 @@ public class UIPanel_Guild_Skill_Info : MonoBehaviour
 				GuildSkill_TreeList[i].SkillTreeInfo = GuildManager.instance.GuildSkillTreeInfo[i];
 			}
 		}
-		int num = (int)ConsoleValue.Find("GuildSkillMax");
-		Label_SelectSkill_Value.text = m_SkillList.Count + "/" + num;
-		int num2 = 0;
+		int skillMax = (int)ConsoleValue.Find("GuildSkillMax");
+		Label_SelectSkill_Value.text = m_SkillList.Count + "/" + skillMax;
+		int totalCost = 0;
 		foreach (GuildSkill_Tree_BuffInfo skill in m_SkillList)
 		{
 			// Total cost is guild-point price times repeat count, summed over the selection; two
 			// buffs at 500 with counts 1 and 3 show 2,000.
-			num2 += skill.BuffSkill.ClanPointPrice.Value * skill.buyCount;
+			totalCost += skill.BuffSkill.ClanPointPrice.Value * skill.buyCount;
 		}
-		Label_TotalCost_Value.text = num2.ToString("#,0");
+		Label_TotalCost_Value.text = totalCost.ToString("#,0");
 		Label_GulidCurrentLV.text = string.Format(LocaleString.Find("Lobby.Guild.Lv.value"), GuildManager.instance.MyGuildInfo.Lv);
 		Label_GulidPoint.text = string.Format(LocaleString.Find("Lobby.Guild.GuildPoint"), GuildManager.instance.MyGuildInfo.guild_Point.ToString("#,0"), GuildManager.instance.MyGuildInfo.guild_Point_Max.ToString("#,0"));
 	}
