@@ -459,8 +459,8 @@ public class UIPanel_RuneConvertSort : MonoBehaviour
 		// copies are chosen.
 		while (iCount < iBandSize)
 		{
-			// The first slot goes through FirstInsertRune and does not raise choicedCount, unlike
-			// later slots.
+			// The first slot goes through FirstInsertRune, which marks the rune chosen and raises
+			// choicedCount itself.
 			if(scriptCompose.IsAllEmpty() == true)
 			{
 				scriptCompose.FirstInsertRune(RuneInfoList[nArrayNum]);
