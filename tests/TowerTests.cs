@@ -71,6 +71,8 @@ public class TowerTests
             BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_CompetitionMode_Popup>());
             Tap(PanelRoot.Get<UIPanel_CompetitionMode_Popup>().gameObject, "OnClick_Button_Close");
             BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_TopMenu>());
+            // The bar redraws every half second of game time, so the test waits for its next redraw.
+            GameWorld.WaitFor(60, () => PanelRoot.Get<UIPanel_TopMenu>().Label_Jam.text == "0");
             Assert.Equal("0", PanelRoot.Get<UIPanel_TopMenu>().Label_Jam.text);
         }
     }
