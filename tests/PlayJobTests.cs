@@ -163,6 +163,13 @@ public class PlayJobTests
                 IEnumerator enter = mode.Room_CoroutineEnterRoom();
                 world.Run(enter);
                 Assert.Equal(NetBossRaidGameMode.ResultCode.SUCCESS, enter.Current);
+
+                // Alone in it, the room starts the loading; the answer to a hero's transform leaves
+                // the room where it is.
+                world.Run(Until(() => mode.IsProgressState(NetGameMode.ELogicProgressState.Room_LoadingStart)));
+                mode.MetamorphosisPacket(null, 1001, 1002);
+                GameWorld.RunFrames(300, () => !mode.IsProgressState(NetGameMode.ELogicProgressState.Room_LoadingStart));
+                Assert.True(mode.IsProgressState(NetGameMode.ELogicProgressState.Room_LoadingStart));
             }
             finally
             {

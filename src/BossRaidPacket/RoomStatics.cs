@@ -738,7 +738,7 @@ namespace BossRaidPacket
             {
                 int result;
                 reader.Read(out result);
-                gameMode.Room_OnLogin(result);
+                gameMode.Room_OnHeroTransform(result);
             }
         }
 
