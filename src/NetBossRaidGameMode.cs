@@ -591,6 +591,7 @@ public class NetBossRaidGameMode : NetGameMode
         {
             SetLogicProgressState(ELogicProgressState.Error);
             matchingCancelState = ResultCode.RADEMATCH_FAIL;
+            yield return matchingCancelState;
             yield break;
         }
 

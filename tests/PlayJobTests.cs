@@ -148,10 +148,14 @@ public class PlayJobTests
                 Assert.Equal(1L, user.GetHero(0).GetNo());
                 Assert.Equal(0L, user.GetHero(1).GetNo());
 
-                // Already in a room: entering another is refused; nobody made this user master.
+                // Already in a room: entering another and cancelling a match are refused; nobody made this
+                // user master.
                 IEnumerator again = mode.Match_CoroutineEnterRoom(NetBossRaidGameMode.EnterRoomType.RoomEnter, 1, 1);
                 world.Run(again);
                 Assert.Equal(NetBossRaidGameMode.ResultCode.RADEMATCH_FAIL, again.Current);
+                IEnumerator cancel = mode.Match_CoroutineMatchingCancel();
+                world.Run(cancel);
+                Assert.Equal(NetBossRaidGameMode.ResultCode.RADEMATCH_FAIL, cancel.Current);
                 IEnumerator start = mode.Match_CoroutineBattleStart();
                 world.Run(start);
                 Assert.Equal(NetBossRaidGameMode.ResultCode.RADEMATCH_NOT_MASTER, start.Current);
