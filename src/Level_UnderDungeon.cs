@@ -252,6 +252,7 @@ public class Level_UnderDungeon : Level {
 				// In auto mode a death is reported as a loss straight away, with no resurrection
 				// prompt; errorCode is not checked on this path.
 				if (GameOption.enableAutoGame) {
+					PanelRoot.Show<UIPanel_Level_Fail>();
 					while (PanelRoot.Get<UIPanel_Level_Fail>().isDone == false)
 					{
 						yield return new WaitForEndOfFrame();
@@ -267,6 +268,7 @@ public class Level_UnderDungeon : Level {
 					yield return StartCoroutine(PanelRoot.Get<UIPanel_Fade>().Coroutine_FadeOut(0.2f));
 					
 					LevelFacade.LoadLevel("Character_select");
+					yield break;
 				} 
 				else 
 				{
@@ -280,10 +282,10 @@ public class Level_UnderDungeon : Level {
 			}
 			
 			// The resurrection panel's result is read only when timeOutFail is false. The
-			// auto-mode branch above already loaded the next scene, yet it still reaches this
-			// check.
+			// auto-mode branch above has already left.
 			if(timeOutFail || PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.cancel) {
                 
+                PanelRoot.Show<UIPanel_Level_Fail>();
                 while (PanelRoot.Get<UIPanel_Level_Fail>().isDone == false)
                 {
                     yield return new WaitForEndOfFrame();

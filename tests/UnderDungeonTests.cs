@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -49,6 +50,55 @@ public class UnderDungeonTests
             Click(reward.buttons.transform.Find("Button_Exit").gameObject);
             BootWorld.Run(3000, () => Application.loadedLevelName == "Character_select" && PanelRoot.Contains<UIPanel_Guild_SelectCastle>()
                 && UnityEngine.Object.FindObjectOfType<UIItem_SiegeBattle_Stage>() != null);
+        }
+    }
+
+    [Fact]
+    public void AFallInTheUnderDungeonWithAutoPlayOnIsReportedLostOnceAndGoesBackToTheLobby()
+    {
+        using (var world = new BootWorld("underdungeonfall"))
+        {
+            // The castle's under dungeon joined as above.
+            world.Login(Account("guild.json"), Account("underdungeon.json")).OnStartGame();
+            BootWorld.Run(6000, () => LobbyState("isAfterNoticeEnded"));
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Guild");
+            BootWorld.Run(900, () => PanelRoot.Contains<UIPanel_Guild_Info>() && UIGuild_MyGuild_Renewal.current != null && UIGuild_MyGuild_Renewal.current.gameObject.activeInHierarchy);
+            BootWorld.Run(900, () => PanelRoot.Contains<UIPanel_Message_Confirm>() && GuildManager.instance.MyGuildInfo.attend_date == DateTime.Now.Date);
+            Tap(PanelRoot.Get<UIPanel_Message_Confirm>().gameObject, "OnClick_Confirm");
+            BootWorld.Run(300, () => !PanelRoot.Contains<UIPanel_Message_Confirm>());
+            Tap(UIGuild_MyGuild_Renewal.current.gameObject, "OnBtnClick_Siege");
+            BootWorld.Run(3000, () => GameObject.Find("Castle_1") != null && !PanelRoot.Get<UIPanel_Guild_SelectCastle>().IsLoading);
+            GameObject castle = GameObject.Find("Castle_1");
+            BootWorld.Run(3000, () =>
+            {
+                if (!PanelRoot.Contains<UIPanel_Guild_SiegeBattle>()) Click(castle);
+                return UnityEngine.Object.FindObjectOfType<UIItem_SiegeBattle_Stage>() != null;
+            });
+            Tap(UnityEngine.Object.FindObjectOfType<UIItem_SiegeBattle_Stage>().gameObject, "OnClick_Join");
+            Tap(PanelRoot.Get<UIPanel_Message_SiegeBattle>().gameObject, "OnClick_Yes");
+            BootWorld.Run(3000, () => Application.loadedLevelName == "Level");
+            BootWorld.Run(3000, () => Level.instance != null && Level.instance.state == Level.eState.InLevel);
+
+            // With auto play on, the party's fall asks no revival: the fail screen shows, the
+            // dungeon's end goes out once as lost and the game goes back to the lobby.
+            TextWriter stdout = Console.Out;
+            var output = new StringWriter();
+            Console.SetOut(TextWriter.Synchronized(output));
+            GameOption.enableAutoGame = true;
+            try
+            {
+                AvatarManager.instance.avatarPlayer.Kill();
+                BootWorld.Run(3000, () => PanelRoot.Contains<UIPanel_Level_Fail>());
+                BootWorld.Run(3000, () => Application.loadedLevelName == "Character_select" && LobbyState("isStarted"));
+                for (int frame = 0; frame < 60; frame++) EngineLoop.Step();
+            }
+            finally
+            {
+                GameOption.enableAutoGame = false;
+                Console.SetOut(stdout);
+            }
+            Assert.Single(Regex.Matches(output.ToString(), @"\[soap\] raw P_CASTLE_DUNGEON_END"));
+            Assert.DoesNotContain("Exception", output.ToString());
         }
     }
 
