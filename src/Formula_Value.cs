@@ -1213,10 +1213,9 @@ public class Formula_Value
                     m_fHpRecoveryPerDamageRate += i_eventValue.add_value;
                     break;
                 }
-            // This case assigns rather than adds, so it replaces the value instead of stacking it.
             case Formula.eValue.hprecoveryperdamage_rate:
                 {
-                    m_fHpRecoveryPerDamageRate = i_eventValue.add_value;
+                    m_fHpRecoveryPerDamageRate += i_eventValue.add_value;
                     break;
                 }
             case Formula.eValue.damagereflection_rate:

@@ -270,6 +270,15 @@ public class BattleTests
     }
 
     [Fact]
+    public void TwoRuneBuildersOfTheHpRecoveryPerDamageRateStackTheirRates()
+    {
+        Formula_Value rune = new Formula_Value(null, false);
+        rune.AddValueByBuilder(new Builder_Formula_Value { formula_value = Formula.eValue.hprecoveryperdamage_rate, add_value = 0.1f });
+        rune.AddValueByBuilder(new Builder_Formula_Value { formula_value = Formula.eValue.hprecoveryperdamage_rate, add_value = 0.2f });
+        Assert.Equal(0.3f, rune.hpRecoveryPerDamageRate, 5);
+    }
+
+    [Fact]
     public void BossDamageBuffWithOnlyAFlatAmountGivesItWhileItLastsAndAgainWhenRecastAfterItEnds()
     {
         SetUpBattle();
