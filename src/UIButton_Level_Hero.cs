@@ -64,12 +64,10 @@ public class UIButton_Level_Hero : MonoBehaviour
 		get { return m_fCoolTime; }
 		set
 		{
-			// An inactive object cannot run coroutines, so a cooldown set while hidden is dropped
-			// and the old value kept.
-			if (false == gameObject.activeSelf)
-				return;
 			m_fCoolTime = value;
 
+			// An inactive object cannot run coroutines, so a cooldown set while hidden is only
+			// stored; Refresh starts it.
 			if (false == gameObject.activeSelf)
 				return;
 			// Stopping all coroutines also ends the update loop; the cooldown routine restarts it

@@ -270,6 +270,26 @@ public class BattleTests
     }
 
     [Fact]
+    public void ACooldownGivenToAHiddenHeroButtonRunsWhenTheShownButtonIsRefreshed()
+    {
+        SetUpBattle();
+        Avatar knight = CreateUnit(1001, Avatar.eGroup.Party, Vector3.zero);
+        AvatarManager.instance.PlayerChange(knight);
+        GameObject buttonObject = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefabs/UI/Level/HeroButton"));
+        UIButton_Level_Hero button = buttonObject.GetComponent<UIButton_Level_Hero>();
+        button.formulaStatus = knight.formula.currentStatus;
+
+        // Two seconds of cooldown given while hidden; one second after the shown button's refresh
+        // half of it is left.
+        buttonObject.SetActive(false);
+        button.coolTime = 2f;
+        buttonObject.SetActive(true);
+        button.Refresh();
+        for (int i = 0; i < 10; i++) EngineLoop.Step(0.1f);
+        Assert.InRange(button.fillAmount, 0.4f, 0.6f);
+    }
+
+    [Fact]
     public void TwoRuneBuildersOfTheHpRecoveryPerDamageRateStackTheirRates()
     {
         Formula_Value rune = new Formula_Value(null, false);
