@@ -43,9 +43,9 @@ public class AvatarAttachObject
         }
 
         GameObject attachedObject = Object.Instantiate(attachObject) as GameObject;
+        attachedObject.transform.parent = i_avatar.gameObject.transform;
         attachedObject.transform.localPosition = localPosition;
         attachedObject.transform.localRotation = localRotation;
-        attachedObject.transform.parent = i_avatar.gameObject.transform;
 
         // An object with a light is disabled. Its color times its intensity is stored on the
         // avatar for the avatar to use instead.

@@ -270,6 +270,21 @@ public class BattleTests
     }
 
     [Fact]
+    public void AnObjectAttachedToAUnitAwayFromTheOriginKeepsItsOffsetFromTheUnit()
+    {
+        SetUpBattle();
+        Avatar knight = CreateUnit(1001, Avatar.eGroup.Party, new Vector3(5f, 0f, 3f));
+        GameObject halo = new GameObject("Halo");
+        halo.transform.localPosition = new Vector3(0f, 0.5f, 0f);
+        AvatarAttachObject attach = new AvatarAttachObject();
+        attach.pivot = AvatarAttachObject.ePivot.position;
+        attach.attachObject = halo;
+
+        attach.AttachObject(knight);
+        Assert.Equal(new Vector3(5f, 0.5f, 3f), knight.transform.Find("Halo(Clone)").position);
+    }
+
+    [Fact]
     public void ACooldownGivenToAHiddenHeroButtonRunsWhenTheShownButtonIsRefreshed()
     {
         SetUpBattle();
