@@ -276,15 +276,15 @@ public class NetUnitMoveComponent : MonoBehaviour
 		Vector3 vDestination = Vector3.zero;
 		
 		// Walks back from the second-to-last point and stops at the first one in a straight line
-		// from the start, dropping it and every point before it except the start.
+		// from the start, keeping it and dropping every point before it except the start.
 		for( int i = i_listPath.Count - 2; i >= 1; -- i )
 		{
 			vDestination = i_listPath[i];
 			
+			resultPath.Push( vDestination );
+			
 			if( IsStraightPath( vDestination, vStickyPosition ) )
 				break;
-			
-			resultPath.Push( vDestination );
 		}
 		
 		resultPath.Push( i_listPath[0] );

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -38,5 +39,28 @@ public class EngineTests
         cameraObject.transform.rotation = Quaternion.Euler(30f, 45f, 0f);
         EngineLoop.Step();
         Assert.Equal(cameraObject.transform.rotation, board.transform.rotation);
+    }
+
+    [Fact]
+    public void PathSmoothingGoesStraightToTheLastPointInLineFromTheStartAndKeepsIt()
+    {
+        EngineLoop.Reset();
+        AstarPath graph = new GameObject("graph").AddComponent<AstarPath>();
+        // The cell between the start and the fourth point is blocked; the third is in line from the start.
+        graph.FindNode(new Vector3(1f, 0f, 2f)).Walkable = false;
+        PathSmoothing unit = new GameObject("unit").AddComponent<PathSmoothing>();
+        Vector3[] path = { Vector3.zero, new Vector3(1f, 0f, 0f), new Vector3(2f, 0f, 0f), new Vector3(2f, 0f, 4f), new Vector3(4f, 0f, 4f) };
+
+        Assert.Equal(new[] { path[0], path[2], path[3], path[4] }, unit.Smooth(path));
+    }
+
+    /// <summary>A net unit's move component, its path smoothing called on a path as found.</summary>
+    class PathSmoothing : NetUnitMoveComponent
+    {
+        public Vector3[] Smooth(Vector3[] path)
+        {
+            ModifyPath_Simple(new List<Vector3>(path));
+            return resultPath.ToArray();
+        }
     }
 }
