@@ -961,20 +961,20 @@ public class ArenaNetManager
 
     public bool IsHeroLimit(HeroInfo heroInfo)
     {
+        if (heroInfo.IsPractiseHero)
+        {
+            return true;
+        }
+
+        if (heroInfo.IsTranscendPiKun)
+        {
+            return true;
+        }
+
         for (int i = 0; i < m_HeroLimit.Count; i++)
         {
             int heroNo = m_HeroLimit[i];
             if (IsSameHero(heroInfo.index, heroNo))
-            {
-                return true;
-            }
-
-            if (heroInfo.IsPractiseHero)
-            {
-                return true;
-            }
-
-            if (heroInfo.IsTranscendPiKun)
             {
                 return true;
             }

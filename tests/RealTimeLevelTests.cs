@@ -86,6 +86,32 @@ public class RealTimeLevelTests
     }
 
     [Fact]
+    public void ExhibitionReadyRefusesAPartyWhoseHeroIsInTrainingThoughTheServerBlocksNoHero()
+    {
+        using (var world = new BootWorld("arenatrainingtest"))
+        {
+            // The three heroes' party above, the third in training (the training table's group 1).
+            Patcher patcher = world.Login("{\"nick_name\":\"Local\",\"user_info\":[{\"nick_name\":\"Local\",\"user_level\":1,\"max_char_slot\":20,"
+                + "\"max_item_slot\":50,\"history_flags\":\"Ag==\"}],\"character_info_list\":[{\"char_no\":501,\"char_index\":1001,\"char_level\":3},"
+                + "{\"char_no\":502,\"char_index\":1002,\"char_level\":3},{\"char_no\":503,\"char_index\":9001,\"char_level\":3}],"
+                + "\"char_party\":[{\"char_no\":501,\"group_no\":0,\"slot_no\":0},{\"char_no\":502,\"group_no\":0,\"slot_no\":1},"
+                + "{\"char_no\":503,\"group_no\":0,\"slot_no\":2}],\"traning_list\":[{\"group_no\":1,\"slot_list\":[{\"slot_no\":0,\"char_no\":503}]}]}");
+            Assert.True(GameKernel.GameDatabase.LoadSimpleXml("Table_Practise_Info", "PractiseInfo", typeof(Record_PractiseInfo),
+                System.Text.Encoding.UTF8.GetBytes("<T><PractiseInfo Index=\"1\" /></T>")));
+            patcher.OnStartGame();
+            BootWorld.Run(6000, () => Application.loadedLevelName == "Character_select" && LobbyStarted());
+            Assert.True(Player_Info.instance.FindHero(503).IsPractiseHero);
+
+            // Two heroes left for the match's three: the ready asks no match.
+            ArenaNetManager.instance.Mode = ArenaNetManager.eMode.ArenaNet;
+            PanelRoot.Show<UIPanel_BattleArenaNetReward>();
+            PanelRoot.Show<UIPanel_BattleArenaNet>().OnReady();
+            Assert.True(PanelRoot.Contains<UIPanel_Message_Confirm>());
+            Assert.Equal(LocaleString.Find("Arena.Net.Party.Error"), PanelRoot.Get<UIPanel_Message_Confirm>().Label_messageTxt.text);
+        }
+    }
+
+    [Fact]
     public void LeagueReadyOfTwoUsersAccountAsksALeagueMatchAndSendsItsLeaguePartyToTheRoom()
     {
         string oldUser = Environment.GetEnvironmentVariable("GAME_LOCAL_USER");
