@@ -225,8 +225,7 @@ public class UIPanel_CompetitionMode_Popup : MonoBehaviour
 						this.bigbossCover_Close.SetActive(true);}
                 }
 			}
-			// When the pikun mode is open this returns early, so the attribute and total battle
-			// lock below is reached only when pikun is off.
+			// The pikun covers first; the attribute and total battle lock below holds either way.
 			if (ConsoleValue.Find("Mode.PiKun.Open") == 1)
 			{
 				if (Player_Info.instance.Lv < 10)
@@ -239,7 +238,6 @@ public class UIPanel_CompetitionMode_Popup : MonoBehaviour
 					// Update then drives the refill countdown while it is visible.
 					this.pikunCover_Clear.SetActive(Player_Info.instance.GetPlayCoin(PlayCoin.PlayCoinType.Pig).isEmpty);
 				}
-				return;
 			}
 			else
 			{

@@ -83,6 +83,10 @@ public class ArenaScreenTests
             Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnClick_Button_Challenge");
             BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_CompetitionMode_Popup>());
             UIPanel_CompetitionMode_Popup modes = PanelRoot.Get<UIPanel_CompetitionMode_Popup>();
+            // At level 10 the arena shows open and the attribute dungeon (from level 30) locked,
+            // the pikun mode open or not.
+            BootWorld.Run(30, () => !modes.arenaCover.activeSelf);
+            Assert.True(modes.attributeCover.activeSelf);
             // The real-time entry names the friendly and the ranked match's pictures (blank here:
             // a picture whose bundle is missing is hidden).
             Tap(modes.gameObject, "OnClick_Button_Enter_RealTimeArana");
