@@ -138,12 +138,10 @@ public class UIPanel_RuneInfo_Popup : MonoBehaviour
 			if(Button_Release.activeSelf == false)
 				Button_Release.SetActive(true);
 			
-			// The price is written only while the price panel is hidden, so a second rune shown
-			// while it stays visible keeps the earlier price.
+			// Shown with thousands separators, e.g. 12500 as "12,500".
+			Label_Price_Value.text = string.Format("{0:#,0}", GetCost((m_runeInfo.recordRuneInfo.Type), (int)m_runeInfo.recordRuneInfo.Class));
 			if(ReleasePrice.activeSelf == false)
 			{
-				// Shown with thousands separators, e.g. 12500 as "12,500".
-				Label_Price_Value.text = string.Format("{0:#,0}", GetCost((m_runeInfo.recordRuneInfo.Type), (int)m_runeInfo.recordRuneInfo.Class));
 				ReleasePrice.SetActive(true);
 			}
 		}

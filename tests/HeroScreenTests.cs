@@ -170,10 +170,15 @@ public class HeroScreenTests
 			Assert.False(Player_Info.instance.RuneList.ContainsKey(401));
 			// Health +100 and +100.
 			Assert.Equal(bare + 200, hero.HpMax);
-			BootWorld.Run(300, () => runeSetting.m_RuneSlotInfoList[3].Button_Rune.activeSelf);
+			BootWorld.Run(300, () => runeSetting.m_RuneSlotInfoList[3].Button_Rune.activeSelf && runeSetting.m_RuneSlotInfoList[8].Button_Rune.activeSelf);
 
-			Click(runeSetting.m_RuneSlotInfoList[3].Button_Rune);
+			// The popup shows the tapped rune's own release fee: the gold king rune's 300, then the
+			// red one's 200 for the slot tapped while it is up.
+			Click(runeSetting.m_RuneSlotInfoList[8].Button_Rune);
 			BootWorld.Run(300, () => PanelRoot.Contains<UIPanel_RuneInfo_Popup>());
+			Assert.Equal("300", PanelRoot.Get<UIPanel_RuneInfo_Popup>().Label_Price_Value.text);
+			Click(runeSetting.m_RuneSlotInfoList[3].Button_Rune);
+			Assert.Equal("200", PanelRoot.Get<UIPanel_RuneInfo_Popup>().Label_Price_Value.text);
 			Tap(PanelRoot.Get<UIPanel_RuneInfo_Popup>().gameObject, "OnClick_Release");
 			Tap(PanelRoot.Get<UIPanel_Message_YesNo>().gameObject, "OnClick_Yes");
 			BootWorld.Run(600, () => hero.FindRuneInfo(3) == null);
