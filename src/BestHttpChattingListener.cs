@@ -19,8 +19,9 @@ public class BestHttpChattingListener : MonoBehaviour
 
         WebSocketClient.Session session = new WebSocketClient.Session ();
         session.user_no = Player_Info.instance.User_no.ToString ();
-        // A fixed session key is sent with the user number.
-        session.session_key = "abcd";
+        // The session number the login gave is sent with the user number, for the chat server to
+        // check that the two belong together.
+        session.session_key = CryptoFacade.SessionNo.ToString ();
 
         WebSocketClient.SetSession (session);
 

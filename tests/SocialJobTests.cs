@@ -101,6 +101,10 @@ public class SocialJobTests
                 Environment.SetEnvironmentVariable(WebSocketClient.UrlVariable, world.Server.ChatUrl);
                 OptionsTests.EnterLobby(patcher);
                 BootWorld.Run(2000, () => chat.room_no == ChatServer.FirstRoom);
+                // The chat lets the user in with its login's session only: another session's number is refused.
+                using (ClientWebSocket other = new ClientWebSocket())
+                    Assert.ThrowsAny<WebSocketException>(() => other.ConnectAsync(new Uri(world.Server.ChatUrl + "?user_no=" + Player_Info.instance.User_no
+                        + "&session_key=" + (CryptoFacade.SessionNo + 1)), CancellationToken.None).GetAwaiter().GetResult());
                 OptionsTests.Tap(PanelRoot.Get<UIPanel_TopMenu>().gameObject, "OnClick_Chatting");
                 BootWorld.Run(600, () => PanelRoot.Contains<UIPanel_Chatting>());
                 UIPanel_Chatting panel = PanelRoot.Get<UIPanel_Chatting>();

@@ -45,6 +45,11 @@ public static class CryptoFacade
 	static long sessionNo;
 
 	/// <summary>
+	/// The session number the login gave; 0 before it.
+	/// </summary>
+	public static long SessionNo { get { return sessionNo; } }
+
+	/// <summary>
 	/// Makes a new session key and seals it with the server's public key (RSA key XML).
 	/// </summary>
 	public static void InitializeCrypto(string publicKey)

@@ -88,7 +88,7 @@ namespace GameServer
                 {
                     NetworkStream stream = client.GetStream();
                     long userNo;
-                    if (!Handshake(stream, out userNo))
+                    if (!Handshake(stream, state, out userNo))
                         return;
                     member = new Member { UserNo = userNo, Stream = stream };
                     lock (members)
@@ -120,10 +120,14 @@ namespace GameServer
             }
         }
 
-        /// <summary>Answers the upgrade request of GET /chat; false (and a 404) for any other.</summary>
-        static bool Handshake(Stream stream, out long userNo)
+        /// <summary>
+        /// Answers the upgrade request of GET /chat whose session_key is the session its user_no's
+        /// login opened; false (and a 403) for another key, a 404 for any other request.
+        /// </summary>
+        static bool Handshake(Stream stream, GameState state, out long userNo)
         {
             userNo = 0;
+            long session = 0;
             StringBuilder request = new StringBuilder();
             while (!request.ToString().EndsWith("\r\n\r\n", StringComparison.Ordinal))
             {
@@ -148,6 +152,14 @@ namespace GameServer
                 foreach (string pair in target.Substring(query + 1).Split('&'))
                     if (pair.StartsWith("user_no=", StringComparison.Ordinal))
                         long.TryParse(Uri.UnescapeDataString(pair.Substring("user_no=".Length)), out userNo);
+                    else if (pair.StartsWith("session_key=", StringComparison.Ordinal))
+                        long.TryParse(Uri.UnescapeDataString(pair.Substring("session_key=".Length)), out session);
+            GameState account = state.OfUser(userNo);
+            if (session == 0 || account == null || state.OfSession(session) != account || !session.Equals(account.Get("session_no")))
+            {
+                Write(stream, Encoding.ASCII.GetBytes("HTTP/1.1 403 Forbidden\r\nContent-Length: 0\r\nConnection: close\r\n\r\n"));
+                return false;
+            }
             string accept;
             using (SHA1 sha = SHA1.Create())
                 accept = Convert.ToBase64String(sha.ComputeHash(Encoding.ASCII.GetBytes(key + AcceptGuid)));
