@@ -56,15 +56,15 @@ public partial class GuildManager
 
 		o_clanner_boss_players_r output = arEncrypt.Value;
 
-		// Every error, including no participants yet, goes to the common handler and leaves the
-		// previous participation data unchanged.
+		// No participants yet clears every member's participation; any other error goes to the
+		// common handler and leaves the previous participation data unchanged.
 		if (output.o_result != 0)
 		{
 			switch (output.o_result)
 			{
 				case (int)_ERROR.GUILD_CLANNERBOSS_YET: //004-3802 - 참여한 유저가 없다.
 				{
-					yield return RootScript.HandleLogicErrorWebService<o_clanner_boss_players_r>(output);
+					ClearGuildGiantBossClannerInfo();
 				}
 				break;
 

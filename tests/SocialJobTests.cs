@@ -59,6 +59,26 @@ public class SocialJobTests
     }
 
     [Fact]
+    public void GiantBossWithNoParticipantsYetShowsNoMemberAsParticipating()
+    {
+        GuildManager guild = GuildManager.instance;
+        using (var world = new GameWorld())
+        {
+            // Kim has fought the boss; after a forced regen the server has no participants yet.
+            world.Server.State.Load("{\"clanners\":[{\"user_no\":2000002,\"nick_name\":\"Kim\"}],\"clanner_boss_players\":[{\"user_no\":2000002,\"damage_amount\":500,\"ranking\":1}]}");
+            world.Run(guild.Coroutine_Guild_User_Read_All());
+            Assert.True(guild.FindGuildUser(2000002).guildGiantBossClannerInfo.IsParticipate);
+
+            world.Server.State.Load("{\"P_CLANNER_BOSS_PLAYERS_R\":{\"result\":" + (int)WebCommon._ERROR.GUILD_CLANNERBOSS_YET + "}}");
+            world.Run(guild.Coroutine_CLANNER_BOSS_PLAYERS_R());
+
+            Assert.False(guild.FindGuildUser(2000002).guildGiantBossClannerInfo.IsParticipate);
+            Assert.Equal(0, guild.FindGuildUser(2000002).guildGiantBossClannerInfo.Ranking);
+        }
+        guild.GuildUserinfoList.Clear();
+    }
+
+    [Fact]
     public void RankResetTakesTheServersRankPoints()
     {
         using (var world = new GameWorld())
