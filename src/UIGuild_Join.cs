@@ -347,7 +347,7 @@ public class UIGuild_Join : MonoBehaviour
 			GuildManager.instance.RecommendGuildInfoList.Sort( new RecommendGuildComparer_Level() );
 			break;
 		case eRECOMMEND_TAB_TYPE.FreeJoin:
-			GuildManager.instance.RecommendGuildInfoList.Sort( new RecommendGuildComparer_Level() );
+			GuildManager.instance.RecommendGuildInfoList.Sort( new RecommendGuildComparer_FreeJoin() );
 			break;
 		}
 		

@@ -139,6 +139,24 @@ public class SocialScreenTests
     }
 
     [Fact]
+    public void GuildJoinsFreeJoinTabOrdersTheRecommendedGuildsByTheirFreeJoin()
+    {
+        using (var world = new BootWorld("socialguildfreejoin"))
+        {
+            // Lions (level 3) asks its applicants to be accepted, Tigers (level 1) is free to join.
+            EnterLobby(world, "guild-join.json", "\"clan_infos\":[{\"clan_no\":9,\"clan_name\":\"Lions\",\"grade\":3,\"need_accept_confirm\":1},"
+                + "{\"clan_no\":10,\"clan_name\":\"Tigers\",\"grade\":1,\"need_accept_confirm\":0}]");
+            Tap(PanelRoot.Get<UIPanel_BottomMenu>().gameObject, "OnCkick_Button_Guild");
+            BootWorld.Run(900, () => Rows<UIItem_GuildInfo_Recommend>().Count(row => row.RecommendGuildInfo != null) == 2);
+            Assert.Equal(new[] { "Tigers", "Lions" }, GuildManager.instance.RecommendGuildInfoList.Select(info => info.guild_name));
+
+            UITouchBlocker.Unlock();
+            UICamera.Click(UnityEngine.Object.FindObjectOfType<UIGuild_Join>().m_Tab_Recommend[1].gameObject);
+            BootWorld.Run(300, () => GuildManager.instance.RecommendGuildInfoList[0].guild_name == "Lions");
+        }
+    }
+
+    [Fact]
     public void GuildFoundationRefusesAnEmptyNameThenFoundsTheGuildWithItsEmblemAndBackground()
     {
         using (var world = new BootWorld("socialguildfound"))
